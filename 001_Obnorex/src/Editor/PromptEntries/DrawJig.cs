@@ -1,0 +1,51 @@
+using NordaRia.Runtime;
+using System.Runtime.InteropServices;
+
+namespace NordaRia.EditorInput
+{
+	public abstract class DrawJig : Jig
+	{
+		protected internal DrawJig()
+		{
+		}
+		
+		protected internal virtual void ViewportDraw(NordaRia.GraphicsInterface.ViewportDraw draw)
+		{
+			
+		}
+		
+		[return: MarshalAs(UnmanagedType.U1)]
+		protected internal virtual bool WorldDraw(NordaRia.GraphicsInterface.WorldDraw draw)
+		{
+			return false;
+		}
+		
+		protected override unsafe GcMgJig* CreateImpJig()
+		{
+			GcMgDrawJig* ptr = (GcMgDrawJig*)Module1.odrxAlloc(16u);
+			bool flag = false;
+			GcMgDrawJig* result;
+			try
+			{
+				if (ptr != null)
+				{
+					result = Module1.crn(ptr, this);
+					flag = true;
+				}
+				else
+				{
+					result = null;
+					flag = true;
+				}
+			}
+			finally
+			{
+				if (!flag)
+				{
+					Module1.___CxxCallUnwindDelDtor((delegate*<void*, void>)(&Module1.cbg), ptr);
+				}
+			}
+			return (GcMgJig*)result;
+		}
+	}
+}

@@ -1,0 +1,58 @@
+using NordaRia.GraphicsInterface;
+using NordaRia.DatabaseServices;
+using System.Runtime.InteropServices;
+
+namespace NordaRia.EditorInput
+{
+	public abstract class EntityJig : Jig
+	{
+		private Entity mEntity;
+		
+		protected internal EntityJig(Entity entity)
+		{
+			mEntity = entity;
+		}
+		
+		[return: MarshalAs(UnmanagedType.U1)]
+		protected internal virtual bool Update()
+		{
+			return false;
+		}
+		
+		protected internal Entity Entity
+		{
+			get
+			{
+				return mEntity;
+			}
+		}
+		
+		protected override unsafe GcMgJig* CreateImpJig()
+		{
+			GcMgEntityJig* ptr = (GcMgEntityJig*)Module1.odrxAlloc(16u);
+			bool flag = false;
+			GcMgEntityJig* result;
+			try
+			{
+				if (ptr != null)
+				{
+					result = Module1.crs(ptr, this, mEntity);
+					flag = true;
+				}
+				else
+				{
+					result = null;
+					flag = true;
+				}
+			}
+			finally
+			{
+				if (!flag)
+				{
+					Module1.___CxxCallUnwindDelDtor((delegate*<void*, void>)(&Module1.cbg), ptr);
+				}
+			}
+			return (GcMgJig*)result;
+		}
+	}
+}

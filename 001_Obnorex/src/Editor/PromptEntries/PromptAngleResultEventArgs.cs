@@ -1,0 +1,19 @@
+using System;
+
+namespace NordaRia.EditorInput
+{
+	public sealed class PromptDoubleResultEventArgs : EventArgs
+	{
+		private PromptDoubleResult mResult;
+		
+		internal PromptDoubleResultEventArgs(PromptDoubleResult result)
+		{
+			this.mResult = result;
+		}
+		
+		public PromptDoubleResult Result
+		{
+			get { return this.mResult; }
+		}
+	}
+}

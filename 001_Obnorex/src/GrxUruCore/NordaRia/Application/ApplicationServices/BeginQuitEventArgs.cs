@@ -1,0 +1,27 @@
+using System;
+using System.Runtime.InteropServices;
+namespace NordaRia.ApplicationServices
+{
+    public sealed class BeginQuitEventArgs : EventArgs
+    {
+        private bool m_veto;
+        internal BeginQuitEventArgs()
+        {
+            m_veto = false;
+        }
+
+        public bool IsVetoed
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                return m_veto;
+            }
+            [param: MarshalAs(UnmanagedType.U1)]
+            set
+            {
+                m_veto = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Runtime.InteropServices;
+namespace NordaRia.ApplicationServices
+{
+    public sealed class PreTranslateMessageEventArgs : EventArgs
+    {
+        private System.Windows.Interop.MSG m_msg;
+        private bool m_handled;
+        internal PreTranslateMessageEventArgs(System.Windows.Interop.MSG pMsg)
+        {
+            m_msg = pMsg;
+            m_handled = false;
+        }
+
+        public bool Handled
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                return m_handled;
+            }
+            [param: MarshalAs(UnmanagedType.U1)]
+            set
+            {
+                m_handled = value;
+            }
+        }
+        public System.Windows.Interop.MSG Message
+        {
+            get
+            {
+                return m_msg;
+            }
+            set
+            {
+                m_msg = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using NordaRia.Geometry;
+using NordaRia.Runtime;
+
+namespace NordaRia.EditorInput
+{
+    public sealed class PointFilterResult
+    {
+        unsafe internal PointFilterResult(GcEdInputPointFilterResult* @params, GcMgPointFilter* pFilter)
+        {
+            mpImp = @params;
+            mpFilter = pFilter;
+        }
+
+        public unsafe string ToolTipText
+        {
+            get
+            {
+                return new string(Module1.epz(this.mpImp));
+            }
+        }
+
+        public unsafe Point3d NewPoint
+        {
+            get
+            {
+                double* pRet = (double*)Module1.epx(this.mpImp);
+                return new Point3d(pRet[0], pRet[1], pRet[2]);
+            }
+        }
+
+        public unsafe bool DisplayObjectSnapGlyph
+        {
+            get
+            {
+                return Module1.epv(this.mpImp);
+            }
+            set
+            {
+                Module1.epu(this.mpImp, value);                
+            }
+        }
+
+        public unsafe bool Retry
+        {
+            get
+            {
+                return Module1.ept(this.mpImp); 
+            }
+            set
+            {
+                Module1.eps(this.mpImp, value);                
+            }
+        }
+
+        unsafe GcEdInputPointFilterResult* mpImp;
+        unsafe GcMgPointFilter* mpFilter;
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+
+namespace NordaRia.EditorInput
+{
+    public sealed class PromptSelectionResult : PromptResult
+	{
+		PromptStatus mStatus;
+		SelectionSet mValue;
+
+		public sealed override string ToString()
+		{
+			return ToString(null);
+		}
+
+		public sealed override string ToString(System.IFormatProvider provider)
+		{
+			SelectionSet selSet = mValue;
+			return string.Format("({0},), {1}", Status, selSet);
+		}
+
+		public SelectionSet Value
+		{
+			get { return mValue; }
+		}
+	}
+}

@@ -1,0 +1,47 @@
+using System;
+using NordaRia.DatabaseServices;
+using NordaRia.Geometry;
+using NordaRia.Runtime;
+
+namespace NordaRia.EditorInput
+{
+	public sealed partial class PromptNestedEntityResult : PromptEntityResult
+	{
+		private Matrix3d mMat;
+
+		private ObjectId[] mContainers;
+
+		public ObjectId[] GetContainers()
+		{
+			return mContainers;
+		}
+
+		public sealed override string ToString()
+		{
+			return ToString(null);
+		}
+
+		public sealed override string ToString(IFormatProvider provider)
+		{
+			return base.ToString(provider) + string.Format("({0},), {1}", mMat, mContainers);
+		}
+
+		public Matrix3d Transform => mMat;
+
+		internal unsafe PromptNestedEntityResult(int retcode, string stringResult, int* name, double* pt, f.fw* xform, resbuf* containers)
+			: base(retcode, stringResult, name, pt)
+		{
+			Matrix3d matrix = EditorUtilities.GdsMatrixToMgd(xform);
+			mMat = matrix;
+			InitContainers(containers);
+		}
+
+		internal unsafe PromptNestedEntityResult(Oda.PromptStatus returnStatus, OdDbObjectId* entPicked, OdGePoint3d* pickPoint, OdGeMatrix3d* xform, resbuf* referenceStack, char* pKeyword)
+			: base(returnStatus, entPicked, pickPoint, pKeyword)
+		{
+			Matrix3d matrix = EditorUtilities.GeMatrixToMgd(xform);
+			mMat = matrix;
+			InitContainers(referenceStack);
+		}
+	}
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.ApplicationServices
+{
+	public delegate void BeginQuitEventHandler(object sender, BeginQuitEventArgs e);
+}

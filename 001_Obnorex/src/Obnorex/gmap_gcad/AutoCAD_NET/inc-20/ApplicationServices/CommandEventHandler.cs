@@ -1,0 +1,4 @@
+namespace NordaRia.ApplicationServices
+{
+	public delegate void CommandEventHandler(object sender, CommandEventArgs e);
+}

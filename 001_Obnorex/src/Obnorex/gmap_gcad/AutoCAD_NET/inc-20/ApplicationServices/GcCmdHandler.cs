@@ -1,0 +1,4 @@
+namespace NordaRia.ApplicationServices
+{
+	internal delegate void GcCmdHandler();
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.ApplicationServices
+{
+	public delegate void LayoutSwitchedEventHandler(object sender, LayoutSwitchedEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.ApplicationServices
+{
+	public delegate void LayoutSwitchingEventHandler(object sender, LayoutSwitchingEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.ApplicationServices
+{
+	public delegate void ProfileEventHandler(object sender, ProfileEventArgs e);
+}

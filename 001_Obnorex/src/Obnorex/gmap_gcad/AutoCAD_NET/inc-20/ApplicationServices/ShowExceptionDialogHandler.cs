@@ -1,0 +1,6 @@
+using System;
+
+namespace NordaRia.ApplicationServices
+{
+	public delegate void ShowExceptionDialogHandler(Exception e);
+}

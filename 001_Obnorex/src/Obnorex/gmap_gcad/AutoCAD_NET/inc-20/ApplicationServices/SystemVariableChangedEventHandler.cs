@@ -1,0 +1,4 @@
+namespace NordaRia.ApplicationServices
+{
+	public delegate void SystemVariableChangedEventHandler(object sender, SystemVariableChangedEventArgs e);
+}

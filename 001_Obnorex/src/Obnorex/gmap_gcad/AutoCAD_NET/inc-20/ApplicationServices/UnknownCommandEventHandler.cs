@@ -1,0 +1,4 @@
+namespace NordaRia.ApplicationServices
+{
+	public delegate void UnknownCommandEventHandler(object sender, UnknownCommandEventArgs e);
+}

@@ -1,0 +1,20 @@
+namespace NordaRia.EditorInput
+{
+	public enum CursorType
+	{
+		NoSpecialCursor = -1,
+		Crosshair = 0,
+		RectangularCursor = 1,
+		RubberBand = 2,
+		NotRotated = 3,
+		TargetBox = 4,
+		RotatedCrosshair = 5,
+		CrosshairNoRotate = 6,
+		Invisible = 7,
+		EntitySelect = 8,
+		Parallelogram = 9,
+		EntitySelectNoPerspective = 10,
+		PickfirstOrGrips = 11,
+		CrosshairDashed = 12
+	}
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void DraggingEndedEventHandler(object sender, DraggingEndedEventArgs e);
+}

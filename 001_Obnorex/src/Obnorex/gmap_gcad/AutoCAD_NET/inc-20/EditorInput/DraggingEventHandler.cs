@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void DraggingEventHandler(object sender, DraggingEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void PointFilterEventHandler(object sender, PointFilterEventArgs e);
+}

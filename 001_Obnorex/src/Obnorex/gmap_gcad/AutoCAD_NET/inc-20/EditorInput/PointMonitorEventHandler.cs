@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void PointMonitorEventHandler(object sender, PointMonitorEventArgs e);
+}

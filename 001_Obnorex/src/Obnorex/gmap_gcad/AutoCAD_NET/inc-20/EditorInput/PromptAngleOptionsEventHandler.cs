@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void PromptAngleOptionsEventHandler(object sender, PromptAngleOptionsEventArgs e);
+}

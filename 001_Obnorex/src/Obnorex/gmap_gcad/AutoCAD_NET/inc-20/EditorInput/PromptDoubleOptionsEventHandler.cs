@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void PromptDoubleOptionsEventHandler(object sender, PromptDoubleOptionsEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void PromptDoubleResultEventHandler(object sender, PromptDoubleResultEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void PromptEntityOptionsEventHandler(object sender, PromptEntityOptionsEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void PromptEntityResultEventHandler(object sender, PromptEntityResultEventArgs e);
+}

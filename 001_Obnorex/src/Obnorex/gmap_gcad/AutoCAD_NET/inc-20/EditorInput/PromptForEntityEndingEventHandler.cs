@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void PromptForEntityEndingEventHandler(object sender, PromptForEntityEndingEventArgs e);
+}

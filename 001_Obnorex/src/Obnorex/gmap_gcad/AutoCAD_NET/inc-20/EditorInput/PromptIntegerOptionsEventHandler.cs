@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void PromptIntegerOptionsEventHandler(object sender, PromptIntegerOptionsEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void PromptIntegerResultEventHandler(object sender, PromptIntegerResultEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void PromptPointOptionsEventHandler(object sender, PromptPointOptionsEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void PromptPointResultEventHandler(object sender, PromptPointResultEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void PromptSelectionResultEventHandler(object sender, PromptSelectionResultEventArgs e);
+}

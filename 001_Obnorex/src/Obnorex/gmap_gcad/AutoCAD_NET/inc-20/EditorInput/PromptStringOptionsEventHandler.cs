@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void PromptStringOptionsEventHandler(object sender, PromptStringOptionsEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void PromptStringResultEventHandler(object sender, PromptStringResultEventArgs e);
+}

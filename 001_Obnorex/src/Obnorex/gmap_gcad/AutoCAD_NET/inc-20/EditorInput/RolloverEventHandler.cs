@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void RolloverEventHandler(object sender, RolloverEventArgs e);
+}

@@ -1,0 +1,7 @@
+using System.Runtime.InteropServices;
+
+namespace NordaRia.EditorInput
+{
+	[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+	internal unsafe delegate resbuf* SSSetCallback(char* A_0);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void SelectionAddedEventHandler(object sender, SelectionAddedEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void SelectionRemovedEventHandler(object sender, SelectionRemovedEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.EditorInput
+{
+	public delegate void SelectionTextInputEventHandler(object sender, SelectionTextInputEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.PlottingServices
+{
+	public delegate void BeginDocumentEventHandler(object sender, BeginDocumentEventArgs e);
+}

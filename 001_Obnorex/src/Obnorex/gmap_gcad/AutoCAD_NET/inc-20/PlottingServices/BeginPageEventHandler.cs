@@ -1,0 +1,4 @@
+namespace NordaRia.PlottingServices
+{
+	public delegate void BeginPageEventHandler(object sender, BeginPageEventArgs e);
+}

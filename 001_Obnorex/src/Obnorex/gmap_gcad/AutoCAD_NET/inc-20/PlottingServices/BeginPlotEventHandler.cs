@@ -1,0 +1,4 @@
+namespace NordaRia.PlottingServices
+{
+	public delegate void BeginPlotEventHandler(object sender, BeginPlotEventArgs e);
+}

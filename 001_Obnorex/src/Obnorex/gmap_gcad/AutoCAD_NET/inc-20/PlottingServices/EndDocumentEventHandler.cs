@@ -1,0 +1,4 @@
+namespace NordaRia.PlottingServices
+{
+	public delegate void EndDocumentEventHandler(object sender, EndDocumentEventArgs e);
+}

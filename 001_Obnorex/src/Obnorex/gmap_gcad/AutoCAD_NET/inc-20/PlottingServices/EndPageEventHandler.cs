@@ -1,0 +1,4 @@
+namespace NordaRia.PlottingServices
+{
+	public delegate void EndPageEventHandler(object sender, EndPageEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.PlottingServices
+{
+	public delegate void EndPlotEventHandler(object sender, EndPlotEventArgs e);
+}

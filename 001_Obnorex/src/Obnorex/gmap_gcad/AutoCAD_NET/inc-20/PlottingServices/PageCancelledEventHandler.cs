@@ -1,0 +1,6 @@
+using System;
+
+namespace NordaRia.PlottingServices
+{
+	public delegate void PageCancelledEventHandler(object sender, EventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.Publishing
+{
+	public delegate void AboutToBeginBackgroundPublishingEventHandler(object sender, AboutToBeginBackgroundPublishingEventArgs e);
+}

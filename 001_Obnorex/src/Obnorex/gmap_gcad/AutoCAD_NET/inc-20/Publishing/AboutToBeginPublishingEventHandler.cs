@@ -1,0 +1,4 @@
+namespace NordaRia.Publishing
+{
+	public delegate void AboutToBeginPublishingEventHandler(object sender, AboutToBeginPublishingEventArgs e);
+}

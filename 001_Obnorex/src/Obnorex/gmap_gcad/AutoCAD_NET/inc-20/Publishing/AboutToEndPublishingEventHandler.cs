@@ -1,0 +1,4 @@
+namespace NordaRia.Publishing
+{
+	public delegate void AboutToEndPublishingEventHandler(object sender, PublishEventArgs e);
+}

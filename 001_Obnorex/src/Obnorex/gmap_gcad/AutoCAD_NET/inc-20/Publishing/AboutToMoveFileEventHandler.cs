@@ -1,0 +1,4 @@
+namespace NordaRia.Publishing
+{
+	public delegate void AboutToMoveFileEventHandler(object sender, PublishEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.Publishing
+{
+	public delegate void BeginAggregationEventHandler(object sender, BeginAggregationEventArgs e);
+}

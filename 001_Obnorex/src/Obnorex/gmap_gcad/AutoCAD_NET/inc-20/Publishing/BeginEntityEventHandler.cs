@@ -1,0 +1,4 @@
+namespace NordaRia.Publishing
+{
+	public delegate void BeginEntityEventHandler(object sender, PublishEntityEventArgs e);
+}

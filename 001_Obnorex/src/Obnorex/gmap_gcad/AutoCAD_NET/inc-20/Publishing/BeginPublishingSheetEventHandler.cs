@@ -1,0 +1,4 @@
+namespace NordaRia.Publishing
+{
+	public delegate void BeginPublishingSheetEventHandler(object sender, BeginPublishingSheetEventArgs e);
+}

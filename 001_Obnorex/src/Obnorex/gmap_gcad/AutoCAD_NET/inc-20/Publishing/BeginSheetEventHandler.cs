@@ -1,0 +1,4 @@
+namespace NordaRia.Publishing
+{
+	public delegate void BeginSheetEventHandler(object sender, PublishSheetEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.Publishing
+{
+	public delegate void CancelledOrFailedPublishingEventHandler(object sender, PublishEventArgs e);
+}

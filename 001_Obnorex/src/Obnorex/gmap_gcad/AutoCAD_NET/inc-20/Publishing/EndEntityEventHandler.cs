@@ -1,0 +1,4 @@
+namespace NordaRia.Publishing
+{
+	public delegate void EndEntityEventHandler(object sender, PublishEntityEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.Publishing
+{
+	public delegate void EndPublishEventHandler(object sender, PublishEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.Publishing
+{
+	public delegate void EndSheetEventHandler(object sender, PublishSheetEventArgs e);
+}

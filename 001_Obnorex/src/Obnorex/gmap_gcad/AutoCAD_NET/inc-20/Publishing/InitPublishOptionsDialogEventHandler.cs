@@ -1,0 +1,4 @@
+namespace NordaRia.Publishing
+{
+	public delegate void InitPublishOptionsDialogEventHandler(object sender, PublishUIEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.Windows
+{
+	public delegate void PaletteActivatedEventHandler(object sender, PaletteActivatedEventArgs e);
+}

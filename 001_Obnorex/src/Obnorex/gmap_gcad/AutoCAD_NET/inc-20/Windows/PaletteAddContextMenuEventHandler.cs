@@ -1,0 +1,4 @@
+namespace NordaRia.Windows
+{
+	public delegate void PaletteAddContextMenuEventHandler(object sender, PaletteAddContextMenuEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.Windows
+{
+	public delegate void PalettePersistEventHandler(object sender, PalettePersistEventArgs e);
+}

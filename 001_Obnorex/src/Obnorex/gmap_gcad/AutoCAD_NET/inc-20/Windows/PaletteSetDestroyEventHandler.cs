@@ -1,0 +1,6 @@
+using System;
+
+namespace NordaRia.Windows
+{
+	public delegate void PaletteSetDestroyEventHandler(object sender, EventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.Windows
+{
+	public delegate void PaletteSetHelpEventHandler(object sender, PaletteSetHelpEventArgs e);
+}

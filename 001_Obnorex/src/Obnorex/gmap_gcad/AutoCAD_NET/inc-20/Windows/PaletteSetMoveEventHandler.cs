@@ -1,0 +1,4 @@
+namespace NordaRia.Windows
+{
+	public delegate void PaletteSetMoveEventHandler(object sender, PaletteSetMoveEventArgs e);
+}

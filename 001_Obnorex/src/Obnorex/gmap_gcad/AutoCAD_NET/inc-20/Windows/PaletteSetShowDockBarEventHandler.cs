@@ -1,0 +1,4 @@
+namespace NordaRia.Windows
+{
+	public delegate void PaletteSetShowDockBarEventHandler(object sender, PaletteShowDockBarEventArgs e);
+}

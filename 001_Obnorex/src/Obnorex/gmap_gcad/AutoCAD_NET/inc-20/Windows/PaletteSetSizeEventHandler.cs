@@ -1,0 +1,4 @@
+namespace NordaRia.Windows
+{
+	public delegate void PaletteSetSizeEventHandler(object sender, PaletteSetSizeEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.Windows
+{
+	public delegate void PaletteSetStateEventHandler(object sender, PaletteSetStateEventArgs e);
+}

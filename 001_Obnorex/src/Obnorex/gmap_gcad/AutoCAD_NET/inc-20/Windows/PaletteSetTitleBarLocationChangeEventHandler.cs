@@ -1,0 +1,6 @@
+using System;
+
+namespace NordaRia.Windows
+{
+	public delegate void PaletteSetTitleBarLocationChangeEventHandler(object sender, EventArgs e);
+}

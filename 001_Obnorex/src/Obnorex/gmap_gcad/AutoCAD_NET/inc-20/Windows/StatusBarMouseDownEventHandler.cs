@@ -1,0 +1,4 @@
+namespace NordaRia.Windows
+{
+	public delegate void StatusBarMouseDownEventHandler(object sender, StatusBarMouseDownEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace NordaRia.Windows
+{
+	public delegate void TrayItemBubbleWindowClosedEventHandler(object sender, TrayItemBubbleWindowClosedEventArgs e);
+}

@@ -1,0 +1,27 @@
+using System;
+using NordaRia.DatabaseServices;
+using NordaRia.Runtime;
+
+namespace NordaRia.EditorInput
+{
+	public sealed class SelectionFilter
+	{
+		private TypedValue[] mValue;
+
+		internal unsafe SelectionFilter(resbuf* buf)
+		{
+			IntPtr resBuf = new IntPtr(buf);
+			mValue = Marshaler.GdsResbufToTypedValues(resBuf);
+		}
+
+		public SelectionFilter(TypedValue[] value)
+		{
+			mValue = value;
+		}
+
+		public TypedValue[] GetFilter()
+		{
+			return mValue;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+namespace NordaRia.Windows
+{
+	public sealed class PaletteSetHelpEventArgs : EventArgs
+	{
+		public PaletteSetHelpEventArgs ()
+		{
+		}
+	}
+}
