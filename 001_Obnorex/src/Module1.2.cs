@@ -849,11 +849,6 @@ partial class Module1
         return CompareBstr(left, str) == 0;
     }
 
-    internal static unsafe void* Allocate(uint sz)
-    {
-        return @new(sz);
-    }
-
     internal static unsafe _bstr_t.Data_t* InitBstrData(_bstr_t.Data_t* data, char* s)
     {
         *(int*)((byte*)data + 4) = 0;

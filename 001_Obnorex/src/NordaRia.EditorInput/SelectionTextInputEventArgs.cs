@@ -3,7 +3,7 @@ using NordaRia.DatabaseServices;
 
 namespace NordaRia.EditorInput
 {
-	public sealed class SelectionTextInputEventArgs : EventArgs
+	public sealed partial class SelectionTextInputEventArgs : EventArgs
 	{
 		private string mMsg;
 

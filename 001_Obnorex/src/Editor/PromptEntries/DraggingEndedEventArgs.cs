@@ -11,6 +11,20 @@ namespace NordaRia.EditorInput
 		private Point3d mPickPoint;
 		private Vector3d mOffset;
 
+		internal unsafe DraggingEndedEventArgs(Oda.PromptStatus status, OdGePoint3d* pickPoint, OdGeVector3d* offset)
+		{
+			this.mStatus = (PromptStatus)status;
+			if (pickPoint != null)
+			{
+				this.mPickPoint = new Point3d(pickPoint->x, pickPoint->y, pickPoint->z);
+			}
+			if (offset != null)
+			{
+				double* v = (double*)offset;
+				this.mOffset = new Vector3d(v[0], v[1], v[2]);
+			}
+		}
+
 		public Vector3d Offset
 		{
 			get

@@ -4,7 +4,7 @@ using NordaRia.Runtime;
 namespace NordaRia.EditorInput
 {
 	[Wrapper("GcEdJig")]
-	public abstract class Jig
+	public abstract partial class Jig
 	{
 		private unsafe GcEdJig* mpImpl;
 		private JigPrompts mPrompt;

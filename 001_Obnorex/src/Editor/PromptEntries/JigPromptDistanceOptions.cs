@@ -2,6 +2,18 @@ namespace NordaRia.EditorInput
 {
 	public sealed class JigPromptDistanceOptions : JigPromptGeometryOptions
 	{
+		public JigPromptDistanceOptions(string messageAndKeywords, string globalKeywords) : base(messageAndKeywords, globalKeywords)
+		{
+		}
+
+		public JigPromptDistanceOptions(string message) : base(message)
+		{
+		}
+
+		public JigPromptDistanceOptions()
+		{
+		}
+
 		public double DefaultValue
 		{
 			get

@@ -8,6 +8,18 @@ namespace NordaRia.EditorInput
 		private Point3d mBasePoint;
 		private bool mbUseBasePoint;
 		
+		protected internal JigPromptGeometryOptions(string messageAndKeywords, string globalKeywords) : base(messageAndKeywords, globalKeywords)
+		{
+		}
+		
+		protected internal JigPromptGeometryOptions(string message) : base(message)
+		{
+		}
+		
+		protected internal JigPromptGeometryOptions()
+		{
+		}
+		
 		public Point3d BasePoint
 		{
 			get

@@ -4,6 +4,18 @@ namespace NordaRia.EditorInput
 {
 	public sealed class JigPromptPointOptions : JigPromptGeometryOptions
 	{
+		public JigPromptPointOptions(string messageAndKeywords, string globalKeywords) : base(messageAndKeywords, globalKeywords)
+		{
+		}
+
+		public JigPromptPointOptions(string message) : base(message)
+		{
+		}
+
+		public JigPromptPointOptions()
+		{
+		}
+
 		public Point3d DefaultValue
 		{
 			get

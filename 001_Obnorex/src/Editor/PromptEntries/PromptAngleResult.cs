@@ -20,6 +20,13 @@ namespace NordaRia.EditorInput
 			mValue = value;
 		}
 
+		// the keyword's 32-bit char* comes as an int
+		internal PromptDoubleResult(Oda.PromptStatus retcode, double value, int stringResult)
+			: base(retcode, stringResult)
+		{
+			mValue = value;
+		}
+
 		internal PromptDoubleResult(PromptStatus status, string result, double value) : base(status, result)
 		{
 			mValue = value;

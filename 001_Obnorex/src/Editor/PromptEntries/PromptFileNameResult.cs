@@ -6,7 +6,7 @@ namespace NordaRia.EditorInput
 	/// <summary>
 	/// 操作结果实体
 	/// </summary>
-	public class PromptFileNameResult : PromptResult
+	public partial class PromptFileNameResult : PromptResult
 	{
 		/// <summary>
 		/// isreadonly

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace NordaRia.EditorInput
 {
-	public abstract class PromptFileOptions
+	public abstract partial class PromptFileOptions
 	{
 		private bool mbShowReadOnly;
 		private int mnFlags;

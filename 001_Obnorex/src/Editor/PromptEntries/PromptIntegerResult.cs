@@ -19,6 +19,12 @@ namespace NordaRia.EditorInput
 			this.mValue = value;
 		}
 		
+		// the keyword's 32-bit char* comes as an int
+		internal PromptIntegerResult(Oda.PromptStatus retcode, int value, int stringResult) : base(retcode, stringResult)
+		{
+			mValue = value;
+		}
+		
 		internal override sealed void SetValue(object value)
 		{
 			mValue = (int)value;

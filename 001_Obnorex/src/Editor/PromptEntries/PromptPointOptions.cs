@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace NordaRia.EditorInput
 {
-	public class PromptPointOptions : PromptCornerOptions
+	public partial class PromptPointOptions : PromptCornerOptions
 	{
 		private bool mbUseBasePoint;
 		

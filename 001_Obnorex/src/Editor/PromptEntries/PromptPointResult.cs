@@ -19,6 +19,11 @@ namespace NordaRia.EditorInput
 			this.mValue = point;
 		}
 
+		// the keyword's 32-bit char* comes as an int
+		internal unsafe PromptPointResult(Oda.PromptStatus retcode, OdGePoint3d* pt, int stringResult) : this(retcode, pt, (char*)stringResult)
+		{
+		}
+
 		internal PromptPointResult(PromptStatus status, string result, Point3d value) : base(status, result)
 		{
 			this.mValue = value;

@@ -11,9 +11,7 @@ using System.Windows.Interop;
 using NordaRia;
 using NordaRia.DatabaseServices;
 using NordaRia.EditorInput;
-using NordaRia.Interop.Common;
 using NordaRia.Runtime;
-using NordaRia.Internal;
 using NordaRia.Publishing;
 using Button = System.Windows.Controls.Button;
 using IWin32Window = System.Windows.Forms.IWin32Window;
@@ -483,7 +481,7 @@ public sealed unsafe partial class Application
             formToShow.FormBorderStyle = FormBorderStyle.FixedDialog;
         IWin32Window owner1 = owner;
         if (owner == null)
-            owner1 = new Windows.Window((CWnd*)Module.gcedGetGcadFrame(), false);
+            owner1 = new Windows.Window((CWnd*)Module1.gcedGetGcadFrame(), false);
         formToShow.Show(owner1);
     }
 
@@ -504,7 +502,7 @@ public sealed unsafe partial class Application
     public static void ShowModelessDialog(IWin32Window owner, Form formToShow)
     {
         if (owner == null)
-            owner = new Windows.Window((CWnd*)Module.gcedGetGcadFrame(), false);
+            owner = new Windows.Window((CWnd*)Module1.gcedGetGcadFrame(), false);
         formToShow.Show(owner);
     }
 
@@ -517,7 +515,7 @@ public sealed unsafe partial class Application
     /// </param>
     public static void ShowModelessDialog(Form formToShow)
     {
-        IWin32Window owner = new Windows.Window((CWnd*)Module.gcedGetGcadFrame(), false);
+        IWin32Window owner = new Windows.Window((CWnd*)Module1.gcedGetGcadFrame(), false);
         formToShow.Show(owner);
     }
 
@@ -703,7 +701,7 @@ public sealed unsafe partial class Application
     /// </summary>
     public static void UpdateScreen()
     {
-        Module.gcedUpdateDisplay();
+        Module1.gcedUpdateDisplay();
     }
 
     public static Size ToSystemWindowsSize(Drawing.Size point)
@@ -1225,9 +1223,9 @@ public sealed unsafe partial class Application
         set
         {
             if (value)
-                Interop.CheckAds(Module.gcedTextScr());
+                Interop.CheckAds(Module1.gcedTextScr());
             else
-                Interop.CheckAds(Module.gcedGraphScr());
+                Interop.CheckAds(Module1.gcedGraphScr());
         }
     }
 
@@ -1237,7 +1235,7 @@ public sealed unsafe partial class Application
     {
         get
         {
-            var pFrame = (CWnd*)Module.gcedGetGcadFrame();
+            var pFrame = (CWnd*)Module1.gcedGetGcadFrame();
             if (pFrame != null)
                 return new Windows.Window(pFrame, false);
             return null;

@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace NordaRia.EditorInput
 {
-    public sealed class PromptSelectionOptions
+    public sealed partial class PromptSelectionOptions
 	{
 		bool mbKwdsAdded;
 		bool mbKwdsRemoved;

@@ -2,7 +2,7 @@ using System;
 
 namespace NordaRia.EditorInput
 {
-    public sealed class PromptSelectionResult : PromptResult
+    public sealed partial class PromptSelectionResult : PromptResult
 	{
 		PromptStatus mStatus;
 		SelectionSet mValue;

@@ -5,7 +5,7 @@ using NordaRia.Runtime;
 
 namespace NordaRia.EditorInput
 {
-	public sealed class PromptEntityOptions : PromptEditorOptions
+	public sealed partial class PromptEntityOptions : PromptEditorOptions
 	{
 		private bool mbAllowObjectOnLockedLayer;
 

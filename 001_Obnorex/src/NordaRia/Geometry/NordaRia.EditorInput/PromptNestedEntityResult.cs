@@ -29,7 +29,7 @@ namespace NordaRia.EditorInput
 		public Matrix3d Transform => mMat;
 
 		internal unsafe PromptNestedEntityResult(int retcode, string stringResult, int* name, double* pt, f.fw* xform, resbuf* containers)
-			: base(retcode, stringResult, name, pt)
+			: base((PromptStatus)retcode, stringResult, new ObjectId(new IntPtr(*name)), new Point3d(pt[0], pt[1], pt[2]))
 		{
 			Matrix3d matrix = EditorUtilities.GdsMatrixToMgd(xform);
 			mMat = matrix;

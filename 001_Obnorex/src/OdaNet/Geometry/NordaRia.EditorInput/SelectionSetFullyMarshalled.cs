@@ -3,7 +3,7 @@ using NordaRia.DatabaseServices;
 
 namespace NordaRia.EditorInput
 {
-	internal sealed class SelectionSetFullyMarshalled : SelectionSet
+	internal sealed partial class SelectionSetFullyMarshalled : SelectionSet
 	{
 		private ArrayList m_imp;
 

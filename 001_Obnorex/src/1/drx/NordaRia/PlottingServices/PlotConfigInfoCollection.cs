@@ -7,7 +7,7 @@ namespace NordaRia.PlottingServices
 {
     /// <summary>Wraps GcPlPlotConfigInfoArray.</summary>
     [Wrapper("OdPlPlotConfigInfoArray")]
-    public sealed class PlotConfigInfoCollection : DisposableWrapper, System.Collections.ICollection, System.Collections.IEnumerable
+    public sealed partial class PlotConfigInfoCollection : DisposableWrapper, System.Collections.ICollection, System.Collections.IEnumerable
     {
         internal unsafe OdPlPlotConfigInfoArray* GetImpObj()
         {

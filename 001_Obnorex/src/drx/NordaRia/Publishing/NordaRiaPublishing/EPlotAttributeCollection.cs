@@ -85,5 +85,15 @@ namespace NordaRia.Publishing
                 return false;
             }
         }
+
+        public void CopyTo(Array array, Int32 index)
+        {
+            m_attributes.CopyTo(array, index);
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return m_attributes.GetEnumerator();
+        }
     }
 }

@@ -951,7 +951,7 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe void SetLockObject(object value)
     {
-        bwo = 0;
+        bwo = null;
         ekx(value);
     }
 

@@ -1,0 +1,11 @@
+using System;
+
+namespace NordaRia.EditorInput
+{
+	public sealed class DynamicDimensionChangedEventArgs : EventArgs
+	{
+		internal DynamicDimensionChangedEventArgs()
+		{
+		}
+	}
+}

@@ -1,0 +1,76 @@
+using System;
+using System.Runtime.InteropServices;
+using NordaRia.Geometry;
+using NordaRia.Runtime;
+
+namespace NordaRia.EditorInput
+{
+	public sealed class PromptAngleOptions : PromptEditorOptions
+	{
+		private Point3d mBasePoint;
+		private bool mbUseBasePoint;
+		private bool mbUseAngleBase;
+
+		internal unsafe PromptAngleOptions(OdGePoint3d* pointIn, char* promptString, int initGetFlags, char* pKeywords, [MarshalAs(UnmanagedType.U1)] bool useAngleBase) : base(promptString, initGetFlags, pKeywords)
+		{
+			if (pointIn != null)
+			{
+				mBasePoint = new Point3d(pointIn->x, pointIn->y, pointIn->z);
+				mbUseBasePoint = true;
+			}
+			mbUseAngleBase = useAngleBase;
+		}
+
+		public PromptAngleOptions(string messageAndKeywords, string globalKeywords) : base(messageAndKeywords, globalKeywords)
+		{
+		}
+
+		public PromptAngleOptions(string message) : base(message)
+		{
+		}
+
+		/// <summary>The default angle in radians.</summary>
+		public double DefaultValue
+		{
+			get { return (double)base.DefaultValueWorker; }
+			set { base.DefaultValueWorker = value; }
+		}
+
+		public Point3d BasePoint
+		{
+			get { return mBasePoint; }
+			set { mBasePoint = value; }
+		}
+
+		public bool UseBasePoint
+		{
+			get { return mbUseBasePoint; }
+			set { mbUseBasePoint = value; }
+		}
+
+		public bool UseAngleBase
+		{
+			get { return mbUseAngleBase; }
+			set { mbUseAngleBase = value; }
+		}
+
+		protected internal override string GetDefaultValueString()
+		{
+			return Converter.AngleToString(DefaultValue);
+		}
+
+		// 角度はコマンドラインで度の数値として読み（AUNITS 0、ANGBASE 0）、ラジアンで返す
+		internal override PromptResult DoIt()
+		{
+			int flags = AllowNoneWorker ? 0 : Module1.RSG_NONULL;
+			Module1.gcedInitGet(flags, GlobalKeywords());
+			double degrees;
+			int rc = Module1.gcedGetReal(PromptText(), out degrees);
+			string keyword;
+			Module1.gcedGetInput(out keyword);
+			if (rc == Module1.RTNONE && HasDefault)
+				return new PromptDoubleResult(PromptStatus.OK, null, DefaultValue);
+			return new PromptDoubleResult(ToStatus(rc), rc == Module1.RTKWORD ? keyword : null, rc == Module1.RTNORM ? degrees * Math.PI / 180.0 : 0.0);
+		}
+	}
+}

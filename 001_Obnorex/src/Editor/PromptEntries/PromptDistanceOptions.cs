@@ -1,0 +1,65 @@
+using NordaRia.Geometry;
+using NordaRia.Runtime;
+
+namespace NordaRia.EditorInput
+{
+	public sealed class PromptDistanceOptions : PromptNumericalOptions
+	{
+		private Point3d mBasePoint;
+		private bool mbUseBasePoint;
+
+		internal unsafe PromptDistanceOptions(OdGePoint3d* pointIn, char* promptString, int initGetFlags, char* pKeywords) : base(promptString, initGetFlags, pKeywords)
+		{
+			if (pointIn != null)
+			{
+				mBasePoint = new Point3d(pointIn->x, pointIn->y, pointIn->z);
+				mbUseBasePoint = true;
+			}
+		}
+
+		public PromptDistanceOptions(string messageAndKeywords, string globalKeywords) : base(messageAndKeywords, globalKeywords)
+		{
+		}
+
+		public PromptDistanceOptions(string message) : base(message)
+		{
+		}
+
+		public double DefaultValue
+		{
+			get { return (double)base.DefaultValueWorker; }
+			set { base.DefaultValueWorker = value; }
+		}
+
+		public Point3d BasePoint
+		{
+			get { return mBasePoint; }
+			set { mBasePoint = value; }
+		}
+
+		public bool UseBasePoint
+		{
+			get { return mbUseBasePoint; }
+			set { mbUseBasePoint = value; }
+		}
+
+		protected internal override string GetDefaultValueString()
+		{
+			return Converter.DistanceToString(DefaultValue);
+		}
+
+		// 距離はコマンドラインで数値として読む（現在の単位: 10 進）
+		internal override PromptResult DoIt()
+		{
+			int flags = (AllowNoneWorker ? 0 : Module1.RSG_NONULL) | NumericalFlags();
+			Module1.gcedInitGet(flags, GlobalKeywords());
+			double value;
+			int rc = Module1.gcedGetReal(PromptText(), out value);
+			string keyword;
+			Module1.gcedGetInput(out keyword);
+			if (rc == Module1.RTNONE && HasDefault)
+				return new PromptDoubleResult(PromptStatus.OK, null, DefaultValue);
+			return new PromptDoubleResult(ToStatus(rc), rc == Module1.RTKWORD ? keyword : null, value);
+		}
+	}
+}

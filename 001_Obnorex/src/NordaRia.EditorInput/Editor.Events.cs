@@ -1,0 +1,33 @@
+namespace NordaRia.EditorInput
+{
+  public sealed partial class Editor
+  {
+    // Bits of the input-context events that have handlers (the masks used by the event accessors).
+    private long mInputContextEvents;
+
+    // The native input-context reactor (0x18 bytes, 32-bit slots): the handle of this Editor sits at +0x10,
+    // where the Reactor* glue (GetEditor) reads it to fire the events.
+    private unsafe void addInputContextEvent(long eventMask)
+    {
+      if (mpContextReactor == null)
+      {
+        GcMgInputContextReactor* reactor = (GcMgInputContextReactor*)Module1.odrxAlloc(0x18u);
+        Module1.AllocEditorRoot((EditorRoot*)((byte*)reactor + 0x10));
+        Module1.SetEditorRootTarget((EditorRoot*)((byte*)reactor + 0x10), this);
+        mpContextReactor = reactor;
+      }
+      mInputContextEvents |= eventMask;
+    }
+
+    private unsafe void removeInputContextEvent(long eventMask)
+    {
+      mInputContextEvents &= ~eventMask;
+      if (mInputContextEvents == 0 && mpContextReactor != null)
+      {
+        Module1.ReactorDestructor(mpContextReactor);
+        Module1.odrxFree(mpContextReactor);
+        mpContextReactor = null;
+      }
+    }
+  }
+}

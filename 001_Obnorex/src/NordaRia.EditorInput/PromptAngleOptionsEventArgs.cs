@@ -1,0 +1,19 @@
+using System;
+
+namespace NordaRia.EditorInput
+{
+	public sealed class PromptAngleOptionsEventArgs : EventArgs
+	{
+		private PromptAngleOptions mOptions;
+
+		internal PromptAngleOptionsEventArgs(PromptAngleOptions options)
+		{
+			this.mOptions = options;
+		}
+
+		public PromptAngleOptions Options
+		{
+			get { return this.mOptions; }
+		}
+	}
+}

@@ -1,0 +1,49 @@
+namespace NordaRia.ApplicationServices;
+
+using System;
+using System.Linq;
+using NordaRia.Runtime;
+
+public sealed unsafe partial class Application
+{
+    private static int m_reactorMask;
+
+    /// <summary>Gets the value of a system variable.</summary>
+    public static object GetSystemVariable(string name)
+    {
+        return Module1.gcedGetVar(name);
+    }
+
+    // アプリケーションのイベントが一つでも登録されている間、ネイティブのリアクタを置く
+    internal static void reactorAddRef(int mask)
+    {
+        if (m_appReactor == null)
+            m_appReactor = (CApplicationReactorImpl*)Module1.odrxAlloc(16u);
+        m_reactorMask |= mask;
+        *(int*)m_appReactor = m_reactorMask;
+    }
+
+    internal static void reactorRelease(int mask)
+    {
+        m_reactorMask &= ~mask;
+        if (m_appReactor == null)
+            return;
+        *(int*)m_appReactor = m_reactorMask;
+        if (m_reactorMask == 0)
+        {
+            Module1.odrxFree(m_appReactor);
+            m_appReactor = null;
+        }
+    }
+
+    internal static void Initialize()
+    {
+        m_winformsLoaded = AppDomain.CurrentDomain.GetAssemblies().Any(a => a.GetName().Name == "System.Windows.Forms");
+        m_wpfLoaded = AppDomain.CurrentDomain.GetAssemblies().Any(a => a.GetName().Name == "PresentationFramework");
+    }
+
+    internal static void CleanUp()
+    {
+        reactorRelease(m_reactorMask);
+    }
+}

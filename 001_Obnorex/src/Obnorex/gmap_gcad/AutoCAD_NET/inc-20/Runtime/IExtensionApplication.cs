@@ -1,0 +1,9 @@
+namespace NordaRia.Runtime
+{
+	public interface IExtensionApplication
+	{
+		void Initialize();
+
+		void Terminate();
+	}
+}

@@ -1,0 +1,37 @@
+namespace NordaRia.Publishing
+{
+  public sealed partial class Publisher
+  {
+    // Native reactor block (32-bit slots): +0 vtable (none here), +4 GCHandle of this Publisher, +8 mask of the wanted events.
+    private const uint ReactorSize = 12u;
+
+    private unsafe void addDwfMetadataManagerReactorEvent(int eventMask)
+    {
+      if (m_dwfMetadataManagerReactor == null)
+      {
+        byte* block = (byte*)Module1.odrxAlloc(ReactorSize);
+        *(int*)block = 0;
+        Module1.InitPublisherHandle((kc*)(block + 4), this);
+        *(int*)(block + 8) = 0;
+        m_dwfMetadataManagerReactor = (MgDwfMetadataManagerReactor*)block;
+      }
+      *(int*)((byte*)m_dwfMetadataManagerReactor + 8) |= eventMask;
+    }
+
+    private unsafe void removeDwfMetadataManagerReactorEvent(int eventMask)
+    {
+      if (m_dwfMetadataManagerReactor == null)
+      {
+        return;
+      }
+      byte* block = (byte*)m_dwfMetadataManagerReactor;
+      *(int*)(block + 8) &= ~eventMask;
+      if (*(int*)(block + 8) == 0)
+      {
+        Module1.FreePublisherHandle((kc*)(block + 4));
+        Module1.odrxFree(block);
+        m_dwfMetadataManagerReactor = null;
+      }
+    }
+  }
+}

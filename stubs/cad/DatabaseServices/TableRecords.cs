@@ -1,0 +1,76 @@
+// Stand-in for the CAD's layer, linetype, registered-application and view records.
+using System;
+using NordaRia.Colors;
+using NordaRia.Runtime;
+
+namespace NordaRia.DatabaseServices
+{
+    [Wrapper("OdDbLayerTableRecord")]
+    public sealed partial class LayerTableRecord : SymbolTableRecord
+    {
+        private bool m_isOff;
+        private bool m_isFrozen;
+        private bool m_isLocked;
+        private Color m_color = Color.FromColorIndex(ColorMethod.ByAci, 7);
+        private LineWeight m_lineWeight = LineWeight.ByLineWeightDefault;
+
+        public LayerTableRecord()
+        {
+        }
+
+        public bool IsOff
+        {
+            get { return m_isOff; }
+            set { m_isOff = value; }
+        }
+
+        public bool IsFrozen
+        {
+            get { return m_isFrozen; }
+            set { m_isFrozen = value; }
+        }
+
+        public bool IsLocked
+        {
+            get { return m_isLocked; }
+            set { m_isLocked = value; }
+        }
+
+        public Color Color
+        {
+            get { return m_color; }
+            set { m_color = value ?? Color.FromColorIndex(ColorMethod.ByAci, 7); }
+        }
+
+        public LineWeight LineWeight
+        {
+            get { return m_lineWeight; }
+            set { m_lineWeight = value; }
+        }
+    }
+
+    [Wrapper("OdDbLinetypeTableRecord")]
+    public sealed partial class LinetypeTableRecord : SymbolTableRecord
+    {
+        public LinetypeTableRecord()
+        {
+        }
+    }
+
+    [Wrapper("OdDbRegAppTableRecord")]
+    public sealed partial class RegAppTableRecord : SymbolTableRecord
+    {
+        public RegAppTableRecord()
+        {
+        }
+    }
+
+    // A view handed out by the editor (Editor.GetCurrentView) wrapping the host's view pointer.
+    [Wrapper("OdDbViewTableRecord")]
+    public sealed partial class ViewTableRecord : SymbolTableRecord
+    {
+        internal ViewTableRecord(IntPtr unmanagedObject, bool autoDelete) : base(unmanagedObject, autoDelete)
+        {
+        }
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in for the CAD's attribute naming the native class a managed class wraps.
+using System;
+
+namespace NordaRia.Runtime
+{
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
+    public sealed partial class WrapperAttribute : Attribute
+    {
+        private readonly string m_wrappedClass;
+
+        public WrapperAttribute(string wrappedClass)
+        {
+            m_wrappedClass = wrappedClass;
+        }
+
+        public string WrappedClass
+        {
+            get { return m_wrappedClass; }
+        }
+    }
+}

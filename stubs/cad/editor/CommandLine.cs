@@ -1,0 +1,317 @@
+// Stand-in for the CAD core's command line (native gced* input functions): prompts are written to the output and
+// answered one line at a time from the input (keyboard or script), as the CAD's command line and script files do.
+// An empty line is Enter, "*Cancel*" or the end of the input cancels. Arguments of Editor.Command and strings sent
+// with SendStringToExecute are read first, in that order.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using NordaRia.DatabaseServices;
+using NordaRia.Geometry;
+
+internal unsafe partial class Module1
+{
+    internal const int RTNORM = 5100, RTNONE = 5000, RTERROR = -5001, RTCAN = -5002, RTREJ = -5003, RTKWORD = -5005;
+    internal const int RSG_NONULL = 1, RSG_NOZERO = 2, RSG_NONEG = 4;
+
+    internal static TextReader CommandInput = Console.In;
+    internal static TextWriter CommandOutput = Console.Out;
+    internal static bool EchoInput = Console.IsInputRedirected;
+    // 図形選択の拾い範囲（図面単位）
+    internal static double PickAperture = 1.0;
+
+    private static readonly Stack<Queue<object>> s_commandArgs = new Stack<Queue<object>>();
+    private static int s_initGetFlags;
+    private static string[] s_keywords = new string[0];
+    private static string s_lastKeyword;
+
+    internal static void gcutPrintf(string text)
+    {
+        CommandOutput.Write(text);
+        CommandOutput.Flush();
+    }
+
+    // 次の入力: Command の引数、SendStringToExecute の文字列、入力の行の順。null は入力の終わり
+    internal static object ReadInput(string prompt)
+    {
+        gcutPrintf(prompt);
+        object token = null;
+        bool echo = true;
+        if (s_commandArgs.Count > 0 && s_commandArgs.Peek().Count > 0)
+            token = s_commandArgs.Peek().Dequeue();
+        else if (s_curDoc != null && NativeDoc(s_curDoc).Input.Count > 0)
+            token = NativeDoc(s_curDoc).Input.Dequeue();
+        else
+        {
+            token = CommandInput.ReadLine();
+            echo = EchoInput;
+        }
+        if (echo || token == null)
+            gcutPrintf((token == null ? "" : token is string s ? s : Format(token)) + Environment.NewLine);
+        return token;
+    }
+
+    internal static string Format(object value)
+    {
+        if (value is Point3d p)
+            return string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", p.X, p.Y, p.Z);
+        return Convert.ToString(value, CultureInfo.InvariantCulture);
+    }
+
+    // Command の引数を積んで、コマンドの間だけ先に読ませる
+    internal static void PushCommandArgs(IEnumerable<object> args)
+    {
+        s_commandArgs.Push(new Queue<object>(args));
+    }
+
+    internal static void PopCommandArgs()
+    {
+        s_commandArgs.Pop();
+    }
+
+    internal static int gcedInitGet(int flags, string keywords)
+    {
+        s_initGetFlags = flags;
+        s_keywords = (keywords ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        return RTNORM;
+    }
+
+    internal static int gcedGetInput(out string keyword)
+    {
+        keyword = s_lastKeyword;
+        return keyword == null ? RTERROR : RTNORM;
+    }
+
+    // 入力を一つ読み、取消・空・キーワードを判定する。値として解釈するのは parse
+    private static int Get(string prompt, Func<object, bool> parse)
+    {
+        int flags = s_initGetFlags;
+        string[] keywords = s_keywords;
+        s_initGetFlags = 0;
+        s_keywords = new string[0];
+        s_lastKeyword = null;
+        while (true)
+        {
+            object token = ReadInput(prompt);
+            string text = (token as string)?.Trim();
+            if (token == null || text == "*Cancel*")
+                return RTCAN;
+            if (text == "")
+            {
+                if ((flags & RSG_NONULL) == 0)
+                    return RTNONE;
+                continue;
+            }
+            if (text != null)
+            {
+                string kw = MatchKeyword(keywords, text);
+                if (kw != null)
+                {
+                    s_lastKeyword = kw;
+                    return RTKWORD;
+                }
+            }
+            if (parse(token))
+                return RTNORM;
+            gcutPrintf("無効な入力です。" + Environment.NewLine);
+        }
+    }
+
+    private static string MatchKeyword(string[] keywords, string text)
+    {
+        string exact = keywords.FirstOrDefault(k => k.Equals(text, StringComparison.OrdinalIgnoreCase));
+        if (exact != null)
+            return exact;
+        var prefixed = keywords.Where(k => k.StartsWith(text, StringComparison.OrdinalIgnoreCase)).ToArray();
+        return prefixed.Length == 1 ? prefixed[0] : null;
+    }
+
+    internal static bool TryParsePoint(string text, out Point3d point)
+    {
+        point = Point3d.Origin;
+        var parts = text.Split(',');
+        var values = new double[3];
+        if (parts.Length < 2 || parts.Length > 3)
+            return false;
+        for (int i = 0; i < parts.Length; i++)
+        {
+            if (!double.TryParse(parts[i].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out values[i]))
+                return false;
+        }
+        point = new Point3d(values[0], values[1], values[2]);
+        return true;
+    }
+
+    internal static int gcedGetPoint(bool hasBase, Point3d basePoint, string prompt, out Point3d result)
+    {
+        Point3d value = Point3d.Origin;
+        int rc = Get(prompt, token =>
+        {
+            if (token is Point3d p)
+            {
+                value = p;
+                return true;
+            }
+            return token is string s && TryParsePoint(s.Trim(), out value);
+        });
+        result = value;
+        return rc;
+    }
+
+    internal static int gcedGetString(bool allowSpaces, string prompt, out string result)
+    {
+        s_initGetFlags = 0;
+        s_keywords = new string[0];
+        object token = ReadInput(prompt);
+        result = "";
+        if (token == null || (token as string) == "*Cancel*")
+            return RTCAN;
+        result = Format(token);
+        if (!allowSpaces)
+            result = result.Split(' ')[0];
+        return RTNORM;
+    }
+
+    internal static int gcedGetReal(string prompt, out double result)
+    {
+        int flags = s_initGetFlags;
+        double value = 0;
+        int rc = Get(prompt, token => double.TryParse(Format(token).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out value)
+            && !((flags & RSG_NOZERO) != 0 && value == 0) && !((flags & RSG_NONEG) != 0 && value < 0));
+        result = value;
+        return rc;
+    }
+
+    internal static int gcedGetInt(string prompt, out int result)
+    {
+        int flags = s_initGetFlags;
+        int value = 0;
+        int rc = Get(prompt, token => int.TryParse(Format(token).Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out value)
+            && !((flags & RSG_NOZERO) != 0 && value == 0) && !((flags & RSG_NONEG) != 0 && value < 0));
+        result = value;
+        return rc;
+    }
+
+    internal static int gcedGetKword(string prompt, out string result)
+    {
+        int rc = Get(prompt, token => false);
+        result = rc == RTKWORD ? s_lastKeyword : "";
+        return rc == RTKWORD ? RTNORM : rc;
+    }
+
+    internal static int gcedGetFileD(string prompt, string defaultName, string extension, int flags, out string result)
+    {
+        int rc = gcedGetString(true, prompt, out result);
+        if (rc == RTNORM && result == "")
+            result = defaultName ?? "";
+        if (rc == RTNORM && result == "")
+            return RTNONE;
+        if (rc == RTNORM && !string.IsNullOrEmpty(extension) && !Path.HasExtension(result))
+            result += "." + extension;
+        return rc;
+    }
+
+    // 図形の選択: 点を読み、その点に最も近い図形を拾う（ObjectId の引数はそのまま）
+    internal static int gcedEntSel(string prompt, out ObjectId id, out Point3d pickPoint)
+    {
+        ObjectId found = ObjectId.Null;
+        Point3d at = Point3d.Origin;
+        int rc = Get(prompt, token =>
+        {
+            if (token is ObjectId oid)
+            {
+                found = oid;
+                return true;
+            }
+            if (!(token is string s) || !TryParsePoint(s.Trim(), out at))
+                return false;
+            found = PickEntity(at);
+            if (found.IsNull)
+                gcutPrintf("図形が見つかりません。" + Environment.NewLine);
+            return !found.IsNull;
+        });
+        id = found;
+        pickPoint = at;
+        return rc;
+    }
+
+    // 複数選択: 点・ObjectId・ALL を空入力まで読む
+    internal static int gcedSSGet(string prompt, out List<KeyValuePair<ObjectId, Point3d?>> selection)
+    {
+        selection = new List<KeyValuePair<ObjectId, Point3d?>>();
+        while (true)
+        {
+            object token = ReadInput(prompt);
+            string text = (token as string)?.Trim();
+            if (token == null || text == "*Cancel*")
+                return RTCAN;
+            if (text == "")
+                return selection.Count > 0 ? RTNORM : RTERROR;
+            if (token is ObjectId oid)
+                selection.Add(new KeyValuePair<ObjectId, Point3d?>(oid, null));
+            else if (text.Equals("ALL", StringComparison.OrdinalIgnoreCase))
+                selection.AddRange(SpaceEntities().Select(e => new KeyValuePair<ObjectId, Point3d?>(e.ObjectId, null)));
+            else if (TryParsePoint(text, out Point3d at) && !PickEntity(at).IsNull)
+                selection.Add(new KeyValuePair<ObjectId, Point3d?>(PickEntity(at), at));
+            else
+                gcutPrintf("図形が見つかりません。" + Environment.NewLine);
+        }
+    }
+
+    // 現在の文書のモデル空間で、表示されている図形
+    internal static List<Entity> SpaceEntities()
+    {
+        var list = new List<Entity>();
+        Database db = gcapDocDatabase(s_curDoc);
+        using (var tr = db.TransactionManager.StartTransaction())
+        {
+            var space = (BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForRead);
+            foreach (ObjectId id in space)
+            {
+                var ent = (Entity)tr.GetObject(id, OpenMode.ForRead);
+                var layer = (LayerTableRecord)tr.GetObject(((LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead))[ent.Layer], OpenMode.ForRead);
+                if (ent.Visible && !layer.IsOff)
+                    list.Add(ent);
+            }
+            tr.Commit();
+        }
+        return list;
+    }
+
+    // 点から図形までの距離（曲線は最近点、その他は範囲の内側で 0）
+    internal static double PickDistance(Entity ent, Point3d at)
+    {
+        if (ent is Curve curve)
+            return curve.GetClosestPointTo(at, false).DistanceTo(at);
+        if (ent is Region region)
+        {
+            using (var curves = new DBObjectCollection())
+            {
+                region.Explode(curves);
+                return curves.Cast<Curve>().Min(c => c.GetClosestPointTo(at, false).DistanceTo(at));
+            }
+        }
+        Extents3d ext = ent.GeometricExtents;
+        double dx = Math.Max(0, Math.Max(ext.MinPoint.X - at.X, at.X - ext.MaxPoint.X));
+        double dy = Math.Max(0, Math.Max(ext.MinPoint.Y - at.Y, at.Y - ext.MaxPoint.Y));
+        return Math.Sqrt(dx * dx + dy * dy);
+    }
+
+    // 拾い範囲内で最も近い図形（同じ距離なら後から描いたもの）
+    internal static ObjectId PickEntity(Point3d at)
+    {
+        ObjectId best = ObjectId.Null;
+        double bestDistance = PickAperture;
+        foreach (var ent in SpaceEntities())
+        {
+            double d = PickDistance(ent, at);
+            if (d <= bestDistance)
+            {
+                bestDistance = d;
+                best = ent.ObjectId;
+            }
+        }
+        return best;
+    }
+}

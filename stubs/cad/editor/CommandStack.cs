@@ -1,0 +1,101 @@
+// Stand-in for the CAD core's command stack (native): commands registered by name, run by name from the command
+// line, from Editor.Command and from the native gcedCmd of gcap.dll (whose callback is set here).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.InteropServices;
+using NordaRia.DatabaseServices;
+
+internal unsafe partial class Module1
+{
+    private static readonly Dictionary<string, KeyValuePair<string, Action>> s_commands =
+        new Dictionary<string, KeyValuePair<string, Action>>(StringComparer.OrdinalIgnoreCase);
+
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    private delegate int CmdCallback(IntPtr resbuf);
+
+    private static CmdCallback s_cmdCallback;
+
+    [DllImport("gcap.dll", CallingConvention = CallingConvention.Cdecl)]
+    private static extern void gcapSetCmdCallback(CmdCallback callback);
+
+    internal static void gcedAddCommand(string group, string name, Action action)
+    {
+        s_commands[name] = new KeyValuePair<string, Action>(group, action);
+        if (s_cmdCallback == null)
+        {
+            s_cmdCallback = rb =>
+            {
+                // 例外はネイティブの呼び出し元へ渡さない
+                try
+                {
+                    return gcedCmdS(ResultBuffer.FromResbufObject(rb).AsArray().Select(tv => tv.Value));
+                }
+                catch (Exception ex)
+                {
+                    gcutPrintf(ex.Message + Environment.NewLine);
+                    return RTERROR;
+                }
+            };
+            gcapSetCmdCallback(s_cmdCallback);
+        }
+    }
+
+    internal static void gcedRemoveGroup(string group)
+    {
+        foreach (var name in s_commands.Where(c => c.Value.Key == group).Select(c => c.Key).ToArray())
+            s_commands.Remove(name);
+    }
+
+    internal static bool gcedHasCommand(string name)
+    {
+        return s_commands.ContainsKey(name);
+    }
+
+    // コマンドを実行する（開始・終了・失敗を文書のリアクタに通知）。未登録なら RTERROR
+    internal static int gcedRunCommand(string name)
+    {
+        var reactors = s_curDoc == null ? new List<IntPtr>() : NativeDoc(s_curDoc).Reactors.ToList();
+        fixed (char* cmd = name.ToUpperInvariant())
+        {
+            if (!s_commands.TryGetValue(name, out var command))
+            {
+                foreach (var r in reactors)
+                    cfa((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd, null);
+                return RTERROR;
+            }
+            foreach (var r in reactors)
+                cfb((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);
+            try
+            {
+                command.Value();
+            }
+            catch
+            {
+                foreach (var r in reactors)
+                    cfe((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);
+                throw;
+            }
+            foreach (var r in reactors)
+                cfc((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);
+        }
+        return RTNORM;
+    }
+
+    // 先頭がコマンド名、残りはそのコマンドの入力
+    internal static int gcedCmdS(IEnumerable<object> args)
+    {
+        var list = args.ToList();
+        if (list.Count == 0)
+            return RTERROR;
+        PushCommandArgs(list.Skip(1));
+        try
+        {
+            return gcedRunCommand(Format(list[0]).Trim());
+        }
+        finally
+        {
+            PopCommandArgs();
+        }
+    }
+}

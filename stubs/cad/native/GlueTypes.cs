@@ -1,0 +1,21 @@
+// Stand-in for the CAD core's natives: native glue classes (gcroot holders, string buffers, reactor implementations; used only through pointers).
+internal struct AngleStringBuffer { }
+internal struct DrawJigRoot { }
+internal struct DropTargetRoot { }
+internal struct EditorRoot { }
+internal struct EntityRoot { }
+internal struct HandleRootA { }
+internal struct HandleRootB { }
+internal struct IGcadApplication { }
+internal struct IGcadDocument { }
+internal struct IGcadMenuBar { }
+internal struct IGcadMenuGroups { }
+internal struct IGcadPreferences { }
+internal struct InputStringBuffer { }
+internal struct JigEntityRoot { }
+internal struct JigRoot { }
+internal struct OleDropTargetImpl { }
+internal struct PaletteSetRoot { }
+internal struct PointFilterHandlerRoot { }
+internal struct PointMonitorHandlerRoot { }
+internal struct TrayItemBubbleWindowRef { }
