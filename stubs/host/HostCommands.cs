@@ -44,10 +44,17 @@ namespace Host
         }
 
         // 点を聞く（空応答で終わる）
-        private static bool GetPoint(string message, Point3d? basePoint, out Point3d point)
+        internal static bool GetPoint(string message, Point3d? basePoint, out Point3d point)
         {
             Module1.gcedInitGet(0, null);
             return Module1.gcedGetPoint(basePoint.HasValue, basePoint ?? Point3d.Origin, message.TrimStart('\n') + ": ", out point) == Module1.RTNORM;
+        }
+
+        // キーワードを聞く（空応答は RTNONE）
+        internal static int GetKeyword(string message, string keywords, out string keyword)
+        {
+            Module1.gcedInitGet(0, keywords);
+            return Module1.gcedGetKword($"{message.TrimStart('\n')} [{keywords.Replace(' ', '/')}]: ", out keyword);
         }
 
         // LINE: 始点、次の点…（Enter で終わり）
@@ -142,22 +149,15 @@ namespace Host
             var boundary = new ObjectIdCollection();
             while (true)
             {
-                var options = new PromptKeywordOptions("\nオプションを選択 [Properties/Select]");
-                options.Keywords.Add("Properties");
-                options.Keywords.Add("Select");
-                PromptResult option = Ed.GetKeywords(options);
-                if (option.Status == PromptStatus.Cancel)
+                int rc = GetKeyword("\nオプションを選択", "Properties Select", out string option);
+                if (rc == Module1.RTCAN)
                     return;
-                if (option.Status != PromptStatus.OK)
+                if (rc != Module1.RTNORM)
                     break;
-                if (option.StringResult == "Properties")
+                if (option == "Properties")
                 {
-                    var patternOptions = new PromptKeywordOptions("\nパターン名を入力 [Solid/User]");
-                    patternOptions.Keywords.Add("Solid");
-                    patternOptions.Keywords.Add("User");
-                    PromptResult name = Ed.GetKeywords(patternOptions);
-                    if (name.Status == PromptStatus.OK)
-                        pattern = name.StringResult == "Solid" ? "SOLID" : "_USER";
+                    if (GetKeyword("\nパターン名を入力", "Solid User", out string name) == Module1.RTNORM)
+                        pattern = name == "Solid" ? "SOLID" : "_USER";
                 }
                 else
                 {

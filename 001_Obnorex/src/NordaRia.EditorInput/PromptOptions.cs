@@ -81,7 +81,9 @@ namespace NordaRia.EditorInput
     // コマンドラインに出す文字列: メッセージ [キーワード] <既定値>:
     internal string PromptText()
     {
-      string text = (mMessage ?? "").TrimStart('\n');
+      string text = (mMessage ?? "").Trim('\n').TrimEnd();
+      if (text.EndsWith(":"))
+        text = text.Substring(0, text.Length - 1).TrimEnd();
       string[] visible = mKeywords.Cast<Keyword>().Where(k => k.Visible).Select(k => k.DisplayName).ToArray();
       if (mbAppendKeywordsToMessage && visible.Length > 0)
         text += " [" + string.Join("/", visible) + "]";

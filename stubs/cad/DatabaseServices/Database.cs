@@ -174,6 +174,7 @@ namespace NordaRia.DatabaseServices
             {
                 entity.SetDatabaseDefaults(this);
             }
+            TransactionManager.NoteAdded(obj);
             var handler = ObjectAppended;
             if (handler != null)
             {

@@ -1,5 +1,5 @@
-// Stand-in for the CAD's transactions over the in-memory drawing. Objects are changed in place, so there is
-// no rollback: Abort (or Dispose without Commit) only ends the transaction.
+// Stand-in for the CAD's transactions over the in-memory drawing. Objects are changed in place; Abort (or Dispose
+// without Commit) takes back the objects that the transaction added (they are erased), not the changes to others.
 using System.Collections.Generic;
 using NordaRia.Runtime;
 
@@ -36,12 +36,22 @@ namespace NordaRia.DatabaseServices
         {
             m_transactions.Remove(transaction);
         }
+
+        // 追加されたオブジェクトは一番上のトランザクションが覚える
+        internal void NoteAdded(DBObject obj)
+        {
+            if (TopTransaction != null)
+            {
+                TopTransaction.Added.Add(obj);
+            }
+        }
     }
 
     public partial class Transaction : RXObject
     {
         private readonly TransactionManager m_manager;
         private bool m_ended;
+        internal readonly List<DBObject> Added = new List<DBObject>();
 
         internal Transaction(TransactionManager manager)
         {
@@ -85,19 +95,34 @@ namespace NordaRia.DatabaseServices
             }
         }
 
+        // 確定: 追加したオブジェクトは外側のトランザクションに引き継ぐ
         public void Commit()
         {
-            End();
+            if (!m_ended)
+            {
+                End();
+                m_manager.TopTransaction?.Added.AddRange(Added);
+                Added.Clear();
+            }
         }
 
+        // 取消: 追加したオブジェクトを消す
         public void Abort()
         {
-            End();
+            if (!m_ended)
+            {
+                End();
+                for (int i = Added.Count - 1; i >= 0; i--)
+                {
+                    Added[i].Erase();
+                }
+                Added.Clear();
+            }
         }
 
         protected override void Dispose(bool disposing)
         {
-            End();
+            Abort();
             base.Dispose(disposing);
         }
 

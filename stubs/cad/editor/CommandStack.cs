@@ -19,6 +19,27 @@ internal unsafe partial class Module1
     [DllImport("gcap.dll", CallingConvention = CallingConvention.Cdecl)]
     private static extern void gcapSetCmdCallback(CmdCallback callback);
 
+    [DllImport("libdl.so.2")]
+    private static extern IntPtr dlopen(string fileName, int flags);
+
+    [DllImport("libdl.so.2")]
+    private static extern IntPtr dlsym(IntPtr handle, string symbol);
+
+    // プラグインのフォルダの gcap.dll にも同じコールバックを渡す（フォルダごとに別のライブラリとして読まれるため）
+    private static void ShareCmdCallback(System.Reflection.Assembly assembly)
+    {
+        if (assembly.IsDynamic || string.IsNullOrEmpty(assembly.Location))
+            return;
+        string path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(assembly.Location), "gcap.dll");
+        IntPtr library = System.IO.File.Exists(path) ? dlopen(path, 2) : IntPtr.Zero;
+        IntPtr setter = library == IntPtr.Zero ? IntPtr.Zero : dlsym(library, "gcapSetCmdCallback");
+        if (setter != IntPtr.Zero)
+            Marshal.GetDelegateForFunctionPointer<SetCmdCallback>(setter)(s_cmdCallback);
+    }
+
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    private delegate void SetCmdCallback(CmdCallback callback);
+
     internal static void gcedAddCommand(string group, string name, Action action)
     {
         s_commands[name] = new KeyValuePair<string, Action>(group, action);
@@ -38,6 +59,9 @@ internal unsafe partial class Module1
                 }
             };
             gcapSetCmdCallback(s_cmdCallback);
+            AppDomain.CurrentDomain.AssemblyLoad += (sender, e) => ShareCmdCallback(e.LoadedAssembly);
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+                ShareCmdCallback(assembly);
         }
     }
 
