@@ -5,14 +5,21 @@ using System;
 
 internal unsafe partial class Module1
 {
-	// element operations of one array type (null = plain bytes)
+	// element operations of one array type (null = plain bytes). The function pointers are kept as void*:
+	// Mono (6.8) cannot copy structs with function-pointer fields.
 	private struct OdArrayElement
 	{
 		internal int Size;
-		internal delegate*<byte*, void> Construct;
-		internal delegate*<byte*, byte*, void> CopyConstruct;
-		internal delegate*<byte*, byte*, void> Assign;
-		internal delegate*<byte*, void> Destroy;
+		internal void* Construct;
+		internal void* CopyConstruct;
+		internal void* Assign;
+		internal void* Destroy;
+	}
+
+	private static OdArrayElement Element(int size, delegate*<byte*, void> construct, delegate*<byte*, byte*, void> copyConstruct,
+		delegate*<byte*, byte*, void> assign, delegate*<byte*, void> destroy)
+	{
+		return new OdArrayElement { Size = size, Construct = (void*)construct, CopyConstruct = (void*)copyConstruct, Assign = (void*)assign, Destroy = (void*)destroy };
 	}
 
 	// the shared empty buffer of arrays that own nothing (never freed)
@@ -55,7 +62,7 @@ internal unsafe partial class Module1
 	private static void CopyElement(OdArrayElement e, byte* destination, byte* source)
 	{
 		if (e.CopyConstruct != null)
-			e.CopyConstruct(destination, source);
+			((delegate*<byte*, byte*, void>)e.CopyConstruct)(destination, source);
 		else
 			Buffer.MemoryCopy(source, destination, e.Size, e.Size);
 	}
@@ -70,7 +77,7 @@ internal unsafe partial class Module1
 		{
 			int length = *(int*)(buffer + 12);
 			for (int i = length - 1; i >= 0; i--)
-				e.Destroy(buffer + 16 + i * e.Size);
+				((delegate*<byte*, void>)e.Destroy)(buffer + 16 + i * e.Size);
 		}
 		NativeHeap.Free(buffer);
 	}
@@ -129,7 +136,7 @@ internal unsafe partial class Module1
 			{
 				byte* p = data + i * e.Size;
 				if (e.Construct != null)
-					e.Construct(p);
+					((delegate*<byte*, void>)e.Construct)(p);
 				else
 					for (int b = 0; b < e.Size; b++)
 						p[b] = 0;
@@ -138,7 +145,7 @@ internal unsafe partial class Module1
 		else if (e.Destroy != null)
 		{
 			for (int i = old - 1; i >= length; i--)
-				e.Destroy(data + i * e.Size);
+				((delegate*<byte*, void>)e.Destroy)(data + i * e.Size);
 		}
 		*(int*)(data - 4) = length;
 	}
@@ -164,13 +171,13 @@ internal unsafe partial class Module1
 		{
 			byte* destination = data + (i - count) * e.Size, source = data + i * e.Size;
 			if (e.Assign != null)
-				e.Assign(destination, source);
+				((delegate*<byte*, byte*, void>)e.Assign)(destination, source);
 			else
 				Buffer.MemoryCopy(source, destination, e.Size, e.Size);
 		}
 		if (e.Destroy != null)
 			for (int i = length - 1; i >= length - count; i--)
-				e.Destroy(data + i * e.Size);
+				((delegate*<byte*, void>)e.Destroy)(data + i * e.Size);
 		*(int*)(data - 4) = length - count;
 		return data + from * e.Size;
 	}
@@ -179,7 +186,7 @@ internal unsafe partial class Module1
 
 	private static OdArrayElement Plain(int size)
 	{
-		return new OdArrayElement { Size = size };
+		return Element(size, null, null, null, null);
 	}
 
 	private static void ElemDestroyIdArray(byte* p)
@@ -209,7 +216,7 @@ internal unsafe partial class Module1
 
 	private static OdArrayElement IdArrays()
 	{
-		return new OdArrayElement { Size = 4, Construct = &ElemConstructIdArray, CopyConstruct = &ElemShareIdArray, Assign = &ElemAssignIdArray, Destroy = &ElemDestroyIdArray };
+		return Element(4, &ElemConstructIdArray, &ElemShareIdArray, &ElemAssignIdArray, &ElemDestroyIdArray);
 	}
 
 	private static void ElemConstructString(byte* p) => esr((OdString*)p);
@@ -219,7 +226,7 @@ internal unsafe partial class Module1
 
 	private static OdArrayElement Strings()
 	{
-		return new OdArrayElement { Size = 4, Construct = &ElemConstructString, CopyConstruct = &ElemCopyString, Assign = &ElemAssignString, Destroy = &ElemDestroyString };
+		return Element(4, &ElemConstructString, &ElemCopyString, &ElemAssignString, &ElemDestroyString);
 	}
 
 	private static void ElemConstructDsdEntry(byte* p) => esq((GcPlDSDEntry*)p);
@@ -228,14 +235,14 @@ internal unsafe partial class Module1
 
 	private static OdArrayElement DsdEntries()
 	{
-		return new OdArrayElement { Size = 8, Construct = &ElemConstructDsdEntry, CopyConstruct = &ElemCopyDsdEntry, Assign = &ElemAssignDsdEntry };
+		return Element(8, &ElemConstructDsdEntry, &ElemCopyDsdEntry, &ElemAssignDsdEntry, null);
 	}
 
 	private static void ElemCopyPlotConfigInfo(byte* d, byte* s) => eth((GcPlPlotConfigInfo*)d, (GcPlPlotConfigInfo*)s);
 
 	private static OdArrayElement PlotConfigInfos()
 	{
-		return new OdArrayElement { Size = 8, CopyConstruct = &ElemCopyPlotConfigInfo, Assign = &ElemCopyPlotConfigInfo };
+		return Element(8, null, &ElemCopyPlotConfigInfo, &ElemCopyPlotConfigInfo, null);
 	}
 
 	private static void ElemConstructPlotProperty(byte* p) => ddw((GcDMMEPlotProperty*)p);
@@ -245,7 +252,7 @@ internal unsafe partial class Module1
 
 	private static OdArrayElement PlotProperties()
 	{
-		return new OdArrayElement { Size = 24, Construct = &ElemConstructPlotProperty, CopyConstruct = &ElemCopyPlotProperty, Assign = &ElemAssignPlotProperty, Destroy = &ElemDestroyPlotProperty };
+		return Element(24, &ElemConstructPlotProperty, &ElemCopyPlotProperty, &ElemAssignPlotProperty, &ElemDestroyPlotProperty);
 	}
 
 	private static void ElemConstructWideString(byte* p) => InitWideString((GcDMMWideString*)p);
@@ -255,7 +262,7 @@ internal unsafe partial class Module1
 
 	private static OdArrayElement WideStrings()
 	{
-		return new OdArrayElement { Size = 12, Construct = &ElemConstructWideString, CopyConstruct = &ElemCopyWideString, Assign = &ElemAssignWideString, Destroy = &ElemDestroyWideString };
+		return Element(12, &ElemConstructWideString, &ElemCopyWideString, &ElemAssignWideString, &ElemDestroyWideString);
 	}
 
 	private static void ElemDestroyXmlAttribute(byte* p) => DestroyXmlAttribute((GcDMMXMLAttribute*)p);
@@ -332,7 +339,7 @@ internal unsafe partial class Module1
 
 	internal static void cvt(OdDbFullSubentPathArray.Buffer* buffer)
 	{
-		ReleaseArrayBuffer((byte*)buffer, new OdArrayElement { Size = 16, Destroy = &ElemDestroyFullSubentPath });
+		ReleaseArrayBuffer((byte*)buffer, Element(16, null, null, null, &ElemDestroyFullSubentPath));
 	}
 
 	// ---- OdStringArray ----
@@ -513,12 +520,12 @@ internal unsafe partial class Module1
 
 	internal static void dgs(jw.Buffer* buffer)
 	{
-		ReleaseArrayBuffer((byte*)buffer, new OdArrayElement { Size = 16, Destroy = &ElemDestroyXmlAttribute });
+		ReleaseArrayBuffer((byte*)buffer, Element(16, null, null, null, &ElemDestroyXmlAttribute));
 	}
 
 	internal static void dje(kf.Buffer* buffer)
 	{
-		ReleaseArrayBuffer((byte*)buffer, new OdArrayElement { Size = 12, Destroy = &ElemDestroyResourceInfo });
+		ReleaseArrayBuffer((byte*)buffer, Element(12, null, null, null, &ElemDestroyResourceInfo));
 	}
 
 	internal static kf.Buffer* djy(int physicalLength, int growBy)
