@@ -149,17 +149,6 @@ internal unsafe partial class Module1
 		return copy;
 	}
 
-	internal static char* DuplicateWideString(string source)
-	{
-		if (source == null)
-			return null;
-		char* copy = (char*)@new((uint)(source.Length + 1) * 2u);
-		for (int i = 0; i < source.Length; i++)
-			copy[i] = source[i];
-		copy[source.Length] = '\0';
-		return copy;
-	}
-
 	// writes a string into a caller's buffer of 'size' characters (truncated, always terminated)
 	internal static void CopyToBuffer(string text, char* buffer, uint size)
 	{

@@ -215,13 +215,6 @@ internal unsafe partial class Module1
 			NativeHeap.Free(data);
 	}
 
-	// the characters of an OdString
-	internal static char* OdStringChars(OdString* str)
-	{
-		byte* data = (byte*)*(int*)str;
-		return (char*)((data == null ? EmptyStringData() : data) + 16);
-	}
-
 	// OdString()
 	internal static OdString* esr(OdString* str)
 	{

@@ -36,6 +36,18 @@ namespace NordaRia.EditorInput
 			set { base.DefaultValueWorker = value; }
 		}
 
+		public new bool AllowNone
+		{
+			get { return base.AllowNone; }
+			set { base.AllowNone = value; }
+		}
+
+		public new bool UseDefaultValue
+		{
+			get { return base.UseDefaultValue; }
+			set { base.UseDefaultValue = value; }
+		}
+
 		public Point3d BasePoint
 		{
 			get { return mBasePoint; }

@@ -17,10 +17,15 @@ namespace NordaRia.EditorInput
 			{
 				defaultName = Path.Combine(this.mInitialDirectory, defaultName);
 			}
+			string prompt = (this.mMessage ?? "").TrimStart('\n');
+			if (!prompt.TrimEnd().EndsWith(":"))
+			{
+				prompt += ": ";
+			}
 			while (true)
 			{
 				string fileName;
-				int status = Module1.gcedGetFileD(this.mMessage ?? "", defaultName, FilterExtension(), this.mnFlags, out fileName);
+				int status = Module1.gcedGetFileD(prompt, defaultName, FilterExtension(), this.mnFlags, out fileName);
 				if (status != (int)PromptStatus.OK)
 				{
 					return new PromptFileNameResult(status == (int)PromptStatus.None ? PromptStatus.None : PromptStatus.Cancel, null, false);
