@@ -129,7 +129,7 @@ namespace NordaRia.EditorInput
         }
         case PromptKeywordOptions keywordOptions:
         {
-          Module1.gcedInitGet(flags, GlobalKeywords());
+          Module1.gcedInitGet(mKeywords.Default != null ? 0 : flags, GlobalKeywords());
           int rc = Module1.gcedGetKword(PromptText(), out string text);
           if (rc == Module1.RTNONE && mKeywords.Default != null)
             return new PromptResult(PromptStatus.OK, mKeywords.Default);

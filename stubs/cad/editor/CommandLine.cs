@@ -292,7 +292,16 @@ internal unsafe partial class Module1
                 return curves.Cast<Curve>().Min(c => c.GetClosestPointTo(at, false).DistanceTo(at));
             }
         }
-        Extents3d ext = ent.GeometricExtents;
+        Extents3d ext;
+        try
+        {
+            ext = ent.GeometricExtents;
+        }
+        catch (NordaRia.Runtime.Exception)
+        {
+            // 範囲の無い図形（中身の無いブロックの参照など）は拾えない
+            return double.MaxValue;
+        }
         double dx = Math.Max(0, Math.Max(ext.MinPoint.X - at.X, at.X - ext.MaxPoint.X));
         double dy = Math.Max(0, Math.Max(ext.MinPoint.Y - at.Y, at.Y - ext.MaxPoint.Y));
         return Math.Sqrt(dx * dx + dy * dy);
