@@ -49,6 +49,14 @@ namespace Tests
         }
 
         [Fact]
+        public void ArcEdgeAndCircularHoleAreIntegrated()
+        {
+            // 100x50 の右端に半径 25 の半円、中に半径 10 の円の穴
+            var doc = HostRun.Run("LINE\n100,50\n0,50\n0,0\n100,0\n\nARC\n100,0\n125,25\n100,50\nCIRCLE\n50,25\n10\ninertia\n20,10\n\n", out _);
+            Assert.Equal(5000 + System.Math.PI * 25 * 25 / 2 - System.Math.PI * 100, Values(Result(doc))[5], 6);
+        }
+
+        [Fact]
         public void UnequalLShapeHasAnInclinedPrincipalDirection()
         {
             // 手計算: Ixx=412500, Iyy=1512500, Ixy=-450000 → tan2θ=-2Ixy/(Ixx-Iyy), θ=70.355°, I1=1673133.5

@@ -86,7 +86,7 @@ namespace NordaRia.EditorInput
         text = text.Substring(0, text.Length - 1).TrimEnd();
       string[] visible = mKeywords.Cast<Keyword>().Where(k => k.Visible).Select(k => k.DisplayName).ToArray();
       if (mbAppendKeywordsToMessage && visible.Length > 0)
-        text += " [" + string.Join("/", visible) + "]";
+        text += " [" + string.Join("/", visible) + "]" + (mKeywords.Default != null ? " <" + mKeywords.Default + ">" : "");
       if (HasDefault)
         text += " <" + GetDefaultValueString() + ">";
       return text + ": ";

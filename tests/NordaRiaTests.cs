@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+using System.Linq;
+using NordaRia.ApplicationServices;
+using NordaRia.DatabaseServices;
+using NordaRia.EditorInput;
+using NordaRia.Geometry;
+using Xunit;
+
+namespace Tests
+{
+    public class NordaRiaTests
+    {
+        private static Editor Ed => Application.DocumentManager.MdiActiveDocument.Editor;
+
+        [Fact]
+        public void PromptsTakeKeywordsDefaultsLimitsAndCancel()
+        {
+            var answers = new List<object>();
+            Module1.gcedAddCommand("TEST", "ASK", () =>
+            {
+                var yesNo = new PromptKeywordOptions("\n続けますか");
+                yesNo.Keywords.Add("Yes");
+                yesNo.Keywords.Add("No");
+                yesNo.Keywords.Default = "No";
+                answers.Add(Ed.GetKeywords(yesNo).StringResult);
+                answers.Add(Ed.GetKeywords(yesNo).StringResult);
+                answers.Add(Ed.GetDouble(new PromptDoubleOptions("\n値") { DefaultValue = 5, UseDefaultValue = true }).Value);
+                answers.Add(Ed.GetDouble(new PromptDoubleOptions("\n値")).Value);
+                answers.Add(Ed.GetInteger(new PromptIntegerOptions("\n数", "", 1, 3)).Value);
+                answers.Add(Ed.GetPoint("\n点").Status);
+            });
+            HostRun.Run("ASK\ny\n\n\nabc\n2.5\n7\n2\n*Cancel*\n", out string output);
+            Assert.Equal(new object[] { "Yes", "No", 5.0, 2.5, 2, PromptStatus.Cancel }, answers);
+            Assert.Contains("続けますか [Yes/No] <No>: ", output);
+            Assert.Contains("無効な入力です。", output);
+            Assert.Contains("1 から 3 までの整数を入力してください。", output);
+        }
+
+        [Fact]
+        public void VetoedLockFailsAndAReleasedLockIsAnnounced()
+        {
+            var names = new List<string>();
+            var vetoed = new List<string>();
+            DocumentLockModeChangedEventHandler onChanged = (s, e) =>
+            {
+                names.Add(e.GlobalCommandName);
+                if (e.GlobalCommandName == "NO")
+                    e.Veto();
+            };
+            DocumentLockModeChangeVetoedEventHandler onVetoed = (s, e) => vetoed.Add(e.GlobalCommandName);
+            Module1.gcedAddCommand("TEST", "LOCKS", () =>
+            {
+                Document doc = Application.DocumentManager.MdiActiveDocument;
+                Assert.Throws<NordaRia.Runtime.Exception>(() => doc.LockDocument(DocumentLockMode.Write, "NO", "NO", false));
+                Assert.Equal(DocumentLockMode.NotLocked, doc.LockMode(false));
+                using (doc.LockDocument(DocumentLockMode.Write, "YES", "YES", false))
+                    Assert.Equal(DocumentLockMode.Write, doc.LockMode(false));
+            });
+            Application.DocumentManager.DocumentLockModeChanged += onChanged;
+            Application.DocumentManager.DocumentLockModeChangeVetoed += onVetoed;
+            try
+            {
+                HostRun.Run("LOCKS\n", out _);
+            }
+            finally
+            {
+                Application.DocumentManager.DocumentLockModeChanged -= onChanged;
+                Application.DocumentManager.DocumentLockModeChangeVetoed -= onVetoed;
+            }
+            Assert.Equal(new[] { "NO", "YES", "#YES" }, names);
+            Assert.Equal(new[] { "NO" }, vetoed);
+        }
+
+        [Fact]
+        public void UncommittedTransactionTakesBackWhatItAdded()
+        {
+            Module1.gcedAddCommand("TEST", "ADDS", () =>
+            {
+                Database db = Application.DocumentManager.MdiActiveDocument.Database;
+                using (var outer = db.TransactionManager.StartTransaction())
+                {
+                    using (var inner = db.TransactionManager.StartTransaction())
+                    {
+                        var space = (BlockTableRecord)inner.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
+                        space.AppendEntity(new Line(Point3d.Origin, new Point3d(1, 0, 0)));
+                        inner.Commit();
+                    }
+                }
+                using (var tr = db.TransactionManager.StartTransaction())
+                {
+                    var space = (BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
+                    space.AppendEntity(new Circle(Point3d.Origin, Vector3d.ZAxis, 1));
+                    tr.Commit();
+                }
+            });
+            var doc = HostRun.Run("ADDS\n", out _);
+            Assert.IsType<Circle>(HostRun.Entities(doc).Single());
+        }
+
+        [Fact]
+        public void SentStringRunsAfterTheCommandWithSpacesAsEnter()
+        {
+            Module1.gcedAddCommand("TEST", "SEND", () => Application.DocumentManager.MdiActiveDocument.SendStringToExecute("LINE 0,0 10,0  ", true, false, false));
+            var doc = HostRun.Run("SEND\nLIST\n", out string output);
+            Assert.Equal(10, HostRun.Entities(doc).OfType<Line>().Single().Length, 9);
+            Assert.DoesNotContain("不明なコマンド", output);
+        }
+    }
+}
