@@ -105,5 +105,19 @@ namespace Tests
             Assert.Equal(10, HostRun.Entities(doc).OfType<Line>().Single().Length, 9);
             Assert.DoesNotContain("不明なコマンド", output);
         }
+
+        [Fact]
+        public void EditorEventsFollowTheCommandLine()
+        {
+            var seen = new List<string>();
+            Module1.gcedAddCommand("TEST", "HOOK", () =>
+            {
+                Ed.EnteringQuiescentState += (s, e) => seen.Add("idle");
+                Ed.PromptingForPoint += (s, e) => seen.Add(e.Options.Message);
+                Ed.PromptedForPoint += (s, e) => seen.Add(e.Result.Status + " " + e.Result.Value.X);
+            });
+            HostRun.Run("HOOK\nLINE\n7,0\n\n", out _);
+            Assert.Equal(new[] { "idle", "始点を指定: ", "OK 7", "次の点を指定: ", "None 0", "idle" }, seen);
+        }
     }
 }

@@ -46,7 +46,9 @@ namespace Host
 
             while (true)
             {
+                Module1.NotifyInput(r => Module1.ReactorBeginQuiescentState((GcMgInputContextReactor*)r));
                 object token = Module1.ReadInput("コマンド: ");
+                Module1.NotifyInput(r => Module1.ReactorEndQuiescentState((GcMgInputContextReactor*)r));
                 if (token == null)
                     break;
                 string name = Module1.Format(token).Trim();

@@ -15,6 +15,7 @@ namespace NordaRia.EditorInput
         Module1.AllocEditorRoot((EditorRoot*)((byte*)reactor + 0x10));
         Module1.SetEditorRootTarget((EditorRoot*)((byte*)reactor + 0x10), this);
         mpContextReactor = reactor;
+        Module1.gcedAddInputContextReactor(mApDoc.GetImpObj(), reactor);
       }
       mInputContextEvents |= eventMask;
     }
@@ -24,6 +25,7 @@ namespace NordaRia.EditorInput
       mInputContextEvents &= ~eventMask;
       if (mInputContextEvents == 0 && mpContextReactor != null)
       {
+        Module1.gcedRemoveInputContextReactor(mApDoc.GetImpObj(), mpContextReactor);
         Module1.ReactorDestructor(mpContextReactor);
         Module1.odrxFree(mpContextReactor);
         mpContextReactor = null;

@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Runtime.InteropServices;
+using NordaRia.DatabaseServices;
 using NordaRia.Geometry;
 
 namespace NordaRia.EditorInput
@@ -160,6 +161,42 @@ namespace NordaRia.EditorInput
           if (rc == Module1.RTNONE && doubleOptions.HasDefault)
             return new PromptDoubleResult(PromptStatus.OK, null, doubleOptions.DefaultValue);
           return new PromptDoubleResult(ToStatus(rc), rc == Module1.RTKWORD ? keyword : null, value);
+        }
+        case PromptNestedEntityOptions nestedOptions:
+        {
+          int rc;
+          ObjectId id;
+          Point3d at = nestedOptions.NonInteractivePickPoint;
+          keyword = null;
+          if (nestedOptions.UseNonInteractivePickPoint)
+          {
+            id = Module1.PickEntity(at);
+            rc = id.IsNull ? Module1.RTERROR : Module1.RTNORM;
+          }
+          else
+          {
+            Module1.gcedInitGet(flags, GlobalKeywords());
+            rc = Module1.gcedEntSel(PromptText(), out id, out at);
+            Module1.gcedGetInput(out keyword);
+          }
+          Matrix3d transform = Matrix3d.Identity;
+          ObjectId[] containers = new ObjectId[0];
+          if (rc == Module1.RTNORM)
+            id = Module1.PickNested(id, at, out transform, out containers);
+          return new PromptNestedEntityResult(ToStatus(rc), rc == Module1.RTKWORD ? keyword : null, id, at, transform, containers);
+        }
+        case PromptDragOptions dragOptions:
+        {
+          // 画面の無いホスト: 入力された点で一度だけドラッグの関数を呼ぶ
+          Module1.gcedInitGet(flags, GlobalKeywords());
+          int rc = Module1.gcedGetPoint(false, Point3d.Origin, PromptText(), out Point3d point);
+          Module1.gcedGetInput(out keyword);
+          if (rc == Module1.RTNORM && dragOptions.Callback != null)
+          {
+            Matrix3d transform = Matrix3d.Identity;
+            dragOptions.Callback(point, ref transform);
+          }
+          return new PromptPointResult(ToStatus(rc), rc == Module1.RTKWORD ? keyword : null, point);
         }
       }
       throw new Runtime.Exception(Runtime.ErrorStatus.NotImplementedYet);

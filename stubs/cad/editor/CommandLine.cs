@@ -70,6 +70,44 @@ internal unsafe partial class Module1
         s_commandArgs.Pop();
     }
 
+    internal static void gcedAddInputContextReactor(GcApDocument* doc, GcMgInputContextReactor* reactor)
+    {
+        NativeDoc(doc).InputReactors.Add((IntPtr)reactor);
+    }
+
+    internal static void gcedRemoveInputContextReactor(GcApDocument* doc, GcMgInputContextReactor* reactor)
+    {
+        NativeDoc(doc).InputReactors.Remove((IntPtr)reactor);
+    }
+
+    // 入力の前後を、現在の文書のエディタのリアクタに知らせる（グルーが Editor のイベントにする）
+    internal static void NotifyInput(Action<IntPtr> notify)
+    {
+        if (s_curDoc != null)
+            foreach (IntPtr r in NativeDoc(s_curDoc).InputReactors.ToArray())
+                notify(r);
+    }
+
+    // 32 ビットの枠に置くネイティブの文字列（null なら 0）を読ませ、後で解放する
+    private static int* NativeSlot(string text)
+    {
+        int* slot = (int*)NativeHeap.Alloc(4);
+        if (text != null)
+        {
+            char* chars = (char*)NativeHeap.Alloc((uint)(text.Length + 1) * 2);
+            for (int i = 0; i < text.Length; i++)
+                chars[i] = text[i];
+            *slot = (int)chars;
+        }
+        return slot;
+    }
+
+    private static void FreeSlot(int* slot)
+    {
+        NativeHeap.Free((void*)*slot);
+        NativeHeap.Free(slot);
+    }
+
     internal static int gcedInitGet(int flags, string keywords)
     {
         s_initGetFlags = flags;
@@ -146,6 +184,13 @@ internal unsafe partial class Module1
     internal static int gcedGetPoint(bool hasBase, Point3d basePoint, string prompt, out Point3d result)
     {
         Point3d value = Point3d.Origin;
+        double* pt = stackalloc double[3] { basePoint.X, basePoint.Y, basePoint.Z };
+        fixed (char* p = prompt, k = string.Join(" ", s_keywords))
+        {
+            char* pp = p, kk = k;
+            int flags = s_initGetFlags;
+            NotifyInput(r => ReactorBeginGetPoint((GcMgInputContextReactor*)r, hasBase ? (OdGePoint3d*)pt : null, pp, flags, kk));
+        }
         int rc = Get(prompt, token =>
         {
             if (token is Point3d p)
@@ -156,6 +201,12 @@ internal unsafe partial class Module1
             return token is string s && TryParsePoint(s.Trim(), out value);
         });
         result = value;
+        pt[0] = value.X;
+        pt[1] = value.Y;
+        pt[2] = value.Z;
+        int* kw = NativeSlot(s_lastKeyword);
+        NotifyInput(r => ReactorEndGetPoint((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (OdGePoint3d*)pt, (char**)kw));
+        FreeSlot(kw);
         return rc;
     }
 
@@ -163,23 +214,39 @@ internal unsafe partial class Module1
     {
         s_initGetFlags = 0;
         s_keywords = new string[0];
+        fixed (char* p = prompt)
+        {
+            char* pp = p;
+            NotifyInput(r => ReactorBeginGetString((GcMgInputContextReactor*)r, pp, 0));
+        }
         object token = ReadInput(prompt);
-        result = "";
-        if (token == null || (token as string) == "*Cancel*")
-            return RTCAN;
-        result = Format(token);
+        int rc = token == null || (token as string) == "*Cancel*" ? RTCAN : RTNORM;
+        result = rc == RTCAN ? "" : Format(token);
         if (!allowSpaces)
             result = result.Split(' ')[0];
-        return RTNORM;
+        int* text = NativeSlot(rc == RTNORM ? result : null);
+        NotifyInput(r => ReactorEndGetString((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (char*)*text));
+        FreeSlot(text);
+        return rc;
     }
 
     internal static int gcedGetReal(string prompt, out double result)
     {
         int flags = s_initGetFlags;
         double value = 0;
+        double* number = stackalloc double[1];
+        fixed (char* p = prompt, k = string.Join(" ", s_keywords))
+        {
+            char* pp = p, kk = k;
+            NotifyInput(r => ReactorBeginGetReal((GcMgInputContextReactor*)r, number, pp, flags, kk));
+        }
         int rc = Get(prompt, token => double.TryParse(Format(token).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out value)
             && !((flags & RSG_NOZERO) != 0 && value == 0) && !((flags & RSG_NONEG) != 0 && value < 0));
         result = value;
+        *number = value;
+        int* kw = NativeSlot(s_lastKeyword);
+        NotifyInput(r => ReactorEndGetReal((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, number, (char**)kw));
+        FreeSlot(kw);
         return rc;
     }
 
@@ -187,17 +254,37 @@ internal unsafe partial class Module1
     {
         int flags = s_initGetFlags;
         int value = 0;
+        int* number = stackalloc int[1];
+        fixed (char* p = prompt, k = string.Join(" ", s_keywords))
+        {
+            char* pp = p, kk = k;
+            NotifyInput(r => ReactorBeginGetInteger((GcMgInputContextReactor*)r, number, pp, flags, kk));
+        }
         int rc = Get(prompt, token => int.TryParse(Format(token).Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out value)
             && !((flags & RSG_NOZERO) != 0 && value == 0) && !((flags & RSG_NONEG) != 0 && value < 0));
         result = value;
+        *number = value;
+        int* kw = NativeSlot(s_lastKeyword);
+        NotifyInput(r => ReactorEndGetInteger((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, number, (char**)kw));
+        FreeSlot(kw);
         return rc;
     }
 
     internal static int gcedGetKword(string prompt, out string result)
     {
+        fixed (char* p = prompt, k = string.Join(" ", s_keywords))
+        {
+            char* pp = p, kk = k;
+            int flags = s_initGetFlags;
+            NotifyInput(r => ReactorBeginGetKeyword((GcMgInputContextReactor*)r, pp, flags, kk));
+        }
         int rc = Get(prompt, token => false);
         result = rc == RTKWORD ? s_lastKeyword : "";
-        return rc == RTKWORD ? RTNORM : rc;
+        rc = rc == RTKWORD ? RTNORM : rc;
+        int* kw = NativeSlot(rc == RTNORM ? result : null);
+        NotifyInput(r => ReactorEndGetKeyword((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (char**)kw));
+        FreeSlot(kw);
+        return rc;
     }
 
     internal static int gcedGetFileD(string prompt, string defaultName, string extension, int flags, out string result)
@@ -217,6 +304,12 @@ internal unsafe partial class Module1
     {
         ObjectId found = ObjectId.Null;
         Point3d at = Point3d.Origin;
+        fixed (char* p = prompt, k = string.Join(" ", s_keywords))
+        {
+            char* pp = p, kk = k;
+            int flags = s_initGetFlags;
+            NotifyInput(r => ReactorBeginEntsel((GcMgInputContextReactor*)r, pp, flags, kk));
+        }
         int rc = Get(prompt, token =>
         {
             if (token is ObjectId oid)
@@ -233,6 +326,11 @@ internal unsafe partial class Module1
         });
         id = found;
         pickPoint = at;
+        int* entity = stackalloc int[1] { (int)found.OldIdPtr };
+        double* pt = stackalloc double[3] { at.X, at.Y, at.Z };
+        int* kw = NativeSlot(s_lastKeyword);
+        NotifyInput(r => ReactorEndEntsel((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (OdDbObjectId*)entity, (OdGePoint3d*)pt, (char*)*kw));
+        FreeSlot(kw);
         return rc;
     }
 
@@ -305,6 +403,30 @@ internal unsafe partial class Module1
         double dx = Math.Max(0, Math.Max(ext.MinPoint.X - at.X, at.X - ext.MaxPoint.X));
         double dy = Math.Max(0, Math.Max(ext.MinPoint.Y - at.Y, at.Y - ext.MaxPoint.Y));
         return Math.Sqrt(dx * dx + dy * dy);
+    }
+
+    // ブロック参照の中の図形を拾う（入れ子のブロックも）。containers は内側の参照から
+    internal static ObjectId PickNested(ObjectId id, Point3d at, out Matrix3d transform, out ObjectId[] containers)
+    {
+        transform = Matrix3d.Identity;
+        var found = new List<ObjectId>();
+        while (id.GetObjectInternal() is BlockReference reference && reference.BlockTableRecord.GetObjectInternal() is BlockTableRecord record)
+        {
+            Matrix3d placed = transform * reference.BlockTransform;
+            var nearest = record.GetEntities().Select(e =>
+            {
+                var copy = (Entity)e.CloneDetached();
+                copy.TransformBy(placed);
+                return new KeyValuePair<ObjectId, double>(e.ObjectId, PickDistance(copy, at));
+            }).Where(p => p.Value <= PickAperture).OrderBy(p => p.Value).ToList();
+            if (nearest.Count == 0)
+                break;
+            found.Insert(0, id);
+            transform = placed;
+            id = nearest[0].Key;
+        }
+        containers = found.ToArray();
+        return id;
     }
 
     // 拾い範囲内で最も近い図形（同じ距離なら後から描いたもの）

@@ -39,6 +39,7 @@ internal sealed class NativeDocument
     internal readonly List<KeyValuePair<ObjectId, Point3d?>> PickFirst = new List<KeyValuePair<ObjectId, Point3d?>>();
     internal readonly Queue<string> Input = new Queue<string>();
     internal readonly List<System.IntPtr> Reactors = new List<System.IntPtr>();
+    internal readonly List<System.IntPtr> InputReactors = new List<System.IntPtr>();
     internal string Name;
 }
 
