@@ -15,11 +15,6 @@ namespace NordaRia.EditorInput
       Module1.gcutPrintf(message);
     }
 
-    public void WriteMessage(string message, params object[] parameter)
-    {
-      Module1.gcutPrintf(string.Format(CultureInfo.CurrentCulture, message, parameter));
-    }
-
     /// <summary>
     /// Runs a command with its input: the first argument is the command name, the others answer its prompts
     /// (strings, numbers, points and object ids), an empty string being Enter.

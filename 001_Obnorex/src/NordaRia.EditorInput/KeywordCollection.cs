@@ -11,7 +11,6 @@ namespace NordaRia.EditorInput
     private readonly string mGlobalName;
     private readonly string mLocalName;
     private readonly string mDisplayName;
-    private bool mbVisible = true;
     private bool mbEnabled = true;
 
     internal Keyword(string globalName, string localName, string displayName)
@@ -26,12 +25,6 @@ namespace NordaRia.EditorInput
     public string LocalName => mLocalName;
 
     public string DisplayName => mDisplayName;
-
-    public bool Visible
-    {
-      get { return mbVisible; }
-      set { mbVisible = value; }
-    }
 
     public bool Enabled
     {
@@ -50,17 +43,12 @@ namespace NordaRia.EditorInput
 
     public void Add(string globalName)
     {
-      Add(globalName, globalName, globalName);
+      Add(globalName, globalName);
     }
 
     public void Add(string globalName, string localName)
     {
-      Add(globalName, localName, localName);
-    }
-
-    public void Add(string globalName, string localName, string displayName)
-    {
-      mKeywords.Add(new Keyword(globalName, localName, displayName));
+      mKeywords.Add(new Keyword(globalName, localName, localName));
     }
 
     public int Count => mKeywords.Count;
@@ -95,7 +83,7 @@ namespace NordaRia.EditorInput
       string[] local = Split(keywords);
       string[] global = Split(globalKeywords);
       for (int i = 0; i < local.Length; i++)
-        mKeywords.Add(i < global.Length ? global[i] : local[i], local[i], local[i]);
+        mKeywords.Add(i < global.Length ? global[i] : local[i], local[i]);
     }
 
     internal static KeywordCollection ParseGlobal(string globalKeywords)

@@ -54,7 +54,7 @@ namespace NordaRia.EditorInput
     /// <summary>
     /// Sets the message that already shows its keywords, e.g. "Direction [Up/Down]", and the keywords "Up Down".
     /// </summary>
-    public void SetMessageAndKeywords(string messageAndKeywords, string globalKeywords)
+    private void SetMessageAndKeywords(string messageAndKeywords, string globalKeywords)
     {
       mMessage = messageAndKeywords;
       PromptParser parser = new PromptParser();
@@ -85,7 +85,7 @@ namespace NordaRia.EditorInput
       string text = (mMessage ?? "").Trim('\n').TrimEnd();
       if (text.EndsWith(":"))
         text = text.Substring(0, text.Length - 1).TrimEnd();
-      string[] visible = mKeywords.Cast<Keyword>().Where(k => k.Visible).Select(k => k.DisplayName).ToArray();
+      string[] visible = mKeywords.Cast<Keyword>().Select(k => k.DisplayName).ToArray();
       if (mbAppendKeywordsToMessage && visible.Length > 0)
         text += " [" + string.Join("/", visible) + "]" + (mKeywords.Default != null ? " <" + mKeywords.Default + ">" : "");
       if (HasDefault)

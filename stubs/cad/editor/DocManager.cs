@@ -89,24 +89,10 @@ internal unsafe partial class Module1
         return s_curDoc;
     }
 
-    internal static int gcapDocumentCount()
-    {
-        return s_docs.Count;
-    }
-
-    internal static GcApDocument* gcapDocumentAt(int index)
-    {
-        return (GcApDocument*)s_docs[index];
-    }
 
     internal static Database gcapDocDatabase(GcApDocument* doc)
     {
         return NativeDoc(doc).Database;
-    }
-
-    internal static string gcapDocName(GcApDocument* doc)
-    {
-        return NativeDoc(doc).Name;
     }
 
     internal static GcAp.DocLockMode gcapDocLockMode(GcApDocument* doc)

@@ -23,14 +23,6 @@ namespace NordaRia.ApplicationServices
 			get { return m_editor; }
 		}
 
-		/// <summary>
-		/// The file name of the document.
-		/// </summary>
-		public string Name
-		{
-			get { return Module1.gcapDocName(GetImpObj()); }
-		}
-
 		internal Database TryGetDatabase()
 		{
 			return Module1.gcapDocDatabase(GetImpObj());

@@ -7,7 +7,7 @@ namespace NordaRia.ApplicationServices
 	/// The collection of the open documents. The native document manager notifies it through its reactor,
 	/// whose handle to this collection the glue reads at offset 16.
 	/// </summary>
-	public sealed unsafe class DocumentCollection : IEnumerable
+	public sealed unsafe class DocumentCollection
 	{
 		private readonly Hashtable m_documents = new Hashtable();
 
@@ -54,24 +54,10 @@ namespace NordaRia.ApplicationServices
 			get { return Document.Create(Module1.gcapCurDocument()); }
 		}
 
-		/// <summary>Gets the number of open documents.</summary>
-		public int Count
-		{
-			get { return Module1.gcapDocumentCount(); }
-		}
-
 		/// <summary>Creates a new document and makes it the active one.</summary>
 		public Document Add(string templateFileName)
 		{
 			return Document.Create(Module1.gcapNewDocument(templateFileName));
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			var documents = new ArrayList();
-			for (int i = 0; i < Count; i++)
-				documents.Add(Document.Create(Module1.gcapDocumentAt(i)));
-			return documents.GetEnumerator();
 		}
 
 		internal Document LookupDocument(GcApDocument* doc)
