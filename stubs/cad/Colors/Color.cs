@@ -56,21 +56,6 @@ namespace NordaRia.Colors
             get { return m_index; }
         }
 
-        public byte Red
-        {
-            get { return m_red; }
-        }
-
-        public byte Green
-        {
-            get { return m_green; }
-        }
-
-        public byte Blue
-        {
-            get { return m_blue; }
-        }
-
         public override string ToString()
         {
             switch (m_method)

@@ -50,12 +50,6 @@ namespace NordaRia.DatabaseServices
             set { m_rotation = CurveMath.NormalizeAngle(value); }
         }
 
-        public Scale3d ScaleFactors
-        {
-            get { return m_scaleFactors; }
-            set { m_scaleFactors = value; }
-        }
-
         public AttributeCollection AttributeCollection
         {
             get { return m_attributes; }

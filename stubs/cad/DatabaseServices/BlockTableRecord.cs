@@ -41,17 +41,6 @@ namespace NordaRia.DatabaseServices
             }
         }
 
-        // Anonymous blocks have names starting with '*'; the layouts (model and paper space) are not anonymous.
-        public bool IsAnonymous
-        {
-            get
-            {
-                return Name.StartsWith("*", StringComparison.Ordinal)
-                    && !string.Equals(Name, ModelSpace, StringComparison.OrdinalIgnoreCase)
-                    && !Name.StartsWith(PaperSpace, StringComparison.OrdinalIgnoreCase);
-            }
-        }
-
         public ObjectId AppendEntity(Entity entity)
         {
             if (Database == null)

@@ -107,11 +107,6 @@ namespace NordaRia.DatabaseServices
             return new ResultBuffer(m_xdata.GetRange(start, count).ToArray());
         }
 
-        internal ObjectId OwnerId
-        {
-            get { return m_ownerId; }
-        }
-
         // Called by the database when the object is added to it.
         internal void SetResidence(ObjectStub stub, ObjectId ownerId)
         {

@@ -48,11 +48,6 @@ namespace NordaRia.DatabaseServices
             get { return m_layerTableId; }
         }
 
-        public ObjectId LinetypeTableId
-        {
-            get { return m_linetypeTableId; }
-        }
-
         public ObjectId RegAppTableId
         {
             get { return m_regAppTableId; }

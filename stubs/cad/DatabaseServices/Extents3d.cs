@@ -30,12 +30,6 @@ namespace NordaRia.DatabaseServices
             m_max = new Point3d(System.Math.Max(m_max.X, point.X), System.Math.Max(m_max.Y, point.Y), System.Math.Max(m_max.Z, point.Z));
         }
 
-        public void AddExtents(Extents3d extents)
-        {
-            AddPoint(extents.m_min);
-            AddPoint(extents.m_max);
-        }
-
         public override string ToString()
         {
             return string.Format("({0},{1})", m_min, m_max);
@@ -47,11 +41,6 @@ namespace NordaRia.DatabaseServices
     {
         private Extents3d m_extents;
         private bool m_empty = true;
-
-        internal bool IsEmpty
-        {
-            get { return m_empty; }
-        }
 
         internal void Add(Point3d point)
         {

@@ -71,23 +71,6 @@ namespace NordaRia.DatabaseServices
             }
         }
 
-        // The boundary objects of an associative hatch.
-        public ObjectIdCollection GetAssocObjIds()
-        {
-            var ids = new ObjectIdCollection();
-            if (m_associative)
-            {
-                foreach (var loop in m_loops)
-                {
-                    foreach (var id in loop.Ids)
-                    {
-                        ids.Add(id);
-                    }
-                }
-            }
-            return ids;
-        }
-
         public override Extents3d GeometricExtents
         {
             get

@@ -56,11 +56,6 @@ namespace NordaRia.DatabaseServices
             get { return m_stub == null ? IntPtr.Zero : m_stub.Pointer; }
         }
 
-        internal ObjectStub Stub
-        {
-            get { return m_stub; }
-        }
-
         // The object this id refers to, or null.
         internal DBObject GetObjectInternal()
         {

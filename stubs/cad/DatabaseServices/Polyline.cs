@@ -76,20 +76,10 @@ namespace NordaRia.DatabaseServices
             m_vertices.Insert(index, new Vertex { Point = pt, Bulge = bulge, StartWidth = startWidth, EndWidth = endWidth });
         }
 
-        public Point2d GetPoint2dAt(int index)
-        {
-            return VertexAt(index).Point;
-        }
-
         public Point3d GetPoint3dAt(int index)
         {
             Point2d p = VertexAt(index).Point;
             return new Point3d(p.X, p.Y, m_elevation);
-        }
-
-        public double GetBulgeAt(int index)
-        {
-            return VertexAt(index).Bulge;
         }
 
         public override Point3d StartPoint

@@ -9,8 +9,6 @@ namespace NordaRia.DatabaseServices
     public sealed partial class LayerTableRecord : SymbolTableRecord
     {
         private bool m_isOff;
-        private bool m_isFrozen;
-        private bool m_isLocked;
         private Color m_color = Color.FromColorIndex(ColorMethod.ByAci, 7);
         private LineWeight m_lineWeight = LineWeight.ByLineWeightDefault;
 
@@ -22,18 +20,6 @@ namespace NordaRia.DatabaseServices
         {
             get { return m_isOff; }
             set { m_isOff = value; }
-        }
-
-        public bool IsFrozen
-        {
-            get { return m_isFrozen; }
-            set { m_isFrozen = value; }
-        }
-
-        public bool IsLocked
-        {
-            get { return m_isLocked; }
-            set { m_isLocked = value; }
         }
 
         public Color Color

@@ -43,18 +43,6 @@ namespace NordaRia.Geometry
             return new Matrix3d(new double[] { 1, 0, 0, vector.X, 0, 1, 0, vector.Y, 0, 0, 1, vector.Z, 0, 0, 0, 1 });
         }
 
-        public static Matrix3d Scaling(double scaleAll, Point3d center)
-        {
-            double t = 1.0 - scaleAll;
-            return new Matrix3d(new double[]
-            {
-                scaleAll, 0, 0, center.X * t,
-                0, scaleAll, 0, center.Y * t,
-                0, 0, scaleAll, center.Z * t,
-                0, 0, 0, 1
-            });
-        }
-
         // Rotation by angle (radians, right-handed about axis) around the line through center.
         public static Matrix3d Rotation(double angle, Vector3d axis, Point3d center)
         {

@@ -27,11 +27,6 @@ namespace NordaRia.Runtime
             get { return m_unmanagedObject; }
         }
 
-        public bool AutoDelete
-        {
-            get { return m_autoDelete; }
-        }
-
         public void Dispose()
         {
             Dispose(true);

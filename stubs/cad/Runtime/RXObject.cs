@@ -92,12 +92,6 @@ namespace NordaRia.Runtime
             return other != null && other.m_type.IsAssignableFrom(m_type);
         }
 
-        // The managed type this class describes (for the stand-ins that match objects against a class).
-        internal Type RuntimeType
-        {
-            get { return m_type; }
-        }
-
         public override string ToString()
         {
             return m_name;

@@ -71,11 +71,6 @@ internal unsafe partial class Module1
             s_commands.Remove(name);
     }
 
-    internal static bool gcedHasCommand(string name)
-    {
-        return s_commands.ContainsKey(name);
-    }
-
     // コマンドを実行する（開始・終了・失敗を文書のリアクタに通知）。未登録なら RTERROR
     internal static int gcedRunCommand(string name)
     {

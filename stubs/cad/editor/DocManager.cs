@@ -60,11 +60,6 @@ internal unsafe partial class Module1
         s_docReactors.Add((System.IntPtr)reactor);
     }
 
-    internal static void gcapRemoveDocManagerReactor(DocumentCollectionReactor* reactor)
-    {
-        s_docReactors.Remove((System.IntPtr)reactor);
-    }
-
     // 新しい文書を作り、作成・活性化を文書マネージャのリアクタに通知する
     internal static GcApDocument* gcapNewDocument(string name)
     {

@@ -9,7 +9,6 @@ namespace NordaRia.EditorInput
 	{
 		private Point3d mBasePoint;
 		private bool mbUseBasePoint;
-		private bool mbUseAngleBase;
 
 		internal unsafe PromptAngleOptions(OdGePoint3d* pointIn, char* promptString, int initGetFlags, char* pKeywords, [MarshalAs(UnmanagedType.U1)] bool useAngleBase) : base(promptString, initGetFlags, pKeywords)
 		{
@@ -18,7 +17,6 @@ namespace NordaRia.EditorInput
 				mBasePoint = new Point3d(pointIn->x, pointIn->y, pointIn->z);
 				mbUseBasePoint = true;
 			}
-			mbUseAngleBase = useAngleBase;
 		}
 
 		public PromptAngleOptions(string messageAndKeywords, string globalKeywords) : base(messageAndKeywords, globalKeywords)
@@ -58,12 +56,6 @@ namespace NordaRia.EditorInput
 		{
 			get { return mbUseBasePoint; }
 			set { mbUseBasePoint = value; }
-		}
-
-		public bool UseAngleBase
-		{
-			get { return mbUseAngleBase; }
-			set { mbUseAngleBase = value; }
 		}
 
 		protected internal override string GetDefaultValueString()
