@@ -40,10 +40,12 @@ namespace Tests
         }
 
         [Fact]
-        public void OneSupportIsRefused()
+        public void OneSupportAndBadMaterialAreRefused()
         {
-            var doc = HostRun.Run(Section + Beam(0, "GEFBWL 1000@", "GEFBWK 500@ FZ=-1000"), out string output);
+            var doc = HostRun.Run(Section + Beam(0, "GEFBWL 1000@", "GEFBWK 500@ FZ=-1000")
+                + Beam(3000, "GEFBWF 0@", "GEFBWL 1000@").Replace("\n\n\n\n\nNo", "\n\n\nabc\n\nNo"), out string output);
             Assert.Contains("支持が不十分です。", output);
+            Assert.Contains("材料の入力が不正です。", output);
             Assert.Empty(HostRun.Entities(doc).OfType<Polyline>());
         }
 

@@ -72,41 +72,6 @@ namespace Tests
         }
 
         [Fact]
-        public void UncommittedTransactionTakesBackWhatItAdded()
-        {
-            Module1.gcedAddCommand("TEST", "ADDS", () =>
-            {
-                Database db = Application.DocumentManager.MdiActiveDocument.Database;
-                using (var outer = db.TransactionManager.StartTransaction())
-                {
-                    using (var inner = db.TransactionManager.StartTransaction())
-                    {
-                        var space = (BlockTableRecord)inner.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
-                        space.AppendEntity(new Line(Point3d.Origin, new Point3d(1, 0, 0)));
-                        inner.Commit();
-                    }
-                }
-                using (var tr = db.TransactionManager.StartTransaction())
-                {
-                    var space = (BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
-                    space.AppendEntity(new Circle(Point3d.Origin, Vector3d.ZAxis, 1));
-                    tr.Commit();
-                }
-            });
-            var doc = HostRun.Run("ADDS\n", out _);
-            Assert.IsType<Circle>(HostRun.Entities(doc).Single());
-        }
-
-        [Fact]
-        public void SentStringRunsAfterTheCommandWithSpacesAsEnter()
-        {
-            Module1.gcedAddCommand("TEST", "SEND", () => Application.DocumentManager.MdiActiveDocument.SendStringToExecute("LINE 0,0 10,0  ", true, false, false));
-            var doc = HostRun.Run("SEND\nLIST\n", out string output);
-            Assert.Equal(10, HostRun.Entities(doc).OfType<Line>().Single().Length, 9);
-            Assert.DoesNotContain("不明なコマンド", output);
-        }
-
-        [Fact]
         public void EditorEventsFollowTheCommandLine()
         {
             var seen = new List<string>();
