@@ -88,6 +88,32 @@ internal unsafe partial class Module1
                 notify(r);
     }
 
+    private delegate void BeginInput(IntPtr reactor, char* prompt, int flags, char* keywords);
+
+    // 入力の前: プロンプト、initget のフラグとキーワードを知らせる
+    private static void NotifyBegin(string prompt, BeginInput begin)
+    {
+        int flags = s_initGetFlags;
+        fixed (char* p = prompt, k = string.Join(" ", s_keywords))
+        {
+            char* pp = p, kk = k;
+            NotifyInput(r => begin(r, pp, flags, kk));
+        }
+    }
+
+    // 入力の後: 結果とキーワード（32 ビットの枠の char*）を知らせる
+    private static void NotifyEnd(string keyword, Action<IntPtr, IntPtr> end)
+    {
+        int* kw = NativeSlot(keyword);
+        NotifyInput(r => end(r, (IntPtr)kw));
+        FreeSlot(kw);
+    }
+
+    private static bool Allowed(double value, int flags)
+    {
+        return !((flags & RSG_NOZERO) != 0 && value == 0) && !((flags & RSG_NONEG) != 0 && value < 0);
+    }
+
     // 32 ビットの枠に置くネイティブの文字列（null なら 0）を読ませ、後で解放する
     private static int* NativeSlot(string text)
     {
@@ -185,12 +211,7 @@ internal unsafe partial class Module1
     {
         Point3d value = Point3d.Origin;
         double* pt = stackalloc double[3] { basePoint.X, basePoint.Y, basePoint.Z };
-        fixed (char* p = prompt, k = string.Join(" ", s_keywords))
-        {
-            char* pp = p, kk = k;
-            int flags = s_initGetFlags;
-            NotifyInput(r => ReactorBeginGetPoint((GcMgInputContextReactor*)r, hasBase ? (OdGePoint3d*)pt : null, pp, flags, kk));
-        }
+        NotifyBegin(prompt, (r, p, f, k) => ReactorBeginGetPoint((GcMgInputContextReactor*)r, hasBase ? (OdGePoint3d*)pt : null, p, f, k));
         int rc = Get(prompt, token =>
         {
             if (token is Point3d p)
@@ -204,9 +225,7 @@ internal unsafe partial class Module1
         pt[0] = value.X;
         pt[1] = value.Y;
         pt[2] = value.Z;
-        int* kw = NativeSlot(s_lastKeyword);
-        NotifyInput(r => ReactorEndGetPoint((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (OdGePoint3d*)pt, (char**)kw));
-        FreeSlot(kw);
+        NotifyEnd(s_lastKeyword, (r, kw) => ReactorEndGetPoint((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (OdGePoint3d*)pt, (char**)kw));
         return rc;
     }
 
@@ -214,19 +233,13 @@ internal unsafe partial class Module1
     {
         s_initGetFlags = 0;
         s_keywords = new string[0];
-        fixed (char* p = prompt)
-        {
-            char* pp = p;
-            NotifyInput(r => ReactorBeginGetString((GcMgInputContextReactor*)r, pp, 0));
-        }
+        NotifyBegin(prompt, (r, p, f, k) => ReactorBeginGetString((GcMgInputContextReactor*)r, p, 0));
         object token = ReadInput(prompt);
         int rc = token == null || (token as string) == "*Cancel*" ? RTCAN : RTNORM;
         result = rc == RTCAN ? "" : Format(token);
         if (!allowSpaces)
             result = result.Split(' ')[0];
-        int* text = NativeSlot(rc == RTNORM ? result : null);
-        NotifyInput(r => ReactorEndGetString((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (char*)*text));
-        FreeSlot(text);
+        NotifyEnd(rc == RTNORM ? result : null, (r, text) => ReactorEndGetString((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (char*)*(int*)text));
         return rc;
     }
 
@@ -235,18 +248,11 @@ internal unsafe partial class Module1
         int flags = s_initGetFlags;
         double value = 0;
         double* number = stackalloc double[1];
-        fixed (char* p = prompt, k = string.Join(" ", s_keywords))
-        {
-            char* pp = p, kk = k;
-            NotifyInput(r => ReactorBeginGetReal((GcMgInputContextReactor*)r, number, pp, flags, kk));
-        }
-        int rc = Get(prompt, token => double.TryParse(Format(token).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out value)
-            && !((flags & RSG_NOZERO) != 0 && value == 0) && !((flags & RSG_NONEG) != 0 && value < 0));
+        NotifyBegin(prompt, (r, p, f, k) => ReactorBeginGetReal((GcMgInputContextReactor*)r, number, p, f, k));
+        int rc = Get(prompt, token => double.TryParse(Format(token).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out value) && Allowed(value, flags));
         result = value;
         *number = value;
-        int* kw = NativeSlot(s_lastKeyword);
-        NotifyInput(r => ReactorEndGetReal((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, number, (char**)kw));
-        FreeSlot(kw);
+        NotifyEnd(s_lastKeyword, (r, kw) => ReactorEndGetReal((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, number, (char**)kw));
         return rc;
     }
 
@@ -255,35 +261,21 @@ internal unsafe partial class Module1
         int flags = s_initGetFlags;
         int value = 0;
         int* number = stackalloc int[1];
-        fixed (char* p = prompt, k = string.Join(" ", s_keywords))
-        {
-            char* pp = p, kk = k;
-            NotifyInput(r => ReactorBeginGetInteger((GcMgInputContextReactor*)r, number, pp, flags, kk));
-        }
-        int rc = Get(prompt, token => int.TryParse(Format(token).Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out value)
-            && !((flags & RSG_NOZERO) != 0 && value == 0) && !((flags & RSG_NONEG) != 0 && value < 0));
+        NotifyBegin(prompt, (r, p, f, k) => ReactorBeginGetInteger((GcMgInputContextReactor*)r, number, p, f, k));
+        int rc = Get(prompt, token => int.TryParse(Format(token).Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out value) && Allowed(value, flags));
         result = value;
         *number = value;
-        int* kw = NativeSlot(s_lastKeyword);
-        NotifyInput(r => ReactorEndGetInteger((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, number, (char**)kw));
-        FreeSlot(kw);
+        NotifyEnd(s_lastKeyword, (r, kw) => ReactorEndGetInteger((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, number, (char**)kw));
         return rc;
     }
 
     internal static int gcedGetKword(string prompt, out string result)
     {
-        fixed (char* p = prompt, k = string.Join(" ", s_keywords))
-        {
-            char* pp = p, kk = k;
-            int flags = s_initGetFlags;
-            NotifyInput(r => ReactorBeginGetKeyword((GcMgInputContextReactor*)r, pp, flags, kk));
-        }
+        NotifyBegin(prompt, (r, p, f, k) => ReactorBeginGetKeyword((GcMgInputContextReactor*)r, p, f, k));
         int rc = Get(prompt, token => false);
         result = rc == RTKWORD ? s_lastKeyword : "";
         rc = rc == RTKWORD ? RTNORM : rc;
-        int* kw = NativeSlot(rc == RTNORM ? result : null);
-        NotifyInput(r => ReactorEndGetKeyword((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (char**)kw));
-        FreeSlot(kw);
+        NotifyEnd(rc == RTNORM ? result : null, (r, kw) => ReactorEndGetKeyword((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (char**)kw));
         return rc;
     }
 
@@ -304,12 +296,7 @@ internal unsafe partial class Module1
     {
         ObjectId found = ObjectId.Null;
         Point3d at = Point3d.Origin;
-        fixed (char* p = prompt, k = string.Join(" ", s_keywords))
-        {
-            char* pp = p, kk = k;
-            int flags = s_initGetFlags;
-            NotifyInput(r => ReactorBeginEntsel((GcMgInputContextReactor*)r, pp, flags, kk));
-        }
+        NotifyBegin(prompt, (r, p, f, k) => ReactorBeginEntsel((GcMgInputContextReactor*)r, p, f, k));
         int rc = Get(prompt, token =>
         {
             if (token is ObjectId oid)
@@ -328,9 +315,7 @@ internal unsafe partial class Module1
         pickPoint = at;
         int* entity = stackalloc int[1] { (int)found.OldIdPtr };
         double* pt = stackalloc double[3] { at.X, at.Y, at.Z };
-        int* kw = NativeSlot(s_lastKeyword);
-        NotifyInput(r => ReactorEndEntsel((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (OdDbObjectId*)entity, (OdGePoint3d*)pt, (char*)*kw));
-        FreeSlot(kw);
+        NotifyEnd(s_lastKeyword, (r, kw) => ReactorEndEntsel((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (OdDbObjectId*)entity, (OdGePoint3d*)pt, (char*)*(int*)kw));
         return rc;
     }
 
