@@ -154,14 +154,7 @@ namespace NordaRia.EditorInput
           }
         }
         case PromptDoubleOptions doubleOptions:
-        {
-          Module1.gcedInitGet(flags | doubleOptions.NumericalFlags(), GlobalKeywords());
-          int rc = Module1.gcedGetReal(PromptText(), out double value);
-          Module1.gcedGetInput(out keyword);
-          if (rc == Module1.RTNONE && doubleOptions.HasDefault)
-            return new PromptDoubleResult(PromptStatus.OK, null, doubleOptions.DefaultValue);
-          return new PromptDoubleResult(ToStatus(rc), rc == Module1.RTKWORD ? keyword : null, value);
-        }
+          return doubleOptions.GetReal();
         case PromptNestedEntityOptions nestedOptions:
         {
           int rc;
@@ -333,6 +326,17 @@ namespace NordaRia.EditorInput
     {
       get { return base.UseDefaultValue; }
       set { base.UseDefaultValue = value; }
+    }
+
+    // 実数を聞く（空応答は既定値）
+    internal PromptDoubleResult GetReal()
+    {
+      Module1.gcedInitGet((AllowNoneWorker ? 0 : Module1.RSG_NONULL) | NumericalFlags(), GlobalKeywords());
+      int rc = Module1.gcedGetReal(PromptText(), out double value);
+      Module1.gcedGetInput(out string keyword);
+      if (rc == Module1.RTNONE && HasDefault)
+        return new PromptDoubleResult(PromptStatus.OK, null, (double)DefaultValueWorker);
+      return new PromptDoubleResult(ToStatus(rc), rc == Module1.RTKWORD ? keyword : null, value);
     }
 
     internal int NumericalFlags()

@@ -51,15 +51,7 @@ namespace NordaRia.EditorInput
 		// 距離はコマンドラインで数値として読む（現在の単位: 10 進）
 		internal override PromptResult DoIt()
 		{
-			int flags = (AllowNoneWorker ? 0 : Module1.RSG_NONULL) | NumericalFlags();
-			Module1.gcedInitGet(flags, GlobalKeywords());
-			double value;
-			int rc = Module1.gcedGetReal(PromptText(), out value);
-			string keyword;
-			Module1.gcedGetInput(out keyword);
-			if (rc == Module1.RTNONE && HasDefault)
-				return new PromptDoubleResult(PromptStatus.OK, null, DefaultValue);
-			return new PromptDoubleResult(ToStatus(rc), rc == Module1.RTKWORD ? keyword : null, value);
+			return GetReal();
 		}
 	}
 }
