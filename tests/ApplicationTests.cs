@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using NordaRia.ApplicationServices;
 using NordaRia.Runtime;
@@ -22,6 +23,18 @@ namespace Tests
             s_ran.Clear();
             HostRun.Run("NAME1\nNAME2\n", out _);
             Assert.Equal(new[] { "TwoNames", "TwoNames" }, s_ran);
+        }
+
+        [Fact]
+        public void ImpliedSelectionChangesOnlyWithThePickFirstSet()
+        {
+            int changed = 0;
+            EventHandler onChanged = (s, e) => changed++;
+            Module1.gcedAddCommand("TEST", "HOOKSEL", () => Application.DocumentManager.MdiActiveDocument.ImpliedSelectionChanged += onChanged);
+            Document doc = HostRun.Run("HOOKSEL\nLINE\n0,0\n10,0\n\nGMPOWEREDIT\n5,0\nLIST\n", out _);
+            doc.ImpliedSelectionChanged -= onChanged;
+            // ダブルクリックで選ばれ、コマンドの後で外れる
+            Assert.Equal(2, changed);
         }
     }
 }

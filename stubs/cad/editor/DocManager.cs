@@ -175,6 +175,9 @@ internal unsafe partial class Module1
     internal static void gcedSSSetFirst(GcApDocument* doc, List<KeyValuePair<ObjectId, Point3d?>> selected)
     {
         NativeDocument nd = NativeDoc(doc);
+        // 選ばれた図形が変わらなければ知らせない
+        if (nd.PickFirst.Select(p => p.Key).SequenceEqual(selected.Select(p => p.Key)))
+            return;
         nd.PickFirst.Clear();
         nd.PickFirst.AddRange(selected);
         foreach (var r in nd.Reactors.ToArray())
