@@ -36,5 +36,19 @@ namespace Tests
             // ダブルクリックで選ばれ、コマンドの後で外れる
             Assert.Equal(2, changed);
         }
+
+        [Fact]
+        public void AStringSentInACommandRunsAfterIt()
+        {
+            s_ran.Clear();
+            Module1.gcedAddCommand("TEST", "SENDASK", () =>
+            {
+                Document doc = Application.DocumentManager.MdiActiveDocument;
+                doc.SendStringToExecute("NAME1 ", true, false, false);
+                s_ran.Add(doc.Editor.GetString("\n名前").StringResult);
+            });
+            HostRun.Run("SENDASK\nhello\n", out _);
+            Assert.Equal(new[] { "hello", "TwoNames" }, s_ran);
+        }
     }
 }

@@ -15,6 +15,7 @@ internal unsafe partial class Module1
     private delegate int CmdCallback(IntPtr resbuf);
 
     private static CmdCallback s_cmdCallback;
+    private static int s_commandDepth;
 
     [DllImport("gcap.dll", CallingConvention = CallingConvention.Cdecl)]
     private static extern void gcapSetCmdCallback(CmdCallback callback);
@@ -85,6 +86,7 @@ internal unsafe partial class Module1
             }
             foreach (var r in reactors)
                 cfb((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);
+            s_commandDepth++;
             try
             {
                 command.Value();
@@ -94,6 +96,12 @@ internal unsafe partial class Module1
                 foreach (var r in reactors)
                     cfe((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);
                 throw;
+            }
+            finally
+            {
+                // 一番外のコマンドが終わってから、その間に送られた文字列を入力にする
+                if (--s_commandDepth == 0)
+                    SendQueuedStrings();
             }
             foreach (var r in reactors)
                 cfc((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);

@@ -190,8 +190,24 @@ internal unsafe partial class Module1
         s_lockVetoed = true;
     }
 
+    // コマンドの最中に送られた文字列（そのコマンドが終わってから入力になる）
+    private static readonly List<KeyValuePair<System.IntPtr, string>> s_sent = new List<KeyValuePair<System.IntPtr, string>>();
+
+    internal static void SendQueuedStrings()
+    {
+        var sent = s_sent.ToArray();
+        s_sent.Clear();
+        foreach (var s in sent.Where(s => s_docs.Contains(s.Key)))
+            gcapSendStringToExecute((GcApDocument*)s.Key, s.Value);
+    }
+
     internal static void gcapSendStringToExecute(GcApDocument* doc, string command)
     {
+        if (s_commandDepth > 0)
+        {
+            s_sent.Add(new KeyValuePair<System.IntPtr, string>((System.IntPtr)doc, command));
+            return;
+        }
         // 空白と改行は入力の区切り（Enter）
         NativeDocument nd = NativeDoc(doc);
         var token = new System.Text.StringBuilder();
