@@ -50,5 +50,21 @@ namespace Tests
             HostRun.Run("SENDASK\nhello\n", out _);
             Assert.Equal(new[] { "hello", "TwoNames" }, s_ran);
         }
+
+        [Fact]
+        public void ClosingDocumentsLeavesTheNextOneCurrent()
+        {
+            Document second = null;
+            Module1.gcedAddCommand("TEST", "CLOSEFIRST", () =>
+            {
+                Document first = Application.DocumentManager.MdiActiveDocument;
+                first.CommandEnded += (s, e) => { };
+                second = Application.DocumentManager.Add("Drawing2.dwg");
+                first.CloseAndDiscard();
+            });
+            HostRun.Run("CLOSEFIRST\nLINE\n0,0\n10,0\n\n", out _);
+            Assert.Same(second, Application.DocumentManager.MdiActiveDocument);
+            Assert.Single(HostRun.Entities(second));
+        }
     }
 }

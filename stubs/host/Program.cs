@@ -63,7 +63,8 @@ namespace Host
                 {
                     Module1.gcutPrintf($"エラー: {ex.Message}" + Environment.NewLine);
                 }
-                Module1.gcedSSSetFirst(doc.GetImpObj(), new List<KeyValuePair<NordaRia.DatabaseServices.ObjectId, NordaRia.Geometry.Point3d?>>());
+                if (Module1.gcapCurDocument() != null)
+                    Module1.gcedSSSetFirst(Module1.gcapCurDocument(), new List<KeyValuePair<NordaRia.DatabaseServices.ObjectId, NordaRia.Geometry.Point3d?>>());
             }
 
             foreach (IExtensionApplication application in applications)

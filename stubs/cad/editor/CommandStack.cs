@@ -75,16 +75,16 @@ internal unsafe partial class Module1
     // コマンドを実行する（開始・終了・失敗を文書のリアクタに通知）。未登録なら RTERROR
     internal static int gcedRunCommand(string name)
     {
-        var reactors = s_curDoc == null ? new List<IntPtr>() : NativeDoc(s_curDoc).Reactors.ToList();
+        var doc = (IntPtr)s_curDoc;
         fixed (char* cmd = name.ToUpperInvariant())
         {
             if (!s_commands.TryGetValue(name, out var command))
             {
-                foreach (var r in reactors)
+                foreach (var r in DocReactors(doc))
                     cfa((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd, null);
                 return RTERROR;
             }
-            foreach (var r in reactors)
+            foreach (var r in DocReactors(doc))
                 cfb((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);
             s_commandDepth++;
             try
@@ -93,7 +93,7 @@ internal unsafe partial class Module1
             }
             catch
             {
-                foreach (var r in reactors)
+                foreach (var r in DocReactors(doc))
                     cfe((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);
                 throw;
             }
@@ -103,10 +103,16 @@ internal unsafe partial class Module1
                 if (--s_commandDepth == 0)
                     SendQueuedStrings();
             }
-            foreach (var r in reactors)
+            foreach (var r in DocReactors(doc))
                 cfc((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);
         }
         return RTNORM;
+    }
+
+    // 文書のリアクタ（閉じた文書には無い）
+    private static IntPtr[] DocReactors(IntPtr doc)
+    {
+        return s_docs.Contains(doc) ? NativeDoc((GcApDocument*)doc).Reactors.ToArray() : new IntPtr[0];
     }
 
     // 先頭がコマンド名、残りはそのコマンドの入力
