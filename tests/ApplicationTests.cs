@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using NordaRia.ApplicationServices;
 using NordaRia.Runtime;
 using Xunit;
@@ -65,6 +66,56 @@ namespace Tests
             HostRun.Run("CLOSEFIRST\nLINE\n0,0\n10,0\n\n", out _);
             Assert.Same(second, Application.DocumentManager.MdiActiveDocument);
             Assert.Single(HostRun.Entities(second));
+        }
+
+        [Fact]
+        public void DocumentEventsFollowTheCadsOrder()
+        {
+            var seen = new List<string>();
+            var docs = new List<object>();
+            string Name(object doc)
+            {
+                if (!docs.Contains(doc))
+                    docs.Add(doc);
+                return "D" + docs.IndexOf(doc);
+            }
+            void Hook(Document doc)
+            {
+                doc.CommandEnded += (s, e) => seen.Add("CommandEnded " + e.GlobalCommandName + " " + Name(s));
+                doc.CommandCancelled += (s, e) => seen.Add("CommandCancelled " + e.GlobalCommandName + " " + Name(s));
+                // 一度目の閉じるは拒否する
+                doc.BeginDocumentClose += (s, e) => { seen.Add("BeginDocumentClose " + Name(s)); if (!seen.Contains("CloseAborted D1")) e.Veto(); };
+                doc.CloseAborted += (s, e) => seen.Add("CloseAborted " + Name(s));
+                doc.CloseWillStart += (s, e) => seen.Add("CloseWillStart " + Name(s));
+            }
+            DocumentCollection dm = Application.DocumentManager;
+            var hooks = new[] { "Created", "ToBeDeactivated", "ToBeActivated", "Activated", "BecameCurrent", "ToBeDestroyed" }.ToDictionary(
+                ev => typeof(DocumentCollection).GetEvent("Document" + ev), ev => (DocumentCollectionEventHandler)((s, e) => seen.Add(ev + " " + Name(e.Document))));
+            Module1.gcedAddCommand("TEST", "HOOKDOCS", () =>
+            {
+                Hook(dm.MdiActiveDocument);
+                foreach (var hook in hooks)
+                    hook.Key.AddEventHandler(dm, hook.Value);
+            });
+            Module1.gcedAddCommand("TEST", "ASKPOINT", () => dm.MdiActiveDocument.Editor.GetPoint("\n点"));
+            Module1.gcedAddCommand("TEST", "NEWDOC", () => Hook(dm.Add("Drawing2.dwg")));
+            Module1.gcedAddCommand("TEST", "CLOSEDOC", () => dm.MdiActiveDocument.CloseAndDiscard());
+            try
+            {
+                HostRun.Run("HOOKDOCS\nASKPOINT\n*Cancel*\nNEWDOC\nCLOSEDOC\nCLOSEDOC\n", out _);
+            }
+            finally
+            {
+                foreach (var hook in hooks)
+                    hook.Key.RemoveEventHandler(dm, hook.Value);
+            }
+            Assert.Equal(new[]
+            {
+                "CommandEnded HOOKDOCS D0", "CommandCancelled ASKPOINT D0",
+                "Created D1", "ToBeDeactivated D0", "ToBeActivated D1", "Activated D1", "BecameCurrent D1",
+                "BeginDocumentClose D1", "CloseAborted D1", "CommandEnded CLOSEDOC D1",
+                "BeginDocumentClose D1", "CloseWillStart D1", "ToBeDestroyed D1", "ToBeActivated D0", "Activated D0", "BecameCurrent D0"
+            }, seen);
         }
     }
 }

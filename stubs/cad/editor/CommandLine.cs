@@ -47,6 +47,7 @@ internal unsafe partial class Module1
             token = CommandInput.ReadLine();
             echo = EchoInput;
         }
+        s_inputCancelled |= token == null || (token as string)?.Trim() == "*Cancel*";
         if (echo || token == null)
             gcutPrintf((token == null ? "" : token is string s ? s : Format(token)) + Environment.NewLine);
         return token;

@@ -16,6 +16,8 @@ internal unsafe partial class Module1
 
     private static CmdCallback s_cmdCallback;
     private static int s_commandDepth;
+    // 一番外のコマンドが始まってから入力で取り消されたか
+    private static bool s_inputCancelled;
 
     [DllImport("gcap.dll", CallingConvention = CallingConvention.Cdecl)]
     private static extern void gcapSetCmdCallback(CmdCallback callback);
@@ -86,7 +88,8 @@ internal unsafe partial class Module1
             }
             foreach (var r in DocReactors(doc))
                 cfb((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);
-            s_commandDepth++;
+            if (s_commandDepth++ == 0)
+                s_inputCancelled = false;
             try
             {
                 command.Value();
@@ -104,7 +107,12 @@ internal unsafe partial class Module1
                     SendQueuedStrings();
             }
             foreach (var r in DocReactors(doc))
-                cfc((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);
+            {
+                if (s_inputCancelled)
+                    cfd((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);
+                else
+                    cfc((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);
+            }
         }
         return RTNORM;
     }

@@ -71,12 +71,23 @@ internal unsafe partial class Module1
             OnDocumentCreateStarted((DocumentCollectionReactor*)r, doc);
         foreach (var r in s_docReactors.ToArray())
             OnDocumentCreated((DocumentCollectionReactor*)r, doc);
+        ActivateDocument(doc);
+        return doc;
+    }
+
+    // 文書を現在の文書にする: 前の文書の非活性化、新しい文書の活性化を通知する
+    private static void ActivateDocument(GcApDocument* doc)
+    {
+        if (s_curDoc != null)
+            foreach (var r in s_docReactors.ToArray())
+                OnDocumentToBeDeactivated((DocumentCollectionReactor*)r, s_curDoc);
+        foreach (var r in s_docReactors.ToArray())
+            OnDocumentToBeActivated((DocumentCollectionReactor*)r, doc);
         s_curDoc = doc;
         foreach (var r in s_docReactors.ToArray())
-            OnDocumentBecameCurrent((DocumentCollectionReactor*)r, doc);
-        foreach (var r in s_docReactors.ToArray())
             OnDocumentActivated((DocumentCollectionReactor*)r, doc);
-        return doc;
+        foreach (var r in s_docReactors.ToArray())
+            OnDocumentBecameCurrent((DocumentCollectionReactor*)r, doc);
     }
 
     internal static GcApDocument* gcapCurDocument()
@@ -151,11 +162,24 @@ internal unsafe partial class Module1
         if (!discardChanges)
             throw new NordaRia.Runtime.Exception(NordaRia.Runtime.ErrorStatus.NotImplementedYet);
         NativeDocument nd = NativeDoc(doc);
+        // 閉じ始め（拒否されたら閉じるのをやめる）と、閉じる直前を文書のリアクタに通知する
+        eor(odedEditor(), false);
+        foreach (var r in nd.Reactors.ToArray())
+            cfk((NordaRia.ApplicationServices.CDocumentReactor*)r, null);
+        if (*(byte*)odedEditor() != 0)
+        {
+            foreach (var r in nd.Reactors.ToArray())
+                cfn((NordaRia.ApplicationServices.CDocumentReactor*)r, null);
+            return;
+        }
+        foreach (var r in nd.Reactors.ToArray())
+            cfo((NordaRia.ApplicationServices.CDocumentReactor*)r, null);
         foreach (var r in s_docReactors.ToArray())
             OnDocumentToBeDestroyed((DocumentCollectionReactor*)r, doc);
         s_docs.Remove((System.IntPtr)doc);
-        if (s_curDoc == doc)
-            s_curDoc = s_docs.Count > 0 ? (GcApDocument*)s_docs[s_docs.Count - 1] : null;
+        bool wasCurrent = s_curDoc == doc;
+        if (wasCurrent)
+            s_curDoc = null;
         GCHandle.FromIntPtr(new System.IntPtr(*(int*)doc)).Free();
         odrxFree(doc);
         nd.Database.Dispose();
@@ -164,6 +188,9 @@ internal unsafe partial class Module1
             foreach (var r in s_docReactors.ToArray())
                 OnDocumentDestroyed((DocumentCollectionReactor*)r, name);
         }
+        // 次の文書が現在の文書になる
+        if (wasCurrent && s_docs.Count > 0)
+            ActivateDocument((GcApDocument*)s_docs[s_docs.Count - 1]);
     }
 
     // 先に選ばれた図形（拾った点のあるものは点で選ばれた）
