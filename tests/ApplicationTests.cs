@@ -117,5 +117,31 @@ namespace Tests
                 "BeginDocumentClose D1", "CloseWillStart D1", "ToBeDestroyed D1", "ToBeActivated D0", "Activated D0", "BecameCurrent D0"
             }, seen);
         }
+
+        [Fact]
+        public void TheHostRaisesTheApplicationEvents()
+        {
+            var seen = new List<string>();
+            EventHandler onIdle = (s, e) => seen.Add("Idle");
+            BeginDoubleClickEventHandler onDoubleClick = (s, e) => seen.Add("BeginDoubleClick " + e.Location);
+            EventHandler onQuitWillStart = (s, e) => seen.Add("QuitWillStart");
+            BeginQuitEventHandler onBeginQuit = (s, e) => seen.Add("BeginQuit");
+            Application.Idle += onIdle;
+            Application.BeginDoubleClick += onDoubleClick;
+            Application.QuitWillStart += onQuitWillStart;
+            Application.BeginQuit += onBeginQuit;
+            try
+            {
+                HostRun.Run("GMPOWEREDIT\n5,2\n", out _);
+            }
+            finally
+            {
+                Application.Idle -= onIdle;
+                Application.BeginDoubleClick -= onDoubleClick;
+                Application.QuitWillStart -= onQuitWillStart;
+                Application.BeginQuit -= onBeginQuit;
+            }
+            Assert.Equal(new[] { "Idle", "BeginDoubleClick (5,2,0)", "Idle", "QuitWillStart", "BeginQuit" }, seen);
+        }
     }
 }

@@ -191,6 +191,8 @@ namespace Host
         {
             if (!GetPoint("\nダブルクリックする点を指定", null, out Point3d at))
                 return;
+            double* pt = stackalloc double[3] { at.X, at.Y, at.Z };
+            Module1.NotifyApplication(r => Module1.OnBeginDoubleClick((CApplicationReactorImpl*)r, (OdGePoint3d*)pt));
             ObjectId id = Module1.PickEntity(at);
             if (id.IsNull)
             {

@@ -2,7 +2,7 @@
 // through NordaRia, loads the plug-in assemblies named on its command line, creates their IExtensionApplication and
 // calls Initialize, then reads commands from standard input (one answer a line, as the CAD's command line and script
 // files do) and runs them, the plug-in's [CommandMethod] commands and its own few (HostCommands.cs), until the input
-// ends; then it calls Terminate.
+// ends; then it raises the quit events and calls Terminate.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -47,6 +47,7 @@ namespace Host
             while (true)
             {
                 Module1.NotifyInput(r => Module1.ReactorBeginQuiescentState((GcMgInputContextReactor*)r));
+                Module1.NotifyApplication(r => Application.OnIdle());
                 object token = Module1.ReadInput("コマンド: ");
                 Module1.NotifyInput(r => Module1.ReactorEndQuiescentState((GcMgInputContextReactor*)r));
                 if (token == null)
@@ -67,6 +68,9 @@ namespace Host
                     Module1.gcedSSSetFirst(Module1.gcapCurDocument(), new List<KeyValuePair<NordaRia.DatabaseServices.ObjectId, NordaRia.Geometry.Point3d?>>());
             }
 
+            // 入力の終わりは終了: 終了の通知の後で Terminate
+            Module1.NotifyApplication(r => Module1.OnQuitWillStart((CApplicationReactorImpl*)r));
+            Module1.NotifyApplication(r => Module1.OnBeginQuit((CApplicationReactorImpl*)r));
             foreach (IExtensionApplication application in applications)
                 application.Terminate();
             Module1.UnloadApplication(null);

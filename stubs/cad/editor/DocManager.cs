@@ -1,6 +1,6 @@
 // Stand-in for the CAD core's document manager (native): one in-memory drawing per document, the document lock with
 // its reactor notifications (which the glue turns into the managed lock-mode events), the pick-first set and the
-// command-line input buffer of each document.
+// command-line input buffer of each document, and the application's reactors.
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -47,6 +47,7 @@ internal unsafe partial class Module1
 {
     private static readonly List<System.IntPtr> s_docs = new List<System.IntPtr>();
     private static readonly List<System.IntPtr> s_docReactors = new List<System.IntPtr>();
+    private static readonly List<System.IntPtr> s_appReactors = new List<System.IntPtr>();
     private static GcApDocument* s_curDoc;
     private static bool s_lockVetoed;
 
@@ -58,6 +59,23 @@ internal unsafe partial class Module1
     internal static void gcapAddDocManagerReactor(DocumentCollectionReactor* reactor)
     {
         s_docReactors.Add((System.IntPtr)reactor);
+    }
+
+    // アプリケーションのリアクタ（ホストが待機、ダブルクリック、終了を知らせる）
+    internal static void gcedAddApplicationReactor(CApplicationReactorImpl* reactor)
+    {
+        s_appReactors.Add((System.IntPtr)reactor);
+    }
+
+    internal static void gcedRemoveApplicationReactor(CApplicationReactorImpl* reactor)
+    {
+        s_appReactors.Remove((System.IntPtr)reactor);
+    }
+
+    internal static void NotifyApplication(System.Action<System.IntPtr> notify)
+    {
+        foreach (var r in s_appReactors.ToArray())
+            notify(r);
     }
 
     // 新しい文書を作り、作成・活性化を文書マネージャのリアクタに通知する

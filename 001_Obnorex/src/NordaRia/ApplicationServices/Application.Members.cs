@@ -14,11 +14,15 @@ public sealed unsafe partial class Application
         return Module1.gcedGetVar(name);
     }
 
-    // アプリケーションのイベントが一つでも登録されている間、ネイティブのリアクタを置く
+    // アプリケーションのイベントが一つでも登録されている間、ネイティブのリアクタ（+16 にアプリケーションのハンドル）を置く
     internal static void reactorAddRef(int mask)
     {
         if (m_appReactor == null)
-            m_appReactor = (CApplicationReactorImpl*)Module1.odrxAlloc(16u);
+        {
+            m_appReactor = (CApplicationReactorImpl*)Module1.AllocApplicationReactorMemory(32u);
+            Module1.InitApplicationHandle((ba*)((byte*)m_appReactor + 16), new Application());
+            Module1.gcedAddApplicationReactor(m_appReactor);
+        }
         m_reactorMask |= mask;
         *(int*)m_appReactor = m_reactorMask;
     }
@@ -31,7 +35,9 @@ public sealed unsafe partial class Application
         *(int*)m_appReactor = m_reactorMask;
         if (m_reactorMask == 0)
         {
-            Module1.odrxFree(m_appReactor);
+            Module1.gcedRemoveApplicationReactor(m_appReactor);
+            Module1.FreeApplicationHandle((ba*)((byte*)m_appReactor + 16));
+            Module1.FreeApplicationReactorMemory(m_appReactor);
             m_appReactor = null;
         }
     }
