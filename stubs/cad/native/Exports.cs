@@ -205,10 +205,21 @@ internal unsafe partial class Module1
 		return IntPtr.Zero;
 	}
 
-	// the main frame window: this host has none
+	// メインフレーム: 初めて求められたときに作る素のフォーム（画面があるとき）、題は開いている図面の名前
+	private static System.Windows.Forms.Form s_frame;
+
 	internal static CWnd* gcedGetGcadFrame()
 	{
-		return null;
+		if (!s_hasDisplay)
+			return null;
+		if (s_frame == null)
+		{
+			s_frame = new System.Windows.Forms.Form();
+			s_frame.Show();
+		}
+		if (s_curDoc != null)
+			s_frame.Text = NativeDoc(s_curDoc).Name;
+		return CWndFromHandle((HWND__*)s_frame.Handle);
 	}
 
 	// switching between the text and the graphics screen: this host has only the command line, nothing to switch

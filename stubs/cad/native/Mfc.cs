@@ -1,8 +1,11 @@
 // Stand-in for the CAD core's natives: MFC and the host's UI framework (CWnd, palettes, CArchive, CList/CPlex, CStringArray, Afx exceptions).
-// The host has no windows: the window classes' default handlers have no window procedure to pass the message to.
+// A Windows Forms window gets its CWnd from CWnd::FromHandle; the window classes' default handlers have no window
+// procedure to pass the message to.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 
 internal struct __POSITION { }
 internal struct AFX_MSGMAP { }
@@ -74,10 +77,29 @@ internal unsafe partial class Module1
 		throw new IOException("archive error " + cause);
 	}
 
-	// CWnd::FromHandle: no window of this host has a CWnd
+	// CWnd::FromHandle: 窓ごとに一つの CWnd（ハンドルが壊れるときに解放）
+	private static readonly Dictionary<IntPtr, IntPtr> s_cwnds = new Dictionary<IntPtr, IntPtr>();
+
 	internal static CWnd* exm(HWND__* hWnd)
 	{
-		return null;
+		Control control = WindowOf(hWnd);
+		if (control == null)
+			return null;
+		lock (s_cwnds)
+		{
+			if (s_cwnds.TryGetValue((IntPtr)hWnd, out IntPtr known))
+				return (CWnd*)known;
+			var wnd = (CWnd*)NativeHeap.Alloc((uint)sizeof(CWnd));
+			wnd->m_pHWnd = hWnd;
+			s_cwnds.Add((IntPtr)hWnd, (IntPtr)wnd);
+			control.HandleDestroyed += (s, e) =>
+			{
+				lock (s_cwnds)
+					s_cwnds.Remove((IntPtr)hWnd);
+				NativeHeap.Free(wnd);
+			};
+			return wnd;
+		}
 	}
 
 	internal static CWnd* CWndFromHandle(HWND__* hWnd)
@@ -101,14 +123,27 @@ internal unsafe partial class Module1
 		return exm(GetFocus());
 	}
 
+	// SWP_NOSIZE = 1, SWP_NOMOVE = 2; 重なり順と活性化はそのまま
 	internal static int CWndSetWindowPos(CWnd* wnd, CWnd* pWndInsertAfter, int x, int y, int cx, int cy, uint nFlags)
 	{
-		return NoWindow();
+		Control control = WindowOf(wnd != null ? wnd->m_pHWnd : null);
+		if (control == null)
+			return 0;
+		control.SetBounds(x, y, cx, cy, ((nFlags & 2u) == 0 ? BoundsSpecified.Location : 0) | ((nFlags & 1u) == 0 ? BoundsSpecified.Size : 0));
+		return 1;
 	}
 
+	// SW_HIDE = 0, SW_MAXIMIZE = 3, SW_MINIMIZE = 6, SW_RESTORE = 9, ほかは表示するだけ; 前に見えていたかを返す
 	internal static int CWndShowWindow(CWnd* wnd, int nCmdShow)
 	{
-		return NoWindow();
+		Control control = WindowOf(wnd != null ? wnd->m_pHWnd : null);
+		if (control == null)
+			return 0;
+		bool wasVisible = control.Visible;
+		if (control is Form form && (nCmdShow == 3 || nCmdShow == 6 || nCmdShow == 9))
+			form.WindowState = nCmdShow == 3 ? FormWindowState.Maximized : nCmdShow == 6 ? FormWindowState.Minimized : FormWindowState.Normal;
+		control.Visible = nCmdShow != 0;
+		return wasVisible ? 1 : 0;
 	}
 
 	internal static void OleDropTargetOnDragLeave(COleDropTarget* dropTarget, CWnd* pWnd)

@@ -1,9 +1,11 @@
 // Stand-in for the CAD core's natives: Win32 (handles, rectangles, windows, device contexts, critical sections, heaps).
-// The host has no windows: window and DC calls answer as for a window that does not exist (null handle, 0, FALSE).
+// A window call acts on the Windows Forms window that the handle names (Control.FromHandle); where there is no display
+// (no DISPLAY) or no such window, it answers as for a window that does not exist (null handle, 0, FALSE).
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Threading;
+using System.Windows.Forms;
 
 internal struct _RTL_CRITICAL_SECTION { }
 internal struct HDC__ { }
@@ -37,6 +39,18 @@ internal unsafe partial class Module1
 	{
 		t_lastError = ERROR_INVALID_WINDOW_HANDLE;
 		return 0;
+	}
+
+	// 画面があるときだけ窓を作れる
+	private static readonly bool s_hasDisplay = !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY"));
+
+	// ハンドルが指す Windows Forms の窓（なければ null）
+	private static Control WindowOf(HWND__* hWnd)
+	{
+		Control control = s_hasDisplay && hWnd != null ? Control.FromHandle((IntPtr)hWnd) : null;
+		if (control == null)
+			NoWindow();
+		return control;
 	}
 
 	internal static HWND__* GetParent(HWND__* hWnd)
@@ -75,17 +89,17 @@ internal unsafe partial class Module1
 
 	internal static int IsIconic(HWND__* hWnd)
 	{
-		return NoWindow();
+		return WindowOf(hWnd) is Form form && form.WindowState == FormWindowState.Minimized ? 1 : 0;
 	}
 
 	internal static int IsZoomed(HWND__* hWnd)
 	{
-		return NoWindow();
+		return WindowOf(hWnd) is Form form && form.WindowState == FormWindowState.Maximized ? 1 : 0;
 	}
 
 	internal static int IsWindowVisible(HWND__* hWnd)
 	{
-		return NoWindow();
+		return WindowOf(hWnd)?.Visible == true ? 1 : 0;
 	}
 
 	internal static int IsWindowVisible(int hWnd)
