@@ -10,6 +10,28 @@ namespace Tests
 {
     public class WindowsTests
     {
+        // 自分で閉じるダイアログ: 表示後のタイマーで動作を呼び（例外は seen へ）、DialogResult を OK にする
+        private static Form SelfClosing(List<object> seen, Action tick)
+        {
+            var form = new Form();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                timer.Dispose();
+                try
+                {
+                    tick();
+                }
+                catch (Exception ex)
+                {
+                    seen.Add(ex);
+                }
+                form.DialogResult = DialogResult.OK;
+            };
+            timer.Start();
+            return form;
+        }
+
         [Fact]
         public void MainFrameIsAFormThatTheWindowCallsActOn()
         {
@@ -29,6 +51,26 @@ namespace Tests
             });
             HostRun.Run("FRAME\n", out _);
             Assert.Equal(new object[] { "Drawing1.dwg", new Size(300, 200), false, true, true }, seen);
+        }
+
+        [Fact]
+        public void DialogsShownOverAHandleAreOwnedByItsWindow()
+        {
+            var seen = new List<object>();
+            Module1.gcedAddCommand("TEST", "OWNED", () =>
+            {
+                var owner = new Form();
+                owner.Show();
+                Form modal = null;
+                modal = SelfClosing(seen, () => seen.Add(modal.Owner == owner));
+                seen.Add(Application.ShowModalDialog(owner.Handle, modal));
+                var modeless = new Form();
+                Application.ShowModelessDialog(owner.Handle, modeless, false);
+                seen.Add(modeless.Owner == owner);
+                owner.Close();
+            });
+            HostRun.Run("OWNED\n", out _);
+            Assert.Equal(new object[] { true, DialogResult.OK, true }, seen);
         }
     }
 }

@@ -9,6 +9,11 @@ namespace NordaRia.Windows
         {
         }
 
+        // A window handle gets its CWnd as CWnd::FromHandle gives it.
+        internal unsafe Window(HWND__* hWnd, bool autoDelete) : this(Module1.CWndFromHandle(hWnd), autoDelete)
+        {
+        }
+
         // Asks the window to close (WM_CLOSE), as closing it from its system menu does.
         internal unsafe void Close()
         {
