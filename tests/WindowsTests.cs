@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using NordaRia.ApplicationServices;
+using NordaRia.EditorInput;
+using NordaRia.Geometry;
 using Xunit;
 using Application = NordaRia.ApplicationServices.Application;
 
@@ -10,6 +12,8 @@ namespace Tests
 {
     public class WindowsTests
     {
+        private static Editor Ed => Application.DocumentManager.MdiActiveDocument.Editor;
+
         // 自分で閉じるダイアログ: 表示後のタイマーで動作を呼び（例外は seen へ）、DialogResult を OK にする
         private static Form SelfClosing(List<object> seen, Action tick)
         {
@@ -71,6 +75,27 @@ namespace Tests
             });
             HostRun.Run("OWNED\n", out _);
             Assert.Equal(new object[] { true, DialogResult.OK, true }, seen);
+        }
+
+        [Fact]
+        public void DialogHidesWhileAPointIsPicked()
+        {
+            var seen = new List<object>();
+            Module1.gcedAddCommand("TEST", "PICK", () =>
+            {
+                Form dialog = null;
+                dialog = SelfClosing(seen, () =>
+                {
+                    using (Ed.StartUserInteraction(dialog))
+                        seen.AddRange(new object[] { dialog.Visible, Ed.GetPoint("\n点").Value });
+                    using (Ed.StartUserInteraction(dialog.Handle))
+                        seen.AddRange(new object[] { dialog.Visible, Ed.GetPoint("\n点").Value });
+                    seen.Add(dialog.Visible);
+                });
+                Application.ShowModalDialog(dialog);
+            });
+            HostRun.Run("PICK\n3,4\n5,6\n", out _);
+            Assert.Equal(new object[] { false, new Point3d(3, 4, 0), false, new Point3d(5, 6, 0), true }, seen);
         }
     }
 }
