@@ -24,6 +24,7 @@ namespace Host
             Module1.gcedAddCommand("HOST", "-HATCH", Hatch);
             Module1.gcedAddCommand("HOST", "GMPOWEREDIT", PowerEdit);
             Module1.gcedAddCommand("HOST", "LIST", List);
+            Module1.gcedAddCommand("HOST", "PLOT", Plotting.Plot);
         }
 
         private static Document Doc => Application.DocumentManager.MdiActiveDocument;
