@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using NordaRia.ApplicationServices;
+using NordaRia.DatabaseServices;
 using NordaRia.PlottingServices;
+using NordaRia.Publishing;
 using Xunit;
 
 namespace Tests
@@ -48,6 +52,40 @@ namespace Tests
             }
             Assert.Equal(new[] { "BeginPlot Plot", "BeginDocument Drawing1.dwg 1 True Drawing1.plt", "BeginPage True", "EndPage Continue",
                 "EndDocument Continue", "EndPlot Continue", "PlotCancelled" }, seen);
+        }
+
+        [Fact]
+        public void PublishRaisesTheSheetAndEachEntityOfModelSpace()
+        {
+            var seen = new List<string>();
+            Database sheetDatabase = null;
+            var handlers = new Dictionary<string, Delegate>
+            {
+                ["AboutToBeginPublishing"] = (AboutToBeginPublishingEventHandler)((s, e) => seen.Add("AboutToBeginPublishing")),
+                ["BeginPublishingSheet"] = (BeginPublishingSheetEventHandler)((s, e) => seen.Add("BeginPublishingSheet " + e.UniqueId)),
+                ["BeginSheet"] = (BeginSheetEventHandler)((s, e) => { sheetDatabase = e.Database; seen.Add("BeginSheet"); }),
+                ["BeginEntity"] = (BeginEntityEventHandler)((s, e) => seen.Add("BeginEntity " + e.UniqueEntityId)),
+                ["EndEntity"] = (EndEntityEventHandler)((s, e) => seen.Add("EndEntity " + e.Entity.Handle)),
+                ["EndSheet"] = (EndSheetEventHandler)((s, e) => seen.Add("EndSheet")),
+                ["BeginAggregation"] = (BeginAggregationEventHandler)((s, e) => seen.Add("BeginAggregation " + e.DwfFileName)),
+                ["AboutToEndPublishing"] = (AboutToEndPublishingEventHandler)((s, e) => seen.Add("AboutToEndPublishing " + e.DwfFileName)),
+                ["EndPublish"] = (EndPublishEventHandler)((s, e) => seen.Add("EndPublish " + e.DwfFileName)),
+            };
+            Hook(Application.Publisher, handlers, true);
+            Document doc;
+            try
+            {
+                doc = HostRun.Run("LINE\n0,0\n10,0\n\nCIRCLE\n5,5\n2\nPUBLISH\n", out _);
+            }
+            finally
+            {
+                Hook(Application.Publisher, handlers, false);
+            }
+            string[] handles = HostRun.Entities(doc).Select(e => e.Handle.ToString()).ToArray();
+            Assert.Equal(new[] { "AboutToBeginPublishing", "BeginPublishingSheet Drawing1.dwg-Model", "BeginSheet", "BeginEntity " + handles[0],
+                "EndEntity " + handles[0], "BeginEntity " + handles[1], "EndEntity " + handles[1], "EndSheet", "BeginAggregation Drawing1.dwf",
+                "AboutToEndPublishing Drawing1.dwf", "EndPublish Drawing1.dwf" }, seen);
+            Assert.Same(doc.Database, sheetDatabase);
         }
     }
 }

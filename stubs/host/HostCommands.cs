@@ -25,6 +25,7 @@ namespace Host
             Module1.gcedAddCommand("HOST", "GMPOWEREDIT", PowerEdit);
             Module1.gcedAddCommand("HOST", "LIST", List);
             Module1.gcedAddCommand("HOST", "PLOT", Plotting.Plot);
+            Module1.gcedAddCommand("HOST", "PUBLISH", Plotting.Publish);
         }
 
         private static Document Doc => Application.DocumentManager.MdiActiveDocument;

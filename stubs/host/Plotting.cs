@@ -1,9 +1,13 @@
-// Stand-in for the CAD's plotter (PLOT): it prints nothing, but calls the plot reactors in the CAD's order for the
-// current drawing as one document of one page.
+// Stand-in for the CAD's plotter and publisher (PLOT, PUBLISH): they print and write nothing, but call the plot
+// reactors and raise the publisher's events in the CAD's order for the current drawing (one document of one page, one
+// sheet of model space).
 using System;
 using System.IO;
 using NordaRia.ApplicationServices;
+using NordaRia.DatabaseServices;
 using NordaRia.EditorInput;
+using NordaRia.PlottingServices;
+using NordaRia.Publishing;
 
 namespace Host
 {
@@ -40,6 +44,39 @@ namespace Host
                 Module1.NotifyPlotReactors(r => Module1.dch((CPlotReactor*)r, 0));
                 Module1.NotifyPlotReactors(r => Module1.dci((CPlotReactor*)r, 0));
             }
+            Module1.odrxFree(block);
+        }
+
+        // PUBLISH: 現在の図面をモデル空間の一枚のシートとして DWF に発行する
+        internal static void Publish()
+        {
+            string name = DrawingName, dwf = Path.ChangeExtension(name, ".dwf");
+            Database db = Doc.Database;
+            Publisher publisher = Application.Publisher;
+            // DSD データ、DSD 項目（8 バイト）、プロットログ（中身は読まれない）
+            byte* block = (byte*)Module1.odrxAlloc(16u);
+            var logger = new PlotLogger((IntPtr)(block + 12), false);
+            publisher.FireAboutToBeginPublishing(new AboutToBeginPublishingEventArgs(new DsdData((IntPtr)block, false), IntPtr.Zero, logger, false));
+            publisher.FireBeginPublishingSheet(new BeginPublishingSheetEventArgs(logger, new DsdEntry((IntPtr)(block + 4), false), name + "-Model"));
+            var sheet = new PublishSheetEventArgs(IntPtr.Zero, PlotRotation.Degrees000, PlotPaperUnit.Millimeters, logger, NordaRia.DatabaseServices.PlotType.Display, db, ObjectId.Null);
+            Module1.NotifyDwfMetadataReactors(p => p.FireBeginSheet(sheet));
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var space = (BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForRead);
+                foreach (ObjectId id in space)
+                {
+                    var entity = (Entity)tr.GetObject(id, OpenMode.ForRead);
+                    var e = new PublishEntityEventArgs(IntPtr.Zero, entity, logger, false, entity.Handle.ToString(), ObjectId.Null);
+                    Module1.NotifyDwfMetadataReactors(p => p.FireBeginEntity(e));
+                    Module1.NotifyDwfMetadataReactors(p => p.FireEndEntity(e));
+                }
+                tr.Commit();
+            }
+            Module1.NotifyDwfMetadataReactors(p => p.FireEndSheet(sheet));
+            publisher.FireBeginAggregation(new BeginAggregationEventArgs(IntPtr.Zero, "", dwf, logger));
+            var job = new PublishEventArgs("", dwf, false, Path.Combine(Path.GetTempPath(), dwf));
+            publisher.FireAboutToEndPublishing(job);
+            publisher.FireEndPublish(job);
             Module1.odrxFree(block);
         }
     }

@@ -49,6 +49,41 @@ namespace NordaRia.Publishing
         m_pEndSheetEvent(this, e);
       }
     }
+    internal void FireAboutToBeginPublishing(AboutToBeginPublishingEventArgs e)
+    {
+      if (m_pAboutToBeginPublishingEvent != null)
+      {
+        m_pAboutToBeginPublishingEvent(this, e);
+      }
+    }
+    internal void FireBeginPublishingSheet(BeginPublishingSheetEventArgs e)
+    {
+      if (m_pBeginPublishingSheetEvent != null)
+      {
+        m_pBeginPublishingSheetEvent(this, e);
+      }
+    }
+    internal void FireBeginAggregation(BeginAggregationEventArgs e)
+    {
+      if (m_pBeginAggregationEvent != null)
+      {
+        m_pBeginAggregationEvent(this, e);
+      }
+    }
+    internal void FireAboutToEndPublishing(PublishEventArgs e)
+    {
+      if (m_pAboutToEndPublishingEvent != null)
+      {
+        m_pAboutToEndPublishingEvent(this, e);
+      }
+    }
+    internal void FireEndPublish(PublishEventArgs e)
+    {
+      if (m_pEndPublishEvent != null)
+      {
+        m_pEndPublishEvent(this, e);
+      }
+    }
     public event EndSheetEventHandler EndSheet
     {
       add
