@@ -3,6 +3,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Text.RegularExpressions;
 
 internal unsafe partial class Module1
 {
@@ -43,21 +44,19 @@ internal unsafe partial class Module1
 		return value.ToString("F" + Math.Max(0, Math.Min(prec, 15)), CultureInfo.InvariantCulture);
 	}
 
-	// inches as a whole number and a reduced fraction of 1/2^prec
-	private static string Fraction(double value, int prec)
+	// units/denominator as a whole number and a reduced fraction
+	private static string Fraction(long units, long denominator, bool alwaysWhole)
 	{
-		int denominator = 1 << Math.Max(0, Math.Min(prec, 8));
-		long units = (long)Math.Round(Math.Abs(value) * denominator);
 		long whole = units / denominator, numerator = units % denominator;
-		string sign = value < 0 && units != 0 ? "-" : "";
 		if (numerator == 0)
-			return sign + whole.ToString(CultureInfo.InvariantCulture);
+			return whole.ToString(CultureInfo.InvariantCulture);
 		while (numerator % 2 == 0)
 		{
 			numerator /= 2;
 			denominator /= 2;
 		}
-		return sign + (whole != 0 ? whole.ToString(CultureInfo.InvariantCulture) + " " : "") + numerator + "/" + denominator;
+		string fraction = numerator + "/" + denominator;
+		return whole != 0 || alwaysWhole ? whole + " " + fraction : fraction;
 	}
 
 	// real to string in the linear units: 1 scientific, 2 decimal, 3 engineering, 4 architectural, 5 fractional
@@ -67,24 +66,24 @@ internal unsafe partial class Module1
 			unit = VarOrDefault("LUNITS", 2);
 		if (prec < 0)
 			prec = VarOrDefault("LUPREC", 4);
+		prec = Math.Min(prec, 8);
+		string sign = value < 0 ? "-" : "";
+		long denominator = 1L << prec;
+		long units = (long)Math.Round(Math.Abs(value) * denominator, MidpointRounding.AwayFromZero);
 		switch (unit)
 		{
 			case 1:
-				return value.ToString((prec > 0 ? "0." + new string('0', Math.Min(prec, 15)) : "0") + "E+00", CultureInfo.InvariantCulture);
+				return value.ToString((prec > 0 ? "0." + new string('0', prec) : "0") + "E+00", CultureInfo.InvariantCulture);
 			case 3:
+				// フィートと 10 進のインチ: 1'-3.5000"
+				double inches = Math.Round(Math.Abs(value), prec, MidpointRounding.AwayFromZero);
+				double feet = Math.Floor(inches / 12.0);
+				return sign + Fixed(feet, 0) + "'-" + Fixed(inches - feet * 12.0, prec) + "\"";
 			case 4:
-				double inches = Math.Abs(value);
-				long feet = (long)Math.Floor(inches / 12.0);
-				double rest = inches - feet * 12.0;
-				string restText = unit == 3 ? Fixed(rest, prec) : Fraction(rest, prec);
-				if (restText.StartsWith("12", StringComparison.Ordinal) && (restText.Length == 2 || restText[2] == '.' || restText[2] == ' '))
-				{
-					feet++;
-					restText = unit == 3 ? Fixed(0.0, prec) : "0";
-				}
-				return (value < 0 ? "-" : "") + (feet != 0 ? feet + "'-" : "") + restText + "\"";
+				// フィートと分数のインチ: 1'-3 1/2"
+				return sign + units / (12 * denominator) + "'-" + Fraction(units % (12 * denominator), denominator, true) + "\"";
 			case 5:
-				return Fraction(value, prec);
+				return (units != 0 ? sign : "") + Fraction(units, denominator, false);
 			default:
 				return Fixed(value, prec);
 		}
@@ -102,6 +101,7 @@ internal unsafe partial class Module1
 			unit = VarOrDefault("AUNITS", 0);
 		if (prec < 0)
 			prec = VarOrDefault("AUPREC", 0);
+		prec = Math.Min(prec, 8);
 		double full = 2.0 * Math.PI;
 		angle %= full;
 		if (angle < 0.0)
@@ -116,34 +116,40 @@ internal unsafe partial class Module1
 			case 3:
 				return Fixed(angle, prec) + "r";
 			case 4:
-				// bearing from north or south towards east or west
-				double bearing = 90.0 - degrees;
-				if (bearing < 0.0)
-					bearing += 360.0;
-				string ns = bearing <= 90.0 || bearing >= 270.0 ? "N" : "S";
-				double fromNs = ns == "N" ? (bearing <= 90.0 ? bearing : 360.0 - bearing) : Math.Abs(180.0 - bearing);
-				string ew = bearing > 0.0 && bearing < 180.0 ? "E" : "W";
-				if (fromNs == 90.0)
-					return ew;
-				if (fromNs == 0.0)
-					return ns;
-				return ns + " " + Dms(fromNs, prec) + " " + ew;
+				// bearing from north or south towards east or west: N 45d E
+				double rounded = Math.Round(degrees, 8) % 360.0;
+				if (rounded % 90.0 == 0.0)
+					return "ENWS".Substring((int)(rounded / 90.0), 1);
+				string ns = rounded < 180.0 ? "N" : "S";
+				string ew = rounded < 90.0 || rounded > 270.0 ? "E" : "W";
+				double bearing = rounded < 90.0 ? 90.0 - rounded : rounded < 180.0 ? rounded - 90.0 : rounded < 270.0 ? 270.0 - rounded : rounded - 270.0;
+				return ns + " " + Dms(bearing, prec) + " " + ew;
 			default:
-				return Fixed(degrees, prec);
+				double shown = Math.Round(degrees, prec, MidpointRounding.AwayFromZero);
+				return Fixed(shown >= 360.0 ? shown - 360.0 : shown, prec);
 		}
 	}
 
+	// 45d30'15.5": 精度 0 は度、1-2 は分、3-4 は秒、それより上は秒の小数
 	private static string Dms(double degrees, int prec)
 	{
-		double totalSeconds = Math.Round(degrees * 3600.0, Math.Max(0, prec - 4));
-		int d = (int)Math.Floor(totalSeconds / 3600.0);
-		int m = (int)Math.Floor((totalSeconds - d * 3600.0) / 60.0);
-		double s = totalSeconds - d * 3600.0 - m * 60.0;
-		if (prec <= 0)
+		int secondDecimals = Math.Max(prec - 4, 0);
+		double unit = prec == 0 ? 3600.0 : prec <= 2 ? 60.0 : 1.0 / Math.Pow(10.0, secondDecimals);
+		double totalSeconds = Math.Round(degrees * 3600.0 / unit, MidpointRounding.AwayFromZero) * unit;
+		long d = (long)Math.Floor(totalSeconds / 3600.0 + 1e-9);
+		if (d >= 360)
+		{
+			d -= 360;
+			totalSeconds -= 360.0 * 3600.0;
+		}
+		totalSeconds -= d * 3600.0;
+		long m = (long)Math.Floor(totalSeconds / 60.0 + 1e-9);
+		double s = Math.Max(totalSeconds - m * 60.0, 0.0);
+		if (prec == 0)
 			return d + "d";
 		if (prec <= 2)
 			return d + "d" + m + "'";
-		return d + "d" + m + "'" + Fixed(s, Math.Max(0, prec - 4)) + "\"";
+		return d + "d" + m + "'" + Fixed(s, secondDecimals) + "\"";
 	}
 
 	internal static int gcdbAngToS(double angle, int unit, int prec, char* buffer, uint size)
@@ -157,6 +163,110 @@ internal unsafe partial class Module1
 	internal static int gcdbRawAngToS(double angle, int unit, int prec, char* buffer, uint size)
 	{
 		return ReturnString(AngleToString(angle, unit, prec), buffer, size);
+	}
+
+	// フィート・インチ: 1'-3 1/2"、2'、3/4
+	private static readonly Regex FeetInches = new Regex(
+		@"^(?<sign>-)?\s*(?:(?<feet>\d+(?:\.\d*)?|\.\d+)')?\s*-?\s*(?:(?<inch>\d+(?:\.\d*)?|\.\d+)(?=\s|""|/|$))?\s*(?:(?<num>\d+)/(?<den>\d+))?\s*""?$",
+		RegexOptions.CultureInvariant);
+
+	private static double Number(Match m, string group)
+	{
+		return double.Parse(m.Groups[group].Value, CultureInfo.InvariantCulture);
+	}
+
+	// 距離の文字列を実数に: 10 進と指数はどの単位でも読み、ほかはフィート・インチと分数
+	internal static int gcdbDisToF(char* str, int unit, double* result)
+	{
+		string text = str == null ? "" : new string(str).Trim();
+		if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out *result))
+			return RTNORM;
+		Match m = FeetInches.Match(text);
+		if (text.Length == 0 || !m.Success || (!m.Groups["feet"].Success && !m.Groups["inch"].Success && !m.Groups["num"].Success))
+			return RTERROR;
+		double value = (m.Groups["feet"].Success ? Number(m, "feet") * 12.0 : 0.0) + (m.Groups["inch"].Success ? Number(m, "inch") : 0.0);
+		if (m.Groups["num"].Success)
+		{
+			if (Number(m, "den") == 0.0)
+				return RTERROR;
+			value += Number(m, "num") / Number(m, "den");
+		}
+		*result = m.Groups["sign"].Success ? -value : value;
+		return RTNORM;
+	}
+
+	private static readonly Regex AngleParts = new Regex(
+		@"^(?<deg>\d+(?:\.\d*)?|\.\d+)(?:d(?:(?<min>\d+(?:\.\d*)?)')?(?:(?<sec>\d+(?:\.\d*)?)"")?)?$",
+		RegexOptions.CultureInvariant | RegexOptions.IgnoreCase);
+
+	// 度または 45d30'15" を度に
+	private static bool ParseDegrees(string text, out double degrees)
+	{
+		if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out degrees))
+			return true;
+		Match m = AngleParts.Match(text);
+		if (!m.Success)
+			return false;
+		degrees = Number(m, "deg") + (m.Groups["min"].Success ? Number(m, "min") / 60.0 : 0.0) + (m.Groups["sec"].Success ? Number(m, "sec") / 3600.0 : 0.0);
+		return true;
+	}
+
+	// 角度の文字列をラジアンに: r、g、度分秒、測量単位を読み、記号のない数は unit の単位
+	private static bool StringToAngle(string value, int unit, out double result)
+	{
+		result = 0.0;
+		if (unit < 0 || unit > 4)
+			unit = VarOrDefault("AUNITS", 0);
+		string text = value.Trim().Replace(" ", "");
+		string upper = text.ToUpperInvariant();
+		if (upper == "N" || upper == "S" || upper == "E" || upper == "W")
+		{
+			result = upper == "E" ? 0.0 : upper == "N" ? Math.PI / 2.0 : upper == "W" ? Math.PI : 1.5 * Math.PI;
+			return true;
+		}
+		if (upper.Length > 2 && (upper[0] == 'N' || upper[0] == 'S') && (upper[upper.Length - 1] == 'E' || upper[upper.Length - 1] == 'W'))
+		{
+			// 南北から東西への方位
+			if (!ParseDegrees(text.Substring(1, text.Length - 2), out double bearing))
+				return false;
+			double degrees = upper[0] == 'N' ? (upper[upper.Length - 1] == 'E' ? 90.0 - bearing : 90.0 + bearing)
+			                                 : (upper[upper.Length - 1] == 'E' ? 270.0 + bearing : 270.0 - bearing);
+			result = degrees * Math.PI / 180.0;
+			return true;
+		}
+		bool negative = text.StartsWith("-", StringComparison.Ordinal);
+		if (negative)
+			text = text.Substring(1);
+		char suffix = text.Length > 0 ? char.ToLowerInvariant(text[text.Length - 1]) : '\0';
+		if (suffix == 'r' || suffix == 'g')
+		{
+			if (!double.TryParse(text.Substring(0, text.Length - 1), NumberStyles.Float, CultureInfo.InvariantCulture, out result))
+				return false;
+			result = suffix == 'r' ? result : result * Math.PI / 200.0;
+		}
+		else if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out result))
+			result = unit == 3 ? result : unit == 2 ? result * Math.PI / 200.0 : result * Math.PI / 180.0;
+		else if (ParseDegrees(text, out result))
+			result = result * Math.PI / 180.0;
+		else
+			return false;
+		if (negative)
+			result = -result;
+		return true;
+	}
+
+	internal static int gcdbRawAngToF(char* str, int unit, double* result)
+	{
+		return str != null && StringToAngle(new string(str), unit, out *result) ? RTNORM : RTERROR;
+	}
+
+	// ANGBASE と ANGDIR で表示の角度を元の角度に
+	internal static int gcdbAngToF(char* str, int unit, double* result)
+	{
+		int rc = gcdbRawAngToF(str, unit, result);
+		if (rc == RTNORM)
+			*result = VarOrDefault("ANGDIR", 0) != 0 ? VarOrDefault("ANGBASE", 0.0) - *result : *result + VarOrDefault("ANGBASE", 0.0);
+		return rc;
 	}
 
 	// looks for a file as given, then in the current folder and the folder of the host program
