@@ -84,6 +84,19 @@ internal unsafe partial class Module1
         return s_curDoc;
     }
 
+    // COM の文書オブジェクトの文書: IUnknown が同じ開いた文書（ホストに自動化は無く、ネイティブ文書がその COM オブジェクト）
+    internal static GcApDocument* gcapDocumentFromIUnknown(IUnknown* pUnk)
+    {
+        foreach (var doc in s_docs)
+        {
+            System.IntPtr unk = Marshal.GetIUnknownForObject(NativeDoc((GcApDocument*)doc));
+            Marshal.Release(unk);
+            if (unk == (System.IntPtr)pUnk)
+                return (GcApDocument*)doc;
+        }
+        return null;
+    }
+
 
     internal static Database gcapDocDatabase(GcApDocument* doc)
     {

@@ -56,10 +56,10 @@ namespace NordaRia.ApplicationServices
 			Module1.gcapCloseDocument(GetImpObj(), discardChanges, fileName);
 		}
 
-		// ホストには COM の文書オブジェクトが無いので、対応する文書も無い
+		// COM の文書オブジェクトの文書を文書マネージャで探す
 		internal static Document FromAcadDocumentWorker(IUnknown* pUnk)
 		{
-			return null;
+			return Create(Module1.gcapDocumentFromIUnknown(pUnk));
 		}
 
 		internal void cleanUp()
