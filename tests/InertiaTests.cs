@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using NordaRia.DatabaseServices;
+using NordaRia.Geometry;
 using Xunit;
 
 namespace Tests
@@ -16,6 +17,12 @@ namespace Tests
         private static Region Result(NordaRia.ApplicationServices.Document doc)
         {
             return HostRun.Entities(doc).OfType<Region>().Single(r => HostRun.XData(r, "INERTIA_VALUE") != null);
+        }
+
+        // 図心の印の円の中心
+        private static Point3d Centroid(NordaRia.ApplicationServices.Document doc)
+        {
+            return HostRun.Entities(doc).OfType<Circle>().Single(c => HostRun.XData(c, "INERTIA_REGION") != null).Center;
         }
 
         [Fact]
@@ -35,8 +42,7 @@ namespace Tests
         {
             var doc = HostRun.Run("CIRCLE\n0,0\n50\nCIRCLE\n0,0\n30\ninertia\n40,0\n\n", out _);
             Assert.Equal(Math.PI * (50 * 50 - 30 * 30), Values(Result(doc))[5], 6);
-            Circle centroid = HostRun.Entities(doc).OfType<Circle>().Single(c => HostRun.XData(c, "INERTIA_REGION") != null);
-            Assert.Equal(0, centroid.Center.DistanceTo(NordaRia.Geometry.Point3d.Origin), 6);
+            Assert.Equal(0, Centroid(doc).DistanceTo(Point3d.Origin), 6);
         }
 
         [Fact]
@@ -51,9 +57,16 @@ namespace Tests
         [Fact]
         public void ArcEdgeAndCircularHoleAreIntegrated()
         {
-            // 100x50 の右端に半径 25 の半円、中に半径 10 の円の穴
+            // 100x50 の右端に半径 25 の半円、中に半径 10 の円の穴。手計算（上下対称で yg=25）:
+            //   Sy = 5000·50 + (π25²/2·100 + 2·25³/3) - π10²·50 → xg = Sy/A = 60.499
+            //   I1（縦の軸まわり）= 50·100³/12 + 5000(50-xg)² + π25⁴/8 + 2(100-xg)·2·25³/3 + π25²/2·(100-xg)²
+            //                      - π10⁴/4 - π10²(50-xg)² = 7183513.2、I2（横の軸 y=25 まわり）= 100·50³/12 + π25⁴/8 - π10⁴/4 = 1187210.8
             var doc = HostRun.Run("LINE\n100,50\n0,50\n0,0\n100,0\n\nARC\n100,0\n125,25\n100,50\nCIRCLE\n50,25\n10\ninertia\n20,10\n\n", out _);
-            Assert.Equal(5000 + System.Math.PI * 25 * 25 / 2 - System.Math.PI * 100, Values(Result(doc))[5], 6);
+            double[] v = Values(Result(doc));
+            Assert.Equal(5000 + System.Math.PI * 25 * 25 / 2 - System.Math.PI * 100, v[5], 6);
+            Assert.Equal(7183513.2, v[0], 1);
+            Assert.Equal(1187210.8, v[1], 1);
+            Assert.Equal(0, Centroid(doc).DistanceTo(new Point3d(60.499007, 25, 0)), 5);
         }
 
         [Fact]
@@ -64,6 +77,21 @@ namespace Tests
             double[] v = Values(Result(doc));
             Assert.Equal(70.355, v[6] * 180 / Math.PI, 3);
             Assert.Equal(1673133.5, v[0], 1);
+        }
+
+        [Fact]
+        public void LShapeUnderAnInclinedLoadGivesIeffDeflectionAndSectionModuli()
+        {
+            // 80x10 と 10x50 の L（角 0,0）、荷重 30°。手計算: A=1300、図心 (26.538, 16.538)、図心まわり
+            //   ∫x²dA=807756.4、∫y²dA=387756.4、∫xy dA=-323076.9。曲率 k = [[∫x², ∫xy], [∫xy, ∫y²]]⁻¹(cos30°, sin30°):
+            //   たわみ方向 = k の向き 53.965°、Ieff = 1/|k| = 247014.0（I2 = 212427.1 ではない）。
+            //   たわみ方向の縁の距離: (0,0) が -28.986、(80,10) が 26.163 → Sc = Ieff/-28.986 = -8521.87、St = Ieff/26.163 = 9441.52
+            var doc = HostRun.Run("LINE\n0,0\n80,0\n80,10\n10,10\n10,60\n0,60\n0,0\n\ninertia\n5,5\n30\n", out _);
+            double[] v = Values(Result(doc));
+            Assert.Equal(247014.0, v[2], 1);
+            Assert.Equal(53.965, v[8] * 180 / Math.PI, 3);
+            Assert.Equal(-8521.87, v[3], 2);
+            Assert.Equal(9441.52, v[4], 2);
         }
 
         [Fact]
