@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 
 namespace NordaRia.EditorInput
 {
@@ -66,6 +67,15 @@ namespace NordaRia.EditorInput
     {
       return mKeywords.GetEnumerator();
     }
+
+    // initget に渡すキーワード: 入力する名前の後に「_」と全体名
+    internal string InitGetKeywords()
+    {
+      Keyword[] enabled = mKeywords.Cast<Keyword>().Where(k => k.Enabled).ToArray();
+      if (enabled.Length == 0)
+        return "";
+      return string.Join(" ", enabled.Select(k => k.LocalName)) + " _" + string.Join(" ", enabled.Select(k => k.GlobalName));
+    }
   }
 
   /// <summary>
@@ -86,10 +96,12 @@ namespace NordaRia.EditorInput
         mKeywords.Add(i < global.Length ? global[i] : local[i], local[i]);
     }
 
+    // initget の文字列（入力する名前の後に「_」と全体名、「_」が無ければ同じ名前）から
     internal static KeywordCollection ParseGlobal(string globalKeywords)
     {
+      string[] parts = (globalKeywords ?? "").Split(new[] { '_' }, 2);
       PromptParser parser = new PromptParser();
-      parser.Parse(globalKeywords, globalKeywords);
+      parser.Parse(parts[0], parts.Length > 1 ? parts[1] : parts[0]);
       return parser.Keywords;
     }
 

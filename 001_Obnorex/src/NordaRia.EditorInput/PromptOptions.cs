@@ -95,7 +95,7 @@ namespace NordaRia.EditorInput
 
     internal string GlobalKeywords()
     {
-      return string.Join(" ", mKeywords.Cast<Keyword>().Where(k => k.Enabled).Select(k => k.GlobalName));
+      return mKeywords.InitGetKeywords();
     }
 
     internal static PromptStatus ToStatus(int rc)

@@ -23,7 +23,8 @@ internal unsafe partial class Module1
 
     private static readonly Stack<Queue<object>> s_commandArgs = new Stack<Queue<object>>();
     private static int s_initGetFlags;
-    private static string[] s_keywords = new string[0];
+    // initget のキーワード: 入力する名前の後に「_」と全体名（「_」が無ければ同じ名前）
+    private static string s_keywords = "";
     private static string s_lastKeyword;
 
     internal static void gcutPrintf(string text)
@@ -94,7 +95,7 @@ internal unsafe partial class Module1
     private static void NotifyBegin(string prompt, BeginInput begin)
     {
         int flags = s_initGetFlags;
-        fixed (char* p = prompt, k = string.Join(" ", s_keywords))
+        fixed (char* p = prompt, k = s_keywords)
         {
             char* pp = p, kk = k;
             NotifyInput(r => begin(r, pp, flags, kk));
@@ -137,7 +138,7 @@ internal unsafe partial class Module1
     internal static int gcedInitGet(int flags, string keywords)
     {
         s_initGetFlags = flags;
-        s_keywords = (keywords ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        s_keywords = keywords ?? "";
         return RTNORM;
     }
 
@@ -151,9 +152,9 @@ internal unsafe partial class Module1
     private static int Get(string prompt, Func<object, bool> parse)
     {
         int flags = s_initGetFlags;
-        string[] keywords = s_keywords;
+        string keywords = s_keywords;
         s_initGetFlags = 0;
-        s_keywords = new string[0];
+        s_keywords = "";
         s_lastKeyword = null;
         while (true)
         {
@@ -182,13 +183,18 @@ internal unsafe partial class Module1
         }
     }
 
-    private static string MatchKeyword(string[] keywords, string text)
+    // 入力に合うキーワードの全体名: 入力する名前（「_」付きの入力は全体名）の一つ、または一つに決まる頭の文字
+    private static string MatchKeyword(string keywords, string text)
     {
-        string exact = keywords.FirstOrDefault(k => k.Equals(text, StringComparison.OrdinalIgnoreCase));
-        if (exact != null)
-            return exact;
-        var prefixed = keywords.Where(k => k.StartsWith(text, StringComparison.OrdinalIgnoreCase)).ToArray();
-        return prefixed.Length == 1 ? prefixed[0] : null;
+        string[] parts = keywords.Split(new[] { '_' }, 2);
+        string[] local = parts[0].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        string[] global = parts.Length > 1 ? parts[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries) : local;
+        string[] names = text.StartsWith("_") ? global : local;
+        text = text.TrimStart('_');
+        string exact = names.FirstOrDefault(k => k.Equals(text, StringComparison.OrdinalIgnoreCase));
+        var prefixed = names.Where(k => k.StartsWith(text, StringComparison.OrdinalIgnoreCase)).ToArray();
+        int i = Array.IndexOf(names, exact ?? (prefixed.Length == 1 ? prefixed[0] : null));
+        return i < 0 ? null : global[Math.Min(i, global.Length - 1)];
     }
 
     internal static bool TryParsePoint(string text, out Point3d point)
@@ -232,7 +238,7 @@ internal unsafe partial class Module1
     internal static int gcedGetString(bool allowSpaces, string prompt, out string result)
     {
         s_initGetFlags = 0;
-        s_keywords = new string[0];
+        s_keywords = "";
         NotifyBegin(prompt, (r, p, f, k) => ReactorBeginGetString((GcMgInputContextReactor*)r, p, 0));
         object token = ReadInput(prompt);
         int rc = token == null || (token as string) == "*Cancel*" ? RTCAN : RTNORM;
