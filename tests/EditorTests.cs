@@ -15,6 +15,50 @@ namespace Tests
         private static Editor Ed => Application.DocumentManager.MdiActiveDocument.Editor;
 
         [Fact]
+        public void EachPromptFiresItsOwnKindsEvents()
+        {
+            var seen = new List<string>();
+            ObjectId inBlock = ObjectId.Null;
+            Module1.gcedAddCommand("TEST", "KINDS", () =>
+            {
+                // 半径 5 の円だけのブロック B を 100,0 に挿入する
+                Database db = Ed.Document.Database;
+                using (var tr = db.TransactionManager.StartTransaction())
+                {
+                    var block = new BlockTableRecord { Name = "B" };
+                    ((BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForWrite)).Add(block);
+                    tr.AddNewlyCreatedDBObject(block, true);
+                    var circle = new Circle(Point3d.Origin, Vector3d.ZAxis, 5);
+                    block.AppendEntity(circle);
+                    tr.AddNewlyCreatedDBObject(circle, true);
+                    inBlock = circle.ObjectId;
+                    var space = (BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
+                    var reference = new BlockReference(new Point3d(100, 0, 0), block.ObjectId);
+                    space.AppendEntity(reference);
+                    tr.AddNewlyCreatedDBObject(reference, true);
+                    tr.Commit();
+                }
+                Ed.PromptingForPoint += (s, e) => seen.Add("point");
+                Ed.PromptingForDouble += (s, e) => seen.Add("double");
+                Ed.PromptingForCorner += (s, e) => seen.Add("corner from " + e.Options.BasePoint.X);
+                Ed.PromptedForCorner += (s, e) => seen.Add("corner " + e.Result.Value.X);
+                Ed.PromptedForDistance += (s, e) => seen.Add("distance " + e.Result.Value);
+                Ed.PromptedForAngle += (s, e) => seen.Add("angle " + e.Result.Value.ToString("0.0000"));
+                Ed.PromptingForEntity += (s, e) => seen.Add("entity");
+                Ed.PromptForEntityEnding += (s, e) => seen.Add("ending " + e.Result.PickedPoint.X);
+                Ed.PromptingForNestedEntity += (s, e) => seen.Add("nesting");
+                Ed.PromptedForNestedEntity += (s, e) => seen.Add("nested " + (e.Result.ObjectId == inBlock) + " " + e.Result.GetContainers().Length + " " + e.Result.Transform[0, 3]);
+                Ed.GetCorner("\n角", new Point3d(1, 1, 0));
+                Ed.GetDistance("\n距離");
+                Ed.GetAngle("\n角度");
+                Ed.GetEntity("\n図形");
+                Ed.GetNestedEntity("\n入れ子");
+            });
+            HostRun.Run("LINE\n0,0\n10,0\n\nKINDS\n4,5\n2.5\n90\n1,0\n96,0\n", out _);
+            Assert.Equal(new[] { "corner from 1", "corner 4", "distance 2.5", "angle 1.5708", "entity", "ending 1", "nesting", "nested True 1 100" }, seen);
+        }
+
+        [Fact]
         public void TypedLocalKeywordGivesTheGlobalName()
         {
             var answers = new List<string>();

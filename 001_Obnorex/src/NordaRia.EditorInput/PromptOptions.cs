@@ -115,9 +115,10 @@ namespace NordaRia.EditorInput
       {
         case PromptCornerOptions pointOptions:
         {
-          bool useBase = pointOptions is PromptPointOptions ppo ? ppo.UseBasePoint : true;
           Module1.gcedInitGet(flags, GlobalKeywords());
-          int rc = Module1.gcedGetPoint(useBase, pointOptions.BasePoint, PromptText(), out Point3d point);
+          Point3d point;
+          int rc = pointOptions is PromptPointOptions ppo ? Module1.gcedGetPoint(ppo.UseBasePoint, ppo.BasePoint, PromptText(), out point)
+            : Module1.gcedGetCorner(pointOptions.BasePoint, PromptText(), out point);
           Module1.gcedGetInput(out keyword);
           return new PromptPointResult(ToStatus(rc), rc == Module1.RTKWORD ? keyword : null, point);
         }
@@ -157,25 +158,11 @@ namespace NordaRia.EditorInput
           return doubleOptions.GetReal();
         case PromptNestedEntityOptions nestedOptions:
         {
-          int rc;
-          ObjectId id;
           Point3d at = nestedOptions.NonInteractivePickPoint;
-          keyword = null;
-          if (nestedOptions.UseNonInteractivePickPoint)
-          {
-            id = Module1.PickEntity(at);
-            rc = id.IsNull ? Module1.RTERROR : Module1.RTNORM;
-          }
-          else
-          {
+          if (!nestedOptions.UseNonInteractivePickPoint)
             Module1.gcedInitGet(flags, GlobalKeywords());
-            rc = Module1.gcedEntSel(PromptText(), out id, out at);
-            Module1.gcedGetInput(out keyword);
-          }
-          Matrix3d transform = Matrix3d.Identity;
-          ObjectId[] containers = new ObjectId[0];
-          if (rc == Module1.RTNORM)
-            id = Module1.PickNested(id, at, out transform, out containers);
+          int rc = Module1.gcedNEntSelP(PromptText(), nestedOptions.UseNonInteractivePickPoint, ref at, out ObjectId id, out Matrix3d transform, out ObjectId[] containers);
+          Module1.gcedGetInput(out keyword);
           return new PromptNestedEntityResult(ToStatus(rc), rc == Module1.RTKWORD ? keyword : null, id, at, transform, containers);
         }
         case PromptDragOptions dragOptions:
@@ -332,7 +319,9 @@ namespace NordaRia.EditorInput
     internal PromptDoubleResult GetReal()
     {
       Module1.gcedInitGet((AllowNoneWorker ? 0 : Module1.RSG_NONULL) | NumericalFlags(), GlobalKeywords());
-      int rc = Module1.gcedGetReal(PromptText(), out double value);
+      double value;
+      int rc = this is PromptDistanceOptions distance ? Module1.gcedGetDist(distance.UseBasePoint, distance.BasePoint, PromptText(), out value)
+        : Module1.gcedGetReal(PromptText(), out value);
       Module1.gcedGetInput(out string keyword);
       if (rc == Module1.RTNONE && HasDefault)
         return new PromptDoubleResult(PromptStatus.OK, null, (double)DefaultValueWorker);

@@ -213,11 +213,26 @@ internal unsafe partial class Module1
         return true;
     }
 
+    private delegate void BeginPoint(GcMgInputContextReactor* reactor, OdGePoint3d* basePoint, char* prompt, int flags, char* keywords);
+
+    private delegate void EndPoint(GcMgInputContextReactor* reactor, Oda.PromptStatus status, OdGePoint3d* point, char** keyword);
+
     internal static int gcedGetPoint(bool hasBase, Point3d basePoint, string prompt, out Point3d result)
+    {
+        return ReadPoint(hasBase, basePoint, prompt, ReactorBeginGetPoint, ReactorEndGetPoint, out result);
+    }
+
+    internal static int gcedGetCorner(Point3d basePoint, string prompt, out Point3d result)
+    {
+        return ReadPoint(true, basePoint, prompt, ReactorBeginGetCorner, ReactorEndGetCorner, out result);
+    }
+
+    // 点を読む。前後は種類（点・角）のグルーで知らせる
+    private static int ReadPoint(bool hasBase, Point3d basePoint, string prompt, BeginPoint begin, EndPoint end, out Point3d result)
     {
         Point3d value = Point3d.Origin;
         double* pt = stackalloc double[3] { basePoint.X, basePoint.Y, basePoint.Z };
-        NotifyBegin(prompt, (r, p, f, k) => ReactorBeginGetPoint((GcMgInputContextReactor*)r, hasBase ? (OdGePoint3d*)pt : null, p, f, k));
+        NotifyBegin(prompt, (r, p, f, k) => begin((GcMgInputContextReactor*)r, hasBase ? (OdGePoint3d*)pt : null, p, f, k));
         int rc = Get(prompt, token =>
         {
             if (token is Point3d p)
@@ -231,7 +246,7 @@ internal unsafe partial class Module1
         pt[0] = value.X;
         pt[1] = value.Y;
         pt[2] = value.Z;
-        NotifyEnd(s_lastKeyword, (r, kw) => ReactorEndGetPoint((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (OdGePoint3d*)pt, (char**)kw));
+        NotifyEnd(s_lastKeyword, (r, kw) => end((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (OdGePoint3d*)pt, (char**)kw));
         return rc;
     }
 
@@ -249,16 +264,38 @@ internal unsafe partial class Module1
         return rc;
     }
 
+    private delegate void EndReal(GcMgInputContextReactor* reactor, Oda.PromptStatus status, double* value, char** keyword);
+
     internal static int gcedGetReal(string prompt, out double result)
+    {
+        double* dfault = stackalloc double[1];
+        return ReadReal(prompt, 1, (r, p, f, k) => ReactorBeginGetReal((GcMgInputContextReactor*)r, dfault, p, f, k), ReactorEndGetReal, out result);
+    }
+
+    internal static int gcedGetDist(bool hasBase, Point3d basePoint, string prompt, out double result)
+    {
+        double* pt = stackalloc double[3] { basePoint.X, basePoint.Y, basePoint.Z };
+        return ReadReal(prompt, 1, (r, p, f, k) => ReactorBeginGetDistance((GcMgInputContextReactor*)r, hasBase ? (OdGePoint3d*)pt : null, p, f, k), ReactorEndGetDistance, out result);
+    }
+
+    // 角度は度の数値として読み（AUNITS 0、ANGBASE 0）、ラジアンで返す
+    internal static int gcedGetAngle(bool hasBase, Point3d basePoint, string prompt, out double result)
+    {
+        double* pt = stackalloc double[3] { basePoint.X, basePoint.Y, basePoint.Z };
+        return ReadReal(prompt, Math.PI / 180.0, (r, p, f, k) => ReactorBeginGetAngle((GcMgInputContextReactor*)r, hasBase ? (OdGePoint3d*)pt : null, p, f, k), ReactorEndGetAngle, out result);
+    }
+
+    // 実数を読み scale を掛けて返す。前後は種類（実数・距離・角度）のグルーで知らせる
+    private static int ReadReal(string prompt, double scale, BeginInput begin, EndReal end, out double result)
     {
         int flags = s_initGetFlags;
         double value = 0;
         double* number = stackalloc double[1];
-        NotifyBegin(prompt, (r, p, f, k) => ReactorBeginGetReal((GcMgInputContextReactor*)r, number, p, f, k));
+        NotifyBegin(prompt, begin);
         int rc = Get(prompt, token => double.TryParse(Format(token).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out value) && Allowed(value, flags));
-        result = value;
-        *number = value;
-        NotifyEnd(s_lastKeyword, (r, kw) => ReactorEndGetReal((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, number, (char**)kw));
+        result = value * scale;
+        *number = result;
+        NotifyEnd(s_lastKeyword, (r, kw) => end((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, number, (char**)kw));
         return rc;
     }
 
@@ -300,9 +337,56 @@ internal unsafe partial class Module1
     // 図形の選択: 点を読み、その点に最も近い図形を拾う（ObjectId の引数はそのまま）
     internal static int gcedEntSel(string prompt, out ObjectId id, out Point3d pickPoint)
     {
+        NotifyBegin(prompt, (r, p, f, k) => ReactorBeginEntsel((GcMgInputContextReactor*)r, p, f, k));
+        int rc = ReadPick(prompt, out id, out pickPoint);
+        int* entity = stackalloc int[1] { (int)id.OldIdPtr };
+        double* pt = stackalloc double[3] { pickPoint.X, pickPoint.Y, pickPoint.Z };
+        NotifyInput(r => ReactorEntityEnding((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (OdDbObjectId*)entity, (OdGePoint3d*)pt, null));
+        NotifyEnd(s_lastKeyword, (r, kw) => ReactorEndEntsel((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (OdDbObjectId*)entity, (OdGePoint3d*)pt, (char*)*(int*)kw));
+        return rc;
+    }
+
+    // 入れ子の図形の選択（nentselp）: 点を読み（usePickPoint なら与えた点で）、ブロック参照の中の図形まで拾う。
+    // 変換と、それを含む参照（内側から）も返す。後の知らせでは参照を RTENAME の resbuf の並びにする
+    internal static int gcedNEntSelP(string prompt, bool usePickPoint, ref Point3d at, out ObjectId id, out Matrix3d transform, out ObjectId[] containers)
+    {
+        NotifyBegin(prompt, (r, p, f, k) => ReactorBeginNentsel((GcMgInputContextReactor*)r, p, usePickPoint ? 1 : 0, f, k));
+        int rc;
+        if (usePickPoint)
+        {
+            id = PickEntity(at);
+            rc = id.IsNull ? RTERROR : RTNORM;
+            s_lastKeyword = null;
+        }
+        else
+            rc = ReadPick(prompt, out id, out at);
+        transform = Matrix3d.Identity;
+        containers = new ObjectId[0];
+        if (rc == RTNORM)
+            id = PickNested(id, at, out transform, out containers);
+        int* entity = stackalloc int[1] { (int)id.OldIdPtr };
+        double* pt = stackalloc double[3] { at.X, at.Y, at.Z };
+        double* xform = stackalloc double[16];
+        for (int i = 0; i < 16; i++)
+            xform[i] = transform[i / 4, i % 4];
+        resbuf* stack = null;
+        foreach (ObjectId container in containers.Reverse())
+        {
+            resbuf* rb = NewResbuf(5006);
+            *(int*)rb = (int)stack;
+            *(int*)((byte*)rb + 8) = (int)container.OldIdPtr;
+            stack = rb;
+        }
+        NotifyEnd(s_lastKeyword, (r, kw) => ReactorEndNentsel((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (OdDbObjectId*)entity, (OdGePoint3d*)pt, (OdGeMatrix3d*)xform, stack, (char*)*(int*)kw));
+        FreeResbufChain(stack);
+        return rc;
+    }
+
+    // 点を読み、その点に最も近い図形を拾う（ObjectId の引数はそのまま）
+    private static int ReadPick(string prompt, out ObjectId id, out Point3d pickPoint)
+    {
         ObjectId found = ObjectId.Null;
         Point3d at = Point3d.Origin;
-        NotifyBegin(prompt, (r, p, f, k) => ReactorBeginEntsel((GcMgInputContextReactor*)r, p, f, k));
         int rc = Get(prompt, token =>
         {
             if (token is ObjectId oid)
@@ -319,9 +403,6 @@ internal unsafe partial class Module1
         });
         id = found;
         pickPoint = at;
-        int* entity = stackalloc int[1] { (int)found.OldIdPtr };
-        double* pt = stackalloc double[3] { at.X, at.Y, at.Z };
-        NotifyEnd(s_lastKeyword, (r, kw) => ReactorEndEntsel((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (OdDbObjectId*)entity, (OdGePoint3d*)pt, (char*)*(int*)kw));
         return rc;
     }
 

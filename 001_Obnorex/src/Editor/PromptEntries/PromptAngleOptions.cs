@@ -63,18 +63,18 @@ namespace NordaRia.EditorInput
 			return Converter.AngleToString(DefaultValue);
 		}
 
-		// 角度はコマンドラインで度の数値として読み（AUNITS 0、ANGBASE 0）、ラジアンで返す
+		// 角度はコマンドラインの getangle で聞く（ラジアンで返る）
 		internal override PromptResult DoIt()
 		{
 			int flags = AllowNoneWorker ? 0 : Module1.RSG_NONULL;
 			Module1.gcedInitGet(flags, GlobalKeywords());
-			double degrees;
-			int rc = Module1.gcedGetReal(PromptText(), out degrees);
+			double angle;
+			int rc = Module1.gcedGetAngle(mbUseBasePoint, mBasePoint, PromptText(), out angle);
 			string keyword;
 			Module1.gcedGetInput(out keyword);
 			if (rc == Module1.RTNONE && HasDefault)
 				return new PromptDoubleResult(PromptStatus.OK, null, DefaultValue);
-			return new PromptDoubleResult(ToStatus(rc), rc == Module1.RTKWORD ? keyword : null, rc == Module1.RTNORM ? degrees * Math.PI / 180.0 : 0.0);
+			return new PromptDoubleResult(ToStatus(rc), rc == Module1.RTKWORD ? keyword : null, rc == Module1.RTNORM ? angle : 0.0);
 		}
 	}
 }

@@ -332,6 +332,13 @@ unsafe partial class Module1
         GetEditor((EditorRoot*)((byte*)a + 0x10)).FirePromptingForNestedEntity(new PromptNestedEntityOptionsEventArgs(peno));
     }
 
+    internal static void ReactorEndNentsel(GcMgInputContextReactor* a, Oda.PromptStatus returnStatus, OdDbObjectId* entPicked, OdGePoint3d* pickPoint, OdGeMatrix3d* xform,
+      resbuf* referenceStack, char* pKeyword)
+    {
+        PromptNestedEntityResult pner = new PromptNestedEntityResult(returnStatus, entPicked, pickPoint, xform, referenceStack, pKeyword);
+        GetEditor((EditorRoot*)((byte*)a + 0x10)).FirePromptedForNestedEntity(new PromptNestedEntityResultEventArgs(pner));
+    }
+
     internal static void ReactorBeginSSGet(GcMgInputContextReactor* a, char* pPrompt, int initGetFlags, char* pKeywords, char* pSSControls,
       OdGePoint3dArray* points, resbuf* entMask)
     {
