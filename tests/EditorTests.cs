@@ -74,6 +74,50 @@ namespace Tests
             Assert.Equal(new[] { "Red", "Blue", "Red" }, answers);
             Assert.Contains("色 [Aka/Ao]: ", output);
         }
+
+        private sealed class PointJig : DrawJig
+        {
+            private readonly List<string> mSeen;
+            private Point3d mAt;
+
+            internal PointJig(List<string> seen)
+            {
+                mSeen = seen;
+            }
+
+            protected internal override SamplerStatus Sampler(JigPrompts prompts)
+            {
+                mAt = prompts.AcquirePoint("\n点").Value;
+                mSeen.Add("sample " + Ed.IsDragging);
+                return SamplerStatus.OK;
+            }
+
+            protected internal override bool WorldDraw(WorldDraw draw)
+            {
+                mSeen.Add("draw " + mAt.X + " " + (draw != null));
+                return true;
+            }
+        }
+
+        [Fact]
+        public void DragsRaiseTheirEventsWhileDraggingAndDrawJigsDraw()
+        {
+            var seen = new List<string>();
+            Module1.gcedAddCommand("TEST", "DRAG", () =>
+            {
+                Ed.Dragging += (s, e) => seen.Add("dragging " + Ed.IsDragging);
+                Ed.DraggingEnded += (s, e) => seen.Add("ended " + e.Status + " " + e.PickPoint.X + " " + e.Offset.X);
+                Ed.Drag(SelectionSet.FromObjectIds(new ObjectId[0]), "\n移動先", (Point3d p, ref Matrix3d m) =>
+                {
+                    seen.Add("callback " + p.X + " " + Ed.IsDragging);
+                    return SamplerStatus.OK;
+                });
+                Ed.Drag(new PointJig(seen));
+                seen.Add("after " + Ed.IsDragging);
+            });
+            HostRun.Run("LINE\n1,0\n\nDRAG\n4,0\n9,0\n", out _);
+            Assert.Equal(new[] { "dragging True", "callback 4 True", "ended OK 4 3", "dragging True", "sample True", "draw 9 True", "ended OK 9 5", "after False" }, seen);
+        }
     }
 }
 

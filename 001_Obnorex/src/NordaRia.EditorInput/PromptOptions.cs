@@ -106,7 +106,7 @@ namespace NordaRia.EditorInput
     /// <summary>
     /// Asks on the command line and returns the result of the kind of prompt this is.
     /// </summary>
-    internal virtual PromptResult DoIt()
+    internal virtual unsafe PromptResult DoIt()
     {
       PromptEditorOptions editorOptions = this as PromptEditorOptions;
       int flags = editorOptions != null && !editorOptions.AllowNoneWorker ? Module1.RSG_NONULL : 0;
@@ -167,15 +167,20 @@ namespace NordaRia.EditorInput
         }
         case PromptDragOptions dragOptions:
         {
-          // 画面の無いホスト: 入力された点で一度だけドラッグの関数を呼ぶ
-          Module1.gcedInitGet(flags, GlobalKeywords());
-          int rc = Module1.gcedGetPoint(false, Point3d.Origin, PromptText(), out Point3d point);
-          Module1.gcedGetInput(out keyword);
-          if (rc == Module1.RTNORM && dragOptions.Callback != null)
+          // 画面の無いホスト: ドラッグの一続きの中で点を一つ読み、その点で一度だけドラッグの関数を呼ぶ
+          Point3d point = Point3d.Origin;
+          int rc = Module1.gcedDragSequence(PromptText(), () =>
           {
-            Matrix3d transform = Matrix3d.Identity;
-            dragOptions.Callback(point, ref transform);
-          }
+            Module1.gcedInitGet(flags, GlobalKeywords());
+            int read = Module1.gcedGetPoint(false, Point3d.Origin, PromptText(), out point);
+            if (read == Module1.RTNORM && dragOptions.Callback != null)
+            {
+              Matrix3d transform = Matrix3d.Identity;
+              dragOptions.Callback(point, ref transform);
+            }
+            return read;
+          }, null);
+          Module1.gcedGetInput(out keyword);
           return new PromptPointResult(ToStatus(rc), rc == Module1.RTKWORD ? keyword : null, point);
         }
       }

@@ -243,6 +243,8 @@ internal unsafe partial class Module1
             return token is string s && TryParsePoint(s.Trim(), out value);
         });
         result = value;
+        if (rc == RTNORM)
+            s_lastPoint = value;
         pt[0] = value.X;
         pt[1] = value.Y;
         pt[2] = value.Z;

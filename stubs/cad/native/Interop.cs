@@ -96,10 +96,10 @@ namespace NordaRia.Runtime
 			return (int)ErrorStatus.OK;
 		}
 
-		// no interactive drag runs in this host
+		// 1 while a drag sequence runs (PointInput.cs)
 		internal static int gcedIsDragging()
 		{
-			return 0;
+			return Module1.s_dragging ? 1 : 0;
 		}
 	}
 }
