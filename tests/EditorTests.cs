@@ -118,6 +118,26 @@ namespace Tests
             HostRun.Run("LINE\n1,0\n\nDRAG\n4,0\n9,0\n", out _);
             Assert.Equal(new[] { "dragging True", "callback 4 True", "ended OK 4 3", "dragging True", "sample True", "draw 9 True", "ended OK 9 5", "after False" }, seen);
         }
+
+        [Fact]
+        public void PointFiltersReplaceTypedPointsBeforeTheMonitorsSeeThem()
+        {
+            var seen = new List<string>();
+            Module1.gcedAddCommand("TEST", "SNAP", () =>
+            {
+                PointFilterEventHandler filter = (s, e) => e.Result.NewPoint = new Point3d(Math.Round(e.Context.RawPoint.X / 10) * 10, 0, 0);
+                PointMonitorEventHandler monitor = (s, e) => seen.Add("monitor " + e.Context.RawPoint.X + " " + e.Context.ComputedPoint.X);
+                Ed.PointFilter += filter;
+                Ed.PointMonitor += monitor;
+                seen.Add("point " + Ed.GetPoint("\n点").Value.X);
+                Ed.PointFilter -= filter;
+                seen.Add("point " + Ed.GetPoint("\n点").Value.X);
+                Ed.PointMonitor -= monitor;
+                seen.Add("point " + Ed.GetPoint("\n点").Value.X);
+            });
+            HostRun.Run("SNAP\n12,3\n17,0\n17,0\n", out _);
+            Assert.Equal(new[] { "monitor 12 10", "point 10", "monitor 17 17", "point 17", "point 17" }, seen);
+        }
     }
 }
 

@@ -20,6 +20,24 @@ namespace NordaRia.EditorInput
       mInputContextEvents |= eventMask;
     }
 
+    // The native point monitor or point filter (12 bytes, 32-bit slots): the handle of this Editor at +4 and the
+    // handle of the event's handlers at +8, where the PointMonitor*/PointFilter* glue reads them.
+    private unsafe byte* newInputPointHandler()
+    {
+      byte* handler = (byte*)Module1.odrxAlloc(12u);
+      Module1.AllocEditorRoot((EditorRoot*)(handler + 4));
+      Module1.SetEditorRootTarget((EditorRoot*)(handler + 4), this);
+      Module1.AllocHandleRootA((HandleRootA*)(handler + 8));
+      return handler;
+    }
+
+    private static unsafe void freeInputPointHandler(byte* handler)
+    {
+      Module1.FreeEditorRoot((EditorRoot*)(handler + 4));
+      Module1.FreeHandleRootA((HandleRootA*)(handler + 8));
+      Module1.odrxFree(handler);
+    }
+
     private unsafe void removeInputContextEvent(long eventMask)
     {
       mInputContextEvents &= ~eventMask;

@@ -719,6 +719,56 @@ namespace NordaRia.EditorInput
         m_pRolloverEvent(this, e);
     }
 
+    public unsafe event PointMonitorEventHandler PointMonitor
+    {
+      add
+      {
+        if (mpPointMonitor == null)
+        {
+          mpPointMonitor = (GcMgPointMonitor*)newInputPointHandler();
+          Module1.gcedAddPointMonitor(mApDoc.GetImpObj(), mpPointMonitor);
+        }
+        Module1.PointMonitorAddHandler(mpPointMonitor, value);
+      }
+      remove
+      {
+        if (mpPointMonitor == null)
+          return;
+        Module1.PointMonitorRemoveHandler(mpPointMonitor, value);
+        if (Module1.PointMonitorHasNoHandlers(mpPointMonitor))
+        {
+          Module1.gcedRemovePointMonitor(mApDoc.GetImpObj(), mpPointMonitor);
+          freeInputPointHandler((byte*)mpPointMonitor);
+          mpPointMonitor = null;
+        }
+      }
+    }
+
+    public unsafe event PointFilterEventHandler PointFilter
+    {
+      add
+      {
+        if (mpPointFilter == null)
+        {
+          mpPointFilter = (GcMgPointFilter*)newInputPointHandler();
+          Module1.gcedAddPointFilter(mApDoc.GetImpObj(), mpPointFilter);
+        }
+        Module1.PointFilterAddHandler(mpPointFilter, value);
+      }
+      remove
+      {
+        if (mpPointFilter == null)
+          return;
+        Module1.PointFilterRemoveHandler(mpPointFilter, value);
+        if (Module1.PointFilterHasNoHandlers(mpPointFilter))
+        {
+          Module1.gcedRemovePointFilter(mApDoc.GetImpObj(), mpPointFilter);
+          freeInputPointHandler((byte*)mpPointFilter);
+          mpPointFilter = null;
+        }
+      }
+    }
+
     internal unsafe Editor(NordaRia.ApplicationServices.Document doc)
     {
       mApDoc = doc;

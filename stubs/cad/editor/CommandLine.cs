@@ -227,7 +227,7 @@ internal unsafe partial class Module1
         return ReadPoint(true, basePoint, prompt, ReactorBeginGetCorner, ReactorEndGetCorner, out result);
     }
 
-    // 点を読む。前後は種類（点・角）のグルーで知らせる
+    // 点を読む。前後は種類（点・角）のグルーで知らせる。入力された点は点フィルタとモニタに渡す
     private static int ReadPoint(bool hasBase, Point3d basePoint, string prompt, BeginPoint begin, EndPoint end, out Point3d result)
     {
         Point3d value = Point3d.Origin;
@@ -240,7 +240,7 @@ internal unsafe partial class Module1
                 value = p;
                 return true;
             }
-            return token is string s && TryParsePoint(s.Trim(), out value);
+            return token is string s && TryParsePoint(s.Trim(), out value) && InputPoint(ref value);
         });
         result = value;
         if (rc == RTNORM)

@@ -26,6 +26,13 @@ namespace NordaRia.EditorInput
                 double* pRet = (double*)Module1.epx(this.mpImp);
                 return new Point3d(pRet[0], pRet[1], pRet[2]);
             }
+            set
+            {
+                double* pRet = (double*)Module1.epx(this.mpImp);
+                pRet[0] = value.X;
+                pRet[1] = value.Y;
+                pRet[2] = value.Z;
+            }
         }
 
         public unsafe bool DisplayObjectSnapGlyph
