@@ -14,6 +14,14 @@ namespace Tests
     {
         private static Editor Ed => Application.DocumentManager.MdiActiveDocument.Editor;
 
+        private static string Names(PromptSelectionResult result)
+        {
+            if (result.Status != PromptStatus.OK)
+                return result.Status.ToString();
+            using (var tr = result.Value.GetObjectIds()[0].Database.TransactionManager.StartTransaction())
+                return string.Join(" ", result.Value.GetObjectIds().Select(id => tr.GetObject(id, OpenMode.ForRead).GetType().Name));
+        }
+
         [Fact]
         public void EachPromptFiresItsOwnKindsEvents()
         {
@@ -73,6 +81,28 @@ namespace Tests
             HostRun.Run("IRO\naka\nao\n_red\n", out string output);
             Assert.Equal(new[] { "Red", "Blue", "Red" }, answers);
             Assert.Contains("色 [Aka/Ao]: ", output);
+        }
+
+        [Fact]
+        public void SelectionFiresItsEventsEndsAfterOnePickWhenSingleAndHandsOnTypedText()
+        {
+            var seen = new List<string>();
+            Module1.gcedAddCommand("TEST", "PICK", () =>
+            {
+                Ed.PromptingForSelection += (s, e) => seen.Add("prompting " + e.Options.Keywords.Count);
+                Ed.SelectionAdded += (s, e) => seen.Add("added " + e.AddedObjects.Count + "/" + e.Selection.Count);
+                Ed.PromptForSelectionEnding += (s, e) => seen.Add("ending " + e.Selection.Count);
+                Ed.PromptedForSelection += (s, e) => seen.Add("prompted " + e.Result.Status);
+                seen.Add("single " + Names(Ed.GetSelection(new PromptSelectionOptions { SingleOnly = true })));
+                var options = new PromptSelectionOptions();
+                options.Keywords.Add("Last", "Saigo");
+                options.KeywordInput += (s, e) => e.AddObjects(new[] { Ed.SelectCrossingWindow(new Point3d(45, -1, 0), new Point3d(46, 1, 0)).Value.GetObjectIds()[0] });
+                options.UnknownInput += (s, e) => seen.Add("unknown " + e.Input);
+                seen.Add("typed " + Names(Ed.GetSelection(options)));
+            });
+            HostRun.Run("LINE\n0,0\n10,0\n\nCIRCLE\n50,0\n5\nPICK\n5,0\nsai\nxyz\n5,0\n\n", out _);
+            Assert.Equal(new[] { "prompting 0", "added 1/1", "ending 1", "prompted OK", "single Line",
+                "prompting 1", "added 1/1", "unknown xyz", "added 1/2", "ending 2", "prompted OK", "typed Circle Line" }, seen);
         }
 
         private sealed class PointJig : DrawJig

@@ -408,27 +408,71 @@ internal unsafe partial class Module1
         return rc;
     }
 
-    // 複数選択: 点・ObjectId・ALL を空入力まで読む
-    internal static int gcedSSGet(string prompt, out List<KeyValuePair<ObjectId, Point3d?>> selection)
+    // 複数選択: 点・ObjectId・ALL を空入力まで読み、accept（フィルタ）に合う図形を選ぶ。mode の ":S" は選べば終わり、
+    // ":D" は重複を許す。initget のキーワードはキーワードの、その他の文字はその他のコールバックに渡す。
+    // 始め、選んで加えるたび、終わりを入力のリアクタに知らせる
+    internal static int gcedSSGet(string mode, string prompt, Func<ObjectId, bool> accept, out List<KeyValuePair<ObjectId, Point3d?>> selection)
     {
-        selection = new List<KeyValuePair<ObjectId, Point3d?>>();
+        int flags = (mode.Contains(":D") ? 2 : 0) | (mode.Contains(":S") ? 0x10 : 0);
+        string keywords = s_keywords;
+        s_initGetFlags = 0;
+        s_keywords = "";
+        var picked = new List<KeyValuePair<ObjectId, Point3d?>>();
+        fixed (char* p = prompt, k = keywords, m = mode)
+        {
+            char* pp = p, kk = k, mm = m;
+            NotifyInput(r => ReactorBeginSSGet((GcMgInputContextReactor*)r, pp, 0, kk, mm, null, null));
+        }
+        int rc;
         while (true)
         {
             object token = ReadInput(prompt);
-            string text = (token as string)?.Trim();
+            string text = token is ObjectId ? null : Format(token).Trim();
             if (token == null || text == "*Cancel*")
-                return RTCAN;
+            {
+                rc = RTCAN;
+                break;
+            }
             if (text == "")
-                return selection.Count > 0 ? RTNORM : RTERROR;
+            {
+                rc = picked.Count > 0 ? RTNORM : RTERROR;
+                break;
+            }
+            var found = new List<KeyValuePair<ObjectId, Point3d?>>();
+            string kw = text == null ? null : MatchKeyword(keywords, text);
+            Point3d at = Point3d.Origin;
+            bool isPoint = text != null && TryParsePoint(text, out at);
             if (token is ObjectId oid)
-                selection.Add(new KeyValuePair<ObjectId, Point3d?>(oid, null));
+                found.Add(new KeyValuePair<ObjectId, Point3d?>(oid, null));
+            else if (isPoint && !PickEntity(at).IsNull)
+                found.Add(new KeyValuePair<ObjectId, Point3d?>(PickEntity(at), at));
+            else if (kw != null && s_kwordCallback != null)
+                found.AddRange(TextInput(s_kwordCallback, kw));
             else if (text.Equals("ALL", StringComparison.OrdinalIgnoreCase))
-                selection.AddRange(SpaceEntities().Select(e => new KeyValuePair<ObjectId, Point3d?>(e.ObjectId, null)));
-            else if (TryParsePoint(text, out Point3d at) && !PickEntity(at).IsNull)
-                selection.Add(new KeyValuePair<ObjectId, Point3d?>(PickEntity(at), at));
+                found.AddRange(SpaceEntities().Select(e => new KeyValuePair<ObjectId, Point3d?>(e.ObjectId, null)));
+            else if (!isPoint && s_otherCallback != null)
+                found.AddRange(TextInput(s_otherCallback, text));
             else
                 gcutPrintf("図形が見つかりません。" + Environment.NewLine);
+            int before = picked.Count;
+            foreach (var f in found.Where(f => accept(f.Key)))
+            {
+                if (mode.Contains(":D") || !picked.Any(s => s.Key == f.Key))
+                    picked.Add(f);
+            }
+            if (picked.Count > before)
+                NotifyIds(picked.Select(s => s.Key), picked.Skip(before).Select(s => s.Key),
+                    (r, all, added) => ReactorSelectionAdded((GcMgInputContextReactor*)r, flags, null, (OdDbObjectIdArray*)all, (OdDbObjectIdArray*)added));
+            if (mode.Contains(":S") && picked.Count > 0)
+            {
+                rc = RTNORM;
+                break;
+            }
         }
+        NotifyIds(picked.Select(s => s.Key), null, (r, all, _) => ReactorSelectionEnding((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, flags, null, (OdDbObjectIdArray*)all));
+        NotifyIds(rc == RTNORM ? picked.Select(s => s.Key) : null, null, (r, all, _) => ReactorEndSSGet((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (OdDbObjectIdArray*)all));
+        selection = picked;
+        return rc;
     }
 
     // 現在の文書のモデル空間で、表示されている図形

@@ -15,10 +15,9 @@ namespace NordaRia.EditorInput
 		// ネイティブの ID 配列（要素は 32 ビットの ID ポインタ）を読む
 		internal static unsafe ObjectId[] ReadIds(OdDbObjectIdArray* ids)
 		{
-			OdDbObjectId* begin = Module1.cww(ids);
-			ObjectId[] result = new ObjectId[Module1.cwv(ids) - begin];
+			ObjectId[] result = new ObjectId[((byte*)Module1.cwv(ids) - (byte*)Module1.cww(ids)) / 4];
 			for (int i = 0; i < result.Length; i++)
-				result[i] = new ObjectId(Module1.eov(begin + i));
+				result[i] = new ObjectId(Module1.eov(Module1.ObjectIdArrayGetPtrAt(ids, i)));
 			return result;
 		}
 

@@ -343,6 +343,8 @@ unsafe partial class Module1
       OdGePoint3dArray* points, resbuf* entMask)
     {
         PromptSelectionOptions selOpt = new PromptSelectionOptions();
+        selOpt.MessageForAdding = new String(pPrompt);
+        selOpt.Keywords = PromptParser.ParseGlobal(new String(pKeywords));
         GetEditor((EditorRoot*)((byte*)a + 0x10)).FirePromptingForSelection(new PromptSelectionOptionsEventArgs(selOpt, points, entMask));
     }
 
