@@ -22,6 +22,14 @@ namespace Tests
                 return string.Join(" ", result.Value.GetObjectIds().Select(id => tr.GetObject(id, OpenMode.ForRead).GetType().Name));
         }
 
+        private static Point3dCollection Points(params double[] xy)
+        {
+            var points = new Point3dCollection();
+            for (int i = 0; i < xy.Length; i += 2)
+                points.Add(new Point3d(xy[i], xy[i + 1], 0));
+            return points;
+        }
+
         [Fact]
         public void EachPromptFiresItsOwnKindsEvents()
         {
@@ -103,6 +111,23 @@ namespace Tests
             HostRun.Run("LINE\n0,0\n10,0\n\nCIRCLE\n50,0\n5\nPICK\n5,0\nsai\nxyz\n5,0\n\n", out _);
             Assert.Equal(new[] { "prompting 0", "added 1/1", "ending 1", "prompted OK", "single Line",
                 "prompting 1", "added 1/1", "unknown xyz", "added 1/2", "ending 2", "prompted OK", "typed Circle Line" }, seen);
+        }
+
+        [Fact]
+        public void SelectionByGeometryFollowsTheCurvesAndSkipsEntitiesWithoutExtents()
+        {
+            var results = new List<string>();
+            Module1.gcedAddCommand("TEST", "GEO", () =>
+            {
+                results.Add(Names(Ed.SelectCrossingWindow(new Point3d(15, 20, 0), new Point3d(20, 25, 0))));
+                results.Add(Names(Ed.SelectWindowPolygon(Points(60, 54, 39.2, 18, 80.8, 18))));
+                results.Add(Names(Ed.SelectCrossingPolygon(Points(40, 29, 80, 29, 80, 31, 40, 31))));
+                results.Add(Names(Ed.SelectFence(Points(67, 42, 72, 37))));
+                results.Add(Names(Ed.SelectCrossingWindow(new Point3d(108, 2, 0), new Point3d(112, 4, 0))));
+                results.Add(Names(Ed.SelectFence(Points(10, 35, 10, 25, 110, 5, 110, 15))));
+            });
+            HostRun.Run("LINE\n0,20\n20,40\n\nCIRCLE\n60,30\n10\nARC\n100,0\n110,10\n120,0\nINSERT\nEMPTY\n30,30\n\nGEO\n", out _);
+            Assert.Equal(new[] { "Error", "Circle", "Circle", "Error", "Error", "Line Arc" }, results);
         }
 
         private sealed class PointJig : DrawJig

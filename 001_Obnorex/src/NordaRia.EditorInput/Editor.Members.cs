@@ -50,43 +50,99 @@ namespace NordaRia.EditorInput
     public PromptSelectionResult SelectWindow(Point3d pt1, Point3d pt2, SelectionFilter filter)
     {
       Extents3d box = Box(pt1, pt2);
-      return Select(e => Inside(e.MinPoint, box) && Inside(e.MaxPoint, box), filter, SelectionMethod.Window);
+      return Select(e => Inside(e.GeometricExtents.MinPoint, box) && Inside(e.GeometricExtents.MaxPoint, box), filter, SelectionMethod.Window);
     }
 
     public PromptSelectionResult SelectCrossingWindow(Point3d pt1, Point3d pt2, SelectionFilter filter, bool forceSubEntitySelection)
     {
-      Extents3d box = Box(pt1, pt2);
-      return Select(e => e.MinPoint.X <= box.MaxPoint.X && e.MaxPoint.X >= box.MinPoint.X && e.MinPoint.Y <= box.MaxPoint.Y && e.MaxPoint.Y >= box.MinPoint.Y,
-        filter, SelectionMethod.Crossing);
+      var rectangle = new Point3dCollection();
+      foreach (Point3d corner in Corners(Box(pt1, pt2)))
+        rectangle.Add(corner);
+      return SelectCrossingPolygon(rectangle, filter);
     }
 
+    // 多角形の中にある図形: 始点が中にあり、線が多角形の辺と交わらない
     public PromptSelectionResult SelectWindowPolygon(Point3dCollection polygon, SelectionFilter filter)
     {
-      return Select(e => Corners(e).All(c => InPolygon(c, polygon)), filter, SelectionMethod.Window);
+      return Select(e => InPolygon(StartOf(e), polygon) && !Enumerable.Range(0, polygon.Count).Any(i => Hits(e, polygon[i], polygon[(i + 1) % polygon.Count])),
+        filter, SelectionMethod.Window);
     }
 
+    // 多角形の中にあるか辺と交わる図形
     public PromptSelectionResult SelectCrossingPolygon(Point3dCollection polygon, SelectionFilter filter)
     {
-      return Select(e => Corners(e).Any(c => InPolygon(c, polygon)) || polygon.Cast<Point3d>().Any(p => Inside(p, e)), filter, SelectionMethod.Crossing);
+      return Select(e => InPolygon(StartOf(e), polygon) || Enumerable.Range(0, polygon.Count).Any(i => Hits(e, polygon[i], polygon[(i + 1) % polygon.Count])),
+        filter, SelectionMethod.Crossing);
     }
 
     public PromptSelectionResult SelectFence(Point3dCollection fence, SelectionFilter filter)
     {
-      return Select(e => Enumerable.Range(0, Math.Max(0, fence.Count - 1)).Any(i => SegmentHitsBox(fence[i], fence[i + 1], e)), filter, SelectionMethod.Fence);
+      return Select(e => Enumerable.Range(0, Math.Max(0, fence.Count - 1)).Any(i => Hits(e, fence[i], fence[i + 1])), filter, SelectionMethod.Fence);
     }
 
-    // 図形の範囲で選ぶ（フィルタは DXF の 0 型名と 8 画層）
-    private PromptSelectionResult Select(Func<Extents3d, bool> test, SelectionFilter filter, SelectionMethod method)
+    // 図形を選ぶ（範囲の無い図形は飛ばす）
+    private PromptSelectionResult Select(Func<Entity, bool> test, SelectionFilter filter, SelectionMethod method)
     {
       var found = new List<SelectedObject>();
       foreach (Entity ent in Module1.SpaceEntities())
       {
-        if (test(ent.GeometricExtents) && MatchesFilter(ent.ObjectId, filter))
+        if (HasExtents(ent) && test(ent) && MatchesFilter(ent.ObjectId, filter))
           found.Add(new SelectedObject(ent.ObjectId, method, 0));
       }
       if (found.Count == 0)
         return new PromptSelectionResult(PromptStatus.Error, null);
       return new PromptSelectionResult(PromptStatus.OK, new SelectionSetFullyMarshalled(found.ToArray()));
+    }
+
+    private static bool HasExtents(Entity ent)
+    {
+      try
+      {
+        return ent.GeometricExtents.MinPoint.X <= ent.GeometricExtents.MaxPoint.X;
+      }
+      catch (Runtime.Exception)
+      {
+        return false;
+      }
+    }
+
+    // 線・円弧・円・ポリラインはその線の始点、その他は範囲の角
+    private static Point3d StartOf(Entity ent)
+    {
+      return ent is Curve curve ? curve.StartPoint : ent.GeometricExtents.MinPoint;
+    }
+
+    // 線分 ab が図形と交わるか: 線・円弧・円・ポリライン（分解した線分と円弧）はその線と、その他は範囲の箱と
+    private static bool Hits(Entity ent, Point3d a, Point3d b)
+    {
+      if (!(ent is Curve))
+        return SegmentHitsBox(a, b, ent.GeometricExtents);
+      var pieces = new DBObjectCollection();
+      if (ent is Polyline)
+        ent.Explode(pieces);
+      else
+        pieces.Add(ent);
+      return pieces.Cast<Curve>().Any(c => c is Line line ? SegmentsCross(a, b, line.StartPoint, line.EndPoint)
+        : c is Arc arc ? SegmentHitsArc(a, b, arc.Center, arc.Radius, arc.StartAngle, arc.EndAngle)
+        : c is Circle circle && SegmentHitsArc(a, b, circle.Center, circle.Radius, 0, 2 * Math.PI));
+    }
+
+    // 線分 ab が円弧（start から反時計回りに end まで）と交わるか
+    private static bool SegmentHitsArc(Point3d a, Point3d b, Point3d center, double radius, double start, double end)
+    {
+      double dx = b.X - a.X, dy = b.Y - a.Y, fx = a.X - center.X, fy = a.Y - center.Y;
+      double qa = dx * dx + dy * dy, qb = 2 * (fx * dx + fy * dy), qc = fx * fx + fy * fy - radius * radius;
+      double discriminant = qb * qb - 4 * qa * qc;
+      if (qa == 0 || discriminant < 0)
+        return false;
+      double sweep = end - start - 2 * Math.PI * Math.Floor((end - start) / (2 * Math.PI));
+      foreach (double t in new[] { (-qb - Math.Sqrt(discriminant)) / (2 * qa), (-qb + Math.Sqrt(discriminant)) / (2 * qa) })
+      {
+        double angle = Math.Atan2(fy + t * dy, fx + t * dx) - start;
+        if (t >= 0 && t <= 1 && (sweep == 0 || angle - 2 * Math.PI * Math.Floor(angle / (2 * Math.PI)) <= sweep))
+          return true;
+      }
+      return false;
     }
 
     internal static bool MatchesFilter(ObjectId id, SelectionFilter filter)
@@ -136,15 +192,13 @@ namespace NordaRia.EditorInput
     // 線分が箱と交わるか（端点が中にあるか、箱の辺と交差するか）
     private static bool SegmentHitsBox(Point3d a, Point3d b, Extents3d e)
     {
-      if (Inside(a, e) || Inside(b, e))
-        return true;
       Point3d[] c = Corners(e);
-      for (int i = 0; i < 4; i++)
-      {
-        if (Cross(a, b, c[i]) * Cross(a, b, c[(i + 1) % 4]) <= 0 && Cross(c[i], c[(i + 1) % 4], a) * Cross(c[i], c[(i + 1) % 4], b) <= 0)
-          return true;
-      }
-      return false;
+      return Inside(a, e) || Inside(b, e) || Enumerable.Range(0, 4).Any(i => SegmentsCross(a, b, c[i], c[(i + 1) % 4]));
+    }
+
+    private static bool SegmentsCross(Point3d a, Point3d b, Point3d c, Point3d d)
+    {
+      return Cross(a, b, c) * Cross(a, b, d) <= 0 && Cross(c, d, a) * Cross(c, d, b) <= 0;
     }
 
     private static double Cross(Point3d o, Point3d a, Point3d b)
