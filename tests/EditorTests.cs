@@ -130,6 +130,42 @@ namespace Tests
             Assert.Equal(new[] { "Error", "Circle", "Circle", "Error", "Error", "Line Arc" }, results);
         }
 
+        [Fact]
+        public void SelectionFilterMatchesWildcardsGroupsAndTheEntitysValues()
+        {
+            var results = new List<string>();
+            Module1.gcedAddCommand("TEST", "FLT", () =>
+            {
+                Database db = Ed.Document.Database;
+                using (var tr = db.TransactionManager.StartTransaction())
+                {
+                    var layer = new LayerTableRecord { Name = "Other1" };
+                    ((LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForWrite)).Add(layer);
+                    tr.AddNewlyCreatedDBObject(layer, true);
+                    foreach (ObjectId id in (BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForRead))
+                    {
+                        var ent = (Entity)tr.GetObject(id, OpenMode.ForWrite);
+                        if (ent is Arc)
+                            ent.Layer = "Other1";
+                        if (ent is Circle)
+                            ent.ColorIndex = 1;
+                    }
+                    tr.Commit();
+                }
+                foreach (TypedValue[] filter in new[]
+                {
+                    new[] { new TypedValue(8, "oth*") },
+                    new[] { new TypedValue(0, "@@@,C[~X]RCLE") },
+                    new[] { new TypedValue(62, (short)1) },
+                    new[] { new TypedValue(-4, "<NOT"), new TypedValue(-4, "<OR"), new TypedValue(62, (short)1), new TypedValue(8, "Oth??#"), new TypedValue(-4, "OR>"), new TypedValue(-4, "NOT>") },
+                    new[] { new TypedValue(-4, "<XOR"), new TypedValue(0, "CIRCLE"), new TypedValue(8, "~0"), new TypedValue(-4, "XOR>") },
+                })
+                    results.Add(Names(Ed.SelectCrossingWindow(new Point3d(-100, -100, 0), new Point3d(200, 200, 0), new SelectionFilter(filter))));
+            });
+            HostRun.Run("LINE\n0,20\n20,40\n\nCIRCLE\n60,30\n10\nARC\n100,0\n110,10\n120,0\nFLT\n", out _);
+            Assert.Equal(new[] { "Arc", "Circle Arc", "Circle", "Line", "Circle Arc" }, results);
+        }
+
         private sealed class PointJig : DrawJig
         {
             private readonly List<string> mSeen;
@@ -195,4 +231,3 @@ namespace Tests
         }
     }
 }
-

@@ -145,6 +145,7 @@ namespace NordaRia.EditorInput
       return false;
     }
 
+    // フィルタ: -4 の組（<AND <OR <XOR <NOT から AND> などまで）と、図形の値との比較（文字列は wcmatch、大文字小文字は区別しない）
     internal static bool MatchesFilter(ObjectId id, SelectionFilter filter)
     {
       if (filter == null)
@@ -152,14 +153,45 @@ namespace NordaRia.EditorInput
       Entity ent;
       using (var tr = id.Database.TransactionManager.StartTransaction())
         ent = (Entity)tr.GetObject(id, OpenMode.ForRead);
-      foreach (TypedValue tv in filter.GetFilter())
+      int next = 0;
+      return MatchesGroup(ent, filter.GetFilter(), ref next, "AND");
+    }
+
+    // 組の終わりまでの条件を、組の演算で合わせる
+    private static bool MatchesGroup(Entity ent, TypedValue[] values, ref int next, string op)
+    {
+      var results = new List<bool>();
+      while (next < values.Length)
       {
-        string pattern = Convert.ToString(tv.Value, CultureInfo.InvariantCulture);
-        string value = tv.TypeCode == 0 ? Runtime.RXObject.GetClass(ent.GetType()).DxfName : tv.TypeCode == 8 ? ent.Layer : null;
-        if (value != null && !pattern.Split(',').Any(p => p.Trim().Equals(value, StringComparison.OrdinalIgnoreCase)))
-          return false;
+        TypedValue tv = values[next++];
+        string text = Convert.ToString(tv.Value, CultureInfo.InvariantCulture).ToUpperInvariant();
+        if (tv.TypeCode != -4)
+        {
+          object value = DxfValue(ent, tv.TypeCode);
+          results.Add(value is string s ? Module1.gcutWcMatch(s.ToUpperInvariant(), text)
+            : value != null && Convert.ToString(value, CultureInfo.InvariantCulture) == Convert.ToString(tv.Value, CultureInfo.InvariantCulture));
+        }
+        else if (new[] { "<AND", "<OR", "<XOR", "<NOT" }.Contains(text.Trim()))
+          results.Add(MatchesGroup(ent, values, ref next, text.Trim().Substring(1)));
+        else if (text.Trim() == op + ">")
+          break;
       }
-      return true;
+      return op == "OR" ? results.Contains(true) : op == "XOR" ? results.Count(r => r) == 1 : op == "NOT" ? !results.All(r => r) : results.All(r => r);
+    }
+
+    // 図形の DXF のグループコードの値（図形に無いコードは null）
+    private static object DxfValue(Entity ent, int code)
+    {
+      switch (code)
+      {
+        case 0: return Runtime.RXObject.GetClass(ent.GetType()).DxfName;
+        case 2: return (ent as BlockReference)?.Name;
+        case 6: return ent.Linetype;
+        case 8: return ent.Layer;
+        case 62: return ent.ColorIndex;
+        case 370: return (int)ent.LineWeight;
+      }
+      return null;
     }
 
     private static Extents3d Box(Point3d pt1, Point3d pt2)

@@ -1,8 +1,11 @@
 // Stand-in for the CAD core's selection helpers (native): the keyword and other-input callbacks of ssget
-// (gcedSSSetKwordCallbackPtr, gcedSSSetOtherCallbackPtr) and the object id arrays that the selection reactors are given.
+// (gcedSSSetKwordCallbackPtr, gcedSSSetOtherCallbackPtr), the object id arrays that the selection reactors are given,
+// and wcmatch, the wild-card match of selection filters.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
 using NordaRia.DatabaseServices;
 using NordaRia.EditorInput;
 using NordaRia.Geometry;
@@ -58,5 +61,44 @@ internal unsafe partial class Module1
             DestroyObjectIdArrays((OdDbObjectIdArray*)array);
             NativeHeap.Free((void*)array);
         }
+    }
+
+    // wcmatch: 「,」で区切った型のどれかに合うか。# 数字、@ 英字、. 英数字でない一字、* 任意の並び、? 任意の一字、
+    // [...] 中のどれか一字（[~...] はどれでもない一字、- は範囲）、型の先頭の ~ は合わないこと、` は次の字そのもの
+    internal static bool gcutWcMatch(string text, string pattern)
+    {
+        foreach (string alternative in pattern.Split(','))
+        {
+            bool not = alternative.Length > 1 && alternative[0] == '~';
+            var regex = new StringBuilder("^");
+            for (int i = not ? 1 : 0; i < alternative.Length; i++)
+            {
+                char c = alternative[i];
+                int close = c == '[' ? alternative.IndexOf(']', i + 2) : -1;
+                if (c == '#')
+                    regex.Append("[0-9]");
+                else if (c == '@')
+                    regex.Append(@"\p{L}");
+                else if (c == '.')
+                    regex.Append(@"[^\p{L}0-9]");
+                else if (c == '*')
+                    regex.Append(".*");
+                else if (c == '?')
+                    regex.Append('.');
+                else if (c == '`' && i + 1 < alternative.Length)
+                    regex.Append(Regex.Escape(alternative[++i].ToString()));
+                else if (close > 0)
+                {
+                    string set = alternative.Substring(i + 1, close - i - 1);
+                    regex.Append(set[0] == '~' && set.Length > 1 ? "[^" + Regex.Escape(set.Substring(1)) + "]" : "[" + Regex.Escape(set) + "]");
+                    i = close;
+                }
+                else
+                    regex.Append(Regex.Escape(c.ToString()));
+            }
+            if (Regex.IsMatch(text, regex.Append('$').ToString()) != not)
+                return true;
+        }
+        return false;
     }
 }
