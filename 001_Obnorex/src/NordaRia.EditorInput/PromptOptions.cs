@@ -95,7 +95,7 @@ namespace NordaRia.EditorInput
 
     internal string GlobalKeywords()
     {
-      return string.Join(" ", mKeywords.Cast<Keyword>().Where(k => k.Enabled).Select(k => k.GlobalName));
+      return mKeywords.InitGetKeywords();
     }
 
     internal static PromptStatus ToStatus(int rc)
@@ -106,7 +106,7 @@ namespace NordaRia.EditorInput
     /// <summary>
     /// Asks on the command line and returns the result of the kind of prompt this is.
     /// </summary>
-    internal virtual PromptResult DoIt()
+    internal virtual unsafe PromptResult DoIt()
     {
       PromptEditorOptions editorOptions = this as PromptEditorOptions;
       int flags = editorOptions != null && !editorOptions.AllowNoneWorker ? Module1.RSG_NONULL : 0;
@@ -115,9 +115,10 @@ namespace NordaRia.EditorInput
       {
         case PromptCornerOptions pointOptions:
         {
-          bool useBase = pointOptions is PromptPointOptions ppo ? ppo.UseBasePoint : true;
           Module1.gcedInitGet(flags, GlobalKeywords());
-          int rc = Module1.gcedGetPoint(useBase, pointOptions.BasePoint, PromptText(), out Point3d point);
+          Point3d point;
+          int rc = pointOptions is PromptPointOptions ppo ? Module1.gcedGetPoint(ppo.UseBasePoint, ppo.BasePoint, PromptText(), out point)
+            : Module1.gcedGetCorner(pointOptions.BasePoint, PromptText(), out point);
           Module1.gcedGetInput(out keyword);
           return new PromptPointResult(ToStatus(rc), rc == Module1.RTKWORD ? keyword : null, point);
         }
@@ -157,38 +158,29 @@ namespace NordaRia.EditorInput
           return doubleOptions.GetReal();
         case PromptNestedEntityOptions nestedOptions:
         {
-          int rc;
-          ObjectId id;
           Point3d at = nestedOptions.NonInteractivePickPoint;
-          keyword = null;
-          if (nestedOptions.UseNonInteractivePickPoint)
-          {
-            id = Module1.PickEntity(at);
-            rc = id.IsNull ? Module1.RTERROR : Module1.RTNORM;
-          }
-          else
-          {
+          if (!nestedOptions.UseNonInteractivePickPoint)
             Module1.gcedInitGet(flags, GlobalKeywords());
-            rc = Module1.gcedEntSel(PromptText(), out id, out at);
-            Module1.gcedGetInput(out keyword);
-          }
-          Matrix3d transform = Matrix3d.Identity;
-          ObjectId[] containers = new ObjectId[0];
-          if (rc == Module1.RTNORM)
-            id = Module1.PickNested(id, at, out transform, out containers);
+          int rc = Module1.gcedNEntSelP(PromptText(), nestedOptions.UseNonInteractivePickPoint, ref at, out ObjectId id, out Matrix3d transform, out ObjectId[] containers);
+          Module1.gcedGetInput(out keyword);
           return new PromptNestedEntityResult(ToStatus(rc), rc == Module1.RTKWORD ? keyword : null, id, at, transform, containers);
         }
         case PromptDragOptions dragOptions:
         {
-          // 画面の無いホスト: 入力された点で一度だけドラッグの関数を呼ぶ
-          Module1.gcedInitGet(flags, GlobalKeywords());
-          int rc = Module1.gcedGetPoint(false, Point3d.Origin, PromptText(), out Point3d point);
-          Module1.gcedGetInput(out keyword);
-          if (rc == Module1.RTNORM && dragOptions.Callback != null)
+          // 画面の無いホスト: ドラッグの一続きの中で点を一つ読み、その点で一度だけドラッグの関数を呼ぶ
+          Point3d point = Point3d.Origin;
+          int rc = Module1.gcedDragSequence(PromptText(), () =>
           {
-            Matrix3d transform = Matrix3d.Identity;
-            dragOptions.Callback(point, ref transform);
-          }
+            Module1.gcedInitGet(flags, GlobalKeywords());
+            int read = Module1.gcedGetPoint(false, Point3d.Origin, PromptText(), out point);
+            if (read == Module1.RTNORM && dragOptions.Callback != null)
+            {
+              Matrix3d transform = Matrix3d.Identity;
+              dragOptions.Callback(point, ref transform);
+            }
+            return read;
+          }, null);
+          Module1.gcedGetInput(out keyword);
           return new PromptPointResult(ToStatus(rc), rc == Module1.RTKWORD ? keyword : null, point);
         }
       }
@@ -332,7 +324,9 @@ namespace NordaRia.EditorInput
     internal PromptDoubleResult GetReal()
     {
       Module1.gcedInitGet((AllowNoneWorker ? 0 : Module1.RSG_NONULL) | NumericalFlags(), GlobalKeywords());
-      int rc = Module1.gcedGetReal(PromptText(), out double value);
+      double value;
+      int rc = this is PromptDistanceOptions distance ? Module1.gcedGetDist(distance.UseBasePoint, distance.BasePoint, PromptText(), out value)
+        : Module1.gcedGetReal(PromptText(), out value);
       Module1.gcedGetInput(out string keyword);
       if (rc == Module1.RTNONE && HasDefault)
         return new PromptDoubleResult(PromptStatus.OK, null, (double)DefaultValueWorker);

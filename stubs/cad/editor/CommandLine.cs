@@ -23,7 +23,8 @@ internal unsafe partial class Module1
 
     private static readonly Stack<Queue<object>> s_commandArgs = new Stack<Queue<object>>();
     private static int s_initGetFlags;
-    private static string[] s_keywords = new string[0];
+    // initget のキーワード: 入力する名前の後に「_」と全体名（「_」が無ければ同じ名前）
+    private static string s_keywords = "";
     private static string s_lastKeyword;
 
     internal static void gcutPrintf(string text)
@@ -95,7 +96,7 @@ internal unsafe partial class Module1
     private static void NotifyBegin(string prompt, BeginInput begin)
     {
         int flags = s_initGetFlags;
-        fixed (char* p = prompt, k = string.Join(" ", s_keywords))
+        fixed (char* p = prompt, k = s_keywords)
         {
             char* pp = p, kk = k;
             NotifyInput(r => begin(r, pp, flags, kk));
@@ -138,7 +139,7 @@ internal unsafe partial class Module1
     internal static int gcedInitGet(int flags, string keywords)
     {
         s_initGetFlags = flags;
-        s_keywords = (keywords ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        s_keywords = keywords ?? "";
         return RTNORM;
     }
 
@@ -152,9 +153,9 @@ internal unsafe partial class Module1
     private static int Get(string prompt, Func<object, bool> parse)
     {
         int flags = s_initGetFlags;
-        string[] keywords = s_keywords;
+        string keywords = s_keywords;
         s_initGetFlags = 0;
-        s_keywords = new string[0];
+        s_keywords = "";
         s_lastKeyword = null;
         while (true)
         {
@@ -183,13 +184,18 @@ internal unsafe partial class Module1
         }
     }
 
-    private static string MatchKeyword(string[] keywords, string text)
+    // 入力に合うキーワードの全体名: 入力する名前（「_」付きの入力は全体名）の一つ、または一つに決まる頭の文字
+    private static string MatchKeyword(string keywords, string text)
     {
-        string exact = keywords.FirstOrDefault(k => k.Equals(text, StringComparison.OrdinalIgnoreCase));
-        if (exact != null)
-            return exact;
-        var prefixed = keywords.Where(k => k.StartsWith(text, StringComparison.OrdinalIgnoreCase)).ToArray();
-        return prefixed.Length == 1 ? prefixed[0] : null;
+        string[] parts = keywords.Split(new[] { '_' }, 2);
+        string[] local = parts[0].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        string[] global = parts.Length > 1 ? parts[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries) : local;
+        string[] names = text.StartsWith("_") ? global : local;
+        text = text.TrimStart('_');
+        string exact = names.FirstOrDefault(k => k.Equals(text, StringComparison.OrdinalIgnoreCase));
+        var prefixed = names.Where(k => k.StartsWith(text, StringComparison.OrdinalIgnoreCase)).ToArray();
+        int i = Array.IndexOf(names, exact ?? (prefixed.Length == 1 ? prefixed[0] : null));
+        return i < 0 ? null : global[Math.Min(i, global.Length - 1)];
     }
 
     internal static bool TryParsePoint(string text, out Point3d point)
@@ -208,11 +214,26 @@ internal unsafe partial class Module1
         return true;
     }
 
+    private delegate void BeginPoint(GcMgInputContextReactor* reactor, OdGePoint3d* basePoint, char* prompt, int flags, char* keywords);
+
+    private delegate void EndPoint(GcMgInputContextReactor* reactor, Oda.PromptStatus status, OdGePoint3d* point, char** keyword);
+
     internal static int gcedGetPoint(bool hasBase, Point3d basePoint, string prompt, out Point3d result)
+    {
+        return ReadPoint(hasBase, basePoint, prompt, ReactorBeginGetPoint, ReactorEndGetPoint, out result);
+    }
+
+    internal static int gcedGetCorner(Point3d basePoint, string prompt, out Point3d result)
+    {
+        return ReadPoint(true, basePoint, prompt, ReactorBeginGetCorner, ReactorEndGetCorner, out result);
+    }
+
+    // 点を読む。前後は種類（点・角）のグルーで知らせる。入力された点は点フィルタとモニタに渡す
+    private static int ReadPoint(bool hasBase, Point3d basePoint, string prompt, BeginPoint begin, EndPoint end, out Point3d result)
     {
         Point3d value = Point3d.Origin;
         double* pt = stackalloc double[3] { basePoint.X, basePoint.Y, basePoint.Z };
-        NotifyBegin(prompt, (r, p, f, k) => ReactorBeginGetPoint((GcMgInputContextReactor*)r, hasBase ? (OdGePoint3d*)pt : null, p, f, k));
+        NotifyBegin(prompt, (r, p, f, k) => begin((GcMgInputContextReactor*)r, hasBase ? (OdGePoint3d*)pt : null, p, f, k));
         int rc = Get(prompt, token =>
         {
             if (token is Point3d p)
@@ -220,20 +241,22 @@ internal unsafe partial class Module1
                 value = p;
                 return true;
             }
-            return token is string s && TryParsePoint(s.Trim(), out value);
+            return token is string s && TryParsePoint(s.Trim(), out value) && InputPoint(ref value);
         });
         result = value;
+        if (rc == RTNORM)
+            s_lastPoint = value;
         pt[0] = value.X;
         pt[1] = value.Y;
         pt[2] = value.Z;
-        NotifyEnd(s_lastKeyword, (r, kw) => ReactorEndGetPoint((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (OdGePoint3d*)pt, (char**)kw));
+        NotifyEnd(s_lastKeyword, (r, kw) => end((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (OdGePoint3d*)pt, (char**)kw));
         return rc;
     }
 
     internal static int gcedGetString(bool allowSpaces, string prompt, out string result)
     {
         s_initGetFlags = 0;
-        s_keywords = new string[0];
+        s_keywords = "";
         NotifyBegin(prompt, (r, p, f, k) => ReactorBeginGetString((GcMgInputContextReactor*)r, p, 0));
         object token = ReadInput(prompt);
         int rc = token == null || (token as string) == "*Cancel*" ? RTCAN : RTNORM;
@@ -244,16 +267,38 @@ internal unsafe partial class Module1
         return rc;
     }
 
+    private delegate void EndReal(GcMgInputContextReactor* reactor, Oda.PromptStatus status, double* value, char** keyword);
+
     internal static int gcedGetReal(string prompt, out double result)
+    {
+        double* dfault = stackalloc double[1];
+        return ReadReal(prompt, 1, (r, p, f, k) => ReactorBeginGetReal((GcMgInputContextReactor*)r, dfault, p, f, k), ReactorEndGetReal, out result);
+    }
+
+    internal static int gcedGetDist(bool hasBase, Point3d basePoint, string prompt, out double result)
+    {
+        double* pt = stackalloc double[3] { basePoint.X, basePoint.Y, basePoint.Z };
+        return ReadReal(prompt, 1, (r, p, f, k) => ReactorBeginGetDistance((GcMgInputContextReactor*)r, hasBase ? (OdGePoint3d*)pt : null, p, f, k), ReactorEndGetDistance, out result);
+    }
+
+    // 角度は度の数値として読み（AUNITS 0、ANGBASE 0）、ラジアンで返す
+    internal static int gcedGetAngle(bool hasBase, Point3d basePoint, string prompt, out double result)
+    {
+        double* pt = stackalloc double[3] { basePoint.X, basePoint.Y, basePoint.Z };
+        return ReadReal(prompt, Math.PI / 180.0, (r, p, f, k) => ReactorBeginGetAngle((GcMgInputContextReactor*)r, hasBase ? (OdGePoint3d*)pt : null, p, f, k), ReactorEndGetAngle, out result);
+    }
+
+    // 実数を読み scale を掛けて返す。前後は種類（実数・距離・角度）のグルーで知らせる
+    private static int ReadReal(string prompt, double scale, BeginInput begin, EndReal end, out double result)
     {
         int flags = s_initGetFlags;
         double value = 0;
         double* number = stackalloc double[1];
-        NotifyBegin(prompt, (r, p, f, k) => ReactorBeginGetReal((GcMgInputContextReactor*)r, number, p, f, k));
+        NotifyBegin(prompt, begin);
         int rc = Get(prompt, token => double.TryParse(Format(token).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out value) && Allowed(value, flags));
-        result = value;
-        *number = value;
-        NotifyEnd(s_lastKeyword, (r, kw) => ReactorEndGetReal((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, number, (char**)kw));
+        result = value * scale;
+        *number = result;
+        NotifyEnd(s_lastKeyword, (r, kw) => end((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, number, (char**)kw));
         return rc;
     }
 
@@ -295,9 +340,56 @@ internal unsafe partial class Module1
     // 図形の選択: 点を読み、その点に最も近い図形を拾う（ObjectId の引数はそのまま）
     internal static int gcedEntSel(string prompt, out ObjectId id, out Point3d pickPoint)
     {
+        NotifyBegin(prompt, (r, p, f, k) => ReactorBeginEntsel((GcMgInputContextReactor*)r, p, f, k));
+        int rc = ReadPick(prompt, out id, out pickPoint);
+        int* entity = stackalloc int[1] { (int)id.OldIdPtr };
+        double* pt = stackalloc double[3] { pickPoint.X, pickPoint.Y, pickPoint.Z };
+        NotifyInput(r => ReactorEntityEnding((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (OdDbObjectId*)entity, (OdGePoint3d*)pt, null));
+        NotifyEnd(s_lastKeyword, (r, kw) => ReactorEndEntsel((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (OdDbObjectId*)entity, (OdGePoint3d*)pt, (char*)*(int*)kw));
+        return rc;
+    }
+
+    // 入れ子の図形の選択（nentselp）: 点を読み（usePickPoint なら与えた点で）、ブロック参照の中の図形まで拾う。
+    // 変換と、それを含む参照（内側から）も返す。後の知らせでは参照を RTENAME の resbuf の並びにする
+    internal static int gcedNEntSelP(string prompt, bool usePickPoint, ref Point3d at, out ObjectId id, out Matrix3d transform, out ObjectId[] containers)
+    {
+        NotifyBegin(prompt, (r, p, f, k) => ReactorBeginNentsel((GcMgInputContextReactor*)r, p, usePickPoint ? 1 : 0, f, k));
+        int rc;
+        if (usePickPoint)
+        {
+            id = PickEntity(at);
+            rc = id.IsNull ? RTERROR : RTNORM;
+            s_lastKeyword = null;
+        }
+        else
+            rc = ReadPick(prompt, out id, out at);
+        transform = Matrix3d.Identity;
+        containers = new ObjectId[0];
+        if (rc == RTNORM)
+            id = PickNested(id, at, out transform, out containers);
+        int* entity = stackalloc int[1] { (int)id.OldIdPtr };
+        double* pt = stackalloc double[3] { at.X, at.Y, at.Z };
+        double* xform = stackalloc double[16];
+        for (int i = 0; i < 16; i++)
+            xform[i] = transform[i / 4, i % 4];
+        resbuf* stack = null;
+        foreach (ObjectId container in containers.Reverse())
+        {
+            resbuf* rb = NewResbuf(5006);
+            *(int*)rb = (int)stack;
+            *(int*)((byte*)rb + 8) = (int)container.OldIdPtr;
+            stack = rb;
+        }
+        NotifyEnd(s_lastKeyword, (r, kw) => ReactorEndNentsel((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (OdDbObjectId*)entity, (OdGePoint3d*)pt, (OdGeMatrix3d*)xform, stack, (char*)*(int*)kw));
+        FreeResbufChain(stack);
+        return rc;
+    }
+
+    // 点を読み、その点に最も近い図形を拾う（ObjectId の引数はそのまま）
+    private static int ReadPick(string prompt, out ObjectId id, out Point3d pickPoint)
+    {
         ObjectId found = ObjectId.Null;
         Point3d at = Point3d.Origin;
-        NotifyBegin(prompt, (r, p, f, k) => ReactorBeginEntsel((GcMgInputContextReactor*)r, p, f, k));
         int rc = Get(prompt, token =>
         {
             if (token is ObjectId oid)
@@ -314,33 +406,74 @@ internal unsafe partial class Module1
         });
         id = found;
         pickPoint = at;
-        int* entity = stackalloc int[1] { (int)found.OldIdPtr };
-        double* pt = stackalloc double[3] { at.X, at.Y, at.Z };
-        NotifyEnd(s_lastKeyword, (r, kw) => ReactorEndEntsel((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (OdDbObjectId*)entity, (OdGePoint3d*)pt, (char*)*(int*)kw));
         return rc;
     }
 
-    // 複数選択: 点・ObjectId・ALL を空入力まで読む
-    internal static int gcedSSGet(string prompt, out List<KeyValuePair<ObjectId, Point3d?>> selection)
+    // 複数選択: 点・ObjectId・ALL を空入力まで読み、accept（フィルタ）に合う図形を選ぶ。mode の ":S" は選べば終わり、
+    // ":D" は重複を許す。initget のキーワードはキーワードの、その他の文字はその他のコールバックに渡す。
+    // 始め、選んで加えるたび、終わりを入力のリアクタに知らせる
+    internal static int gcedSSGet(string mode, string prompt, Func<ObjectId, bool> accept, out List<KeyValuePair<ObjectId, Point3d?>> selection)
     {
-        selection = new List<KeyValuePair<ObjectId, Point3d?>>();
+        int flags = (mode.Contains(":D") ? 2 : 0) | (mode.Contains(":S") ? 0x10 : 0);
+        string keywords = s_keywords;
+        s_initGetFlags = 0;
+        s_keywords = "";
+        var picked = new List<KeyValuePair<ObjectId, Point3d?>>();
+        fixed (char* p = prompt, k = keywords, m = mode)
+        {
+            char* pp = p, kk = k, mm = m;
+            NotifyInput(r => ReactorBeginSSGet((GcMgInputContextReactor*)r, pp, 0, kk, mm, null, null));
+        }
+        int rc;
         while (true)
         {
             object token = ReadInput(prompt);
-            string text = (token as string)?.Trim();
+            string text = token is ObjectId ? null : Format(token).Trim();
             if (token == null || text == "*Cancel*")
-                return RTCAN;
+            {
+                rc = RTCAN;
+                break;
+            }
             if (text == "")
-                return selection.Count > 0 ? RTNORM : RTERROR;
+            {
+                rc = picked.Count > 0 ? RTNORM : RTERROR;
+                break;
+            }
+            var found = new List<KeyValuePair<ObjectId, Point3d?>>();
+            string kw = text == null ? null : MatchKeyword(keywords, text);
+            Point3d at = Point3d.Origin;
+            bool isPoint = text != null && TryParsePoint(text, out at);
             if (token is ObjectId oid)
-                selection.Add(new KeyValuePair<ObjectId, Point3d?>(oid, null));
+                found.Add(new KeyValuePair<ObjectId, Point3d?>(oid, null));
+            else if (isPoint && !PickEntity(at).IsNull)
+                found.Add(new KeyValuePair<ObjectId, Point3d?>(PickEntity(at), at));
+            else if (kw != null && s_kwordCallback != null)
+                found.AddRange(TextInput(s_kwordCallback, kw));
             else if (text.Equals("ALL", StringComparison.OrdinalIgnoreCase))
-                selection.AddRange(SpaceEntities().Select(e => new KeyValuePair<ObjectId, Point3d?>(e.ObjectId, null)));
-            else if (TryParsePoint(text, out Point3d at) && !PickEntity(at).IsNull)
-                selection.Add(new KeyValuePair<ObjectId, Point3d?>(PickEntity(at), at));
+                found.AddRange(SpaceEntities().Select(e => new KeyValuePair<ObjectId, Point3d?>(e.ObjectId, null)));
+            else if (!isPoint && s_otherCallback != null)
+                found.AddRange(TextInput(s_otherCallback, text));
             else
                 gcutPrintf("図形が見つかりません。" + Environment.NewLine);
+            int before = picked.Count;
+            foreach (var f in found.Where(f => accept(f.Key)))
+            {
+                if (mode.Contains(":D") || !picked.Any(s => s.Key == f.Key))
+                    picked.Add(f);
+            }
+            if (picked.Count > before)
+                NotifyIds(picked.Select(s => s.Key), picked.Skip(before).Select(s => s.Key),
+                    (r, all, added) => ReactorSelectionAdded((GcMgInputContextReactor*)r, flags, null, (OdDbObjectIdArray*)all, (OdDbObjectIdArray*)added));
+            if (mode.Contains(":S") && picked.Count > 0)
+            {
+                rc = RTNORM;
+                break;
+            }
         }
+        NotifyIds(picked.Select(s => s.Key), null, (r, all, _) => ReactorSelectionEnding((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, flags, null, (OdDbObjectIdArray*)all));
+        NotifyIds(rc == RTNORM ? picked.Select(s => s.Key) : null, null, (r, all, _) => ReactorEndSSGet((GcMgInputContextReactor*)r, (Oda.PromptStatus)rc, (OdDbObjectIdArray*)all));
+        selection = picked;
+        return rc;
     }
 
     // 現在の文書のモデル空間で、表示されている図形
