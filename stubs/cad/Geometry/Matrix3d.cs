@@ -101,46 +101,6 @@ namespace NordaRia.Geometry
             return new Matrix3d(r);
         }
 
-        public static bool operator ==(Matrix3d a, Matrix3d b)
-        {
-            return a.Equals(b);
-        }
-
-        public static bool operator !=(Matrix3d a, Matrix3d b)
-        {
-            return !a.Equals(b);
-        }
-
-        public override bool Equals(object obj)
-        {
-            if (!(obj is Matrix3d))
-            {
-                return false;
-            }
-            var other = (Matrix3d)obj;
-            for (int i = 0; i < 4; i++)
-            {
-                for (int j = 0; j < 4; j++)
-                {
-                    if (this[i, j] != other[i, j])
-                    {
-                        return false;
-                    }
-                }
-            }
-            return true;
-        }
-
-        public override int GetHashCode()
-        {
-            int hash = 17;
-            for (int i = 0; i < 16; i++)
-            {
-                hash = hash * 31 + this[i / 4, i % 4].GetHashCode();
-            }
-            return hash;
-        }
-
         public override string ToString()
         {
             var sb = new StringBuilder("(");

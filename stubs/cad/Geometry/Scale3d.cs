@@ -32,10 +32,5 @@ namespace NordaRia.Geometry
         {
             get { return m_z; }
         }
-
-        public override string ToString()
-        {
-            return string.Format("({0},{1},{2})", m_x, m_y, m_z);
-        }
     }
 }

@@ -28,10 +28,5 @@ namespace NordaRia.Geometry
         {
             get { return m_equalVector; }
         }
-
-        public override string ToString()
-        {
-            return string.Format("({0},{1})", m_equalVector, m_equalPoint);
-        }
     }
 }

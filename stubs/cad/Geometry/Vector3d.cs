@@ -69,24 +69,6 @@ namespace NordaRia.Geometry
                                 m_x * vector.m_y - m_y * vector.m_x);
         }
 
-        // Angle between the vectors, in [0, pi].
-        public double GetAngleTo(Vector3d vector)
-        {
-            return Math.Atan2(CrossProduct(vector).Length, DotProduct(vector));
-        }
-
-        // Angle from this vector to the other, counter-clockwise seen from the tip of referenceVector, in [0, 2pi).
-        public double GetAngleTo(Vector3d vector, Vector3d referenceVector)
-        {
-            Vector3d cross = CrossProduct(vector);
-            double angle = Math.Atan2(cross.Length, DotProduct(vector));
-            if (cross.DotProduct(referenceVector) < 0.0)
-            {
-                angle = 2.0 * Math.PI - angle;
-            }
-            return angle >= 2.0 * Math.PI ? 0.0 : angle;
-        }
-
         public Vector3d TransformBy(Matrix3d transform)
         {
             return new Vector3d(transform[0, 0] * m_x + transform[0, 1] * m_y + transform[0, 2] * m_z,
@@ -112,11 +94,6 @@ namespace NordaRia.Geometry
         public static Vector3d operator -(Vector3d a, Vector3d b)
         {
             return new Vector3d(a.m_x - b.m_x, a.m_y - b.m_y, a.m_z - b.m_z);
-        }
-
-        public static Vector3d operator -(Vector3d vector)
-        {
-            return new Vector3d(-vector.m_x, -vector.m_y, -vector.m_z);
         }
 
         public static Vector3d operator *(Vector3d vector, double factor)
