@@ -269,8 +269,6 @@ namespace Host
                     return "points " + string.Join(" ", Enumerable.Range(0, 4).Select(i => P(solid.GetPointAt((short)i))));
                 case DBText text:
                     return $"text \"{text.TextString}\" at {P(text.Position)}";
-                case MText mtext:
-                    return $"text \"{mtext.Contents}\" at {P(mtext.Location)}";
                 case Region region:
                     return string.Format(CultureInfo.InvariantCulture, "area {0:0.####}", region.Area);
                 case NordaRia.DatabaseServices.Hatch hatch:

@@ -14,10 +14,6 @@ namespace NordaRia.DatabaseServices
         private double m_startAngle;
         private double m_endAngle;
 
-        public Arc()
-        {
-        }
-
         public Arc(Point3d center, double radius, double startAngle, double endAngle)
             : this(center, Vector3d.ZAxis, radius, startAngle, endAngle)
         {
@@ -110,19 +106,6 @@ namespace NordaRia.DatabaseServices
             }
             Point3d start = StartPoint, end = EndPoint;
             return givenPoint.DistanceTo(start) <= givenPoint.DistanceTo(end) ? start : end;
-        }
-
-        public override double GetDistAtPoint(Point3d point)
-        {
-            Point3d onArc = GetClosestPointTo(point, false);
-            double angle = CurveMath.AngleOfPoint(m_center, m_normal, onArc);
-            double along = CurveMath.Sweep(m_startAngle, angle);
-            if (along > Sweep)
-            {
-                // Only rounding puts the point outside the sweep: take the nearer end.
-                along = along - Sweep < CurveMath.TwoPi - along ? Sweep : 0.0;
-            }
-            return m_radius * along;
         }
     }
 }

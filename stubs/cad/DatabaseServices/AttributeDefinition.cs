@@ -1,4 +1,4 @@
-// Stand-in for the CAD's attribute definition of a block: a text with a tag and a prompt.
+// Stand-in for the CAD's attribute definition of a block: a text with a tag.
 using NordaRia.Runtime;
 
 namespace NordaRia.DatabaseServices
@@ -7,23 +7,12 @@ namespace NordaRia.DatabaseServices
     public partial class AttributeDefinition : DBText
     {
         private string m_tag = string.Empty;
-        private string m_prompt = string.Empty;
         private bool m_constant;
-
-        public AttributeDefinition()
-        {
-        }
 
         public string Tag
         {
             get { return m_tag; }
             set { m_tag = value ?? string.Empty; }
-        }
-
-        public string Prompt
-        {
-            get { return m_prompt; }
-            set { m_prompt = value ?? string.Empty; }
         }
 
         public bool Constant

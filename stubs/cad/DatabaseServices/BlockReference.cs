@@ -173,19 +173,6 @@ namespace NordaRia.DatabaseServices
             return m_owner.Database.AddObject(attribute, m_owner.ObjectId, m_ids);
         }
 
-        public int Count
-        {
-            get
-            {
-                int count = 0;
-                foreach (var id in this)
-                {
-                    count++;
-                }
-                return count;
-            }
-        }
-
         public IEnumerator<ObjectId> GetEnumerator()
         {
             foreach (var id in m_ids.ToArray())

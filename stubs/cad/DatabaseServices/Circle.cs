@@ -12,10 +12,6 @@ namespace NordaRia.DatabaseServices
         private Vector3d m_normal = Vector3d.ZAxis;
         private double m_radius;
 
-        public Circle()
-        {
-        }
-
         public Circle(Point3d center, Vector3d normal, double radius)
         {
             m_center = center;
@@ -33,12 +29,6 @@ namespace NordaRia.DatabaseServices
         {
             get { return m_radius; }
             set { m_radius = value; }
-        }
-
-        public Vector3d Normal
-        {
-            get { return m_normal; }
-            set { m_normal = value.GetNormal(); }
         }
 
         // Start and end are the point at angle 0 of the circle's plane.
@@ -68,11 +58,6 @@ namespace NordaRia.DatabaseServices
         {
             double angle = CurveMath.AngleOfPoint(m_center, m_normal, givenPoint);
             return CurveMath.PointOnCircle(m_center, m_normal, m_radius, angle);
-        }
-
-        public override double GetDistAtPoint(Point3d point)
-        {
-            return m_radius * CurveMath.AngleOfPoint(m_center, m_normal, point);
         }
     }
 }

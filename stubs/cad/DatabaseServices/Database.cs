@@ -1,6 +1,5 @@
 // Stand-in for the CAD's drawing database, held in memory: symbol tables, model and paper space, objects by handle.
 // It cannot read DWG files: ReadDwgFile gives an empty drawing.
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -21,7 +20,6 @@ namespace NordaRia.DatabaseServices
         private ObjectId m_regAppTableId;
         private ObjectId m_modelSpaceId;
         private ObjectId m_clayer;
-        private string m_filename = string.Empty;
 
         public event ObjectEventHandler ObjectAppended;
 
@@ -70,11 +68,6 @@ namespace NordaRia.DatabaseServices
             get { return m_transactionManager; }
         }
 
-        public string Filename
-        {
-            get { return m_filename; }
-        }
-
         // The stand-in cannot read DWG: whether the file exists or not, the database gets the default tables and no entities.
         public void ReadDwgFile(string fileName, FileShare fileSharing, bool allowCPConversion, string password)
         {
@@ -82,7 +75,6 @@ namespace NordaRia.DatabaseServices
             {
                 BuildDefaultDrawing();
             }
-            m_filename = fileName ?? string.Empty;
         }
 
         // Defines (or redefines) block blockName in this database as copies of the model-space entities of source;
@@ -129,24 +121,6 @@ namespace NordaRia.DatabaseServices
             }
             id = ObjectId.Null;
             return false;
-        }
-
-        // The id of the handle; with createIfNotFound an unknown handle gets an id with no object yet.
-        public ObjectId GetObjectId(bool createIfNotFound, Handle objHandle, int identifier)
-        {
-            ObjectStub stub;
-            if (m_stubs.TryGetValue(objHandle.Value, out stub))
-            {
-                return new ObjectId(stub);
-            }
-            if (!createIfNotFound || objHandle.Value <= 0)
-            {
-                throw new Runtime.Exception(ErrorStatus.UnknownHandle);
-            }
-            stub = new ObjectStub(this, objHandle, null);
-            m_stubs.Add(objHandle.Value, stub);
-            m_nextHandle = Math.Max(m_nextHandle, objHandle.Value + 1);
-            return new ObjectId(stub);
         }
 
         // Adds the object with a new handle, lists it in its owner's list and fires ObjectAppended.

@@ -6,14 +6,9 @@ namespace NordaRia.DatabaseServices
         ExtendedDataAsciiString = 1000,
         ExtendedDataRegAppName = 1001,
         ExtendedDataControlString = 1002,
-        ExtendedDataLayerName = 1003,
-        ExtendedDataBinaryChunk = 1004,
         ExtendedDataHandle = 1005,
         // The same group as ExtendedDataHandle: a handle in extended data.
         ExtendedDataObjectHandle = 1005,
-        ExtendedDataXCoordinate = 1010,
         ExtendedDataReal = 1040,
-        ExtendedDataInteger16 = 1070,
-        ExtendedDataInteger32 = 1071,
     }
 }

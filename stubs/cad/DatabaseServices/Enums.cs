@@ -7,7 +7,6 @@ namespace NordaRia.DatabaseServices
     {
         ForRead = 0,
         ForWrite = 1,
-        ForNotify = 2,
     }
 
     public enum LineWeight
@@ -44,30 +43,18 @@ namespace NordaRia.DatabaseServices
     public enum BooleanOperationType
     {
         BoolUnite = 0,
-        BoolIntersect = 1,
         BoolSubtract = 2,
     }
 
     public enum HatchPatternType
     {
-        UserDefined = 0,
         PreDefined = 1,
-        CustomDefined = 2,
     }
 
     [Flags]
     public enum HatchLoopTypes
     {
-        Default = 0,
-        External = 1,
-        Polyline = 2,
-        Derived = 4,
-        Textbox = 8,
         Outermost = 16,
-        NotClosed = 32,
-        SelfIntersecting = 64,
-        TextIsland = 128,
-        Duplicate = 256,
     }
 
     public enum TextHorizontalMode
@@ -83,7 +70,6 @@ namespace NordaRia.DatabaseServices
     public enum TextVerticalMode
     {
         TextBase = 0,
-        TextBottom = 1,
         TextVerticalMid = 2,
         TextTop = 3,
     }
@@ -101,15 +87,10 @@ namespace NordaRia.DatabaseServices
     public enum PlotRotation
     {
         Degrees000 = 0,
-        Degrees090 = 1,
-        Degrees180 = 2,
-        Degrees270 = 3,
     }
 
     public enum PlotPaperUnit
     {
-        Inches = 0,
         Millimeters = 1,
-        Pixels = 2,
     }
 }

@@ -29,11 +29,6 @@ namespace NordaRia.DatabaseServices
             m_min = new Point3d(System.Math.Min(m_min.X, point.X), System.Math.Min(m_min.Y, point.Y), System.Math.Min(m_min.Z, point.Z));
             m_max = new Point3d(System.Math.Max(m_max.X, point.X), System.Math.Max(m_max.Y, point.Y), System.Math.Max(m_max.Z, point.Z));
         }
-
-        public override string ToString()
-        {
-            return string.Format("({0},{1})", m_min, m_max);
-        }
     }
 
     // Builds extents from points without a starting box (the first point starts it).

@@ -15,26 +15,6 @@ namespace NordaRia.DatabaseServices
             get { return m_value; }
         }
 
-        public static bool operator ==(Handle a, Handle b)
-        {
-            return a.m_value == b.m_value;
-        }
-
-        public static bool operator !=(Handle a, Handle b)
-        {
-            return a.m_value != b.m_value;
-        }
-
-        public override bool Equals(object obj)
-        {
-            return obj is Handle && ((Handle)obj).m_value == m_value;
-        }
-
-        public override int GetHashCode()
-        {
-            return m_value.GetHashCode();
-        }
-
         // Hexadecimal, as handles are shown in the CAD.
         public override string ToString()
         {

@@ -11,10 +11,6 @@ namespace NordaRia.DatabaseServices
         private Point3d m_start;
         private Point3d m_end;
 
-        public Line()
-        {
-        }
-
         public Line(Point3d startPoint, Point3d endPoint)
         {
             m_start = startPoint;

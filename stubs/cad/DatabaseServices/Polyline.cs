@@ -163,35 +163,6 @@ namespace NordaRia.DatabaseServices
             return best;
         }
 
-        public override double GetDistAtPoint(Point3d point)
-        {
-            Point3d onCurve = GetClosestPointTo(point, false);
-            double distance = 0.0;
-            double bestDistance = double.MaxValue;
-            double result = 0.0;
-            int count = SegmentCount;
-            for (int i = 0; i < count; i++)
-            {
-                Curve segment = GetSegment(i);
-                Point3d p = segment.GetClosestPointTo(onCurve, false);
-                double d = p.DistanceTo(onCurve);
-                double length = SegmentLength(segment);
-                if (d < bestDistance)
-                {
-                    bestDistance = d;
-                    double along = segment.GetDistAtPoint(p);
-                    // An arc from a clockwise bulge runs against the polyline.
-                    if (segment is Arc && m_vertices[i].Bulge < 0.0)
-                    {
-                        along = length - along;
-                    }
-                    result = distance + along;
-                }
-                distance += length;
-            }
-            return result;
-        }
-
         internal override void OnCloned()
         {
             m_vertices = new List<Vertex>(m_vertices);
@@ -239,17 +210,6 @@ namespace NordaRia.DatabaseServices
             double a1 = Math.Atan2(p1.Y - center.Y, p1.X - center.X);
             double a2 = Math.Atan2(p2.Y - center.Y, p2.X - center.X);
             return bulge > 0.0 ? new Arc(center, radius, a1, a2) : new Arc(center, radius, a2, a1);
-        }
-
-        private static double SegmentLength(Curve segment)
-        {
-            var line = segment as Line;
-            if (line != null)
-            {
-                return line.Length;
-            }
-            var arc = (Arc)segment;
-            return arc.Radius * arc.Sweep;
         }
 
         private Vertex VertexAt(int index)

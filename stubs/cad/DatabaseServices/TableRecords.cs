@@ -10,7 +10,6 @@ namespace NordaRia.DatabaseServices
     {
         private bool m_isOff;
         private Color m_color = Color.FromColorIndex(ColorMethod.ByAci, 7);
-        private LineWeight m_lineWeight = LineWeight.ByLineWeightDefault;
 
         public LayerTableRecord()
         {
@@ -26,12 +25,6 @@ namespace NordaRia.DatabaseServices
         {
             get { return m_color; }
             set { m_color = value ?? Color.FromColorIndex(ColorMethod.ByAci, 7); }
-        }
-
-        public LineWeight LineWeight
-        {
-            get { return m_lineWeight; }
-            set { m_lineWeight = value; }
         }
     }
 

@@ -21,20 +21,5 @@ namespace NordaRia.DatabaseServices
         {
             get { return m_value; }
         }
-
-        public override bool Equals(object obj)
-        {
-            return obj is TypedValue && ((TypedValue)obj).m_typeCode == m_typeCode && Equals(((TypedValue)obj).m_value, m_value);
-        }
-
-        public override int GetHashCode()
-        {
-            return m_typeCode ^ (m_value == null ? 0 : m_value.GetHashCode());
-        }
-
-        public override string ToString()
-        {
-            return string.Format("({0},{1})", m_typeCode, m_value);
-        }
     }
 }

@@ -39,7 +39,7 @@ namespace NordaRia.Runtime
         private static readonly Dictionary<string, string> s_dxfNames = new Dictionary<string, string>
         {
             { "Line", "LINE" }, { "Arc", "ARC" }, { "Circle", "CIRCLE" }, { "Polyline", "LWPOLYLINE" },
-            { "Solid", "SOLID" }, { "DBText", "TEXT" }, { "MText", "MTEXT" }, { "Hatch", "HATCH" },
+            { "Solid", "SOLID" }, { "DBText", "TEXT" }, { "Hatch", "HATCH" },
             { "Region", "REGION" }, { "BlockReference", "INSERT" }, { "AttributeDefinition", "ATTDEF" },
             { "AttributeReference", "ATTRIB" }, { "BlockTableRecord", "BLOCK_RECORD" }, { "LayerTableRecord", "LAYER" },
             { "LinetypeTableRecord", "LTYPE" }, { "RegAppTableRecord", "APPID" }, { "ViewTableRecord", "VIEW" },
