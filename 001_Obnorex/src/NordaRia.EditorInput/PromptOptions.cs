@@ -385,11 +385,6 @@ namespace NordaRia.EditorInput
       mStringResult = (string)value;
     }
 
-    public override string ToString()
-    {
-      return ToString(null);
-    }
-
     public virtual string ToString(IFormatProvider provider)
     {
       return string.Format(provider, "({0},{1})", mStatus, mStringResult);

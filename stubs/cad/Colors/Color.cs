@@ -45,11 +45,6 @@ namespace NordaRia.Colors
             return new Color(ColorMethod.ByColor, NearestAci(red, green, blue), red, green, blue);
         }
 
-        public ColorMethod ColorMethod
-        {
-            get { return m_method; }
-        }
-
         // The palette index; for a true colour the nearest palette colour.
         public short ColorIndex
         {
@@ -69,18 +64,6 @@ namespace NordaRia.Colors
                 default:
                     return m_index.ToString();
             }
-        }
-
-        public override bool Equals(object obj)
-        {
-            var other = obj as Color;
-            return other != null && other.m_method == m_method && other.m_index == m_index
-                && other.m_red == m_red && other.m_green == m_green && other.m_blue == m_blue;
-        }
-
-        public override int GetHashCode()
-        {
-            return ((int)m_method << 24) ^ (m_index << 16) ^ (m_red << 8) ^ m_green ^ (m_blue << 4);
         }
 
         // RGB of a palette index: 1-9 the standard colours, 10-249 24 hues x 5 shades x full/half saturation, 250-255 greys.

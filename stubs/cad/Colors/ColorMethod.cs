@@ -7,10 +7,5 @@ namespace NordaRia.Colors
         ByBlock = 193,
         ByColor = 194,
         ByAci = 195,
-        ByPen = 196,
-        Foreground = 197,
-        LayerOff = 198,
-        LayerFrozen = 199,
-        None = 200,
     }
 }

@@ -47,14 +47,11 @@ namespace NordaRia.Runtime
         };
 
         private readonly Type m_type;
-        private readonly string m_name;
         private readonly string m_dxfName;
 
         private RXClass(Type type)
         {
             m_type = type;
-            var wrapper = (WrapperAttribute)Attribute.GetCustomAttribute(type, typeof(WrapperAttribute), false);
-            m_name = wrapper != null ? wrapper.WrappedClass : type.Name;
             string dxf;
             m_dxfName = type.Namespace == "NordaRia.DatabaseServices" && s_dxfNames.TryGetValue(type.Name, out dxf) ? dxf : string.Empty;
         }
@@ -77,11 +74,6 @@ namespace NordaRia.Runtime
             }
         }
 
-        public string Name
-        {
-            get { return m_name; }
-        }
-
         public string DxfName
         {
             get { return m_dxfName; }
@@ -90,11 +82,6 @@ namespace NordaRia.Runtime
         public bool IsDerivedFrom(RXClass other)
         {
             return other != null && other.m_type.IsAssignableFrom(m_type);
-        }
-
-        public override string ToString()
-        {
-            return m_name;
         }
     }
 }

@@ -6,16 +6,8 @@ namespace NordaRia.Runtime
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
     public sealed partial class WrapperAttribute : Attribute
     {
-        private readonly string m_wrappedClass;
-
         public WrapperAttribute(string wrappedClass)
         {
-            m_wrappedClass = wrappedClass;
-        }
-
-        public string WrappedClass
-        {
-            get { return m_wrappedClass; }
         }
     }
 }

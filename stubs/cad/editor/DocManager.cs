@@ -155,7 +155,7 @@ internal unsafe partial class Module1
                 nd.LockMode = previous;
                 foreach (var r in s_docReactors.ToArray())
                     cev((DocumentCollectionReactor*)r, doc, cmd);
-                return -5003; // RTREJ
+                return RTREJ;
             }
         }
         nd.Locks.Push(new KeyValuePair<GcAp.DocLockMode, string>(previous, globalCmdName));

@@ -37,7 +37,7 @@ namespace MSXML2
 
 internal unsafe partial class Module1
 {
-	private const int S_OK = 0, E_NOINTERFACE = -2147467262, E_OUTOFMEMORY = -2147024882, DISP_E_TYPEMISMATCH = -2147352571;
+	private const int S_OK = 0, E_NOINTERFACE = -2147467262, DISP_E_TYPEMISMATCH = -2147352571;
 	private const ushort VT_EMPTY = 0, VT_NULL = 1, VT_I2 = 2, VT_I4 = 3, VT_R4 = 4, VT_R8 = 5, VT_BSTR = 8, VT_DISPATCH = 9,
 		VT_ERROR = 10, VT_BOOL = 11, VT_UNKNOWN = 13, VT_I1 = 16, VT_UI1 = 17, VT_UI2 = 18, VT_UI4 = 19, VT_I8 = 20, VT_UI8 = 21,
 		VT_INT = 22, VT_UINT = 23;

@@ -19,10 +19,6 @@ namespace NordaRia.EditorInput
 			}
 		}
 
-		public PromptAngleOptions(string messageAndKeywords, string globalKeywords) : base(messageAndKeywords, globalKeywords)
-		{
-		}
-
 		public PromptAngleOptions(string message) : base(message)
 		{
 		}
@@ -32,30 +28,6 @@ namespace NordaRia.EditorInput
 		{
 			get { return (double)base.DefaultValueWorker; }
 			set { base.DefaultValueWorker = value; }
-		}
-
-		public new bool AllowNone
-		{
-			get { return base.AllowNone; }
-			set { base.AllowNone = value; }
-		}
-
-		public new bool UseDefaultValue
-		{
-			get { return base.UseDefaultValue; }
-			set { base.UseDefaultValue = value; }
-		}
-
-		public Point3d BasePoint
-		{
-			get { return mBasePoint; }
-			set { mBasePoint = value; }
-		}
-
-		public bool UseBasePoint
-		{
-			get { return mbUseBasePoint; }
-			set { mbUseBasePoint = value; }
 		}
 
 		protected internal override string GetDefaultValueString()

@@ -17,10 +17,6 @@ namespace NordaRia.EditorInput
 			}
 		}
 
-		public PromptDistanceOptions(string messageAndKeywords, string globalKeywords) : base(messageAndKeywords, globalKeywords)
-		{
-		}
-
 		public PromptDistanceOptions(string message) : base(message)
 		{
 		}

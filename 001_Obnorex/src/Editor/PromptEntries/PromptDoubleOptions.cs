@@ -9,10 +9,6 @@ namespace NordaRia.EditorInput
 			base.DefaultValueWorker = *dfault;
 		}
 
-		public PromptDoubleOptions(string messageAndKeywords, string globalKeywords) : base(messageAndKeywords, globalKeywords)
-		{
-		}
-
 		public PromptDoubleOptions(string message) : base(message)
 		{
 		}

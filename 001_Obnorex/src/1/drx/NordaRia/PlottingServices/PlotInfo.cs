@@ -7,11 +7,6 @@ namespace NordaRia.PlottingServices
     [Wrapper("GcPlPlotInfo")]
     public sealed class PlotInfo : RXObject
     {
-        internal unsafe GcPlPlotInfo* GetImpObj()
-        {
-            return (GcPlPlotInfo*)this.UnmanagedObject.ToPointer();
-        }
-
         internal unsafe PlotInfo(IntPtr unmanagedPointer, bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
