@@ -45,8 +45,9 @@ namespace Tests
                 NordaRia.Windows.Window frame = Application.NonInPlaceMainWindow;
                 var form = (Form)Control.FromHandle(frame.Handle);
                 frame.Size = new Size(300, 200);
+                frame.Location = new Point(20, 30);
                 frame.Visible = false;
-                seen.AddRange(new object[] { form.Text, form.Size, frame.Visible });
+                seen.AddRange(new object[] { form.Text, frame.Size, frame.Location, frame.Visible });
                 frame.Visible = true;
                 var dialog = new Form();
                 Application.ShowModelessDialog(dialog);
@@ -54,7 +55,7 @@ namespace Tests
                 dialog.Close();
             });
             HostRun.Run("FRAME\n", out _);
-            Assert.Equal(new object[] { "Drawing1.dwg", new Size(300, 200), false, true, true }, seen);
+            Assert.Equal(new object[] { "Drawing1.dwg", new Size(300, 200), new Point(20, 30), false, true, true }, seen);
         }
 
         [Fact]

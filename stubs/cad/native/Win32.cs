@@ -76,10 +76,20 @@ internal unsafe partial class Module1
 		return null;
 	}
 
+	// 窓の画面上の外枠（left, top, right, bottom）
 	internal static int GetWindowRect(HWND__* hWnd, tagRECT* lpRect)
 	{
 		SetRectEmpty(lpRect);
-		return NoWindow();
+		Control control = WindowOf(hWnd);
+		if (control == null)
+			return 0;
+		System.Drawing.Rectangle bounds = control.Parent == null ? control.Bounds : control.Parent.RectangleToScreen(control.Bounds);
+		int* rect = (int*)lpRect;
+		rect[0] = bounds.Left;
+		rect[1] = bounds.Top;
+		rect[2] = bounds.Right;
+		rect[3] = bounds.Bottom;
+		return 1;
 	}
 
 	internal static int EnableWindow(HWND__* hWnd, int bEnable)

@@ -123,6 +123,12 @@ namespace NordaRia.Windows
         }
         public virtual unsafe System.Drawing.Point Location
         {
+            get
+            {
+                int* rect = stackalloc int[4];
+                Module1.GetWindowRect(GetWnd()->m_pHWnd, (tagRECT*)rect);
+                return new System.Drawing.Point(rect[0], rect[1]);
+            }
             set
             {
                 Module1.CWndSetWindowPos(GetWnd(), null, value.X, value.Y, 0, 0, SwpNoSize | SwpNoZOrder);
@@ -130,6 +136,12 @@ namespace NordaRia.Windows
         }
         public virtual unsafe System.Drawing.Size Size
         {
+            get
+            {
+                int* rect = stackalloc int[4];
+                Module1.GetWindowRect(GetWnd()->m_pHWnd, (tagRECT*)rect);
+                return new System.Drawing.Size(rect[2] - rect[0], rect[3] - rect[1]);
+            }
             set
             {
                 Module1.CWndSetWindowPos(GetWnd(), null, 0, 0, value.Width, value.Height, SwpNoMove | SwpNoZOrder);
