@@ -443,10 +443,11 @@ internal unsafe partial class Module1
             string kw = text == null ? null : MatchKeyword(keywords, text);
             Point3d at = Point3d.Origin;
             bool isPoint = text != null && TryParsePoint(text, out at);
+            ObjectId atPoint = isPoint ? PickEntity(at) : ObjectId.Null;
             if (token is ObjectId oid)
                 found.Add(new KeyValuePair<ObjectId, Point3d?>(oid, null));
-            else if (isPoint && !PickEntity(at).IsNull)
-                found.Add(new KeyValuePair<ObjectId, Point3d?>(PickEntity(at), at));
+            else if (!atPoint.IsNull)
+                found.Add(new KeyValuePair<ObjectId, Point3d?>(atPoint, at));
             else if (kw != null && s_kwordCallback != null)
                 found.AddRange(TextInput(s_kwordCallback, kw));
             else if (text.Equals("ALL", StringComparison.OrdinalIgnoreCase))
