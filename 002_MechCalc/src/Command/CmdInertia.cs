@@ -280,7 +280,10 @@ namespace Mechcalc.Command
                     {
                         continue;
                     }
-                    table.UpgradeOpen();
+                    if (!table.IsWriteEnabled)
+                    {
+                        table.UpgradeOpen();
+                    }
                     var record = new RegAppTableRecord { Name = name };
                     table.Add(record);
                     tr.AddNewlyCreatedDBObject(record, true);

@@ -61,6 +61,11 @@ namespace NordaRia.DatabaseServices
         {
         }
 
+        public bool IsWriteEnabled
+        {
+            get { return true; }
+        }
+
         // All application groups (each a 1001 name followed by its values), or null when there are none.
         // Setting replaces the groups of the applications named in the new buffer; a group with no values removes it.
         public ResultBuffer XData

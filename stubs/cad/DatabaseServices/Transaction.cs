@@ -64,6 +64,12 @@ namespace NordaRia.DatabaseServices
             return GetObject(id, mode, false);
         }
 
+        // The drawing has no locked layers: forceOpenOnLockedLayer changes nothing.
+        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayer)
+        {
+            return GetObject(id, mode, openErased);
+        }
+
         public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
         {
             if (id.IsNull)

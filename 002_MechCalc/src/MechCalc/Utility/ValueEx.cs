@@ -187,7 +187,7 @@ namespace Mechcalc.Utility
             }
             var str = DecimalRound(roundPoint, roundType);
             var pIndex = str.IndexOf(".");
-            var decCnt = pIndex > 0 ? str.Length - pIndex : 0;
+            var decCnt = pIndex > 0 ? str.Length - pIndex - 1 : 0;
             if (pIndex < 0 || decCnt < pp)
             {
                 // 小数点以下の桁数が足りない場合

@@ -97,11 +97,11 @@ namespace Mechcalc.Utility
                         {
                             foreach (var entId in space)
                             {
-                                using (var ent = tr.GetObject(entId, Grx::DatabaseServices.OpenMode.ForWrite))
+                                using (var ent = tr.GetObject(entId, Grx::DatabaseServices.OpenMode.ForRead))
                                 {
                                     if (ent is Grx::DatabaseServices.DBText || ent is Grx::DatabaseServices.MText)
                                     {
-                                        var ent2 = ent as Grx::DatabaseServices.Entity;
+                                        var ent2 = (Grx::DatabaseServices.Entity)tr.GetObject(entId, Grx::DatabaseServices.OpenMode.ForWrite, false, true);
                                         entAndIsVisible.Add(entId, ent2.Visible);
                                         ent2.Visible = false;
                                     }
@@ -113,7 +113,7 @@ namespace Mechcalc.Utility
                 }
 
                 _regionIds.Clear();
-                ed.Command("-boundary", "a", "o", "r", "", $"{selectPos.X},{selectPos.Y}", "");
+                ed.Command("-boundary", "a", "o", "r", "", FormattableString.Invariant($"{selectPos.X},{selectPos.Y}"), "");
 
                 _regionIds = _regionIds.Distinct().ToList();
             }
@@ -129,7 +129,7 @@ namespace Mechcalc.Utility
 
                     foreach (var row in entAndIsVisible)
                     {
-                        using (var ent = (Grx::DatabaseServices.Entity)tr.GetObject(row.Key, Grx::DatabaseServices.OpenMode.ForWrite))
+                        using (var ent = (Grx::DatabaseServices.Entity)tr.GetObject(row.Key, Grx::DatabaseServices.OpenMode.ForWrite, false, true))
                             ent.Visible = row.Value;
                     }
                     tr.Commit();
