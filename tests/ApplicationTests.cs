@@ -118,6 +118,28 @@ namespace Tests
             }, seen);
         }
 
+        // カスタマイズに入ると開始、出ると終了
+        [Fact]
+        public void CustomizationModeEventsFollowTheChange()
+        {
+            var seen = new List<string>();
+            EventHandler onBegin = (s, e) => seen.Add("Begin");
+            EventHandler onEnd = (s, e) => seen.Add("End");
+            Application.BeginCustomizationMode += onBegin;
+            Application.EndCustomizationMode += onEnd;
+            try
+            {
+                Application.OnCustomizationModeChange(true);
+                Application.OnCustomizationModeChange(false);
+            }
+            finally
+            {
+                Application.BeginCustomizationMode -= onBegin;
+                Application.EndCustomizationMode -= onEnd;
+            }
+            Assert.Equal(new[] { "Begin", "End" }, seen);
+        }
+
         [Fact]
         public void TheHostRaisesTheApplicationEvents()
         {

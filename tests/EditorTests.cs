@@ -210,6 +210,30 @@ namespace Tests
             Assert.Equal(new[] { "dragging True", "callback 4 True", "ended OK 4 3", "dragging True", "sample True", "draw 9 True", "ended OK 9 5", "after False" }, seen);
         }
 
+        private sealed class LineJig : EntityJig
+        {
+            internal LineJig(Line line) : base(line)
+            {
+            }
+        }
+
+        // ネイティブのジグは渡した図形を持つ
+        [Fact]
+        public unsafe void AnEntityJigsNativeJigHoldsItsEntity()
+        {
+            var line = new Line(new Point3d(0, 0, 0), new Point3d(1, 0, 0));
+            var jig = new LineJig(line);
+            Assert.Same(line, Module1.EntityRootGetTarget((EntityRoot*)((byte*)jig.GetImpObj() + 12)));
+        }
+
+        // 入れ物の無い選択の詳細も文字列になる
+        [Fact]
+        public void SelectionDetailsWithoutContainersFormatTheirTransform()
+        {
+            var details = new SelectionDetails();
+            Assert.Equal("(" + details.Transform + ")", details.ToString());
+        }
+
         [Fact]
         public void PointFiltersReplaceTypedPointsBeforeTheMonitorsSeeThem()
         {

@@ -22,6 +22,34 @@ namespace Tests
             Assert.Throws<NordaRia.Runtime.Exception>(() => Converter.StringToDistance("abc"));
         }
 
+        // 32 ビットの resbuf: RTLONG_PTR は 4 バイト、RTINT64 は 8 バイト
+        [Fact]
+        public void ResbufsReadLongPointersInTheirFourBytes()
+        {
+            byte* rb = (byte*)Module1.odrxAlloc(32u);
+            *(int*)rb = (int)(rb + 16);
+            *(short*)(rb + 4) = 5030;
+            *(int*)(rb + 8) = 42;
+            *(int*)(rb + 12) = 7;
+            *(int*)(rb + 16) = 0;
+            *(short*)(rb + 20) = 5031;
+            *(long*)(rb + 24) = 1L << 40;
+            var values = Marshaler.GdsResbufToTypedValues((IntPtr)rb);
+            Assert.Equal(new object[] { 42L, 1L << 40 }, new[] { values[0].Value, values[1].Value });
+        }
+
+        // パレットの設定: IConvertible でない値も書いたとおりに読み戻す
+        [Fact]
+        public void PaletteSettingsReadBackWhatWasWritten()
+        {
+            int node;
+            var section = new NordaRia.Windows.XmlConfigurationSection((IUnknown*)&node);
+            section.WriteProperty("Size", new System.Drawing.Size(300, 200));
+            section.WriteProperty("Width", 2.5);
+            Assert.Equal(new System.Drawing.Size(300, 200), section.ReadProperty("Size", null));
+            Assert.Equal(2.5, section.ReadProperty("Width", null));
+        }
+
         // 文書の COM オブジェクト（スタンドインではネイティブ文書）から文書マネージャの文書へ
         [Fact]
         public void FromAcadDocumentFindsTheOpenDocument()

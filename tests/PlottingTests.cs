@@ -54,6 +54,14 @@ namespace Tests
                 "EndDocument Continue", "EndPlot Continue", "PlotCancelled" }, seen);
         }
 
+        // 新しい入れ物もそのまま読める
+        [Fact]
+        public void NewPublishingCollectionsCanBeRead()
+        {
+            Assert.Empty(new EPlotPropertyBag("id", "url", "location").Properties);
+            Assert.Equal(0, new Dwf3dNavigationTreeNodeCollection().Count);
+        }
+
         [Fact]
         public void PublishRaisesTheSheetAndEachEntityOfModelSpace()
         {

@@ -546,7 +546,7 @@ partial class Module1
 
     internal static unsafe int AddSigned(int* ptResult, int tLeft, int tRight)
     {
-        if (int.MaxValue - tLeft < tRight)
+        if (tRight > 0 && int.MaxValue - tRight < tLeft)
         {
             return -2147024362;
         }

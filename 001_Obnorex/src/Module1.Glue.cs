@@ -162,7 +162,8 @@ internal static unsafe class Marshaler
 			case RT3DPOINT: return Point(value);
 			case RTSHORT: return *(short*)value;
 			case RTLONG: return *(int*)value;
-			case RTLONG_PTR: case RTINT64: return *(long*)value;
+			case RTLONG_PTR: return (long)*(int*)value;
+			case RTINT64: return *(long*)value;
 			case RTSTR: return Text(value);
 			case RTENAME: case RTPICKS: return new ObjectId(new IntPtr(*(int*)value));
 		}

@@ -7,7 +7,7 @@ namespace NordaRia.Publishing
     {
         private Dwf3dNavigationTreeNode m_node;
 
-        private ArrayList m_TreeNodes;
+        private ArrayList m_TreeNodes = new ArrayList();
         public Dwf3dNavigationTreeNode this[int index]
         {
             get

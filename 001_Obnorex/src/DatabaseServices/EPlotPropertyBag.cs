@@ -19,7 +19,7 @@ namespace NordaRia.Publishing
             m_namespaceUrl = null;
             m_namespaceLocation = null;
             m_references = null;
-            m_propertyCollection = null;
+            m_propertyCollection = new EPlotPropertyCollection();
         }
         public EPlotPropertyBag(string id, string namespaceUrl, string namespaceLocation)
         {
@@ -27,7 +27,7 @@ namespace NordaRia.Publishing
             m_namespaceUrl = namespaceUrl;
             m_namespaceLocation = namespaceLocation;
             m_references = null;
-            m_propertyCollection = null;
+            m_propertyCollection = new EPlotPropertyCollection();
         }
         public EPlotPropertyCollection Properties
         {

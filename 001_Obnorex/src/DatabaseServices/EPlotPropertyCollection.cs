@@ -48,7 +48,7 @@ namespace NordaRia.Publishing
         {
             get
             {
-                return null;
+                return m_properties.SyncRoot;
             }
         }
         public bool IsSynchronized

@@ -115,7 +115,7 @@ namespace NordaRia.EditorInput
     // 線分 ab が図形と交わるか: 線・円弧・円・ポリライン（分解した線分と円弧）はその線と、その他は範囲の箱と
     private static bool Hits(Entity ent, Point3d a, Point3d b)
     {
-      if (!(ent is Curve))
+      if (!(ent is Line || ent is Arc || ent is Circle || ent is Polyline))
         return SegmentHitsBox(a, b, ent.GeometricExtents);
       var pieces = new DBObjectCollection();
       if (ent is Polyline)
@@ -150,11 +150,12 @@ namespace NordaRia.EditorInput
     {
       if (filter == null)
         return true;
-      Entity ent;
       using (var tr = id.Database.TransactionManager.StartTransaction())
-        ent = (Entity)tr.GetObject(id, OpenMode.ForRead);
-      int next = 0;
-      return MatchesGroup(ent, filter.GetFilter(), ref next, "AND");
+      {
+        Entity ent = (Entity)tr.GetObject(id, OpenMode.ForRead);
+        int next = 0;
+        return MatchesGroup(ent, filter.GetFilter(), ref next, "AND");
+      }
     }
 
     // 組の終わりまでの条件を、組の演算で合わせる

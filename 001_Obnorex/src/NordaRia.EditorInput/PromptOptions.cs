@@ -85,7 +85,7 @@ namespace NordaRia.EditorInput
       string text = (mMessage ?? "").Trim('\n').TrimEnd();
       if (text.EndsWith(":"))
         text = text.Substring(0, text.Length - 1).TrimEnd();
-      string[] visible = mKeywords.Cast<Keyword>().Select(k => k.DisplayName).ToArray();
+      string[] visible = mKeywords.Cast<Keyword>().Where(k => k.Enabled).Select(k => k.DisplayName).ToArray();
       if (mbAppendKeywordsToMessage && visible.Length > 0)
         text += " [" + string.Join("/", visible) + "]" + (mKeywords.Default != null ? " <" + mKeywords.Default + ">" : "");
       if (HasDefault)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using System.Xml;
 using NordaRia.ApplicationServices;
@@ -119,6 +120,10 @@ namespace NordaRia.Windows
 			{
 				return Enum.Parse(type, property.InnerText);
 			}
+			if (!typeof(IConvertible).IsAssignableFrom(type))
+			{
+				return TypeDescriptor.GetConverter(type).ConvertFromInvariantString(property.InnerText);
+			}
 			return Convert.ChangeType(property.InnerText, type, CultureInfo.InvariantCulture);
 		}
 
@@ -140,7 +145,8 @@ namespace NordaRia.Windows
 				return;
 			}
 			property.SetAttribute("type", value.GetType().AssemblyQualifiedName);
-			property.InnerText = Convert.ToString(value, CultureInfo.InvariantCulture);
+			property.InnerText = value is IConvertible ? Convert.ToString(value, CultureInfo.InvariantCulture)
+				: TypeDescriptor.GetConverter(value).ConvertToInvariantString(value);
 		}
 
 		public bool Contains(string name)

@@ -309,6 +309,17 @@ internal unsafe partial class Module1
 	{
 	}
 
+	// GcPlPlotEngine::destroy(), GcPlPlotProgressDialog::destroy(): the object deletes itself; it owns no more than its block
+	internal static void PlotEngineDestroy(GcPlPlotEngine* engine)
+	{
+		odrxFree(engine);
+	}
+
+	internal static void PlotProgressDialogDestroy(GcPlPlotProgressDialog* dialog)
+	{
+		odrxFree(dialog);
+	}
+
 	// CHcEvent: type @8, value @24 (string when 7, resbuf list @16 when 12, else three doubles)
 	internal static void ClearEvent(CHcEvent* ev)
 	{

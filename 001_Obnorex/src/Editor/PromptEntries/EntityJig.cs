@@ -8,9 +8,12 @@ namespace NordaRia.EditorInput
 	{
 		private Entity mEntity;
 		
-		protected internal EntityJig(Entity entity)
+		protected internal unsafe EntityJig(Entity entity)
 		{
 			mEntity = entity;
+			// the base constructor made the native jig before mEntity was set: its entity gcroot is set now
+			Module1.EntityRootFree((EntityRoot*)((byte*)GetImpObj() + 12));
+			Module1.EntityRootAssign((EntityRoot*)((byte*)GetImpObj() + 12), entity);
 		}
 		
 		[return: MarshalAs(UnmanagedType.U1)]

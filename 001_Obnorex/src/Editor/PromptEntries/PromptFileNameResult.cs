@@ -27,7 +27,7 @@ namespace NordaRia.EditorInput
 		/// <returns>当前对象的字符串表示形式</returns>
 		public override string ToString(IFormatProvider provider)
 		{
-			return mFiles.ToString();
+			return mFiles == null ? string.Empty : string.Join(", ", mFiles);
 		}
 		
 		public bool ReadOnly

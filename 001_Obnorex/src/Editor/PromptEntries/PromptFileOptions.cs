@@ -120,8 +120,8 @@ namespace NordaRia.EditorInput
 		/// </summary>
 		public string DialogCaption
 		{
-			get { return this.mMessage; }
-			set { this.mMessage = value; }
+			get { return this.mCaption; }
+			set { this.mCaption = value; }
 		}
 
 		public string Message

@@ -103,8 +103,9 @@ public sealed unsafe partial class Application
             m.pt_y = *(int*)((byte*)msg + 24);
             m.time = *(int*)((byte*)msg + 16);
             m.wParam = wParam;
-            m_pPreTranslateMessageEvent(new Application(), new PreTranslateMessageEventArgs(m));
-            num = 1;
+            var e = new PreTranslateMessageEventArgs(m);
+            m_pPreTranslateMessageEvent(new Application(), e);
+            num = e.Handled ? 1 : 0;
         }
 
         return num;
@@ -113,9 +114,9 @@ public sealed unsafe partial class Application
     private static void FireCustomizationModeChangeEvent([MarshalAs(UnmanagedType.U1)] bool enterCustomizationMode)
     {
         if (enterCustomizationMode)
-            raise_EndCustomizationMode(new Application(), EventArgs.Empty);
-        else
             raise_BeginCustomizationMode(new Application(), EventArgs.Empty);
+        else
+            raise_EndCustomizationMode(new Application(), EventArgs.Empty);
     }
 
     internal static void addTabs(CGdUiTabExtensionManager* pTabMgr)

@@ -26,7 +26,7 @@ namespace NordaRia.EditorInput
 
 		public string ToString(IFormatProvider provider)
 		{
-			return string.Format("{0},{1},{2}", mKind, mPoint, mDirection);
+			return string.Format(provider, "{0},{1},{2}", mKind, mPoint, mDirection);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]

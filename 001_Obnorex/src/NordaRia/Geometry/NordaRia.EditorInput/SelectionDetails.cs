@@ -27,7 +27,7 @@ namespace NordaRia.EditorInput
 			stringBuilder.AppendFormat("({0}", mMat);
 			int num = 0;
 			ObjectId[] array = mContainers;
-			while (num < array.Length)
+			while (array != null && num < array.Length)
 			{
 				stringBuilder.AppendFormat("{0}", array[num]);
 				num++;

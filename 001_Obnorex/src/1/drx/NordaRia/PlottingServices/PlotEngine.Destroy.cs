@@ -10,7 +10,7 @@ namespace NordaRia.PlottingServices
             GcPlPlotEngine* engine = this.GetImpObj();
             if (engine != null)
             {
-                Module1.odrxFree(engine);
+                Module1.PlotEngineDestroy(engine);
             }
         }
     }

@@ -10,7 +10,7 @@ namespace NordaRia.PlottingServices
             GcPlPlotProgressDialog* dialog = this.GetImpObj();
             if (dialog != null)
             {
-                Module1.odrxFree(dialog);
+                Module1.PlotProgressDialogDestroy(dialog);
             }
         }
     }

@@ -92,7 +92,7 @@ namespace NordaRia.Windows
                     }
                 }
                 var __hIcon = (IntPtr)hIcon;
-                return System.Drawing.Icon.FromHandle(__hIcon);
+                return hIcon == null ? null : System.Drawing.Icon.FromHandle(__hIcon);
             }
             set
             {

@@ -73,7 +73,7 @@ namespace NordaRia.Publishing
         {
             get
             {
-                return null;
+                return m_attributes.SyncRoot;
             }
         }
 

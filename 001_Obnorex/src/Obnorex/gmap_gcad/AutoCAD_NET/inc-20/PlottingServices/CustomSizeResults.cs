@@ -6,7 +6,7 @@ namespace NordaRia.PlottingServices
 	{
 		DeviceLoadFailed = 0x2000,
 		WidthAndHeightMustBePositive = 0x1000,
-		PmpFileReadOnly = 8,
+		PmpFileReadOnly = 0x800,
 		UnknownErrPmpFile = 0x400,
 		UnknownErrPC3File = 0x200,
 		SizeTooBig = 0x80,
