@@ -12,8 +12,9 @@ namespace NordaRia.EditorInput
 		{
 			mEntity = entity;
 			// the base constructor made the native jig before mEntity was set: its entity gcroot is set now
-			Module1.EntityRootFree((EntityRoot*)((byte*)GetImpObj() + 12));
-			Module1.EntityRootAssign((EntityRoot*)((byte*)GetImpObj() + 12), entity);
+			EntityRoot* root = (EntityRoot*)((byte*)GetImpObj() + 12);
+			Module1.EntityRootFree(root);
+			Module1.EntityRootAssign(root, entity);
 		}
 		
 		[return: MarshalAs(UnmanagedType.U1)]
