@@ -7,7 +7,7 @@ using System.Security;
 using System.Threading;
 using ATL;
 using NordaRia.Windows;
-using g;
+using CrtImplementationDetails;
 
 internal partial class Module1
 {

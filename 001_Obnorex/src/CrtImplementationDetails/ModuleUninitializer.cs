@@ -6,7 +6,7 @@ using System.Security;
 using System.Security.Permissions;
 using System.Threading;
 
-namespace g
+namespace CrtImplementationDetails
 {
 	internal class ModuleUninitializer : Stack
 	{
