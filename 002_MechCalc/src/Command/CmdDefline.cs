@@ -434,7 +434,7 @@ namespace Mechcalc.Command
             var hds = new XDataDefline.Handles();
             if (!hds.GetGroup(line)) { return; }
             var handles = new List<Handle> { hds.Block };
-            handles.AddRange(hds.PolylieItems);
+            handles.AddRange(hds.PolylineItems);
             handles.AddRange(hds.BlockItems);
             handles.AddRange(hds.DonutItems);
             foreach (var h in handles)

@@ -104,10 +104,10 @@ namespace Mechcalc.Dwg
         }
         public override double CalcIxy()
         {
-            var Eixz = ArcIxy(R, O.X, O.Y, E, CE, SE);
-            var Sixz = ArcIxy(R, O.X, O.Y, S, CS, SS);
+            var EIxy = ArcIxy(R, O.X, O.Y, E, CE, SE);
+            var SIxy = ArcIxy(R, O.X, O.Y, S, CS, SS);
 
-            return Sign * (Eixz - Sixz);
+            return Sign * (EIxy - SIxy);
         }
         public override List<Vector3d> GetScStCandidates(Point3d ofs, double ang)
         {

@@ -73,9 +73,7 @@ namespace Mechcalc.Dwg
         /// </summary>
         public override double CalcSx()
         {
-            var result = CircleSx(O.X, O.Y, R);
-
-            return (Sign * result);
+            return Sign * CircleSx(O.X, O.Y, R);
         }
 
         /// <summary>
@@ -83,9 +81,7 @@ namespace Mechcalc.Dwg
         /// </summary>
         public override double CalcSy()
         {
-            var result = CircleSy(O.X, O.Y, R);
-
-            return (Sign * result);
+            return Sign * CircleSy(O.X, O.Y, R);
         }
         #endregion //////////////////////////////
 
@@ -95,23 +91,17 @@ namespace Mechcalc.Dwg
         /// </summary>
         public override double CalcIxx()
         {
-            var result = CircleIxx(O.X, O.Y, R);
-
-            return (Sign * result);
+            return Sign * CircleIxx(O.X, O.Y, R);
         }
 
         public override double CalcIyy()
         {
-            var result = CircleIyy(O.X, O.Y, R);
-
-            return (Sign * result);
+            return Sign * CircleIyy(O.X, O.Y, R);
         }
 
         public override double CalcIxy()
         {
-            var result = CircleIxy(O.X, O.Y, R);
-
-            return (Sign * result);
+            return Sign * CircleIxy(O.X, O.Y, R);
         }
         #endregion //////////////////////////////
 

@@ -72,8 +72,7 @@ namespace Mechcalc.Dwg
         /// </summary>
         public override double CalcSx()
         {
-            var result = LineSx(a, b, c, d);
-            return (Sign * result);
+            return Sign * LineSx(a, b, c, d);
 
         }
 
@@ -82,8 +81,7 @@ namespace Mechcalc.Dwg
         /// </summary>
         public override double CalcSy()
         {
-            var result = LineSy(a, b, c, d);
-            return (Sign * result);
+            return Sign * LineSy(a, b, c, d);
         }
         #endregion //////////////////////////////
 
@@ -93,20 +91,17 @@ namespace Mechcalc.Dwg
         /// </summary>
         public override double CalcIxx()
         {
-            var result = LineIxx(a, b, c, d);
-            return (Sign * result);
+            return Sign * LineIxx(a, b, c, d);
         }
 
         public override double CalcIyy()
         {
-            var result = LineIyy(a, b, c, d);
-            return (Sign * result);
+            return Sign * LineIyy(a, b, c, d);
         }
 
         public override double CalcIxy()
         {
-            var result = LineIxy(a, b, c, d);
-            return (Sign * result);
+            return Sign * LineIxy(a, b, c, d);
         }
         #endregion //////////////////////////////
 

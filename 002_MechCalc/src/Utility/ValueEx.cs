@@ -11,9 +11,9 @@ namespace Mechcalc.Utility
         /// <summary>文字表示出力最大文字数</summary>
         private const int MaxByte = 12;
         /// <summary>浮動小数点値表示仮数部</summary>
-        private readonly double _eValue;
+        private readonly double _mantissa;
         /// <summary>浮動小数点値表示指数部</summary>
-        private readonly int _byteCount;
+        private readonly int _exponent;
         /// <summary>内部値 実数値</summary>
         public double Value { get; private set; }
 
@@ -33,15 +33,15 @@ namespace Mechcalc.Utility
             var eIndex = str.IndexOf("E", StringComparison.CurrentCultureIgnoreCase);
 
             // 数値で取得できるかチェック
-            if (double.TryParse(str.Substring(0, eIndex), out _eValue) == false)
+            if (double.TryParse(str.Substring(0, eIndex), out _mantissa) == false)
             {
-                _eValue = 0.0;
+                _mantissa = 0.0;
             }
 
             // 数値で取得できるかチェック
-            if (int.TryParse(str.Substring(eIndex + 1), out _byteCount) == false)
+            if (int.TryParse(str.Substring(eIndex + 1), out _exponent) == false)
             {
-                _byteCount = 0;
+                _exponent = 0;
             }
         }
 
@@ -51,25 +51,24 @@ namespace Mechcalc.Utility
             switch (Category)
             {
                 case ValueCategory.I: //I4系　5桁表示+単位
-                    var intPoint = Math.Truncate(_eValue * Math.Pow(10, 5));
-                    var point = Math.Pow(10, _byteCount - 5);
-                    var tkey3 = intPoint * point;
-                    if (_byteCount >= MaxByte)
+                    var intPoint = Math.Truncate(_mantissa * Math.Pow(10, 5));
+                    var point = Math.Pow(10, _exponent - 5);
+                    var truncated = intPoint * point;
+                    if (_exponent >= MaxByte)
                     {
-                        return tkey3.ToString("0.00000E+0");
+                        return truncated.ToString("0.00000E+0");
                     }
-                    if (_byteCount < 0)
+                    if (_exponent < 0)
                     {
-                        return tkey3.ToString("0.00000E0");
+                        return truncated.ToString("0.00000E0");
                     }
-                    return tkey3.ToString("0.#####");
+                    return truncated.ToString("0.#####");
 
                 case ValueCategory.ScSt:// Sc2系　小数点以下４桁切り上げ表示
                     return DecimalRound(4, RoundType.Up);
 
                 case ValueCategory.Angle:// 角度4系　小数点以下4桁 四捨五入
-                    var kd4 = MathEx.RoundAngle(Value);// 角度は丸め込んで1/10秒で止める
-                    return kd4.ToString(CultureInfo.InvariantCulture);
+                    return MathEx.RoundAngle(Value).ToString(CultureInfo.InvariantCulture);// 角度は丸め込んで1/10秒で止める
 
                 case ValueCategory.Area://A9系　有効桁数４桁表示
                     return DecimalRound(4, RoundType.Down);
@@ -114,28 +113,28 @@ namespace Mechcalc.Utility
             };
 
             decimal dvalue;
-            if (_byteCount >= 0)
+            if (_exponent >= 0)
             {
-                // 指数部にオフセット(01)を加えてbyteCountが表示桁数分右に来るようにする 
+                // 指数部にオフセット(01)を加えてexponentが表示桁数分右に来るようにする 
                 // 有効桁数精度より１つ少ない桁数分、小数が出るように丸め込む。（四捨五入,切り上, 切り捨て小数点以下４桁精度）
-                dvalue = Convert.ToDecimal(func(_eValue * Math.Pow(10, _byteCount + pp)) * Math.Pow(10, -pp));
+                dvalue = Convert.ToDecimal(func(_mantissa * Math.Pow(10, _exponent + pp)) * Math.Pow(10, -pp));
             }
-            else// byteCountは０以上のときと同じ桁数(0.1E12) だが表示は-0.1E-12だけど、そのまま表示(0.12342E-12)
+            else// exponentは０以上のときと同じ桁数(0.1E12) だが表示は-0.1E-12だけど、そのまま表示(0.12342E-12)
             {
                 // 指数部を０にする
-                dvalue = Convert.ToDecimal(func(_eValue * Math.Pow(10, pp)) * Math.Pow(10, _byteCount - pp));
+                dvalue = Convert.ToDecimal(func(_mantissa * Math.Pow(10, pp)) * Math.Pow(10, _exponent - pp));
             }
 
-            if (_byteCount >= MaxByte)// E表記する　切り捨て
+            if (_exponent >= MaxByte)// E表記する　切り捨て
             {
                 return (Math.Truncate(dvalue / new decimal(10.0E+6)) * new decimal(10.0E+6)).ToString("0.00000E+0");
             }
-            if (_byteCount + pp + 1 >= MaxByte)// 有効桁数を超えた数値は99999E(有効桁数)で表示
+            if (_exponent + pp + 1 >= MaxByte)// 有効桁数を超えた数値は99999E(有効桁数)で表示
             {
                 // G12は有効桁数 元の値は12桁以上あっても正確じゃないのでこの数値で固定
                 return dvalue.ToString("G" + MaxByte);
             }
-            if (_byteCount < 0)// 0.1234E-012を表示
+            if (_exponent < 0)// 0.1234E-012を表示
             {
                 var format = "0." + new string('0', pp) + "E0";
                 return dvalue.ToString(format);
@@ -181,7 +180,7 @@ namespace Mechcalc.Utility
         {
             var pp = roundPoint - 1;
             var format = "F" + pp;
-            if (_byteCount < -1 * pp)
+            if (_exponent < -1 * pp)
             {
                 return (0.0).ToString(format);
             }

@@ -13,13 +13,13 @@ namespace Mechcalc.Utility
         {
             public Handle Block { get; set; }
             public Handle Line { get; set; }
-            public List<Handle> PolylieItems { get; private set; }
+            public List<Handle> PolylineItems { get; private set; }
             public List<Handle> BlockItems { get; private set; }
             public List<Handle> DonutItems { get; private set; }
             public DefLineData FormItems { get; private set; }
             public Handles()
             {
-                PolylieItems = new List<Handle>();
+                PolylineItems = new List<Handle>();
                 BlockItems = new List<Handle>();
                 DonutItems = new List<Handle>();
             }
@@ -36,7 +36,7 @@ namespace Mechcalc.Utility
                 graphIds.AddRange(draw.GraphS != null ? draw.GraphS.ToIdsExceptKyokuti() : empty.ToIdsExceptKyokuti());
                 graphIds.AddRange(draw.GraphS1 != null ? draw.GraphS1.ToIdsExceptKyokuti() : empty.ToIdsExceptKyokuti());
                 graphIds.AddRange(draw.GraphS2 != null ? draw.GraphS2.ToIdsExceptKyokuti() : empty.ToIdsExceptKyokuti());
-                PolylieItems.AddRange(graphIds.Select(a => a.Handle));
+                PolylineItems.AddRange(graphIds.Select(a => a.Handle));
                 BlockItems.AddRange(draw.SijiList.Where(a => a.ObjId.IsValid).Select(a => a.ObjId.Handle));
 
                 var ids = new List<ObjectId>();
@@ -55,7 +55,7 @@ namespace Mechcalc.Utility
                 rb.Add(new TypedValue((int)DxfCode.ExtendedDataControlString, "{")); //"DEFLINE_GROUP"
                 rb.Add(new TypedValue((int)DxfCode.ExtendedDataHandle, Block));
                 rb.Add(new TypedValue((int)DxfCode.ExtendedDataHandle, Line));
-                PolylieItems.ForEach(a => rb.Add(new TypedValue((int)DxfCode.ExtendedDataHandle, a)));
+                PolylineItems.ForEach(a => rb.Add(new TypedValue((int)DxfCode.ExtendedDataHandle, a)));
                 rb.Add(new TypedValue((int)DxfCode.ExtendedDataControlString, "}"));
                 rb.Add(new TypedValue((int)DxfCode.ExtendedDataControlString, "{")); //"BLOCK"
                 rb.Add(new TypedValue((int)DxfCode.ExtendedDataAsciiString, "BLOCK"));
@@ -79,7 +79,7 @@ namespace Mechcalc.Utility
                     Block = (Handle)tvs[2].Value; //{ Block
                     Line = (Handle)tvs[3].Value;
                     int i = 4;
-                    for (; tvs[i].TypeCode == (int)DxfCode.ExtendedDataHandle; i++) { PolylieItems.Add((Handle)tvs[i].Value); }
+                    for (; tvs[i].TypeCode == (int)DxfCode.ExtendedDataHandle; i++) { PolylineItems.Add((Handle)tvs[i].Value); }
                     i += 4; //} { BLOCK {
                     for (; tvs[i].TypeCode == (int)DxfCode.ExtendedDataHandle;i++) { BlockItems.Add((Handle)tvs[i].Value); }
                     i += 3; //} DONUT {
@@ -163,11 +163,10 @@ namespace Mechcalc.Utility
         }
         public static Handle? GetLineHandle(DBObject obj)
         {
-            using (var x = obj.GetXDataForApplication("DEFLINE_LINE"))
+            using (var rb = obj.GetXDataForApplication("DEFLINE_LINE"))
             {
-                if (x == null) { return null; }
-                var y = x.AsArray();
-                return (Handle)y[1].Value;
+                if (rb == null) { return null; }
+                return (Handle)rb.AsArray()[1].Value;
             }
         }
     }
