@@ -90,7 +90,7 @@ public sealed unsafe partial class Application
 
     private static int FirePreTranslateMessage(tagMSG* msg)
     {
-        var num = 0;
+        var handled = 0;
         if (m_pPreTranslateMessageEvent != null)
         {
             var lParam = new IntPtr(*(int*)((byte*)msg + 12));
@@ -105,10 +105,10 @@ public sealed unsafe partial class Application
             m.wParam = wParam;
             var e = new PreTranslateMessageEventArgs(m);
             m_pPreTranslateMessageEvent(new Application(), e);
-            num = e.Handled ? 1 : 0;
+            handled = e.Handled ? 1 : 0;
         }
 
-        return num;
+        return handled;
     }
 
     private static void FireCustomizationModeChangeEvent([MarshalAs(UnmanagedType.U1)] bool enterCustomizationMode)
@@ -281,10 +281,10 @@ public sealed unsafe partial class Application
         Form formToShow,
         [MarshalAs(UnmanagedType.U1)] bool persistSizeAndPosition)
     {
-        var owner1 = new Windows.Window((HWND__*)owner.ToPointer(), false);
+        var ownerWindow = new Windows.Window((HWND__*)owner.ToPointer(), false);
         if (persistSizeAndPosition)
             formToShow.FormBorderStyle = FormBorderStyle.FixedDialog;
-        return formToShow.ShowDialog(owner1);
+        return formToShow.ShowDialog(ownerWindow);
     }
 
     /// <summary>
@@ -303,8 +303,7 @@ public sealed unsafe partial class Application
     /// </returns>
     public static DialogResult ShowModalDialog(IntPtr owner, Form formToShow)
     {
-        var owner1 = new Windows.Window((HWND__*)owner.ToPointer(), false);
-        return formToShow.ShowDialog(owner1);
+        return formToShow.ShowDialog(new Windows.Window((HWND__*)owner.ToPointer(), false));
     }
 
     /// <summary>
@@ -480,10 +479,10 @@ public sealed unsafe partial class Application
     {
         if (persistSizeAndPosition)
             formToShow.FormBorderStyle = FormBorderStyle.FixedDialog;
-        IWin32Window owner1 = owner;
+        IWin32Window ownerWindow = owner;
         if (owner == null)
-            owner1 = new Windows.Window((CWnd*)Module1.gcedGetGcadFrame(), false);
-        formToShow.Show(owner1);
+            ownerWindow = new Windows.Window((CWnd*)Module1.gcedGetGcadFrame(), false);
+        formToShow.Show(ownerWindow);
     }
 
     /// <summary>
@@ -516,8 +515,7 @@ public sealed unsafe partial class Application
     /// </param>
     public static void ShowModelessDialog(Form formToShow)
     {
-        IWin32Window owner = new Windows.Window((CWnd*)Module1.gcedGetGcadFrame(), false);
-        formToShow.Show(owner);
+        formToShow.Show(new Windows.Window((CWnd*)Module1.gcedGetGcadFrame(), false));
     }
 
     /// <summary>
@@ -556,8 +554,7 @@ public sealed unsafe partial class Application
     /// </param>
     public static void ShowModelessDialog(IntPtr owner, Form formToShow)
     {
-        IWin32Window owner1 = new Windows.Window((HWND__*)owner.ToPointer(), false);
-        formToShow.Show(owner1);
+        formToShow.Show(new Windows.Window((HWND__*)owner.ToPointer(), false));
     }
 
     /// <summary>
@@ -707,41 +704,33 @@ public sealed unsafe partial class Application
 
     public static Size ToSystemWindowsSize(Drawing.Size point)
     {
-        var num = Windows.Window.GetDeviceIndependentScale(IntPtr.Zero);
-        var width = point.Width;
-        var height = point.Height;
-        var systemPoint = new Point(width / num.X, height / num.Y);
+        var scale = Windows.Window.GetDeviceIndependentScale(IntPtr.Zero);
+        var systemPoint = new Point(point.Width / scale.X, point.Height / scale.Y);
         return new Size(systemPoint.X, systemPoint.Y);
     }
 
     public static Drawing.Size ToSystemDrawingSize(Size point)
     {
         var systemPoint = new Point((int)point.Width, (int)point.Height);
-        var num = Windows.Window.GetDeviceIndependentScale(IntPtr.Zero);
-        var width = (int)(num.X * systemPoint.X);
-        var y = systemPoint.Y;
-        var height = (int)(num.Y * y);
+        var scale = Windows.Window.GetDeviceIndependentScale(IntPtr.Zero);
+        var width = (int)(scale.X * systemPoint.X);
+        var height = (int)(scale.Y * systemPoint.Y);
         return new Drawing.Size(width, height);
     }
 
     public static Point ToSystemWindowsPoint(Drawing.Point point)
     {
-        var num = Windows.Window.GetDeviceIndependentScale(IntPtr.Zero);
-        var x = point.X;
-        var y = point.Y;
-        return new Point(x / num.X, y / num.Y);
+        var scale = Windows.Window.GetDeviceIndependentScale(IntPtr.Zero);
+        return new Point(point.X / scale.X, point.Y / scale.Y);
     }
 
     public static Drawing.Point ToSystemDrawingPoint(Point point)
     {
         var systemPoint = new Point((int)point.X, (int)point.Y);
-        var num = Windows.Window.GetDeviceIndependentScale(IntPtr.Zero);
-        var x = (int)(num.X * systemPoint.X);
-        var y = systemPoint.Y;
-        var num2 = (int)y;
-        y = num.Y * num2;
-        var num3 = (int)y;
-        return new Drawing.Point(x, num3);
+        var scale = Windows.Window.GetDeviceIndependentScale(IntPtr.Zero);
+        var x = (int)(scale.X * systemPoint.X);
+        var y = (int)(scale.Y * systemPoint.Y);
+        return new Drawing.Point(x, y);
     }
 
     /// <summary>
@@ -760,7 +749,7 @@ public sealed unsafe partial class Application
         remove
         {
             m_pLeaveModalEvent = (EventHandler)Delegate.Remove(m_pLeaveModalEvent, value);
-            if (null == (MulticastDelegate)m_pLeaveModalEvent)
+            if (m_pLeaveModalEvent == null)
                 reactorRelease(16384);
         }
     }
@@ -791,7 +780,7 @@ public sealed unsafe partial class Application
         remove
         {
             m_pEnterModalEvent = (EventHandler)Delegate.Remove(m_pEnterModalEvent, value);
-            if (null == (MulticastDelegate)m_pEnterModalEvent)
+            if (m_pEnterModalEvent == null)
                 reactorRelease(8192);
         }
     }
@@ -842,7 +831,7 @@ public sealed unsafe partial class Application
         remove
         {
             m_pIdleEvent = (EventHandler)Delegate.Remove(m_pIdleEvent, value);
-            if (null == (MulticastDelegate)m_pIdleEvent)
+            if (m_pIdleEvent == null)
                 reactorRelease(4096);
         }
     }
@@ -875,7 +864,7 @@ public sealed unsafe partial class Application
         {
             m_pDisplayingCustomizeDialogEvent =
                 (TabbedDialogEventHandler)Delegate.Remove(m_pDisplayingCustomizeDialogEvent, value);
-            if (null == (MulticastDelegate)m_pDisplayingCustomizeDialogEvent)
+            if (m_pDisplayingCustomizeDialogEvent == null)
                 reactorRelease(2048);
         }
     }
@@ -910,7 +899,7 @@ public sealed unsafe partial class Application
         {
             m_pDisplayingDraftingSettingsDialogEvent =
                 (TabbedDialogEventHandler)Delegate.Remove(m_pDisplayingDraftingSettingsDialogEvent, value);
-            if (null == (MulticastDelegate)m_pDisplayingDraftingSettingsDialogEvent)
+            if (m_pDisplayingDraftingSettingsDialogEvent == null)
                 reactorRelease(1024);
         }
     }
@@ -945,7 +934,7 @@ public sealed unsafe partial class Application
         {
             m_pDisplayingOptionDialogEvent =
                 (TabbedDialogEventHandler)Delegate.Remove(m_pDisplayingOptionDialogEvent, value);
-            if (null == (MulticastDelegate)m_pDisplayingOptionDialogEvent)
+            if (m_pDisplayingOptionDialogEvent == null)
                 reactorRelease(512);
         }
     }
@@ -973,7 +962,7 @@ public sealed unsafe partial class Application
         remove
         {
             m_pEndCustomizationModeEvent = (EventHandler)Delegate.Remove(m_pEndCustomizationModeEvent, value);
-            if (null == (MulticastDelegate)m_pEndCustomizationModeEvent)
+            if (m_pEndCustomizationModeEvent == null)
                 reactorRelease(256);
         }
     }
@@ -1001,7 +990,7 @@ public sealed unsafe partial class Application
         remove
         {
             m_pBeginCustomizationModeEvent = (EventHandler)Delegate.Remove(m_pBeginCustomizationModeEvent, value);
-            if (null == (MulticastDelegate)m_pBeginCustomizationModeEvent)
+            if (m_pBeginCustomizationModeEvent == null)
                 reactorRelease(128);
         }
     }
@@ -1031,7 +1020,7 @@ public sealed unsafe partial class Application
         {
             m_pBeginDoubleClickEvent =
                 (BeginDoubleClickEventHandler)Delegate.Remove(m_pBeginDoubleClickEvent, value);
-            if (null == (MulticastDelegate)m_pBeginDoubleClickEvent)
+            if (m_pBeginDoubleClickEvent == null)
                 reactorRelease(64);
         }
     }
@@ -1061,7 +1050,7 @@ public sealed unsafe partial class Application
         {
             m_pSystemVariableChangedEvent =
                 (SystemVariableChangedEventHandler)Delegate.Remove(m_pSystemVariableChangedEvent, value);
-            if (null == (MulticastDelegate)m_pSystemVariableChangedEvent)
+            if (m_pSystemVariableChangedEvent == null)
                 reactorRelease(32);
         }
     }
@@ -1093,7 +1082,7 @@ public sealed unsafe partial class Application
         {
             m_pSystemVariableChangingEvent =
                 (SystemVariableChangingEventHandler)Delegate.Remove(m_pSystemVariableChangingEvent, value);
-            if (null == (MulticastDelegate)m_pSystemVariableChangingEvent)
+            if (m_pSystemVariableChangingEvent == null)
                 reactorRelease(16);
         }
     }
@@ -1123,7 +1112,7 @@ public sealed unsafe partial class Application
         remove
         {
             m_pQuitWillStartEvent = (EventHandler)Delegate.Remove(m_pQuitWillStartEvent, value);
-            if (null == (MulticastDelegate)m_pQuitWillStartEvent)
+            if (m_pQuitWillStartEvent == null)
                 reactorRelease(8);
         }
     }
@@ -1151,7 +1140,7 @@ public sealed unsafe partial class Application
         remove
         {
             m_pQuitAbortedEvent = (EventHandler)Delegate.Remove(m_pQuitAbortedEvent, value);
-            if (null == (MulticastDelegate)m_pQuitAbortedEvent)
+            if (m_pQuitAbortedEvent == null)
                 reactorRelease(4);
         }
     }
@@ -1179,7 +1168,7 @@ public sealed unsafe partial class Application
         remove
         {
             m_pBeginQuitEvent = (BeginQuitEventHandler)Delegate.Remove(m_pBeginQuitEvent, value);
-            if (null == (MulticastDelegate)m_pBeginQuitEvent)
+            if (m_pBeginQuitEvent == null)
                 reactorRelease(2);
         }
     }
@@ -1333,7 +1322,7 @@ public sealed unsafe partial class Application
         remove
         {
             m_pBeginCloseAllEvent = (BeginCloseAllEventHandler)Delegate.Remove(m_pBeginCloseAllEvent, value);
-            if (null == (MulticastDelegate)m_pBeginCloseAllEvent)
+            if (m_pBeginCloseAllEvent == null)
                 reactorRelease(32768);
         }
     }

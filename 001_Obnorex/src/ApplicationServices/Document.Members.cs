@@ -64,12 +64,12 @@ namespace NordaRia.ApplicationServices
 
 		internal void cleanUp()
 		{
-			if (m_editorReactor != null)
+			if (m_documentReactor != null)
 			{
-				Module1.gcapRemoveDocReactor(GetImpObj(), m_editorReactor);
-				System.Runtime.InteropServices.GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)m_editorReactor + 8))).Free();
-				Module1.odrxFree(m_editorReactor);
-				m_editorReactor = null;
+				Module1.gcapRemoveDocReactor(GetImpObj(), m_documentReactor);
+				System.Runtime.InteropServices.GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)m_documentReactor + 8))).Free();
+				Module1.odrxFree(m_documentReactor);
+				m_documentReactor = null;
 			}
 			m_reactorMask = 0;
 		}
@@ -77,11 +77,11 @@ namespace NordaRia.ApplicationServices
 		// 文書のイベントが一つでも登録されている間、ネイティブの文書リアクタ（+8 にこの文書のハンドル）を置く
 		internal void reactorAddRef(long mask)
 		{
-			if (m_editorReactor == null)
+			if (m_documentReactor == null)
 			{
-				m_editorReactor = (CDocumentReactor*)Module1.odrxAlloc(16u);
-				*(int*)((byte*)m_editorReactor + 8) = (int)System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(this, System.Runtime.InteropServices.GCHandleType.Weak));
-				Module1.gcapAddDocReactor(GetImpObj(), m_editorReactor);
+				m_documentReactor = (CDocumentReactor*)Module1.odrxAlloc(16u);
+				*(int*)((byte*)m_documentReactor + 8) = (int)System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(this, System.Runtime.InteropServices.GCHandleType.Weak));
+				Module1.gcapAddDocReactor(GetImpObj(), m_documentReactor);
 			}
 			m_reactorMask |= mask;
 		}

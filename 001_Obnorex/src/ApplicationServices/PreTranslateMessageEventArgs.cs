@@ -6,9 +6,9 @@ namespace NordaRia.ApplicationServices
     {
         private System.Windows.Interop.MSG m_msg;
         private bool m_handled;
-        internal PreTranslateMessageEventArgs(System.Windows.Interop.MSG pMsg)
+        internal PreTranslateMessageEventArgs(System.Windows.Interop.MSG msg)
         {
-            m_msg = pMsg;
+            m_msg = msg;
             m_handled = false;
         }
 

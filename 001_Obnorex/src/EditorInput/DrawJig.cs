@@ -23,24 +23,24 @@ namespace NordaRia.EditorInput
 		protected override unsafe GcMgJig* CreateImpJig()
 		{
 			GcMgDrawJig* ptr = (GcMgDrawJig*)Module1.odrxAlloc(16u);
-			bool flag = false;
+			bool constructed = false;
 			GcMgDrawJig* result;
 			try
 			{
 				if (ptr != null)
 				{
 					result = Module1.crn(ptr, this);
-					flag = true;
+					constructed = true;
 				}
 				else
 				{
 					result = null;
-					flag = true;
+					constructed = true;
 				}
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					Module1.___CxxCallUnwindDelDtor((delegate*<void*, void>)(&Module1.cbg), ptr);
 				}

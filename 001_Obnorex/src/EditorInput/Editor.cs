@@ -802,11 +802,7 @@ namespace NordaRia.EditorInput
 
     public unsafe NordaRia.DatabaseServices.ViewTableRecord GetCurrentView()
     {
-      IntPtr viewPtr;
-      GcDbViewTableRecord* view;
-      view = Interop.gcedGetCurrentView();
-      viewPtr = (IntPtr)view;
-      return (NordaRia.DatabaseServices.ViewTableRecord)NordaRia.Runtime.DisposableWrapper.Create(typeof(NordaRia.DatabaseServices.ViewTableRecord), viewPtr, true);
+      return (NordaRia.DatabaseServices.ViewTableRecord)NordaRia.Runtime.DisposableWrapper.Create(typeof(NordaRia.DatabaseServices.ViewTableRecord), (IntPtr)Interop.gcedGetCurrentView(), true);
     }
 
     public void Regen()
@@ -1000,7 +996,7 @@ namespace NordaRia.EditorInput
 
     public PromptEntityResult GetEntity(PromptEntityOptions options)
     {
-      return (PromptEntityResult)((PromptEntityOptions)options).DoIt();
+      return (PromptEntityResult)options.DoIt();
     }
     public PromptEntityResult GetEntity(string message)
     {
@@ -1011,7 +1007,7 @@ namespace NordaRia.EditorInput
 
     public PromptNestedEntityResult GetNestedEntity(PromptNestedEntityOptions options)
     {
-      return (PromptNestedEntityResult)((PromptNestedEntityOptions)options).DoIt();
+      return (PromptNestedEntityResult)options.DoIt();
     }
     public PromptNestedEntityResult GetNestedEntity(string message)
     {
@@ -1078,7 +1074,7 @@ namespace NordaRia.EditorInput
 
     public unsafe void ApplyCurDwgLayerTableChanges()
     {
-      NordaRia.Runtime.Interop.Check((int)Interop.applyCurDwgLayerTableChanges());
+      NordaRia.Runtime.Interop.Check(Interop.applyCurDwgLayerTableChanges());
     }
 
 

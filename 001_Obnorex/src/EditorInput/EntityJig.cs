@@ -34,24 +34,24 @@ namespace NordaRia.EditorInput
 		protected override unsafe GcMgJig* CreateImpJig()
 		{
 			GcMgEntityJig* ptr = (GcMgEntityJig*)Module1.odrxAlloc(16u);
-			bool flag = false;
+			bool constructed = false;
 			GcMgEntityJig* result;
 			try
 			{
 				if (ptr != null)
 				{
 					result = Module1.crs(ptr, this, mEntity);
-					flag = true;
+					constructed = true;
 				}
 				else
 				{
 					result = null;
-					flag = true;
+					constructed = true;
 				}
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					Module1.___CxxCallUnwindDelDtor((delegate*<void*, void>)(&Module1.cbg), ptr);
 				}

@@ -38,8 +38,7 @@ namespace NordaRia.EditorInput
 		// 角度はコマンドラインの getangle で聞く（ラジアンで返る）
 		internal override PromptResult DoIt()
 		{
-			int flags = AllowNoneWorker ? 0 : Module1.RSG_NONULL;
-			Module1.gcedInitGet(flags, GlobalKeywords());
+			Module1.gcedInitGet(AllowNoneWorker ? 0 : Module1.RSG_NONULL, GlobalKeywords());
 			double angle;
 			int rc = Module1.gcedGetAngle(mbUseBasePoint, mBasePoint, PromptText(), out angle);
 			string keyword;

@@ -13,8 +13,7 @@ namespace NordaRia.EditorInput
 		{
 			if(pointIn != null)
 			{
-				Point3d point = new Point3d(pointIn->x, pointIn->y, pointIn->z);
-				mBasePoint = point;
+				mBasePoint = new Point3d(pointIn->x, pointIn->y, pointIn->z);
 			}
 		}
 		

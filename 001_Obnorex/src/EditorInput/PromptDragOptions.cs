@@ -91,7 +91,7 @@ namespace NordaRia.EditorInput
 			double[] array = new double[nlen];
 			for (int i = 0; i < nlen; )
 			{
-				array[i] = *(piter + (long)i * 8L / 8);
+				array[i] = piter[i];
 				i++;
 			}
 			return array;
@@ -106,7 +106,7 @@ namespace NordaRia.EditorInput
 			}
 			for (int i = 0; i < nlen; )
 			{
-				*(piter + (long)i * 8L / 8) = dary[i];
+				piter[i] = dary[i];
 				i++;
 			}
 			return true;

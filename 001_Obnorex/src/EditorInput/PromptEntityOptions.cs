@@ -48,11 +48,11 @@ namespace NordaRia.EditorInput
 		public void RemoveAllowedClass(Type type)
 		{
 			RXClass toMatch = RXObject.GetClass(type);
-			for (int num = mAllowedClasses.Count - 1; num >= 0; num += -1)
+			for (int i = mAllowedClasses.Count - 1; i >= 0; i--)
 			{
-				if (((AllowedClass)mAllowedClasses[num]).ClassToMatch.DxfName == toMatch.DxfName)
+				if (((AllowedClass)mAllowedClasses[i]).ClassToMatch.DxfName == toMatch.DxfName)
 				{
-					mAllowedClasses.RemoveAt(num);
+					mAllowedClasses.RemoveAt(i);
 				}
 			}
 		}

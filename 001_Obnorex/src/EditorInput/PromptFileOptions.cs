@@ -29,11 +29,11 @@ namespace NordaRia.EditorInput
 			{
 				if (value)
 				{
-					this.mnFlags |= 131072;
+					this.mnFlags |= (int)PromptFileFlags.AllowUrls;
 				}
 				else
 				{
-					this.mnFlags &= -131073;
+					this.mnFlags &= ~(int)PromptFileFlags.AllowUrls;
 				}
 			}
 		}
@@ -51,11 +51,11 @@ namespace NordaRia.EditorInput
 			{
 				if (value)
 				{
-					this.mnFlags |= 1;
+					this.mnFlags |= (int)PromptFileFlags.PreferCommandLine;
 				}
 				else
 				{
-					this.mnFlags &= -2;
+					this.mnFlags &= ~(int)PromptFileFlags.PreferCommandLine;
 				}
 			}
 		}
@@ -133,7 +133,7 @@ namespace NordaRia.EditorInput
 		protected PromptFileOptions(string message)
 		{
 			this.mMessage = message;
-			this.mnFlags |= 131072;
+			this.mnFlags |= (int)PromptFileFlags.AllowUrls;
 		}
 
 		protected bool ShowReadOnlyCore

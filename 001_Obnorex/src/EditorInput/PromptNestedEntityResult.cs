@@ -31,16 +31,14 @@ namespace NordaRia.EditorInput
 		internal unsafe PromptNestedEntityResult(int retcode, string stringResult, int* name, double* pt, f.fw* xform, resbuf* containers)
 			: base((PromptStatus)retcode, stringResult, new ObjectId(new IntPtr(*name)), new Point3d(pt[0], pt[1], pt[2]))
 		{
-			Matrix3d matrix = EditorUtilities.GdsMatrixToMgd(xform);
-			mMat = matrix;
+			mMat = EditorUtilities.GdsMatrixToMgd(xform);
 			InitContainers(containers);
 		}
 
 		internal unsafe PromptNestedEntityResult(Oda.PromptStatus returnStatus, OdDbObjectId* entPicked, OdGePoint3d* pickPoint, OdGeMatrix3d* xform, resbuf* referenceStack, char* pKeyword)
 			: base(returnStatus, entPicked, pickPoint, pKeyword)
 		{
-			Matrix3d matrix = EditorUtilities.GeMatrixToMgd(xform);
-			mMat = matrix;
+			mMat = EditorUtilities.GeMatrixToMgd(xform);
 			InitContainers(referenceStack);
 		}
 	}

@@ -6,8 +6,8 @@ namespace NordaRia.EditorInput
 	{
 		public PromptOpenFileOptions(string message) : base(message)
 		{
-			base.Flags |= 65536;
-			base.Flags |= 4;
+			base.Flags |= (int)PromptFileFlags.OpenFile;
+			base.Flags |= (int)PromptFileFlags.TransferRemoteFiles;
 		}
 		
 		public bool TransferRemoteFiles
@@ -23,11 +23,11 @@ namespace NordaRia.EditorInput
 			{
 				if (value)
 				{
-					base.Flags |= 4;
+					base.Flags |= (int)PromptFileFlags.TransferRemoteFiles;
 				}
 				else
 				{
-					base.Flags &= -5;
+					base.Flags &= ~(int)PromptFileFlags.TransferRemoteFiles;
 				}
 			}
 		}
@@ -45,11 +45,11 @@ namespace NordaRia.EditorInput
 			{
 				if (value)
 				{
-					base.Flags |= 8;
+					base.Flags |= (int)PromptFileFlags.SearchPathW;
 				}
 				else
 				{
-					base.Flags &= -9;
+					base.Flags &= ~(int)PromptFileFlags.SearchPathW;
 				}
 			}
 		}

@@ -213,7 +213,7 @@ namespace NordaRia.EditorInput
     internal unsafe PromptEditorOptions(char* promptString, int initGetFlags, char* pKeywords)
       : base(promptString, pKeywords)
     {
-      mbAllowNone = (initGetFlags & 1) == 0;
+      mbAllowNone = (initGetFlags & Module1.RSG_NONULL) == 0;
       mbLimitsChecked = (initGetFlags & 8) == 0;
       mbUseDashedLine = (initGetFlags & 0x20) != 0;
       mbAllowArbitraryInput = (initGetFlags & 0x80) != 0;
@@ -292,8 +292,8 @@ namespace NordaRia.EditorInput
     internal unsafe PromptNumericalOptions(char* promptString, int initGetFlags, char* pKeywords)
       : base(promptString, initGetFlags, pKeywords)
     {
-      mbAllowZero = (initGetFlags & 2) == 0;
-      mbAllowNegative = (initGetFlags & 4) == 0;
+      mbAllowZero = (initGetFlags & Module1.RSG_NOZERO) == 0;
+      mbAllowNegative = (initGetFlags & Module1.RSG_NONEG) == 0;
     }
 
     public bool AllowZero

@@ -9,14 +9,12 @@ namespace NordaRia.EditorInput
 
 		internal unsafe PromptPointResult(int retcode, string stringResult, double* pt) : base(retcode, stringResult)
 		{
-			Point3d point = new Point3d(*pt, pt[1], pt[2]);
-			this.mValue = point;
+			this.mValue = new Point3d(*pt, pt[1], pt[2]);
 		}
 
 		internal unsafe PromptPointResult(Oda.PromptStatus retcode, OdGePoint3d* pt, char* stringResult) : base(retcode, stringResult)
 		{
-			Point3d point = new Point3d(pt->x, pt->y, pt->z);
-			this.mValue = point;
+			this.mValue = new Point3d(pt->x, pt->y, pt->z);
 		}
 
 		// the keyword's 32-bit char* comes as an int

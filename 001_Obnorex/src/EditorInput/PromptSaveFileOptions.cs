@@ -6,7 +6,7 @@ namespace NordaRia.EditorInput
 	{
 		public PromptSaveFileOptions(string message) : base(message)
 		{
-			base.Flags |= 64;
+			base.Flags |= (int)PromptFileFlags.DeriveInitialFilenameFromDrawingName;
 		}
 		
 		public bool DisplaySaveOptionsMenuItem
@@ -22,11 +22,11 @@ namespace NordaRia.EditorInput
 			{
 				if (value)
 				{
-					base.Flags |= 16;
+					base.Flags |= (int)PromptFileFlags.DisplaySaveOptionsMenuItem;
 				}
 				else
 				{
-					base.Flags &= -17;
+					base.Flags &= ~(int)PromptFileFlags.DisplaySaveOptionsMenuItem;
 				}
 			}
 		}
@@ -44,11 +44,11 @@ namespace NordaRia.EditorInput
 			{
 				if (value)
 				{
-					base.Flags |= 32;
+					base.Flags |= (int)PromptFileFlags.ForceOverwriteWarningForScriptsAndLisp;
 				}
 				else
 				{
-					base.Flags &= -33;
+					base.Flags &= ~(int)PromptFileFlags.ForceOverwriteWarningForScriptsAndLisp;
 				}
 			}
 		}
@@ -66,11 +66,11 @@ namespace NordaRia.EditorInput
 			{
 				if (value)
 				{
-					base.Flags |= 64;
+					base.Flags |= (int)PromptFileFlags.DeriveInitialFilenameFromDrawingName;
 				}
 				else
 				{
-					base.Flags &= -65;
+					base.Flags &= ~(int)PromptFileFlags.DeriveInitialFilenameFromDrawingName;
 				}
 			}
 		}

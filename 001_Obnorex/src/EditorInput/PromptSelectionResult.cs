@@ -14,8 +14,7 @@ namespace NordaRia.EditorInput
 
 		public sealed override string ToString(System.IFormatProvider provider)
 		{
-			SelectionSet selSet = mValue;
-			return string.Format("(({0},),{1})", Status, selSet);
+			return string.Format("(({0},),{1})", Status, mValue);
 		}
 
 		public SelectionSet Value

@@ -3,5 +3,5 @@ using System.Runtime.InteropServices;
 namespace NordaRia.EditorInput
 {
 	[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-	internal unsafe delegate resbuf* SSSetCallback(char* A_0);
+	internal unsafe delegate resbuf* SSSetCallback(char* input);
 }

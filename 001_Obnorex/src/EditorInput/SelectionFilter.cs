@@ -10,8 +10,7 @@ namespace NordaRia.EditorInput
 
 		internal unsafe SelectionFilter(resbuf* buf)
 		{
-			IntPtr resBuf = new IntPtr(buf);
-			mValue = Marshaler.GdsResbufToTypedValues(resBuf);
+			mValue = Marshaler.GdsResbufToTypedValues(new IntPtr(buf));
 		}
 
 		public SelectionFilter(TypedValue[] value)

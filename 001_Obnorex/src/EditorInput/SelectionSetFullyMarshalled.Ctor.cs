@@ -7,16 +7,16 @@ namespace NordaRia.EditorInput
 	{
 		internal SelectionSetFullyMarshalled(ObjectId[] ids)
 		{
-			m_imp = new ArrayList();
+			mObjects = new ArrayList();
 			foreach (ObjectId id in ids)
 			{
-				m_imp.Add(new SelectedObject(id, SelectionMethod.NonGraphical, 0));
+				mObjects.Add(new SelectedObject(id, SelectionMethod.NonGraphical, 0));
 			}
 		}
 
 		internal SelectionSetFullyMarshalled(SelectedObject[] selected)
 		{
-			m_imp = new ArrayList(selected);
+			mObjects = new ArrayList(selected);
 		}
 	}
 }

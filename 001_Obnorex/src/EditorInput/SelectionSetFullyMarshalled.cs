@@ -5,11 +5,11 @@ namespace NordaRia.EditorInput
 {
 	internal sealed partial class SelectionSetFullyMarshalled : SelectionSet
 	{
-		private ArrayList m_imp;
+		private ArrayList mObjects;
 
 		public sealed override IEnumerator GetEnumerator()
 		{
-			return m_imp.GetEnumerator();
+			return mObjects.GetEnumerator();
 		}
 
 		public sealed override ObjectId[] GetObjectIds()
@@ -17,15 +17,13 @@ namespace NordaRia.EditorInput
 			ObjectId[] array = new ObjectId[Count];
 			for (int i = 0; i < Count; i++)
 			{
-				ObjectId objectId = ((SelectedObject)m_imp[i]).ObjectId;
-				ref ObjectId reference = ref array[i];
-				reference = objectId;
+				array[i] = ((SelectedObject)mObjects[i]).ObjectId;
 			}
 			return array;
 		}
 
-		public override SelectedObject this[int index] => (SelectedObject)m_imp[index];
+		public override SelectedObject this[int index] => (SelectedObject)mObjects[index];
 
-		public sealed override int Count => m_imp.Count;
+		public sealed override int Count => mObjects.Count;
 	}
 }

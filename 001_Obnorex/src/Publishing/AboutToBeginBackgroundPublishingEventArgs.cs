@@ -14,8 +14,8 @@ namespace NordaRia.Publishing
         internal unsafe AboutToBeginBackgroundPublishingEventArgs()
         {
             m_dsddata = null;
-            m_jobwillpublishinbackground = (Boolean)false;
-            m_pPublishBeforeJobInfo = (IntPtr)(int)0;
+            m_jobwillpublishinbackground = false;
+            m_pPublishBeforeJobInfo = IntPtr.Zero;
         }
 
         internal AboutToBeginBackgroundPublishingEventArgs(DsdData dsddata, IntPtr publishBeforeJobInfo, Boolean jobwillpublishinbackground)

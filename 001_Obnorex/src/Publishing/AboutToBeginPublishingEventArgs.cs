@@ -15,8 +15,8 @@ namespace NordaRia.Publishing
         {
             m_dsddata = null;
             m_plotlogger = null;
-            m_jobwillpublishinbackground = (Boolean)false;
-            m_pPublishBeginJobInfo = (IntPtr)(int)0;
+            m_jobwillpublishinbackground = false;
+            m_pPublishBeginJobInfo = IntPtr.Zero;
         }
 
         internal AboutToBeginPublishingEventArgs(DsdData dsddata, IntPtr publishBeginJobInfo, PlotLogger plotlogger, Boolean jobwillpublishinbackground)

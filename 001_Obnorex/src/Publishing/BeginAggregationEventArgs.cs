@@ -16,7 +16,7 @@ namespace NordaRia.Publishing
             m_dwfpassword = null;
             m_dwffilename = null;
             m_plotlogger = null;
-            m_pPublishAggregationInfo = (IntPtr)(int)0;
+            m_pPublishAggregationInfo = IntPtr.Zero;
         }
 
         internal BeginAggregationEventArgs(IntPtr publishAggregationInfo, string dwfpassword, string dwffilename,

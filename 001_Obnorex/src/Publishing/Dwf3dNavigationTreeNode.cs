@@ -8,7 +8,7 @@ namespace NordaRia.Publishing
     {
         internal unsafe Gc3dDwfNavTreeNode* GetImpObj()
         {
-            return (Gc3dDwfNavTreeNode*)((System.IntPtr)this.UnmanagedObject).ToPointer();
+            return (Gc3dDwfNavTreeNode*)UnmanagedObject.ToPointer();
         }
         internal Dwf3dNavigationTreeNode(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)

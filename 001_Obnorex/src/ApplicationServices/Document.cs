@@ -26,7 +26,7 @@ namespace NordaRia.ApplicationServices
 		GraphicsSystem.Manager m_gsManager = null;
 		Hashtable m_userData = null;
 
-		unsafe internal CDocumentReactor* m_editorReactor;
+		unsafe internal CDocumentReactor* m_documentReactor;
 
 		internal unsafe GcApDocument* GetImpObj()
 		{
@@ -227,7 +227,7 @@ namespace NordaRia.ApplicationServices
 		{
 			if(null != doc)
 			{
-				Document appDoc = (Document) Application.DocumentManager.LookupDocument(doc);
+				Document appDoc = Application.DocumentManager.LookupDocument(doc);
 				if(appDoc==null)
 				{
 					appDoc = new Document(doc);
@@ -241,8 +241,7 @@ namespace NordaRia.ApplicationServices
 
 		public unsafe static Document FromAcadDocument(object acadDocument)
 		{
-			IUnknown* p = (IUnknown *) Marshal.GetIUnknownForObject(acadDocument).ToPointer();
-			return FromAcadDocumentWorker(p);
+			return FromAcadDocumentWorker((IUnknown *) Marshal.GetIUnknownForObject(acadDocument).ToPointer());
 		}	
 
 		/// <summary>
@@ -632,8 +631,7 @@ namespace NordaRia.ApplicationServices
 			{
 				if(m_gsManager == null)
 				{
-					IntPtr value = (IntPtr)Module1.gcgsGetGsManager(0);
-					m_gsManager = new GraphicsSystem.Manager(value);
+					m_gsManager = new GraphicsSystem.Manager(Module1.gcgsGetGsManager(0));
 				}
 
 				return m_gsManager;
