@@ -4,24 +4,23 @@ namespace NordaRia.PlottingServices
   {
     internal unsafe GcPlDSDData* GetImpObj()
     {
-      System.IntPtr a = UnmanagedObject;
-      return (GcPlDSDData*)a.ToPointer();
+      return (GcPlDSDData*)UnmanagedObject.ToPointer();
     }
 
     internal unsafe DsdData(System.IntPtr unmanagedPointer, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool autoDelete) : base(unmanagedPointer, autoDelete)
     {
-      bool flag = false;
+      bool success = false;
       try
       {
-        if ((void*)unmanagedPointer.ToPointer() == null)
+        if (unmanagedPointer.ToPointer() == null)
         {
           throw new System.ArgumentNullException();
         }
-        flag = true;
+        success = true;
       }
       finally
       {
-        if (!flag)
+        if (!success)
         {
           base.Dispose(true);
         }

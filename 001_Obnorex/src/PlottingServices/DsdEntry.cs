@@ -9,24 +9,23 @@ namespace NordaRia.PlottingServices
     {
         internal unsafe GcPlDSDEntry* GetImpObj()
         {
-            var imp = UnmanagedObject;
-            return (GcPlDSDEntry*)((void*)imp);
+            return (GcPlDSDEntry*)UnmanagedObject.ToPointer();
         }
 
         internal unsafe DsdEntry(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete) : base(unmanagedPointer, autoDelete)
         {
-            var typeFlag = false;
+            var success = false;
             try
             {
                 if (unmanagedPointer.ToPointer() == null)
                 {
                     throw new ArgumentNullException();
                 }
-                typeFlag = true;
+                success = true;
             }
             finally
             {
-                if (!typeFlag)
+                if (!success)
                 {
                     Dispose(true);
                 }

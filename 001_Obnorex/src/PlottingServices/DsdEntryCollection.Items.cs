@@ -9,8 +9,8 @@ namespace NordaRia.PlottingServices
     {
       get
       {
-        fp* h = GetImpObj();
-        return *(int*)(*(int*)h - 16 + 12);
+        fp* array = GetImpObj();
+        return *(int*)(*(int*)array - 16 + 12);
       }
     }
 
@@ -25,8 +25,8 @@ namespace NordaRia.PlottingServices
         {
           throw new System.ArgumentOutOfRangeException("index");
         }
-        fp* h = GetImpObj();
-        GcPlDSDEntry* entry = (GcPlDSDEntry*)(index * 8 + *(int*)h);
+        fp* array = GetImpObj();
+        GcPlDSDEntry* entry = (GcPlDSDEntry*)(index * 8 + *(int*)array);
         return new DsdEntry(new System.IntPtr(entry), false);
       }
     }

@@ -6,26 +6,25 @@ namespace NordaRia.PlottingServices
   {
     internal unsafe fp* GetImpObj()
     {
-      System.IntPtr a = UnmanagedObject;
-      return (fp*)a.ToPointer();
+      return (fp*)UnmanagedObject.ToPointer();
     }
     internal unsafe DsdEntryCollection(
     System.IntPtr unmanagedPointer,
     [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool autoDelete) :
     base(unmanagedPointer, autoDelete)
     {
-      bool flag = false;
+      bool success = false;
       try
       {
-        if ((void*)unmanagedPointer.ToPointer() == null)
+        if (unmanagedPointer.ToPointer() == null)
         {
           throw new System.ArgumentNullException();
         }
-        flag = true;
+        success = true;
       }
       finally
       {
-        if (!flag)
+        if (!success)
         {
           base.Dispose(true);
         }
@@ -47,20 +46,20 @@ namespace NordaRia.PlottingServices
     protected sealed override unsafe void DeleteUnmanagedObject()
     {
       Clear();
-      fp* h = GetImpObj();
-      if (h != null)
+      fp* array = GetImpObj();
+      if (array != null)
       {
-        NordaRia.GcRuntime.Release(*(int*)h - 16);
-        NordaRia.GcRuntime.Delete((void*)h, 4u);
+        NordaRia.GcRuntime.Release(*(int*)array - 16);
+        NordaRia.GcRuntime.Delete(array, 4u);
       }
     }
     public System.Collections.IEnumerator GetEnumerator() => new DsdEntryCollectionEnumerator(this);
 
     public unsafe void Clear()
     {
-      fp* h = GetImpObj();
-      GcPlDSDEntry* a = NordaRia.GcRuntime.Begin(h);
-      NordaRia.GcRuntime.Erase(h, NordaRia.GcRuntime.End(h), a);
+      fp* array = GetImpObj();
+      GcPlDSDEntry* begin = NordaRia.GcRuntime.Begin(array);
+      NordaRia.GcRuntime.Erase(array, NordaRia.GcRuntime.End(array), begin);
     }
   }
 }

@@ -25,38 +25,34 @@ namespace NordaRia.PlottingServices
             {
                 return false;
             }
-            var tolerance = Tolerance.Global;
-            return IsEqualTo((MediaBounds)obj, tolerance);
+            return IsEqualTo((MediaBounds)obj, Tolerance.Global);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public bool IsEqualTo(MediaBounds a, Tolerance tolerance)
         {
-            bool a2 = m_pageSize.IsEqualTo(a.m_pageSize, tolerance);
-            bool b = m_lowerLeftPrintableArea.IsEqualTo(a.m_lowerLeftPrintableArea, tolerance);
-            bool b2 = m_upperRightPrintableArea.IsEqualTo(a.m_upperRightPrintableArea, tolerance);
-            return a2 && b && b2;
+            bool pageSizeEqual = m_pageSize.IsEqualTo(a.m_pageSize, tolerance);
+            bool lowerLeftEqual = m_lowerLeftPrintableArea.IsEqualTo(a.m_lowerLeftPrintableArea, tolerance);
+            bool upperRightEqual = m_upperRightPrintableArea.IsEqualTo(a.m_upperRightPrintableArea, tolerance);
+            return pageSizeEqual && lowerLeftEqual && upperRightEqual;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public bool IsEqualTo(MediaBounds a)
         {
-            var tolerance = Tolerance.Global;
-            return IsEqualTo(a, tolerance);
+            return IsEqualTo(a, Tolerance.Global);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator !=(MediaBounds a, MediaBounds b)
         {
-            var tolerance = Tolerance.Global;
-            return !a.IsEqualTo(b, tolerance);
+            return !a.IsEqualTo(b, Tolerance.Global);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator ==(MediaBounds a, MediaBounds b)
         {
-            var tolerance = Tolerance.Global;
-            return a.IsEqualTo(b, tolerance);
+            return a.IsEqualTo(b, Tolerance.Global);
         }
         public Point2d UpperRightPrintableArea
         {

@@ -8,24 +8,23 @@ namespace NordaRia.PlottingServices
     {
         internal unsafe GcPlPlotConfig* GetImpObj()
         {
-            var imp = UnmanagedObject;
-            return (GcPlPlotConfig*)((void*)imp);
+            return (GcPlPlotConfig*)UnmanagedObject.ToPointer();
         }
 
         internal unsafe PlotConfig(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete) : base(unmanagedPointer, autoDelete)
         {
-            var typeFlag = false;
+            var success = false;
             try
             {
                 if (unmanagedPointer.ToPointer() == null)
                 {
                     throw new ArgumentNullException();
                 }
-                typeFlag = true;
+                success = true;
             }
             finally
             {
-                if (!typeFlag)
+                if (!success)
                 {
                     Dispose(true);
                 }

@@ -55,7 +55,7 @@ namespace NordaRia.PlottingServices
         [return: MarshalAs(UnmanagedType.U1)]
         internal bool get_IsSynchronized()
         {
-            return (Boolean)(0 != 0);
+            return false;
         }
 
         /// <summary>

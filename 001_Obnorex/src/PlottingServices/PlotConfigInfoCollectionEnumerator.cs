@@ -23,7 +23,7 @@ namespace NordaRia.PlottingServices
             }
 
             m_col = collection;
-            m_i = (int)-1;
+            m_i = -1;
         }
 
         /// <summary>Moves the enumerator to the next element of the collection.</summary>
@@ -32,13 +32,13 @@ namespace NordaRia.PlottingServices
         public virtual Boolean MoveNext()
         {
             m_i++;
-            return (Boolean)((m_col.Count > m_i));
+            return m_col.Count > m_i;
         }
 
         /// <summary>Sets the enumerator to its initial position, which is before the first entry in the collection.</summary>
         public virtual void Reset()
         {
-            m_i = (int)-1;
+            m_i = -1;
         }
 
         /// <summary>Gets the current element in the collection.</summary>

@@ -23,7 +23,7 @@ namespace NordaRia.PlottingServices
         public unsafe PlotReactorManager()
         {
             m_nHandlers = 0;
-            m_pPlotReactor = (CPlotReactor*)0;
+            m_pPlotReactor = null;
         }
 
         /// <summary>

@@ -46,8 +46,7 @@ namespace NordaRia.Windows
             }
             set
             {
-                var size = new Drawing.Size(16, 16);
-                if (value.Size != size)
+                if (value.Size != new Drawing.Size(16, 16))
                 {
                     throw new ArgumentException("Icons must be 16x16 pixel in size.");
                 }

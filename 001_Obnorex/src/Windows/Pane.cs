@@ -12,8 +12,7 @@ namespace NordaRia.Windows
         }
         internal unsafe GcPane* GetImpObj2()
         {
-            var imp = UnmanagedObject;
-            return (GcPane*)((void*)imp);
+            return (GcPane*)UnmanagedObject.ToPointer();
         }
         protected Pane(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete) : base(unmanagedPointer, autoDelete)
         {

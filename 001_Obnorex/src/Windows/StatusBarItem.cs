@@ -14,8 +14,7 @@ namespace NordaRia.Windows
         }
         internal unsafe GcStatusBarItem* GetImpObj()
         {
-            var imp = UnmanagedObject;
-            return (GcStatusBarItem*)((void*)imp);
+            return (GcStatusBarItem*)UnmanagedObject.ToPointer();
         }
         internal void FireMouseDown(StatusBarMouseDownEventArgs e)
         {

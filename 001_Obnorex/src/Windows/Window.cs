@@ -56,8 +56,7 @@ namespace NordaRia.Windows
         }
         internal virtual unsafe CWnd* GetWnd()
         {
-            var imp = UnmanagedObject;
-            return (CWnd*)((void*)imp);
+            return (CWnd*)UnmanagedObject.ToPointer();
         }
         protected override void DeleteUnmanagedObject()
         {
@@ -75,29 +74,25 @@ namespace NordaRia.Windows
         {
             get
             {
-                CWnd* hWnd = GetWnd();
+                CWnd* wnd = GetWnd();
                 HICON__* hIcon = default(HICON__*);
-                if (hWnd != null)
+                if (wnd != null)
                 {
-                    var lmhIcon = (HICON__*)Module1.SendMessageW(((CWnd*)hWnd)->m_pHWnd, WmGetIcon, IconSmall, 0);
-                    hIcon = lmhIcon;
+                    hIcon = (HICON__*)Module1.SendMessageW(wnd->m_pHWnd, WmGetIcon, IconSmall, 0);
                     if (hIcon == null)
                     {
-                        var lmhIcon2 = (HICON__*)Module1.SendMessageW(((CWnd*)hWnd)->m_pHWnd, WmGetIcon, IconBig, 0);
-                        hIcon = lmhIcon2;
+                        hIcon = (HICON__*)Module1.SendMessageW(wnd->m_pHWnd, WmGetIcon, IconBig, 0);
                         if (hIcon == null)
                         {
                             return null;
                         }
                     }
                 }
-                var __hIcon = (IntPtr)hIcon;
-                return hIcon == null ? null : System.Drawing.Icon.FromHandle(__hIcon);
+                return hIcon == null ? null : System.Drawing.Icon.FromHandle((IntPtr)hIcon);
             }
             set
             {
-                var lphIcon = value.Handle;
-                var icon = (HICON__*)lphIcon.ToPointer();
+                var icon = (HICON__*)value.Handle.ToPointer();
                 Module1.SendMessageW(GetWnd()->m_pHWnd, WmSetIcon, IconSmall, icon);
             }
         }
@@ -196,8 +191,7 @@ namespace NordaRia.Windows
             get
             {
                 CWnd* pWnd = GetWnd();
-                var __hWnd = (pWnd != null) ? new IntPtr(pWnd->m_pHWnd) : IntPtr.Zero;
-                return __hWnd;
+                return (pWnd != null) ? new IntPtr(pWnd->m_pHWnd) : IntPtr.Zero;
             }
         }
     }
