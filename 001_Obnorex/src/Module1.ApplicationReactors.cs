@@ -9,24 +9,24 @@ using NordaRia.Windows;
 
 internal partial class Module1
 {
-	internal static unsafe CApplicationReactorImpl* DetachApplicationReactor(bc* self)
+	internal static unsafe CApplicationReactorImpl* DetachApplicationReactor(CApplicationReactorImplPtr* self)
 	{
 		CApplicationReactorImpl* result = (CApplicationReactorImpl*)(*(int*)self);
 		*(int*)self = 0;
 		return result;
 	}
 
-	internal static unsafe int ApplicationReactorRefCount(bd* self)
+	internal static unsafe int ApplicationReactorRefCount(CApplicationReactorRxImpl* self)
 	{
-		return ely((OdRefCounter*)((byte*)self + 24));
+		return RefCounterValue((OdRefCounter*)((byte*)self + 24));
 	}
 
-	internal static unsafe void AddRefApplicationReactor(bd* self)
+	internal static unsafe void AddRefApplicationReactor(CApplicationReactorRxImpl* self)
 	{
-		elw((OdRefCounter*)((byte*)self + 24));
+		IncrementRefCounter((OdRefCounter*)((byte*)self + 24));
 	}
 
-	internal static unsafe ba* AssignApplicationHandle(ba* self, ba* other)
+	internal static unsafe ApplicationRoot* AssignApplicationHandle(ApplicationRoot* self, ApplicationRoot* other)
 	{
 		Application value = GetApplication(other);
 		IntPtr intPtr = new IntPtr(*(int*)self);
@@ -37,7 +37,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void FreeApplicationHandle(ba* self)
+	internal static unsafe void FreeApplicationHandle(ApplicationRoot* self)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)self);
 		GCHandle handle = (GCHandle)intPtr;
@@ -46,7 +46,7 @@ internal partial class Module1
 	}
 
 	[SpecialName]
-	internal static unsafe ba* InitApplicationHandle(ba* self, ba* other)
+	internal static unsafe ApplicationRoot* InitApplicationHandle(ApplicationRoot* self, ApplicationRoot* other)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)other);
 		GCHandle handle = (GCHandle)intPtr;
@@ -55,7 +55,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe ba* InitApplicationHandle(ba* self, Application target)
+	internal static unsafe ApplicationRoot* InitApplicationHandle(ApplicationRoot* self, Application target)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(target);
 		*(int*)self = (int)((void*)intPtr);
@@ -64,7 +64,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void FreeDropTargetHandle(bb* self)
+	internal static unsafe void FreeDropTargetHandle(DropTargetGcRoot* self)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)self);
 		GCHandle handle = (GCHandle)intPtr;
@@ -73,7 +73,7 @@ internal partial class Module1
 	}
 
 	[SpecialName]
-	internal static unsafe bb* InitDropTargetHandle(bb* self, bb* other)
+	internal static unsafe DropTargetGcRoot* InitDropTargetHandle(DropTargetGcRoot* self, DropTargetGcRoot* other)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)other);
 		GCHandle handle = (GCHandle)intPtr;
@@ -82,7 +82,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe bb* InitDropTargetHandle(bb* self, DropTarget target)
+	internal static unsafe DropTargetGcRoot* InitDropTargetHandle(DropTargetGcRoot* self, DropTarget target)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(target);
 		*(int*)self = (int)((void*)intPtr);
@@ -90,7 +90,7 @@ internal partial class Module1
 	}
 
 	[SpecialName]
-	internal static unsafe bi* CopyGcHandle(bi* self, bi* other)
+	internal static unsafe ContextMenuExtensionRoot* CopyGcHandle(ContextMenuExtensionRoot* self, ContextMenuExtensionRoot* other)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)other);
 		GCHandle handle = (GCHandle)intPtr;
@@ -99,14 +99,14 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe IGcadMenuBar* DetachMenuBar(bj* self)
+	internal static unsafe IGcadMenuBar* DetachMenuBar(IGcadMenuBarPtr* self)
 	{
 		IGcadMenuBar* result = (IGcadMenuBar*)(*(int*)self);
 		*(int*)self = 0;
 		return result;
 	}
 
-	internal static unsafe bj* InitMenuBarPtr(bj* self, int nullValue)
+	internal static unsafe IGcadMenuBarPtr* InitMenuBarPtr(IGcadMenuBarPtr* self, int nullValue)
 	{
 		*(int*)self = 0;
 		if (nullValue != 0)
@@ -116,14 +116,14 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe IGcadMenuGroups* DetachMenuGroups(bk* self)
+	internal static unsafe IGcadMenuGroups* DetachMenuGroups(IGcadMenuGroupsPtr* self)
 	{
 		IGcadMenuGroups* result = (IGcadMenuGroups*)(*(int*)self);
 		*(int*)self = 0;
 		return result;
 	}
 
-	internal static unsafe bk* InitMenuGroupsPtr(bk* self, int nullValue)
+	internal static unsafe IGcadMenuGroupsPtr* InitMenuGroupsPtr(IGcadMenuGroupsPtr* self, int nullValue)
 	{
 		*(int*)self = 0;
 		if (nullValue != 0)
@@ -133,14 +133,14 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe IGcadPreferences* DetachPreferences(bl* self)
+	internal static unsafe IGcadPreferences* DetachPreferences(IGcadPreferencesPtr* self)
 	{
 		IGcadPreferences* result = (IGcadPreferences*)(*(int*)self);
 		*(int*)self = 0;
 		return result;
 	}
 
-	internal static unsafe bl* InitPreferencesPtr(bl* self, int nullValue)
+	internal static unsafe IGcadPreferencesPtr* InitPreferencesPtr(IGcadPreferencesPtr* self, int nullValue)
 	{
 		*(int*)self = 0;
 		if (nullValue != 0)
@@ -150,7 +150,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe IGcadApplication* GetApplicationInterface(bm* self)
+	internal static unsafe IGcadApplication* GetApplicationInterface(IGcadApplicationPtr* self)
 	{
 		uint num = (uint)(*(int*)self);
 		if (num == 0)
@@ -160,7 +160,7 @@ internal partial class Module1
 		return (IGcadApplication*)num;
 	}
 
-	internal static unsafe bm* InitApplicationPtr(bm* self, int nullValue)
+	internal static unsafe IGcadApplicationPtr* InitApplicationPtr(IGcadApplicationPtr* self, int nullValue)
 	{
 		*(int*)self = 0;
 		if (nullValue != 0)
@@ -170,7 +170,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe bc* AttachApplicationReactor(bc* self, CApplicationReactorImpl* pObject, OdRxObjMod mod)
+	internal static unsafe CApplicationReactorImplPtr* AttachApplicationReactor(CApplicationReactorImplPtr* self, CApplicationReactorImpl* pObject, OdRxObjMod mod)
 	{
 		*(int*)self = (int)pObject;
 		return self;
@@ -187,7 +187,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe Application GetApplication(ba* self)
+	internal static unsafe Application GetApplication(ApplicationRoot* self)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)self);
 		GCHandle handle = (GCHandle)intPtr;
@@ -196,12 +196,12 @@ internal partial class Module1
 
 	internal static unsafe void DestructEditorReactorEx(OdEditorReactorEx* self)
 	{
-		eoh((OdRxObject*)self);
+		DestructRxObject((OdRxObject*)self);
 	}
 
 	internal static unsafe void DestructEditorReactor2(OdEditorReactor2* self)
 	{
-		eoh((OdRxObject*)self);
+		DestructRxObject((OdRxObject*)self);
 	}
 
 	internal static unsafe void FreeEditorReactorMemory(void* p)
@@ -211,14 +211,14 @@ internal partial class Module1
 
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal static unsafe ba* InitApplicationHandle(ba* self)
+	internal static unsafe ApplicationRoot* InitApplicationHandle(ApplicationRoot* self)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)((void*)intPtr);
 		return self;
 	}
 
-	internal static unsafe void AddTailList(bz* self, bz* pNewList)
+	internal static unsafe void AddTailList(CUIntList* self, CUIntList* pNewList)
 	{
 		if (pNewList == null)
 		{
@@ -229,46 +229,46 @@ internal partial class Module1
 		{
 			do
 			{
-				bz.CNode* node = (bz.CNode*)position;
+				CUIntList.CNode* node = (CUIntList.CNode*)position;
 				position = (__POSITION*)(*(int*)position);
-				bze(self, (uint*)((byte*)node + 8));
+				CUIntListAddTail(self, (uint*)((byte*)node + 8));
 			}
 			while (position != null);
 		}
 	}
 
-	internal static unsafe void RemoveAllFromList(bz* self)
+	internal static unsafe void RemoveAllFromList(CUIntList* self)
 	{
-		for (bz.CNode* ptr = (bz.CNode*)(*(int*)((byte*)self + 4)); ptr != null; ptr = (bz.CNode*)(*(int*)ptr))
+		for (CUIntList.CNode* ptr = (CUIntList.CNode*)(*(int*)((byte*)self + 4)); ptr != null; ptr = (CUIntList.CNode*)(*(int*)ptr))
 		{
 		}
 		*(int*)((byte*)self + 12) = 0;
 		*(int*)((byte*)self + 16) = 0;
 		*(int*)((byte*)self + 8) = 0;
 		*(int*)((byte*)self + 4) = 0;
-		elt(*(int*)((byte*)self + 20));
+		CPlexFreeDataChain(*(int*)((byte*)self + 20));
 		*(int*)((byte*)self + 20) = 0;
 	}
 
 	internal static unsafe void DestructRestoredTabInfo(CMFCRestoredTabInfo* self)
 	{
-		emp((ATL.bn*)self);
+		DestructCString((ATL.CStringW*)self);
 	}
 
-	internal static unsafe __POSITION* GetListHeadPosition(bz* self)
+	internal static unsafe __POSITION* GetListHeadPosition(CUIntList* self)
 	{
 		return (__POSITION*)(*(int*)((byte*)self + 4));
 	}
 
-	internal static unsafe uint* GetListNext(bz* self, __POSITION** rPosition)
+	internal static unsafe uint* GetListNext(CUIntList* self, __POSITION** rPosition)
 	{
-		bz.CNode* obj = (bz.CNode*)(*(int*)rPosition);
+		CUIntList.CNode* obj = (CUIntList.CNode*)(*(int*)rPosition);
 		*(int*)rPosition = *(int*)obj;
 		return (uint*)((byte*)obj + 8);
 	}
 
 	[SpecialName]
-	internal static unsafe bh* CopyGcHandle(bh* self, bh* other)
+	internal static unsafe MenuItemRoot* CopyGcHandle(MenuItemRoot* self, MenuItemRoot* other)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)other);
 		GCHandle handle = (GCHandle)intPtr;
@@ -325,7 +325,7 @@ internal partial class Module1
 
 	internal static unsafe void ReadArchiveExact(CArchive* self, void* lpBuf, uint nCount)
 	{
-		if (elr(self, lpBuf, nCount) != nCount)
+		if (CArchiveRead(self, lpBuf, nCount) != nCount)
 		{
 			AfxThrowArchiveException(3, 0);
 		}
@@ -355,7 +355,7 @@ internal partial class Module1
 						chunkSize = (int)remaining;
 					}
 					uint chunk = (uint)chunkSize;
-					elq(ar, (void*)cursor, chunk * 4);
+					CArchiveWrite(ar, (void*)cursor, chunk * 4);
 					remaining -= chunk;
 					cursor = (uint*)((nint)(int)(chunk * 4) + (nint)cursor);
 				}
@@ -381,7 +381,7 @@ internal partial class Module1
 					}
 					uint chunk = (uint)chunkSize;
 					uint byteCount = chunk * 4u;
-					if (elr(ar, (void*)cursor, byteCount) != byteCount)
+					if (CArchiveRead(ar, (void*)cursor, byteCount) != byteCount)
 					{
 						AfxThrowArchiveException(3, 0);
 						break;
@@ -405,12 +405,12 @@ internal partial class Module1
 
 	internal static unsafe void DestructEventReactor(OdRxEventReactor* self)
 	{
-		eoh((OdRxObject*)self);
+		DestructRxObject((OdRxObject*)self);
 	}
 
 	internal static unsafe void DestructEditorReactor(OdEditorReactor* self)
 	{
-		eoh((OdRxObject*)self);
+		DestructRxObject((OdRxObject*)self);
 	}
 
 	internal static unsafe void EmptyObjectHandler(OdRxObject* self)
@@ -435,19 +435,19 @@ internal partial class Module1
 
 	internal static unsafe OdString* CreateOdString(OdString* self, char* pwsz)
 	{
-		return cap(self, pwsz);
+		return SetOdString(self, pwsz);
 	}
 
-	internal static unsafe OdString* AssignOdString(OdString* self, ATL.bn* csw)
+	internal static unsafe OdString* AssignOdString(OdString* self, ATL.CStringW* csw)
 	{
-		return cap(self, elz((ATL.fg*)csw));
+		return SetOdString(self, CSimpleStringGetString((ATL.CSimpleStringT*)csw));
 	}
 
-	internal static unsafe ATL.bn* GetStringAt(CStringArray* self, int nIndex)
+	internal static unsafe ATL.CStringW* GetStringAt(CStringArray* self, int nIndex)
 	{
 		if (nIndex >= 0 && nIndex < *(int*)((byte*)self + 8))
 		{
-			return (ATL.bn*)(nIndex * 4 + *(int*)((byte*)self + 4));
+			return (ATL.CStringW*)(nIndex * 4 + *(int*)((byte*)self + 4));
 		}
 		AfxThrowInvalidArgException();
 		return null;
@@ -458,10 +458,10 @@ internal partial class Module1
 		return *(int*)((byte*)self + 8);
 	}
 
-	internal static unsafe int AddString(CStringArray* self, ATL.bn* newElement)
+	internal static unsafe int AddString(CStringArray* self, ATL.CStringW* newElement)
 	{
 		int num = *(int*)((byte*)self + 8);
-		emb(self, num, newElement);
+		CStringArraySetAtGrow(self, num, newElement);
 		return num;
 	}
 
@@ -504,7 +504,7 @@ internal partial class Module1
 
 	internal static unsafe CHcSystem* gSys()
 	{
-		return eog();
+		return HcSystemInstance();
 	}
 
 	internal static unsafe OdRxObject* ConstructRxObject(OdRxObject* self)
@@ -524,34 +524,34 @@ internal partial class Module1
 
 	internal static unsafe void OnBeginQuit(CApplicationReactorImpl* self)
 	{
-		Application.raise_BeginQuit(GetApplication((ba*)((int)self + 16)), new BeginQuitEventArgs());
+		Application.raise_BeginQuit(GetApplication((ApplicationRoot*)((int)self + 16)), new BeginQuitEventArgs());
 	}
 
 	internal static unsafe void OnQuitAborted(CApplicationReactorImpl* self)
 	{
-		Application.raise_QuitAborted(GetApplication((ba*)((int)self + 16)), new EventArgs());
+		Application.raise_QuitAborted(GetApplication((ApplicationRoot*)((int)self + 16)), new EventArgs());
 	}
 
 	internal static unsafe void OnQuitWillStart(CApplicationReactorImpl* self)
 	{
-		Application.raise_QuitWillStart(GetApplication((ba*)((int)self + 16)), new EventArgs());
+		Application.raise_QuitWillStart(GetApplication((ApplicationRoot*)((int)self + 16)), new EventArgs());
 	}
 
 	internal static unsafe void OnSystemVariableChanged(CApplicationReactorImpl* self, char* varName, int success)
 	{
 		bool flag = success > 0;
-		Application.raise_SystemVariableChanged(GetApplication((ba*)((int)self + 16)), new SystemVariableChangedEventArgs(flag, new string(varName)));
+		Application.raise_SystemVariableChanged(GetApplication((ApplicationRoot*)((int)self + 16)), new SystemVariableChangedEventArgs(flag, new string(varName)));
 	}
 
 	internal static unsafe void OnSystemVariableChanging(CApplicationReactorImpl* self, char* varName)
 	{
-		Application.raise_SystemVariableChanging(GetApplication((ba*)((int)self + 16)), new SystemVariableChangingEventArgs(new string(varName)));
+		Application.raise_SystemVariableChanging(GetApplication((ApplicationRoot*)((int)self + 16)), new SystemVariableChangingEventArgs(new string(varName)));
 	}
 
 	internal static unsafe void OnBeginDoubleClick(CApplicationReactorImpl* self, OdGePoint3d* clickPoint)
 	{
 		Point3d point = new Point3d(*(double*)clickPoint, *(double*)((nint)clickPoint + 8), *(double*)((nint)clickPoint + 16));
-		Application.raise_BeginDoubleClick(GetApplication((ba*)((int)self + 16)), new BeginDoubleClickEventArgs(point));
+		Application.raise_BeginDoubleClick(GetApplication((ApplicationRoot*)((int)self + 16)), new BeginDoubleClickEventArgs(point));
 	}
 
 	internal static unsafe void OnCustomizationModeEnded(CApplicationReactorImpl* self)
@@ -566,80 +566,80 @@ internal partial class Module1
 
 	internal static unsafe void OnCurrentProfileChanging(CProfileMgrReactorImpl* self, char* newProfile)
 	{
-		GetUserConfigurationManager((fs*)((int)self + 16)).FireCurrentProfileChanging(new ProfileEventArgs(new string(newProfile)));
+		GetUserConfigurationManager((UserConfigurationManagerRoot*)((int)self + 16)).FireCurrentProfileChanging(new ProfileEventArgs(new string(newProfile)));
 	}
 
 	internal static unsafe void OnCurrentProfileChanged(CProfileMgrReactorImpl* self, char* newProfile)
 	{
-		GetUserConfigurationManager((fs*)((int)self + 16)).FireCurrentProfileChanged(new ProfileEventArgs(new string(newProfile)));
+		GetUserConfigurationManager((UserConfigurationManagerRoot*)((int)self + 16)).FireCurrentProfileChanged(new ProfileEventArgs(new string(newProfile)));
 	}
 
 	internal static unsafe void OnCurrentProfileResetting(CProfileMgrReactorImpl* self, char* currentProfile)
 	{
-		GetUserConfigurationManager((fs*)((int)self + 16)).FireCurrentProfileResetting(new ProfileEventArgs(new string(currentProfile)));
+		GetUserConfigurationManager((UserConfigurationManagerRoot*)((int)self + 16)).FireCurrentProfileResetting(new ProfileEventArgs(new string(currentProfile)));
 	}
 
 	internal static unsafe void OnCurrentProfileReset(CProfileMgrReactorImpl* self, char* currentProfile)
 	{
-		GetUserConfigurationManager((fs*)((int)self + 16)).FireCurrentProfileReset(new ProfileEventArgs(new string(currentProfile)));
+		GetUserConfigurationManager((UserConfigurationManagerRoot*)((int)self + 16)).FireCurrentProfileReset(new ProfileEventArgs(new string(currentProfile)));
 	}
 
 	internal static unsafe void OnCurrentProfileSaving(CProfileMgrReactorImpl* self, char* currentProfile)
 	{
-		GetUserConfigurationManager((fs*)((int)self + 16)).FireCurrentProfileSaving(new ProfileEventArgs(new string(currentProfile)));
+		GetUserConfigurationManager((UserConfigurationManagerRoot*)((int)self + 16)).FireCurrentProfileSaving(new ProfileEventArgs(new string(currentProfile)));
 	}
 
 	internal static unsafe void OnCurrentProfileSaved(CProfileMgrReactorImpl* self, char* currentProfile)
 	{
-		GetUserConfigurationManager((fs*)((int)self + 16)).FireCurrentProfileSaved(new ProfileEventArgs(new string(currentProfile)));
+		GetUserConfigurationManager((UserConfigurationManagerRoot*)((int)self + 16)).FireCurrentProfileSaved(new ProfileEventArgs(new string(currentProfile)));
 	}
 
 	internal static unsafe void OnProfileResetting(CProfileMgrReactorImpl* self, char* profileName)
 	{
-		GetUserConfigurationManager((fs*)((int)self + 16)).FireProfileResetting(new ProfileEventArgs(new string(profileName)));
+		GetUserConfigurationManager((UserConfigurationManagerRoot*)((int)self + 16)).FireProfileResetting(new ProfileEventArgs(new string(profileName)));
 	}
 
 	internal static unsafe void OnProfileReset(CProfileMgrReactorImpl* self, char* profileName)
 	{
-		GetUserConfigurationManager((fs*)((int)self + 16)).FireProfileReset(new ProfileEventArgs(new string(profileName)));
+		GetUserConfigurationManager((UserConfigurationManagerRoot*)((int)self + 16)).FireProfileReset(new ProfileEventArgs(new string(profileName)));
 	}
 
 	internal static unsafe void OnProfileSaving(CProfileMgrReactorImpl* self, char* profileName)
 	{
-		GetUserConfigurationManager((fs*)((int)self + 16)).FireProfileSaving(new ProfileEventArgs(new string(profileName)));
+		GetUserConfigurationManager((UserConfigurationManagerRoot*)((int)self + 16)).FireProfileSaving(new ProfileEventArgs(new string(profileName)));
 	}
 
 	internal static unsafe void OnProfileSaved(CProfileMgrReactorImpl* self, char* profileName)
 	{
-		GetUserConfigurationManager((fs*)((int)self + 16)).FireProfileSaved(new ProfileEventArgs(new string(profileName)));
+		GetUserConfigurationManager((UserConfigurationManagerRoot*)((int)self + 16)).FireProfileSaved(new ProfileEventArgs(new string(profileName)));
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe UserConfigurationManager GetUserConfigurationManager(fs* self)
+	internal static unsafe UserConfigurationManager GetUserConfigurationManager(UserConfigurationManagerRoot* self)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)self);
 		GCHandle handle = (GCHandle)intPtr;
 		return (UserConfigurationManager)handle.Target;
 	}
 
-	internal static unsafe CDocumentReactor* DetachDocumentReactor(ga* self)
+	internal static unsafe CDocumentReactor* DetachDocumentReactor(CDocumentReactorPtr* self)
 	{
 		CDocumentReactor* result = (CDocumentReactor*)(*(int*)self);
 		*(int*)self = 0;
 		return result;
 	}
 
-	internal static unsafe int DocumentReactorRefCount(gb* self)
+	internal static unsafe int DocumentReactorRefCount(CDocumentReactorRxImpl* self)
 	{
-		return ely((OdRefCounter*)((byte*)self + 24));
+		return RefCounterValue((OdRefCounter*)((byte*)self + 24));
 	}
 
-	internal static unsafe void AddRefDocumentReactor(gb* self)
+	internal static unsafe void AddRefDocumentReactor(CDocumentReactorRxImpl* self)
 	{
-		elw((OdRefCounter*)((byte*)self + 24));
+		IncrementRefCounter((OdRefCounter*)((byte*)self + 24));
 	}
 
-	internal static unsafe fz* AssignDocumentHandle(fz* self, fz* other)
+	internal static unsafe DocumentRoot* AssignDocumentHandle(DocumentRoot* self, DocumentRoot* other)
 	{
 		Document value = GetDocument(other);
 		IntPtr intPtr = new IntPtr(*(int*)self);
@@ -650,7 +650,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void FreeDocumentHandle(fz* self)
+	internal static unsafe void FreeDocumentHandle(DocumentRoot* self)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)self);
 		GCHandle handle = (GCHandle)intPtr;
@@ -659,7 +659,7 @@ internal partial class Module1
 	}
 
 	[SpecialName]
-	internal static unsafe fz* InitDocumentHandle(fz* self, fz* other)
+	internal static unsafe DocumentRoot* InitDocumentHandle(DocumentRoot* self, DocumentRoot* other)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)other);
 		GCHandle handle = (GCHandle)intPtr;
@@ -668,14 +668,14 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe fz* InitDocumentHandle(fz* self, Document target)
+	internal static unsafe DocumentRoot* InitDocumentHandle(DocumentRoot* self, Document target)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(target);
 		*(int*)self = (int)((void*)intPtr);
 		return self;
 	}
 
-	internal static unsafe IGcadDocument* GetDocumentInterface(gf* self)
+	internal static unsafe IGcadDocument* GetDocumentInterface(IGcadDocumentPtr* self)
 	{
 		uint num = (uint)(*(int*)self);
 		if (num == 0)
@@ -685,20 +685,20 @@ internal partial class Module1
 		return (IGcadDocument*)num;
 	}
 
-	internal static unsafe IGcadDocument* DetachDocumentInterface(gf* self)
+	internal static unsafe IGcadDocument* DetachDocumentInterface(IGcadDocumentPtr* self)
 	{
 		IGcadDocument* result = (IGcadDocument*)(*(int*)self);
 		*(int*)self = 0;
 		return result;
 	}
 
-	internal static unsafe gf* InitDocumentPtr(gf* self, void* nullValue)
+	internal static unsafe IGcadDocumentPtr* InitDocumentPtr(IGcadDocumentPtr* self, void* nullValue)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal static unsafe gf* InitDocumentPtr(gf* self, int nullValue)
+	internal static unsafe IGcadDocumentPtr* InitDocumentPtr(IGcadDocumentPtr* self, int nullValue)
 	{
 		*(int*)self = 0;
 		if (nullValue != 0)
@@ -708,7 +708,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe ga* AttachDocumentReactor(ga* self, CDocumentReactor* pObject, OdRxObjMod mod)
+	internal static unsafe CDocumentReactorPtr* AttachDocumentReactor(CDocumentReactorPtr* self, CDocumentReactor* pObject, OdRxObjMod mod)
 	{
 		*(int*)self = (int)pObject;
 		return self;
@@ -725,7 +725,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe Document GetDocument(fz* self)
+	internal static unsafe Document GetDocument(DocumentRoot* self)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)self);
 		GCHandle handle = (GCHandle)intPtr;
@@ -829,24 +829,24 @@ internal partial class Module1
 		AfxThrowOleException(hr);
 	}
 
-	internal static unsafe DocumentCollectionReactor* DetachDocumentCollectionReactor(gu* self)
+	internal static unsafe DocumentCollectionReactor* DetachDocumentCollectionReactor(DocumentCollectionReactorPtr* self)
 	{
 		DocumentCollectionReactor* result = (DocumentCollectionReactor*)(*(int*)self);
 		*(int*)self = 0;
 		return result;
 	}
 
-	internal static unsafe int DocumentCollectionReactorRefCount(gv* self)
+	internal static unsafe int DocumentCollectionReactorRefCount(DocumentCollectionReactorRxImpl* self)
 	{
-		return ely((OdRefCounter*)((byte*)self + 24));
+		return RefCounterValue((OdRefCounter*)((byte*)self + 24));
 	}
 
-	internal static unsafe void AddRefDocumentCollectionReactor(gv* self)
+	internal static unsafe void AddRefDocumentCollectionReactor(DocumentCollectionReactorRxImpl* self)
 	{
-		elw((OdRefCounter*)((byte*)self + 24));
+		IncrementRefCounter((OdRefCounter*)((byte*)self + 24));
 	}
 
-	internal static unsafe gt* AssignDocumentCollectionHandle(gt* self, gt* other)
+	internal static unsafe DocumentCollectionRoot* AssignDocumentCollectionHandle(DocumentCollectionRoot* self, DocumentCollectionRoot* other)
 	{
 		DocumentCollection value = GetDocumentCollection(other);
 		IntPtr intPtr = new IntPtr(*(int*)self);
@@ -857,7 +857,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void FreeDocumentCollectionHandle(gt* self)
+	internal static unsafe void FreeDocumentCollectionHandle(DocumentCollectionRoot* self)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)self);
 		GCHandle handle = (GCHandle)intPtr;
@@ -866,7 +866,7 @@ internal partial class Module1
 	}
 
 	[SpecialName]
-	internal static unsafe gt* InitDocumentCollectionHandle(gt* self, gt* other)
+	internal static unsafe DocumentCollectionRoot* InitDocumentCollectionHandle(DocumentCollectionRoot* self, DocumentCollectionRoot* other)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)other);
 		GCHandle handle = (GCHandle)intPtr;
@@ -875,14 +875,14 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe gt* InitDocumentCollectionHandle(gt* self, DocumentCollection target)
+	internal static unsafe DocumentCollectionRoot* InitDocumentCollectionHandle(DocumentCollectionRoot* self, DocumentCollection target)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(target);
 		*(int*)self = (int)((void*)intPtr);
 		return self;
 	}
 
-	internal static unsafe gu* AttachDocumentCollectionReactor(gu* self, DocumentCollectionReactor* pObject, OdRxObjMod mod)
+	internal static unsafe DocumentCollectionReactorPtr* AttachDocumentCollectionReactor(DocumentCollectionReactorPtr* self, DocumentCollectionReactor* pObject, OdRxObjMod mod)
 	{
 		*(int*)self = (int)pObject;
 		return self;
@@ -899,7 +899,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe DocumentCollection GetDocumentCollection(gt* self)
+	internal static unsafe DocumentCollection GetDocumentCollection(DocumentCollectionRoot* self)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)self);
 		GCHandle handle = (GCHandle)intPtr;
@@ -913,7 +913,7 @@ internal partial class Module1
 
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal static unsafe gt* InitDocumentCollectionHandle(gt* self)
+	internal static unsafe DocumentCollectionRoot* InitDocumentCollectionHandle(DocumentCollectionRoot* self)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)((void*)intPtr);
@@ -922,59 +922,59 @@ internal partial class Module1
 
 	internal static unsafe void DestructDocManagerReactor(GcApDocManagerReactor* self)
 	{
-		eoh((OdRxObject*)self);
+		DestructRxObject((OdRxObject*)self);
 	}
 
 	internal static unsafe void OnDocumentCreateStarted(DocumentCollectionReactor* self, GcApDocument* pDocCreating)
 	{
-		cey((gt*)((int)self + 16)).FireDocumentCreateStarted(new DocumentCollectionEventArgs(Document.Create(pDocCreating)));
+		DocumentCollectionHandleTarget((DocumentCollectionRoot*)((int)self + 16)).FireDocumentCreateStarted(new DocumentCollectionEventArgs(Document.Create(pDocCreating)));
 	}
 
 	internal static unsafe void OnDocumentCreated(DocumentCollectionReactor* self, GcApDocument* pDocCreating)
 	{
-		cey((gt*)((int)self + 16)).FireDocumentCreated(new DocumentCollectionEventArgs(Document.Create(pDocCreating)));
+		DocumentCollectionHandleTarget((DocumentCollectionRoot*)((int)self + 16)).FireDocumentCreated(new DocumentCollectionEventArgs(Document.Create(pDocCreating)));
 	}
 
 	internal static unsafe void OnDocumentCreationCanceled(DocumentCollectionReactor* self, GcApDocument* pDocCreateCancelled)
 	{
-		cey((gt*)((int)self + 16)).FireDocumentCreationCanceled(new DocumentCollectionEventArgs(Document.Create(pDocCreateCancelled)));
+		DocumentCollectionHandleTarget((DocumentCollectionRoot*)((int)self + 16)).FireDocumentCreationCanceled(new DocumentCollectionEventArgs(Document.Create(pDocCreateCancelled)));
 	}
 
 	internal static unsafe void OnDocumentToBeActivated(DocumentCollectionReactor* self, GcApDocument* pActivatingDoc)
 	{
-		cey((gt*)((int)self + 16)).FireDocumentToBeActivated(new DocumentCollectionEventArgs(Document.Create(pActivatingDoc)));
+		DocumentCollectionHandleTarget((DocumentCollectionRoot*)((int)self + 16)).FireDocumentToBeActivated(new DocumentCollectionEventArgs(Document.Create(pActivatingDoc)));
 	}
 
 	internal static unsafe void OnDocumentToBeDeactivated(DocumentCollectionReactor* self, GcApDocument* pDeActivatedDoc)
 	{
-		cey((gt*)((int)self + 16)).FireDocumentToBeDeactivated(new DocumentCollectionEventArgs(Document.Create(pDeActivatedDoc)));
+		DocumentCollectionHandleTarget((DocumentCollectionRoot*)((int)self + 16)).FireDocumentToBeDeactivated(new DocumentCollectionEventArgs(Document.Create(pDeActivatedDoc)));
 	}
 
 	internal static unsafe void OnDocumentActivated(DocumentCollectionReactor* self, GcApDocument* pActivatedDoc)
 	{
-		cey((gt*)((int)self + 16)).FireDocumentActivated(new DocumentCollectionEventArgs(Document.Create(pActivatedDoc)));
+		DocumentCollectionHandleTarget((DocumentCollectionRoot*)((int)self + 16)).FireDocumentActivated(new DocumentCollectionEventArgs(Document.Create(pActivatedDoc)));
 	}
 
 	internal static unsafe void OnDocumentBecameCurrent(DocumentCollectionReactor* self, GcApDocument* document)
 	{
-		cey((gt*)((int)self + 16)).FireDocumentBecameCurrent(new DocumentCollectionEventArgs(Document.Create(document)));
+		DocumentCollectionHandleTarget((DocumentCollectionRoot*)((int)self + 16)).FireDocumentBecameCurrent(new DocumentCollectionEventArgs(Document.Create(document)));
 	}
 
 	internal static unsafe void OnDocumentToBeDestroyed(DocumentCollectionReactor* self, GcApDocument* pDocToDestroy)
 	{
 		Document document = Document.Create(pDocToDestroy);
-		cey((gt*)((int)self + 16)).FireDocumentToBeDestroyed(new DocumentCollectionEventArgs(document));
+		DocumentCollectionHandleTarget((DocumentCollectionRoot*)((int)self + 16)).FireDocumentToBeDestroyed(new DocumentCollectionEventArgs(document));
 		document.cleanUp();
 		Application.DocumentManager.RemoveDocument(pDocToDestroy);
 	}
 
 	internal static unsafe void OnDocumentActivationChanged(DocumentCollectionReactor* self, [MarshalAs(UnmanagedType.U1)] bool bActivation)
 	{
-		cey((gt*)((int)self + 16)).FireDocumentActivationChanged(new DocumentActivationChangedEventArgs(bActivation));
+		DocumentCollectionHandleTarget((DocumentCollectionRoot*)((int)self + 16)).FireDocumentActivationChanged(new DocumentActivationChangedEventArgs(bActivation));
 	}
 
 	internal static unsafe void OnDocumentDestroyed(DocumentCollectionReactor* self, char* fileName)
 	{
-		cey((gt*)((int)self + 16)).FireDocumentDestroyed(new DocumentDestroyedEventArgs(new string(fileName)));
+		DocumentCollectionHandleTarget((DocumentCollectionRoot*)((int)self + 16)).FireDocumentDestroyed(new DocumentDestroyedEventArgs(new string(fileName)));
 	}
 }

@@ -1,24 +1,24 @@
 internal partial class Module1
 {
-	internal static unsafe void dly(ATL.CWin32Heap* a, void* p)
+	internal static unsafe void Win32HeapFree(ATL.CWin32Heap* a, void* p)
 	{
 		if (p != null)
 			HeapFree(*(int*)((nint)a + 4), 0U, p);
 	}
 
-	internal static unsafe uint dma(ATL.CWin32Heap* a, void* p) => HeapSize(*(int*)((nint)a + 4), 0U, p);
+	internal static unsafe uint Win32HeapGetSize(ATL.CWin32Heap* a, void* p) => HeapSize(*(int*)((nint)a + 4), 0U, p);
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe ATL.CComBSTR* dmf(ATL.CComBSTR* a, ATL.CComBSTR* src)
+	internal static unsafe ATL.CComBSTR* InitComBstr(ATL.CComBSTR* a, ATL.CComBSTR* src)
 	{
-		char* pointer = dmg(src);
+		char* pointer = ComBstrCopy(src);
 		*(int*)a = (int)pointer;
 		if (*(int*)src != 0 && (nint)pointer == 0)
-			cdk(-2147024882);
+			AtlThrow(-2147024882);
 		return a;
 	}
 
-	internal static unsafe char* dmg(ATL.CComBSTR* a)
+	internal static unsafe char* ComBstrCopy(ATL.CComBSTR* a)
 	{
 		uint bstr = (uint)*(int*)a;
 		if (bstr == 0U)
@@ -27,10 +27,10 @@ internal partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool dmh(ATL.CComBSTR* a) => *(int*)a == 0;
+	internal static unsafe bool ComBstrIsNull(ATL.CComBSTR* a) => *(int*)a == 0;
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe ATL.CComVariant* cdf(ATL.CComVariant* a, ATL.CComVariant* varSrc)
+	internal static unsafe ATL.CComVariant* InitComVariant(ATL.CComVariant* a, ATL.CComVariant* varSrc)
 	{
 		*(short*)a = (short)0;
 		int num = VariantCopy((tagVARIANT*)a, (tagVARIANT*)varSrc);
@@ -38,24 +38,24 @@ internal partial class Module1
 		{
 			*(short*)a = (short)10;
 			*(int*)((nint)a + 8) = num;
-			cdk(num);
+			AtlThrow(num);
 		}
 		return a;
 	}
 
-	internal static unsafe int dno(ATL.CComVariant* a, tagVARIANT* pSrc) => VariantCopy((tagVARIANT*)a, pSrc);
+	internal static unsafe int ComVariantCopy(ATL.CComVariant* a, tagVARIANT* pSrc) => VariantCopy((tagVARIANT*)a, pSrc);
 
-	internal static unsafe void dnp(ATL.CComVariant* a, tagVARIANT* pSrc)
+	internal static unsafe void ComVariantInternalCopy(ATL.CComVariant* a, tagVARIANT* pSrc)
 	{
 		int num = VariantCopy((tagVARIANT*)a, pSrc);
 		if (num >= 0)
 			return;
 		*(short*)a = (short)10;
 		*(int*)((nint)a + 8) = num;
-		cdk(num);
+		AtlThrow(num);
 	}
 
-	internal static unsafe ATL.CNilStringData* dnr(ATL.CNilStringData* a)
+	internal static unsafe ATL.CNilStringData* InitNilStringData(ATL.CNilStringData* a)
 	{
 		*(int*)a = 0;
 		*(int*)((nint)a + 12) = 2;
@@ -66,10 +66,10 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe void dns(ATL.CNilStringData* a, ATL.IAtlStringMgr* pMgr) => *(int*)a = (int)pMgr;
+	internal static unsafe void NilStringDataSetManager(ATL.CNilStringData* a, ATL.IAtlStringMgr* pMgr) => *(int*)a = (int)pMgr;
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe ATL.CFileTimeSpan* dnt(ATL.CFileTimeSpan* a, ATL.CFileTimeSpan* span)
+	internal static unsafe ATL.CFileTimeSpan* InitFileTimeSpan(ATL.CFileTimeSpan* a, ATL.CFileTimeSpan* span)
 	{
 		*(long*)a = *(long*)span;
 		return a;
@@ -78,17 +78,17 @@ internal partial class Module1
 	internal static int _AfxInitManaged() => 0;
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe CArchive* dnu(CArchive* a, CArchive* arSrc)
+	internal static unsafe CArchive* InitArchive(CArchive* a, CArchive* arSrc)
 	{
-		elv((ATL.bn*)((nint)a + 20));
+		CStringEmpty((ATL.CStringW*)((nint)a + 20));
 		return a;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe CDumpContext* dnv(CDumpContext* a, CDumpContext* dcSrc) => a;
+	internal static unsafe CDumpContext* InitDumpContext(CDumpContext* a, CDumpContext* dcSrc) => a;
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe ATL.CHandle* dnw(ATL.CHandle* a, ATL.CHandle* h)
+	internal static unsafe ATL.CHandle* InitAtlHandle(ATL.CHandle* a, ATL.CHandle* h)
 	{
 		void* voidPointer = *(void**)h;
 		*(int*)h = 0;
@@ -96,21 +96,21 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe void dnx(ATL.CHandle* a, void* h) => *(int*)a = (int)h;
+	internal static unsafe void AtlHandleAttach(ATL.CHandle* a, void* h) => *(int*)a = (int)h;
 
-	internal static unsafe void* dny(ATL.CHandle* a)
+	internal static unsafe void* AtlHandleDetach(ATL.CHandle* a)
 	{
 		int num = *(int*)a;
 		*(int*)a = 0;
 		return (void*)num;
 	}
 
-	internal static unsafe ATL.CAtlReleaseManagedClassFactories* doj(ATL.CAtlReleaseManagedClassFactories* a) => a;
+	internal static unsafe ATL.CAtlReleaseManagedClassFactories* InitReleaseManagedClassFactories(ATL.CAtlReleaseManagedClassFactories* a) => a;
 
-	internal static unsafe void dol() => _atexit_m((delegate* <void>)&dom);
+	internal static unsafe void RegisterReleaseClassFactoriesAtExit() => _atexit_m((delegate* <void>)&DestructReleaseManagedClassFactories);
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe ATL.CRegKey* don(ATL.CRegKey* a, ATL.CRegKey* key)
+	internal static unsafe ATL.CRegKey* InitRegKey(ATL.CRegKey* a, ATL.CRegKey* key)
 	{
 		uint samWow64 = (uint)*(int*)((nint)key + 4);
 		ATL.CAtlTransactionManager* transactionManager = (ATL.CAtlTransactionManager*)*(int*)((nint)key + 8);
@@ -124,7 +124,7 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe HKEY__* doo(ATL.CRegKey* a)
+	internal static unsafe HKEY__* RegKeyDetach(ATL.CRegKey* a)
 	{
 		HKEY__* hkeyPtr = (HKEY__*)*(int*)a;
 		*(int*)a = 0;
@@ -133,83 +133,83 @@ internal partial class Module1
 		return hkeyPtr;
 	}
 
-	internal static unsafe void dop(ATL.CRegKey* a, HKEY__* hKey)
+	internal static unsafe void RegKeyAttach(ATL.CRegKey* a, HKEY__* hKey)
 	{
 		*(int*)a = (int)hKey;
 		*(int*)((nint)a + 4) = 0;
 		*(int*)((nint)a + 8) = 0;
 	}
 
-	internal static unsafe int dor(ATL._ATL_WIN_MODULE70* pWinModule)
+	internal static unsafe int AtlWinModuleInit(ATL._ATL_WIN_MODULE70* pWinModule)
 	{
 		if (pWinModule == null)
 			return -2147024809;
 		if (*(int*)pWinModule != 44)
 			return -2147024809;
 		*(int*)((nint)pWinModule + 28) = 0;
-		return dls((ATL.CComCriticalSection*)((nint)pWinModule + 4));
+		return CComCriticalSectionInit((ATL.CComCriticalSection*)((nint)pWinModule + 4));
 	}
 
-	internal static unsafe ATL.IAtlStringMgr* doy(ATL.CAtlStringMgr* a) => (ATL.IAtlStringMgr*)a;
+	internal static unsafe ATL.IAtlStringMgr* AtlStringMgrAsInterface(ATL.CAtlStringMgr* a) => (ATL.IAtlStringMgr*)a;
 
 	internal static void doz()
 	{
 	}
 
-	internal static unsafe void dpc(ATL.CAtlStringMgr* a)
+	internal static unsafe void DestructAtlStringMgr(ATL.CAtlStringMgr* a)
 	{
 	}
 
-	internal static unsafe ATL.ATLImplementationDetails.CAtlStringMgrStaticInitializer* dpd(ATL.ATLImplementationDetails.CAtlStringMgrStaticInitializer* a)
+	internal static unsafe ATL.ATLImplementationDetails.CAtlStringMgrStaticInitializer* InitStringMgrStaticInitializer(ATL.ATLImplementationDetails.CAtlStringMgrStaticInitializer* a)
 	{
-		dot();
+		InitAtlStringMgrStatic();
 		return a;
 	}
 
-	internal static unsafe void dpe() => dot();
+	internal static unsafe void InitStringMgrStatic() => InitAtlStringMgrStatic();
 
-	internal static unsafe void dpl(std.exception_ptr* a) => __ExceptionPtrDestroy((void*)a);
+	internal static unsafe void DestructExceptionPtr(std.exception_ptr* a) => __ExceptionPtrDestroy((void*)a);
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe std.exception_ptr* dpm(std.exception_ptr* a, std.exception_ptr* _Rhs)
+	internal static unsafe std.exception_ptr* InitExceptionPtr(std.exception_ptr* a, std.exception_ptr* _Rhs)
 	{
 		__ExceptionPtrCopy((void*)a, (void*)_Rhs);
 		return a;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe std._Container_base12* dpn(std._Container_base12* a, std._Container_base12* A_0)
+	internal static unsafe std._Container_base12* InitContainerBase(std._Container_base12* a, std._Container_base12* A_0)
 	{
 		*(int*)a = 0;
 		return a;
 	}
 
-	internal static unsafe void dpq(std._Iterator_base12* a, std._Container_base12* _Parent)
+	internal static unsafe void IteratorBaseAdopt(std._Iterator_base12* a, std._Container_base12* _Parent)
 	{
 		if (_Parent == null)
 			return;
 		*(int*)a = *(int*)_Parent;
 	}
 
-	internal static unsafe OdRxObjectPtr* csl(OdRxObjectPtr* a)
+	internal static unsafe OdRxObjectPtr* InitRxObjectPtr(OdRxObjectPtr* a)
 	{
 		*(int*)a = 0;
 		return a;
 	}
 
-	internal static unsafe OdRxObject* dpr(OdRxObjectPtr* a) => (OdRxObject*)*(int*)a;
+	internal static unsafe OdRxObject* RxObjectPtrGet(OdRxObjectPtr* a) => (OdRxObject*)*(int*)a;
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe OdDbHandle* dps(OdDbHandle* a, OdDbHandle* value)
+	internal static unsafe OdDbHandle* InitDbHandle(OdDbHandle* a, OdDbHandle* value)
 	{
 		*(long*)a = *(long*)value;
 		return a;
 	}
 
-	internal static unsafe double dpt(OdGeTol* a) => *(double*)a;
+	internal static unsafe double GeTolEqualPoint(OdGeTol* a) => *(double*)a;
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe OdGeVector2d* dpu(OdGeVector2d* a, OdGeVector2d* source)
+	internal static unsafe OdGeVector2d* InitVector2d(OdGeVector2d* a, OdGeVector2d* source)
 	{
 		*(double*)a = *(double*)source;
 		*(double*)((nint)a + 8) = *(double*)((nint)source + 8);
@@ -217,7 +217,7 @@ internal partial class Module1
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe OdGePoint2d* daq(OdGePoint2d* a, OdGePoint2d* source)
+	internal static unsafe OdGePoint2d* InitPoint2d(OdGePoint2d* a, OdGePoint2d* source)
 	{
 		*(double*)a = *(double*)source;
 		*(double*)((nint)a + 8) = *(double*)((nint)source + 8);
@@ -225,20 +225,20 @@ internal partial class Module1
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe OdCmEntityColor* dpv(OdCmEntityColor* a, OdCmEntityColor* color)
+	internal static unsafe OdCmEntityColor* InitEntityColor(OdCmEntityColor* a, OdCmEntityColor* color)
 	{
 		*(int*)a = *(int*)color;
 		return a;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe OdCmTransparency* dpw(OdCmTransparency* a, OdCmTransparency* transparency)
+	internal static unsafe OdCmTransparency* InitTransparency(OdCmTransparency* a, OdCmTransparency* transparency)
 	{
 		*(int*)a = *(int*)transparency;
 		return a;
 	}
 
-	internal static unsafe OdDbSubentId* cwc(OdDbSubentId* a, uint type, int index)
+	internal static unsafe OdDbSubentId* InitSubentId(OdDbSubentId* a, uint type, int index)
 	{
 		*(int*)a = (int)type;
 		*(int*)((nint)a + 4) = index;
@@ -246,9 +246,9 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe iz* dpy(OdDbBaseFullSubentPath* a) => (iz*)a;
+	internal static unsafe OdDbSubentPathIdArray* FullSubentPathObjectIds(OdDbBaseFullSubentPath* a) => (OdDbSubentPathIdArray*)a;
 
-	internal static unsafe OdGeVector3d* cwm(OdGeVector3d* a)
+	internal static unsafe OdGeVector3d* InitVector3d(OdGeVector3d* a)
 	{
 		*(double*)a = 0.0;
 		*(double*)((nint)a + 8) = 0.0;
@@ -256,7 +256,7 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe OdGeVector3d* cwm(OdGeVector3d* a, double xx, double yy, double zz)
+	internal static unsafe OdGeVector3d* InitVector3d(OdGeVector3d* a, double xx, double yy, double zz)
 	{
 		*(double*)a = xx;
 		*(double*)((nint)a + 8) = yy;
@@ -264,7 +264,7 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe OdGeVector3d* dqa(OdGeVector3d* a, OdGeVector3d* vect)
+	internal static unsafe OdGeVector3d* AssignVector3d(OdGeVector3d* a, OdGeVector3d* vect)
 	{
 		*(double*)a = *(double*)vect;
 		*(double*)((nint)a + 8) = *(double*)((nint)vect + 8);
@@ -272,9 +272,9 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe double dqb(OdGeVector3d* a, OdGeVector3d* vect) => *(double*)((nint)vect + 8) * *(double*)((nint)a + 8) + *(double*)vect * *(double*)a + *(double*)((nint)vect + 16) * *(double*)((nint)a + 16);
+	internal static unsafe double Vector3dDotProduct(OdGeVector3d* a, OdGeVector3d* vect) => *(double*)((nint)vect + 8) * *(double*)((nint)a + 8) + *(double*)vect * *(double*)a + *(double*)((nint)vect + 16) * *(double*)((nint)a + 16);
 
-	internal static unsafe OdGeVector3d* dqc(OdGePoint3d* a, OdGeVector3d* b)
+	internal static unsafe OdGeVector3d* Point3dAsVector(OdGePoint3d* a, OdGeVector3d* b)
 	{
 		*(double*)b = *(double*)a;
 		*(double*)((nint)b + 8) = *(double*)((nint)a + 8);
@@ -282,7 +282,7 @@ internal partial class Module1
 		return b;
 	}
 
-	internal static unsafe OdGePoint3d* dqd(OdGePoint3d* a, double xx, double yy, double zz)
+	internal static unsafe OdGePoint3d* SetPoint3d(OdGePoint3d* a, double xx, double yy, double zz)
 	{
 		*(double*)a = xx;
 		*(double*)((nint)a + 8) = yy;
@@ -290,13 +290,13 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe void* dqe(uint s) => (void*)odrxAlloc(s);
+	internal static unsafe void* RxHeapNew(uint s) => (void*)odrxAlloc(s);
 
-	internal static unsafe void dqf(void* p) => odrxFree((void*)p);
+	internal static unsafe void RxHeapDelete(void* p) => odrxFree((void*)p);
 
-	internal static unsafe void dqg(void* p) => odrxFree((void*)p);
+	internal static unsafe void RxHeapDelete2(void* p) => odrxFree((void*)p);
 
-	internal static unsafe OdGeExtents3d* dqh(OdGeExtents3d* a, OdGePoint3d* min, OdGePoint3d* max)
+	internal static unsafe OdGeExtents3d* InitExtents3d(OdGeExtents3d* a, OdGePoint3d* min, OdGePoint3d* max)
 	{
 		*(double*)a = *(double*)min;
 		*(double*)((nint)a + 8) = *(double*)((nint)min + 8);
@@ -307,12 +307,12 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe OdGePoint3d* dqi(OdGeExtents3d* a) => (OdGePoint3d*)a;
+	internal static unsafe OdGePoint3d* Extents3dMinPoint(OdGeExtents3d* a) => (OdGePoint3d*)a;
 
-	internal static unsafe OdGePoint3d* dqj(OdGeExtents3d* a) => (OdGePoint3d*)((nint)a + 24);
+	internal static unsafe OdGePoint3d* Extents3dMaxPoint(OdGeExtents3d* a) => (OdGePoint3d*)((nint)a + 24);
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe OdDbExtents* dqk(OdDbExtents* a, OdDbExtents* src)
+	internal static unsafe OdDbExtents* InitDbExtents(OdDbExtents* a, OdDbExtents* src)
 	{
 		*(double*)a = *(double*)src;
 		*(double*)((nint)a + 8) = *(double*)((nint)src + 8);
@@ -324,7 +324,7 @@ internal partial class Module1
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe OdGeExtents3d* dqh(OdGeExtents3d* a, OdGeExtents3d* A_0)
+	internal static unsafe OdGeExtents3d* InitExtents3d(OdGeExtents3d* a, OdGeExtents3d* A_0)
 	{
 		*(double*)a = *(double*)A_0;
 		*(double*)((nint)a + 8) = *(double*)((nint)A_0 + 8);
@@ -336,7 +336,7 @@ internal partial class Module1
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe OdGeScale3d* dql(OdGeScale3d* a, OdGeScale3d* source)
+	internal static unsafe OdGeScale3d* InitScale3d(OdGeScale3d* a, OdGeScale3d* source)
 	{
 		*(double*)a = *(double*)source;
 		*(double*)((nint)a + 8) = *(double*)((nint)source + 8);
@@ -344,17 +344,17 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe OdDbDimension* dqm(OdDbDimData* a) => (OdDbDimension*)*(int*)a;
+	internal static unsafe OdDbDimension* DimDataDimension(OdDbDimData* a) => (OdDbDimension*)*(int*)a;
 
-	internal static unsafe uint dqo(OdDbDimData* a) => (uint)*(int*)((nint)a + 8);
+	internal static unsafe uint DimDataBitFlags(OdDbDimData* a) => (uint)*(int*)((nint)a + 8);
 
-	internal static unsafe void* dqp(OdDbDimData* a) => *(void**)((nint)a + 12);
+	internal static unsafe void* DimDataAppData(OdDbDimData* a) => *(void**)((nint)a + 12);
 
 	[System.Runtime.CompilerServices.SpecialName]
 	internal static unsafe std.te* dqv(std.te* a, std.te* A_0) => a;
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe OdGiShadowParameters* dqw(OdGiShadowParameters* a, OdGiShadowParameters* parms)
+	internal static unsafe OdGiShadowParameters* InitShadowParameters(OdGiShadowParameters* a, OdGiShadowParameters* parms)
 	{
 		*(byte*)a = *(byte*)parms;
 		*(int*)((nint)a + 4) = *(int*)((nint)parms + 4);
@@ -364,7 +364,7 @@ internal partial class Module1
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe OdGiShadowParameters2* dqx(OdGiShadowParameters2* a, OdGiShadowParameters2* parms2)
+	internal static unsafe OdGiShadowParameters2* InitShadowParameters2(OdGiShadowParameters2* a, OdGiShadowParameters2* parms2)
 	{
 		*(byte*)a = *(byte*)parms2;
 		*(int*)((nint)a + 4) = *(int*)((nint)parms2 + 4);
@@ -379,55 +379,55 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe OdGePoint3d* dqz(OdDbGripData* a) => (OdGePoint3d*)((nint)a + 8);
+	internal static unsafe OdGePoint3d* GripDataGripPoint(OdDbGripData* a) => (OdGePoint3d*)((nint)a + 8);
 
-	internal static unsafe void* dra(OdDbGripData* a) => *(void**)a;
+	internal static unsafe void* GripDataAppData(OdDbGripData* a) => *(void**)a;
 
-	internal static unsafe OdRxClass* drb(OdDbGripData* a) => (OdRxClass*)*(int*)((nint)a + 4);
+	internal static unsafe OdRxClass* GripDataAppDataClass(OdDbGripData* a) => (OdRxClass*)*(int*)((nint)a + 4);
 
-	internal static unsafe OdGePoint3d* dri(OdDbGripData* a) => (OdGePoint3d*)*(int*)((nint)a + 32);
+	internal static unsafe OdGePoint3d* GripDataAlternateBasePoint(OdDbGripData* a) => (OdGePoint3d*)*(int*)((nint)a + 32);
 
-	internal static unsafe uint drj(OdDbGripData* a) => (uint)*(int*)((nint)a + 60);
-
-	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool drr(OdDbIdPair* a) => *(byte*)((nint)a + 8) != (byte)0;
+	internal static unsafe uint GripDataBitFlags(OdDbGripData* a) => (uint)*(int*)((nint)a + 60);
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool drs(OdDbIdPair* a) => *(byte*)((nint)a + 10) != (byte)0;
+	internal static unsafe bool IdPairIsCloned(OdDbIdPair* a) => *(byte*)((nint)a + 8) != (byte)0;
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool drt(OdDbIdPair* a) => *(byte*)((nint)a + 9) != (byte)0;
+	internal static unsafe bool IdPairIsOwnerXlated(OdDbIdPair* a) => *(byte*)((nint)a + 10) != (byte)0;
+
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static unsafe bool IdPairIsPrimary(OdDbIdPair* a) => *(byte*)((nint)a + 9) != (byte)0;
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe OdGiMapper* dru(OdGiMapper* a, OdGiMapper* mapper)
+	internal static unsafe OdGiMapper* InitGiMapper(OdGiMapper* a, OdGiMapper* mapper)
 	{
 		*(int*)a = *(int*)mapper;
 		*(int*)((nint)a + 4) = *(int*)((nint)mapper + 4);
 		*(int*)((nint)a + 8) = *(int*)((nint)mapper + 8);
 		*(int*)((nint)a + 12) = *(int*)((nint)mapper + 12);
-		eow((OdGeMatrix3d*)((nint)a + 16), (OdGeMatrix3d*)((nint)mapper + 16));
+		CopyConstructMatrix3d((OdGeMatrix3d*)((nint)a + 16), (OdGeMatrix3d*)((nint)mapper + 16));
 		return a;
 	}
 
-	internal static unsafe OdGsCullingPrimitive.PrimitiveType dsc(OdGsCullingBBox* a) => OdGsCullingPrimitive.PrimitiveType.kBoundBox;
+	internal static unsafe OdGsCullingPrimitive.PrimitiveType CullingBBoxPrimitiveType(OdGsCullingBBox* a) => OdGsCullingPrimitive.PrimitiveType.kBoundBox;
 
-	internal static unsafe OdGsCullingPrimitive.PrimitiveType dsg(OdGsCullingBSphere* a) => OdGsCullingPrimitive.PrimitiveType.kBoundSphere;
+	internal static unsafe OdGsCullingPrimitive.PrimitiveType CullingBSpherePrimitiveType(OdGsCullingBSphere* a) => OdGsCullingPrimitive.PrimitiveType.kBoundSphere;
 
-	internal static unsafe void dsi(OdGeSphere* a) => evj((OdGeEntity3d*)a);
+	internal static unsafe void DestructGeSphere(OdGeSphere* a) => DestructGeEntity3d((OdGeEntity3d*)a);
 
-	internal static unsafe void dsj(OdGeSurface* a) => evj((OdGeEntity3d*)a);
+	internal static unsafe void DestructGeSurface(OdGeSurface* a) => DestructGeEntity3d((OdGeEntity3d*)a);
 
-	internal static unsafe OdGsCullingPrimitive.PrimitiveType dsm(OdGsCullingOBBox* a) => OdGsCullingPrimitive.PrimitiveType.kOrientedBox;
+	internal static unsafe OdGsCullingPrimitive.PrimitiveType CullingOBBoxPrimitiveType(OdGsCullingOBBox* a) => OdGsCullingPrimitive.PrimitiveType.kOrientedBox;
 
-	internal static unsafe void dso(OdGeBoundBlock3d* a) => evj((OdGeEntity3d*)a);
+	internal static unsafe void DestructBoundBlock3d(OdGeBoundBlock3d* a) => DestructGeEntity3d((OdGeEntity3d*)a);
 
-	internal static unsafe OdSiShape* dsq(OdSiShape* a) => (OdSiShape*)0;
+	internal static unsafe OdSiShape* SiShapeClone(OdSiShape* a) => (OdSiShape*)0;
 
-	internal static unsafe void dsr(OdSiShape* a, OdGeMatrix3d* A_0)
+	internal static unsafe void SiShapeTransform(OdSiShape* a, OdGeMatrix3d* A_0)
 	{
 	}
 
-	internal static unsafe OdSi.Volume.PlaneImpl* dst(OdSi.Volume.PlaneImpl* a)
+	internal static unsafe OdSi.Volume.PlaneImpl* InitVolumePlane(OdSi.Volume.PlaneImpl* a)
 	{
 		*(double*)a = 0.0;
 		*(double*)((nint)a + 8) = 0.0;
@@ -440,7 +440,7 @@ internal partial class Module1
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe OdSi.Volume.PlaneImpl* dst(OdSi.Volume.PlaneImpl* a, OdSi.Volume.PlaneImpl* pl2)
+	internal static unsafe OdSi.Volume.PlaneImpl* InitVolumePlane(OdSi.Volume.PlaneImpl* a, OdSi.Volume.PlaneImpl* pl2)
 	{
 		*(double*)a = *(double*)pl2;
 		*(double*)((nint)a + 8) = *(double*)((nint)pl2 + 8);
@@ -452,7 +452,7 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe void dsw(
+	internal static unsafe void GetVolumePlaneCoefficients(
 	  OdSi.Volume.PlaneImpl* e,
 	  double* a,
 	  double* b,
@@ -465,14 +465,14 @@ internal partial class Module1
 		*d = *(double*)((nint)e + 48);
 	}
 
-	internal static unsafe OdSiShape* dsy(OdSi.Volume* a)
+	internal static unsafe OdSiShape* VolumeClone(OdSi.Volume* a)
 	{
 		OdSi.Volume* volumePtr = (OdSi.Volume*)@new(352U);
 		bool constructed = false;
 		OdSi.Volume* copy;
 		try
 		{
-			copy = volumePtr != null ? dsx(volumePtr, a) : (OdSi.Volume*)0;
+			copy = volumePtr != null ? CopyConstructVolume(volumePtr, a) : (OdSi.Volume*)0;
 			constructed = true;
 		}
 		finally
@@ -483,7 +483,7 @@ internal partial class Module1
 		return (OdSiShape*)copy;
 	}
 
-	internal static unsafe void dsz(OdSi.Volume* a, OdGeMatrix3d* mtx)
+	internal static unsafe void VolumeTransform(OdSi.Volume* a, OdGeMatrix3d* mtx)
 	{
 		uint index = 0;
 		if (index >= *(uint*)((nint)a + 4))
@@ -493,7 +493,7 @@ internal partial class Module1
 		do
 		{
 			if (*(sbyte*)((nint)enabled + (nint)(long)index) != (sbyte)0)
-				dsv((OdSi.Volume.PlaneImpl*)plane, mtx);
+				TransformVolumePlane((OdSi.Volume.PlaneImpl*)plane, mtx);
 			++index;
 			plane = (OdSi.Volume*)((nint)plane + 56);
 		}
@@ -501,7 +501,7 @@ internal partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool dta(
+	internal static unsafe bool IsBoxVertexInsidePlane(
 	  OdGePoint3d* min,
 	  OdGePoint3d* max,
 	  OdSi.Volume.PlaneImpl* plane,
@@ -518,7 +518,7 @@ internal partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool dte(
+	internal static unsafe bool VolumeContains(
 	  OdSi.Volume* a,
 	  OdGeExtents3d* extents,
 	  [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool planar,
@@ -529,7 +529,7 @@ internal partial class Module1
 		OdSi.Volume* enabled = (OdSi.Volume*)((nint)a + 8 + 8 * 42);
 		while (index < *(uint*)((nint)a + 4))
 		{
-			if (*(sbyte*)((nint)enabled + (nint)(long)index) != (sbyte)0 && !dta((OdGePoint3d*)extents, (OdGePoint3d*)((nint)extents + 24), (OdSi.Volume.PlaneImpl*)plane, tol))
+			if (*(sbyte*)((nint)enabled + (nint)(long)index) != (sbyte)0 && !IsBoxVertexInsidePlane((OdGePoint3d*)extents, (OdGePoint3d*)((nint)extents + 24), (OdSi.Volume.PlaneImpl*)plane, tol))
 				return false;
 			++index;
 			plane = (OdSi.Volume*)((nint)plane + 56);
@@ -538,7 +538,7 @@ internal partial class Module1
 		plane = (OdSi.Volume*)((nint)a + 8);
 		while (index < *(uint*)((nint)a + 4))
 		{
-			if (*(sbyte*)((nint)enabled + (nint)(long)index) != (sbyte)0 && !dta((OdGePoint3d*)((nint)extents + 24), (OdGePoint3d*)extents, (OdSi.Volume.PlaneImpl*)plane, tol))
+			if (*(sbyte*)((nint)enabled + (nint)(long)index) != (sbyte)0 && !IsBoxVertexInsidePlane((OdGePoint3d*)((nint)extents + 24), (OdGePoint3d*)extents, (OdSi.Volume.PlaneImpl*)plane, tol))
 				return false;
 			++index;
 			plane = (OdSi.Volume*)((nint)plane + 56);
@@ -547,7 +547,7 @@ internal partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool dtf(
+	internal static unsafe bool VolumeIntersects(
 	  OdSi.Volume* a,
 	  OdGeExtents3d* extents,
 	  [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool planar,
@@ -558,7 +558,7 @@ internal partial class Module1
 		OdSi.Volume* enabled = (OdSi.Volume*)((nint)a + 8 + 8 * 42);
 		while (index < *(uint*)((nint)a + 4))
 		{
-			if (*(sbyte*)((nint)enabled + (nint)(long)index) != (sbyte)0 && !dta((OdGePoint3d*)extents, (OdGePoint3d*)((nint)extents + 24), (OdSi.Volume.PlaneImpl*)plane, tol))
+			if (*(sbyte*)((nint)enabled + (nint)(long)index) != (sbyte)0 && !IsBoxVertexInsidePlane((OdGePoint3d*)extents, (OdGePoint3d*)((nint)extents + 24), (OdSi.Volume.PlaneImpl*)plane, tol))
 				return false;
 			++index;
 			plane = (OdSi.Volume*)((nint)plane + 56);
@@ -567,20 +567,20 @@ internal partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool dti(
+	internal static unsafe bool BBoxContains(
 	  OdSi.BBox* a,
 	  OdGeExtents3d* extents,
 	  [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool planar,
 	  OdGeTol* tol)
 	{
-		return evn((OdGeBoundBlock3d*)((nint)a + 4), extents, tol) == GePlanes.kIn;
+		return ClassifyBoundBlockExtents((OdGeBoundBlock3d*)((nint)a + 4), extents, tol) == GePlanes.kIn;
 	}
 
-	internal static unsafe void dtk(OdSi.BBox* a, OdGeMatrix3d* mtx) => evk((OdGeEntity3d*)((nint)a + 4), mtx);
+	internal static unsafe void BBoxTransform(OdSi.BBox* a, OdGeMatrix3d* mtx) => TransformGeEntity3d((OdGeEntity3d*)((nint)a + 4), mtx);
 
-	internal static unsafe void dtp(OdGiClipBoundary* a) => dxk(*(int*)((nint)a + 48) - 16);
+	internal static unsafe void DestructClipBoundary(OdGiClipBoundary* a) => ReleaseClipPointBuffer(*(int*)((nint)a + 48) - 16);
 
-	internal static unsafe GcDMMXMLAttribute* dtr(GcDMMXMLAttribute* a, GcDMMXMLAttribute* src)
+	internal static unsafe GcDMMXMLAttribute* CopyXmlAttribute(GcDMMXMLAttribute* a, GcDMMXMLAttribute* src)
 	{
 		if ((nint)a != (nint)src)
 		{
@@ -588,24 +588,24 @@ internal partial class Module1
 			*(int*)((nint)a + 4) = 0;
 			*(int*)((nint)a + 8) = 0;
 			*(int*)((nint)a + 12) = 0;
-			dtt(a, (char*)*(int*)src);
-			dtv(a, (char*)*(int*)((nint)src + 4));
-			dtx(a, (char*)*(int*)((nint)src + 8));
-			dtz(a, (char*)*(int*)((nint)src + 12));
+			SetXmlAttributeNamespace(a, (char*)*(int*)src);
+			SetXmlAttributeNamespaceUrl(a, (char*)*(int*)((nint)src + 4));
+			SetXmlAttributeName(a, (char*)*(int*)((nint)src + 8));
+			SetXmlAttributeValue(a, (char*)*(int*)((nint)src + 12));
 		}
 		return a;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe GcDMMXMLAttribute* dts(GcDMMXMLAttribute* a, GcDMMXMLAttribute* src)
+	internal static unsafe GcDMMXMLAttribute* InitXmlAttribute(GcDMMXMLAttribute* a, GcDMMXMLAttribute* src)
 	{
-		dtr(a, src);
+		CopyXmlAttribute(a, src);
 		return a;
 	}
 
-	internal static unsafe void dtt(GcDMMXMLAttribute* a, char* ns)
+	internal static unsafe void SetXmlAttributeNamespace(GcDMMXMLAttribute* a, char* ns)
 	{
-		eoi(*(void**)a);
+		OperatorDelete(*(void**)a);
 		if ((nint)0 != (nint)ns)
 		{
 			char* ptr = ns;
@@ -619,7 +619,7 @@ internal partial class Module1
 			}
 			uint length = (uint)((int)((nint)ptr - (nint)ns >> 1) + 1);
 			uint size = length <= int.MaxValue ? 2U * length : uint.MaxValue;
-			void* buffer = eoj(size);
+			void* buffer = OperatorNew(size);
 			*(int*)a = (int)buffer;
 			wcscpy_s((char*)buffer, length, ns);
 		}
@@ -627,11 +627,11 @@ internal partial class Module1
 			*(int*)a = 0;
 	}
 
-	internal static unsafe char* dtu(GcDMMXMLAttribute* a) => (char*)*(int*)a;
+	internal static unsafe char* GetXmlAttributeNamespace(GcDMMXMLAttribute* a) => (char*)*(int*)a;
 
-	internal static unsafe void dtv(GcDMMXMLAttribute* a, char* nsUrl)
+	internal static unsafe void SetXmlAttributeNamespaceUrl(GcDMMXMLAttribute* a, char* nsUrl)
 	{
-		eoi((void*)*(int*)((nint)a + 4));
+		OperatorDelete((void*)*(int*)((nint)a + 4));
 		if ((nint)0 != (nint)nsUrl)
 		{
 			char* ptr = nsUrl;
@@ -645,7 +645,7 @@ internal partial class Module1
 			}
 			uint length = (uint)((int)((nint)ptr - (nint)nsUrl >> 1) + 1);
 			uint size = length <= int.MaxValue ? 2U * length : uint.MaxValue;
-			void* buffer = eoj(size);
+			void* buffer = OperatorNew(size);
 			*(int*)((nint)a + 4) = (int)buffer;
 			wcscpy_s((char*)buffer, length, nsUrl);
 		}
@@ -653,11 +653,11 @@ internal partial class Module1
 			*(int*)((nint)a + 4) = 0;
 	}
 
-	internal static unsafe char* dtw(GcDMMXMLAttribute* a) => *(char**)((nint)a + 4);
+	internal static unsafe char* GetXmlAttributeNamespaceUrl(GcDMMXMLAttribute* a) => *(char**)((nint)a + 4);
 
-	internal static unsafe void dtx(GcDMMXMLAttribute* a, char* attName)
+	internal static unsafe void SetXmlAttributeName(GcDMMXMLAttribute* a, char* attName)
 	{
-		eoi((void*)*(int*)((nint)a + 8));
+		OperatorDelete((void*)*(int*)((nint)a + 8));
 		if ((nint)0 != (nint)attName)
 		{
 			char* ptr = attName;
@@ -671,7 +671,7 @@ internal partial class Module1
 			}
 			uint length = (uint)((int)((nint)ptr - (nint)attName >> 1) + 1);
 			uint size = length <= int.MaxValue ? 2U * length : uint.MaxValue;
-			void* buffer = eoj(size);
+			void* buffer = OperatorNew(size);
 			*(int*)((nint)a + 8) = (int)buffer;
 			wcscpy_s((char*)buffer, length, attName);
 		}
@@ -679,11 +679,11 @@ internal partial class Module1
 			*(int*)((nint)a + 8) = 0;
 	}
 
-	internal static unsafe char* dty(GcDMMXMLAttribute* a) => *(char**)((nint)a + 8);
+	internal static unsafe char* GetXmlAttributeName(GcDMMXMLAttribute* a) => *(char**)((nint)a + 8);
 
-	internal static unsafe void dtz(GcDMMXMLAttribute* a, char* attValue)
+	internal static unsafe void SetXmlAttributeValue(GcDMMXMLAttribute* a, char* attValue)
 	{
-		eoi((void*)*(int*)((nint)a + 12));
+		OperatorDelete((void*)*(int*)((nint)a + 12));
 		if ((nint)0 != (nint)attValue)
 		{
 			char* ptr = attValue;
@@ -697,7 +697,7 @@ internal partial class Module1
 			}
 			uint length = (uint)((int)((nint)ptr - (nint)attValue >> 1) + 1);
 			uint size = length <= int.MaxValue ? 2U * length : uint.MaxValue;
-			void* buffer = eoj(size);
+			void* buffer = OperatorNew(size);
 			*(int*)((nint)a + 12) = (int)buffer;
 			wcscpy_s((char*)buffer, length, attValue);
 		}
@@ -705,9 +705,9 @@ internal partial class Module1
 			*(int*)((nint)a + 12) = 0;
 	}
 
-	internal static unsafe char* dua(GcDMMXMLAttribute* a) => *(char**)((nint)a + 12);
+	internal static unsafe char* GetXmlAttributeValue(GcDMMXMLAttribute* a) => *(char**)((nint)a + 12);
 
-	internal static unsafe void dub(GcDMMXMLAttribute* a)
+	internal static unsafe void ZeroXmlAttribute(GcDMMXMLAttribute* a)
 	{
 		*(int*)a = 0;
 		*(int*)((nint)a + 4) = 0;
@@ -716,25 +716,25 @@ internal partial class Module1
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe GcDMMNode* dhs(GcDMMNode* a, GcDMMNode* src)
+	internal static unsafe GcDMMNode* CopyNode(GcDMMNode* a, GcDMMNode* src)
 	{
 		*(int*)((nint)a + 4) = 0;
 		if ((nint)a != (nint)src)
 		{
 			*(int*)a = *(int*)src;
-			dud(a, (char*)*(int*)((nint)src + 4));
+			SetNodeName(a, (char*)*(int*)((nint)src + 4));
 		}
 		return a;
 	}
 
-	internal static unsafe void duc(GcDMMNode* a, int number) => *(int*)a = number;
+	internal static unsafe void SetNodeNumber(GcDMMNode* a, int number) => *(int*)a = number;
 
-	internal static unsafe void dud(GcDMMNode* a, char* name)
+	internal static unsafe void SetNodeName(GcDMMNode* a, char* name)
 	{
 		uint oldName;
 		if (0U != (oldName = (uint)*(int*)((nint)a + 4)))
 		{
-			eoi((void*)oldName);
+			OperatorDelete((void*)oldName);
 			*(int*)((nint)a + 4) = 0;
 		}
 		if ((nint)0 != (nint)name)
@@ -750,7 +750,7 @@ internal partial class Module1
 			}
 			uint length = (uint)((int)((nint)ptr - (nint)name >> 1) + 1);
 			uint size = length <= int.MaxValue ? 2U * length : uint.MaxValue;
-			void* buffer = eoj(size);
+			void* buffer = OperatorNew(size);
 			*(int*)((nint)a + 4) = (int)buffer;
 			wcscpy_s((char*)buffer, length, name);
 		}

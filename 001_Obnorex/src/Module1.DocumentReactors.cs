@@ -1,179 +1,179 @@
 internal partial class Module1 {
-    internal static unsafe void cev(NordaRia.ApplicationServices.DocumentCollectionReactor* a, GcApDocument* __unnamed000, char* pGlobalCmdName) {
+    internal static unsafe void OnDocumentLockModeChangeVetoed(NordaRia.ApplicationServices.DocumentCollectionReactor* a, GcApDocument* __unnamed000, char* pGlobalCmdName) {
         NordaRia.ApplicationServices.DocumentLockModeChangeVetoedEventArgs b = new NordaRia.ApplicationServices.DocumentLockModeChangeVetoedEventArgs(new string(pGlobalCmdName), NordaRia.ApplicationServices.Document.Create(__unnamed000));
-        cey((gt*)((nint)a + 16)).FireDocumentLockModeChangeVetoed(b);
+        DocumentCollectionHandleTarget((DocumentCollectionRoot*)((nint)a + 16)).FireDocumentLockModeChangeVetoed(b);
     }
 
-    internal static unsafe void cew(NordaRia.ApplicationServices.DocumentCollectionReactor* a, GcApDocument* __unnamed000, GcAp.DocLockMode myCurrentMode, GcAp.DocLockMode myNewMode, GcAp.DocLockMode currentMode, char* pGlobalCmdName) {
+    internal static unsafe void OnDocumentLockModeWillChange(NordaRia.ApplicationServices.DocumentCollectionReactor* a, GcApDocument* __unnamed000, GcAp.DocLockMode myCurrentMode, GcAp.DocLockMode myNewMode, GcAp.DocLockMode currentMode, char* pGlobalCmdName) {
         NordaRia.ApplicationServices.DocumentLockModeWillChangeEventArgs b = new NordaRia.ApplicationServices.DocumentLockModeWillChangeEventArgs((NordaRia.ApplicationServices.DocumentLockMode)myCurrentMode, (NordaRia.ApplicationServices.DocumentLockMode)myNewMode, (NordaRia.ApplicationServices.DocumentLockMode)currentMode, NordaRia.ApplicationServices.Document.Create(__unnamed000), new string(pGlobalCmdName));
-        cey((gt*)((nint)a + 16)).FireDocumentLockModeWillChange(b);
+        DocumentCollectionHandleTarget((DocumentCollectionRoot*)((nint)a + 16)).FireDocumentLockModeWillChange(b);
     }
 
-    internal static unsafe void cex(NordaRia.ApplicationServices.DocumentCollectionReactor* a, GcApDocument* __unnamed000, GcAp.DocLockMode myPreviousMode, GcAp.DocLockMode myCurrentMode, GcAp.DocLockMode currentMode, char* pGlobalCmdName) {
+    internal static unsafe void OnDocumentLockModeChanged(NordaRia.ApplicationServices.DocumentCollectionReactor* a, GcApDocument* __unnamed000, GcAp.DocLockMode myPreviousMode, GcAp.DocLockMode myCurrentMode, GcAp.DocLockMode currentMode, char* pGlobalCmdName) {
         NordaRia.ApplicationServices.DocumentLockModeChangedEventArgs b = new NordaRia.ApplicationServices.DocumentLockModeChangedEventArgs((NordaRia.ApplicationServices.DocumentLockMode)myCurrentMode, (NordaRia.ApplicationServices.DocumentLockMode)myPreviousMode, (NordaRia.ApplicationServices.DocumentLockMode)currentMode, NordaRia.ApplicationServices.Document.Create(__unnamed000), new string(pGlobalCmdName));
-        cey((gt*)((nint)a + 16)).FireDocumentLockModeChanged(b);
+        DocumentCollectionHandleTarget((DocumentCollectionRoot*)((nint)a + 16)).FireDocumentLockModeChanged(b);
         if (b.IsVetoed) {
-            eop((GcApDocManagerReactor*)a);
+            DocManagerReactorVeto((GcApDocManagerReactor*)a);
         }
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe NordaRia.ApplicationServices.DocumentCollection cey(gt* a) {
+    internal static unsafe NordaRia.ApplicationServices.DocumentCollection DocumentCollectionHandleTarget(DocumentCollectionRoot* a) {
         nint b = new System.IntPtr(*(int*)a);
         System.Runtime.InteropServices.GCHandle c = (System.Runtime.InteropServices.GCHandle)b;
         return (NordaRia.ApplicationServices.DocumentCollection)c.Target;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool cez(NordaRia.ApplicationServices.CDocumentReactor* a) {
-        return (NordaRia.Runtime.DisposableWrapper)ccx((fz*)((nint)a + 8)) == (NordaRia.Runtime.DisposableWrapper)NordaRia.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
+    internal static unsafe bool IsReactorDocumentActive(NordaRia.ApplicationServices.CDocumentReactor* a) {
+        return (NordaRia.Runtime.DisposableWrapper)DocumentRootGetWrapper((DocumentRoot*)((nint)a + 8)) == (NordaRia.Runtime.DisposableWrapper)NordaRia.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
     }
 
-    internal static unsafe void cfa(NordaRia.ApplicationServices.CDocumentReactor* a, char* cmdStr, fr* al) {
-        if (cez(a)) {
-            cfs((fz*)((nint)a + 8)).FireUnknownCommand(new NordaRia.ApplicationServices.UnknownCommandEventArgs(new string(cmdStr)));
+    internal static unsafe void OnUnknownCommand(NordaRia.ApplicationServices.CDocumentReactor* a, char* cmdStr, OdDbVoidPtrArray* al) {
+        if (IsReactorDocumentActive(a)) {
+            DocumentHandleTarget((DocumentRoot*)((nint)a + 8)).FireUnknownCommand(new NordaRia.ApplicationServices.UnknownCommandEventArgs(new string(cmdStr)));
         }
     }
 
-    internal static unsafe void cfb(NordaRia.ApplicationServices.CDocumentReactor* a, char* cmdStr) {
-        if (cez(a)) {
-            cfs((fz*)((nint)a + 8)).FireCommandWillStart(new NordaRia.ApplicationServices.CommandEventArgs(new string(cmdStr)));
+    internal static unsafe void OnCommandWillStart(NordaRia.ApplicationServices.CDocumentReactor* a, char* cmdStr) {
+        if (IsReactorDocumentActive(a)) {
+            DocumentHandleTarget((DocumentRoot*)((nint)a + 8)).FireCommandWillStart(new NordaRia.ApplicationServices.CommandEventArgs(new string(cmdStr)));
         }
     }
 
-    internal static unsafe void cfc(NordaRia.ApplicationServices.CDocumentReactor* a, char* cmdStr) {
-        if (cez(a)) {
-            cfs((fz*)((nint)a + 8)).FireCommandEnded(new NordaRia.ApplicationServices.CommandEventArgs(new string(cmdStr)));
+    internal static unsafe void OnCommandEnded(NordaRia.ApplicationServices.CDocumentReactor* a, char* cmdStr) {
+        if (IsReactorDocumentActive(a)) {
+            DocumentHandleTarget((DocumentRoot*)((nint)a + 8)).FireCommandEnded(new NordaRia.ApplicationServices.CommandEventArgs(new string(cmdStr)));
         }
     }
 
-    internal static unsafe void cfd(NordaRia.ApplicationServices.CDocumentReactor* a, char* cmdStr) {
-        if (cez(a)) {
-            cfs((fz*)((nint)a + 8)).FireCommandCancelled(new NordaRia.ApplicationServices.CommandEventArgs(new string(cmdStr)));
+    internal static unsafe void OnCommandCancelled(NordaRia.ApplicationServices.CDocumentReactor* a, char* cmdStr) {
+        if (IsReactorDocumentActive(a)) {
+            DocumentHandleTarget((DocumentRoot*)((nint)a + 8)).FireCommandCancelled(new NordaRia.ApplicationServices.CommandEventArgs(new string(cmdStr)));
         }
     }
 
-    internal static unsafe void cfe(NordaRia.ApplicationServices.CDocumentReactor* a, char* cmdStr) {
-        if (cez(a)) {
-            cfs((fz*)((nint)a + 8)).FireCommandFailed(new NordaRia.ApplicationServices.CommandEventArgs(new string(cmdStr)));
+    internal static unsafe void OnCommandFailed(NordaRia.ApplicationServices.CDocumentReactor* a, char* cmdStr) {
+        if (IsReactorDocumentActive(a)) {
+            DocumentHandleTarget((DocumentRoot*)((nint)a + 8)).FireCommandFailed(new NordaRia.ApplicationServices.CommandEventArgs(new string(cmdStr)));
         }
     }
 
-    internal static unsafe void cff(NordaRia.ApplicationServices.CDocumentReactor* a, char* firstLine) {
-        if (cez(a)) {
-            cfs((fz*)((nint)a + 8)).FireLispWillStart(new NordaRia.ApplicationServices.LispWillStartEventArgs(new string(firstLine)));
+    internal static unsafe void OnLispWillStart(NordaRia.ApplicationServices.CDocumentReactor* a, char* firstLine) {
+        if (IsReactorDocumentActive(a)) {
+            DocumentHandleTarget((DocumentRoot*)((nint)a + 8)).FireLispWillStart(new NordaRia.ApplicationServices.LispWillStartEventArgs(new string(firstLine)));
         }
     }
 
-    internal static unsafe void cfg(NordaRia.ApplicationServices.CDocumentReactor* a, char* newlayoutSwitched) {
-        if (cez(a)) {
-            cfs((fz*)((nint)a + 8)).FireLayoutSwitched(new NordaRia.ApplicationServices.LayoutSwitchedEventArgs(new string(newlayoutSwitched)));
+    internal static unsafe void OnLayoutSwitched(NordaRia.ApplicationServices.CDocumentReactor* a, char* newlayoutSwitched) {
+        if (IsReactorDocumentActive(a)) {
+            DocumentHandleTarget((DocumentRoot*)((nint)a + 8)).FireLayoutSwitched(new NordaRia.ApplicationServices.LayoutSwitchedEventArgs(new string(newlayoutSwitched)));
         }
     }
 
-    internal static unsafe void cfh(NordaRia.ApplicationServices.CDocumentReactor* a, char* newlayoutSwitched, char* oldlayoutSwitched) {
-        if (cez(a)) {
-            cfs((fz*)((nint)a + 8)).FireLayoutSwitching(new NordaRia.ApplicationServices.LayoutSwitchingEventArgs(new string(newlayoutSwitched), new string(oldlayoutSwitched)));
+    internal static unsafe void OnLayoutSwitching(NordaRia.ApplicationServices.CDocumentReactor* a, char* newlayoutSwitched, char* oldlayoutSwitched) {
+        if (IsReactorDocumentActive(a)) {
+            DocumentHandleTarget((DocumentRoot*)((nint)a + 8)).FireLayoutSwitching(new NordaRia.ApplicationServices.LayoutSwitchingEventArgs(new string(newlayoutSwitched), new string(oldlayoutSwitched)));
         }
     }
 
-    internal static unsafe void cfi(NordaRia.ApplicationServices.CDocumentReactor* a) {
-        if (cez(a)) {
-            cfs((fz*)((nint)a + 8)).FireLispEnded(new System.EventArgs());
+    internal static unsafe void OnLispEnded(NordaRia.ApplicationServices.CDocumentReactor* a) {
+        if (IsReactorDocumentActive(a)) {
+            DocumentHandleTarget((DocumentRoot*)((nint)a + 8)).FireLispEnded(new System.EventArgs());
         }
     }
 
-    internal static unsafe void cfj(NordaRia.ApplicationServices.CDocumentReactor* a) {
-        if (cez(a)) {
-            cfs((fz*)((nint)a + 8)).FireLispCancelled(new System.EventArgs());
+    internal static unsafe void OnLispCancelled(NordaRia.ApplicationServices.CDocumentReactor* a) {
+        if (IsReactorDocumentActive(a)) {
+            DocumentHandleTarget((DocumentRoot*)((nint)a + 8)).FireLispCancelled(new System.EventArgs());
         }
     }
 
-    internal static unsafe void cfk(NordaRia.ApplicationServices.CDocumentReactor* a, OdDbDatabase* pDwg) {
-        if (cez(a)) {
+    internal static unsafe void OnBeginDocumentClose(NordaRia.ApplicationServices.CDocumentReactor* a, OdDbDatabase* pDwg) {
+        if (IsReactorDocumentActive(a)) {
             NordaRia.ApplicationServices.DocumentBeginCloseEventArgs b = new NordaRia.ApplicationServices.DocumentBeginCloseEventArgs();
-            cfs((fz*)((nint)a + 8)).FireBeginDocumentClose(b);
+            DocumentHandleTarget((DocumentRoot*)((nint)a + 8)).FireBeginDocumentClose(b);
             if (b.IsVetoed) {
-                eor((OdEditorImpl*)odedEditor(), true);
+                SetEditorCloseVetoed((OdEditorImpl*)odedEditor(), true);
             }
         }
     }
 
-    internal static unsafe void cfl(NordaRia.ApplicationServices.CDocumentReactor* a, char* A_0) {
-        if (cez(a)) {
+    internal static unsafe void OnBeginDwgOpen(NordaRia.ApplicationServices.CDocumentReactor* a, char* A_0) {
+        if (IsReactorDocumentActive(a)) {
             NordaRia.ApplicationServices.DrawingOpenEventArgs b = new NordaRia.ApplicationServices.DrawingOpenEventArgs(NordaRia.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Database, new string(A_0));
-            cfs((fz*)((nint)a + 8)).FireBeginDwgOpen(b);
+            DocumentHandleTarget((DocumentRoot*)((nint)a + 8)).FireBeginDwgOpen(b);
         }
     }
 
-    internal static unsafe void cfm(NordaRia.ApplicationServices.CDocumentReactor* a, char* filename, OdDbDatabase* pDb) {
+    internal static unsafe void OnEndDwgOpen(NordaRia.ApplicationServices.CDocumentReactor* a, char* filename, OdDbDatabase* pDb) {
         NordaRia.DatabaseServices.Database c = null;
         if (pDb != null) {
             c = (NordaRia.DatabaseServices.Database)(object)NordaRia.Runtime.RXObject.Create((System.IntPtr)(void*)pDb, false);
         }
         NordaRia.ApplicationServices.DrawingOpenEventArgs b = new NordaRia.ApplicationServices.DrawingOpenEventArgs(c, new string(filename));
-        cfs((fz*)((nint)a + 8)).FireEndDwgOpen(b);
+        DocumentHandleTarget((DocumentRoot*)((nint)a + 8)).FireEndDwgOpen(b);
     }
 
-    internal static unsafe void cfn(NordaRia.ApplicationServices.CDocumentReactor* a, OdDbDatabase* pDwg) {
-        if (cez(a)) {
-            cfs((fz*)((nint)a + 8)).FireCloseAborted(new System.EventArgs());
+    internal static unsafe void OnCloseAborted(NordaRia.ApplicationServices.CDocumentReactor* a, OdDbDatabase* pDwg) {
+        if (IsReactorDocumentActive(a)) {
+            DocumentHandleTarget((DocumentRoot*)((nint)a + 8)).FireCloseAborted(new System.EventArgs());
         }
     }
 
-    internal static unsafe void cfo(NordaRia.ApplicationServices.CDocumentReactor* a, OdDbDatabase* pDwg) {
-        if (cez(a)) {
-            cfs((fz*)((nint)a + 8)).FireCloseWillStart(new System.EventArgs());
+    internal static unsafe void OnCloseWillStart(NordaRia.ApplicationServices.CDocumentReactor* a, OdDbDatabase* pDwg) {
+        if (IsReactorDocumentActive(a)) {
+            DocumentHandleTarget((DocumentRoot*)((nint)a + 8)).FireCloseWillStart(new System.EventArgs());
         }
     }
 
-    internal static unsafe void cfp(NordaRia.ApplicationServices.CDocumentReactor* a) {
-        if (cez(a)) {
-            cfs((fz*)((nint)a + 8)).FireImpliedSelectionChanged(new System.EventArgs());
+    internal static unsafe void OnImpliedSelectionChanged(NordaRia.ApplicationServices.CDocumentReactor* a) {
+        if (IsReactorDocumentActive(a)) {
+            DocumentHandleTarget((DocumentRoot*)((nint)a + 8)).FireImpliedSelectionChanged(new System.EventArgs());
         }
     }
 
-    internal static unsafe void cfq(NordaRia.ApplicationServices.CDocumentReactor* a) {
-        if (cez(a)) {
-            cfs((fz*)((nint)a + 8)).FireViewChanged(new System.EventArgs());
+    internal static unsafe void OnViewChanged(NordaRia.ApplicationServices.CDocumentReactor* a) {
+        if (IsReactorDocumentActive(a)) {
+            DocumentHandleTarget((DocumentRoot*)((nint)a + 8)).FireViewChanged(new System.EventArgs());
         }
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe NordaRia.ApplicationServices.Document cfs(fz* a) {
+    internal static unsafe NordaRia.ApplicationServices.Document DocumentHandleTarget(DocumentRoot* a) {
         nint b = new System.IntPtr(*(int*)a);
         System.Runtime.InteropServices.GCHandle c = (System.Runtime.InteropServices.GCHandle)b;
         return (NordaRia.ApplicationServices.Document)c.Target;
     }
 
-    internal static unsafe void cft(hb.Buffer* a) {
+    internal static unsafe void EventReactorArrayBufferAddRef(OdRxEventReactorPtrArray.Buffer* a) {
         *(int*)a = *(int*)a + 1;
     }
 
-    internal static unsafe hb.Buffer* cfu(hb* a) {
-        return (hb.Buffer*)(*(int*)a - 16);
+    internal static unsafe OdRxEventReactorPtrArray.Buffer* EventReactorArrayBuffer(OdRxEventReactorPtrArray* a) {
+        return (OdRxEventReactorPtrArray.Buffer*)(*(int*)a - 16);
     }
 
-    internal static unsafe OdRxEventReactor** cfv(hb* a) {
+    internal static unsafe OdRxEventReactor** EventReactorArrayData(OdRxEventReactorPtrArray* a) {
         return (OdRxEventReactor**)(*(int*)a);
     }
 
-    internal static unsafe void cga(NordaRia.Windows.ContextMenuExtImpl* a) {
+    internal static unsafe void OnContextMenuPopup(NordaRia.Windows.ContextMenuExtImpl* a) {
         NordaRia.Windows.ContextMenuExtImpl* b = (NordaRia.Windows.ContextMenuExtImpl*)((nint)a + 4);
-        if (cgs((bi*)b) != null) {
-            cgr((bi*)b).FirePopup(new System.EventArgs());
+        if (GetContextMenuExtension((ContextMenuExtensionRoot*)b) != null) {
+            ContextMenuExtensionHandleTarget((ContextMenuExtensionRoot*)b).FirePopup(new System.EventArgs());
         }
     }
 
-    internal static unsafe void cge(OdEdUIContext* a) {
-        eoh((OdRxObject*)a);
+    internal static unsafe void DestructUIContext(OdEdUIContext* a) {
+        DestructRxObject((OdRxObject*)a);
     }
 
-    internal static unsafe void cgg(std.az* a) {
-        cgq((bh*)((nint)a + 4));
+    internal static unsafe void DestructMenuItemPair(std.MenuItemPair* a) {
+        FreeMenuItemHandle((MenuItemRoot*)((nint)a + 4));
     }
 
-    internal static object cgi(System.Type type) {
+    internal static object CreateTypeInstance(System.Type type) {
         System.Reflection.MethodInfo a = type.GetMethod("Create", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
         if (a != (System.Reflection.MethodInfo)null && a.ReturnType == type) {
             return a.Invoke((object)null, (object[])null);
@@ -182,28 +182,28 @@ internal partial class Module1 {
     }
 
     [return:System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool cgj(std.av* a, std.av* _Right) {
+    internal static unsafe bool MenuItemMapConstIteratorNotEquals(std.MenuItemMapConstIterator* a, std.MenuItemMapConstIterator* _Right) {
         return (byte)((byte)(*(int*)a == *(int*)_Right ? 1 : 0) == 0 ? 1 : 0) != 0;
     }
 
-    internal static unsafe std.bf* cgk(std.be* a) {
-        return (std.bf*)(*(int*)a + 16);
+    internal static unsafe std.MenuItemMapValue* MenuItemMapIteratorValue(std.MenuItemMapIterator* a) {
+        return (std.MenuItemMapValue*)(*(int*)a + 16);
     }
 
-    internal static unsafe std.be* cgm(std.bg* a, std.be* b) {
+    internal static unsafe std.MenuItemMapIterator* MenuItemMapEnd(std.MenuItemTree* a, std.MenuItemMapIterator* b) {
         *(int*)b = *(int*)a;
         return b;
     }
 
-    internal static unsafe std.ay* cgo(std.ay* a) {
+    internal static unsafe std.MenuItemMap* MenuItemMapConstruct(std.MenuItemMap* a) {
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
-        *(int*)a = (int)cib((std.br*)a);
+        *(int*)a = (int)MenuItemMapBuyHeadNode((std.MenuItemTreeCompAlloc*)a);
         return a;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe NordaRia.Windows.MenuItem cgp(bh* a) {
+    internal static unsafe NordaRia.Windows.MenuItem GetMenuItem(MenuItemRoot* a) {
         nint b = new System.IntPtr(*(int*)a);
         System.Runtime.InteropServices.GCHandle c = (System.Runtime.InteropServices.GCHandle)b;
         return (NordaRia.Windows.MenuItem)c.Target;
@@ -211,28 +211,28 @@ internal partial class Module1 {
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static unsafe void cgq(bh* a) {
+    internal static unsafe void FreeMenuItemHandle(MenuItemRoot* a) {
         nint b = new System.IntPtr(*(int*)a);
         System.Runtime.InteropServices.GCHandle c = (System.Runtime.InteropServices.GCHandle)b;
         c.Free();
         *(int*)a = 0;
     }
 
-    internal static unsafe bh* bzo(bh* a, NordaRia.Windows.MenuItem t) {
+    internal static unsafe MenuItemRoot* InitMenuItemHandle(MenuItemRoot* a, NordaRia.Windows.MenuItem t) {
         System.IntPtr b = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)t);
         *(int*)a = (int)b.ToPointer();
         return a;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe NordaRia.Windows.ContextMenuExtension cgr(bi* a) {
+    internal static unsafe NordaRia.Windows.ContextMenuExtension ContextMenuExtensionHandleTarget(ContextMenuExtensionRoot* a) {
         nint b = new System.IntPtr(*(int*)a);
         System.Runtime.InteropServices.GCHandle c = (System.Runtime.InteropServices.GCHandle)b;
         return (NordaRia.Windows.ContextMenuExtension)c.Target;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe NordaRia.Windows.ContextMenuExtension cgs(bi* a) {
+    internal static unsafe NordaRia.Windows.ContextMenuExtension GetContextMenuExtension(ContextMenuExtensionRoot* a) {
         nint b = new System.IntPtr(*(int*)a);
         System.Runtime.InteropServices.GCHandle c = (System.Runtime.InteropServices.GCHandle)b;
         return (NordaRia.Windows.ContextMenuExtension)c.Target;
@@ -240,239 +240,239 @@ internal partial class Module1 {
 
     [System.Diagnostics.DebuggerStepThrough()]
     [System.Security.SecurityCritical]
-    internal static unsafe void cgt(bi* a) {
+    internal static unsafe void FreeContextMenuExtensionHandle(ContextMenuExtensionRoot* a) {
         nint b = new System.IntPtr(*(int*)a);
         System.Runtime.InteropServices.GCHandle c = (System.Runtime.InteropServices.GCHandle)b;
         c.Free();
         *(int*)a = 0;
     }
 
-    internal static unsafe bi* bxq(bi* a, NordaRia.Windows.ContextMenuExtension t) {
+    internal static unsafe ContextMenuExtensionRoot* InitContextMenuExtensionHandle(ContextMenuExtensionRoot* a, NordaRia.Windows.ContextMenuExtension t) {
         System.IntPtr b = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)t);
         *(int*)a = (int)b.ToPointer();
         return a;
     }
 
-    internal static unsafe OdEdCommandStack* cgu(hl* a) {
+    internal static unsafe OdEdCommandStack* CommandStackPtrGet(OdEdCommandStackPtr* a) {
         return (OdEdCommandStack*)(*(int*)a);
     }
 
-    internal static unsafe std.bf* cgv(std.bf* _Val) {
+    internal static unsafe std.MenuItemMapValue* AddressOfMenuItemMapValue(std.MenuItemMapValue* _Val) {
         return _Val;
     }
 
     [return:System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool cgw(std.av* a, std.av* _Right) {
+    internal static unsafe bool MenuItemMapConstIteratorEquals(std.MenuItemMapConstIterator* a, std.MenuItemMapConstIterator* _Right) {
         return (byte)(*(int*)a == *(int*)_Right ? 1 : 0) != 0;
     }
 
-    internal static unsafe std.bf* cgx(std.be* a) {
-        return (std.bf*)(*(int*)a + 16);
+    internal static unsafe std.MenuItemMapValue* MenuItemMapIteratorValue2(std.MenuItemMapIterator* a) {
+        return (std.MenuItemMapValue*)(*(int*)a + 16);
     }
 
-    internal static unsafe std.be* cgy(std.be* a, std.bp* _Pnode, std.bq* _Plist) {
+    internal static unsafe std.MenuItemMapIterator* MenuItemMapIteratorConstruct(std.MenuItemMapIterator* a, std.MenuItemTreeNode* _Pnode, std.MenuItemTreeVal* _Plist) {
         *(int*)a = (int)_Pnode;
         return a;
     }
 
-    internal static unsafe std.bq* cgz(std.br* a) {
-        return (std.bq*)a;
+    internal static unsafe std.MenuItemTreeVal* MenuItemMapTreeVal(std.MenuItemTreeCompAlloc* a) {
+        return (std.MenuItemTreeVal*)a;
     }
 
-    internal static unsafe std.bs* cha(std.br* a) {
-        return (std.bs*)a;
+    internal static unsafe std.UIntLess* MenuItemMapComparer(std.MenuItemTreeCompAlloc* a) {
+        return (std.UIntLess*)a;
     }
 
-    internal static unsafe void chb(std.br* a) {
-        cip((std.bw*)a, (std.bp*)(*(int*)a));
+    internal static unsafe void MenuItemMapFreeHeadNode(std.MenuItemTreeCompAlloc* a) {
+        MenuItemMapDeallocateNode((std.MenuItemNodeAllocator*)a, (std.MenuItemTreeNode*)(*(int*)a));
     }
 
-    internal static unsafe uint* chc(std.bg* a, std.bp* _Pnode) {
+    internal static unsafe uint* MenuItemMapNodeKey(std.MenuItemTree* a, std.MenuItemTreeNode* _Pnode) {
         return (uint*)((nint)_Pnode + 16);
     }
 
-    internal static unsafe std.be* che(std.bg* a, std.be* b, uint* _Keyval) {
-        *(int*)b = (int)cio(a, _Keyval);
+    internal static unsafe std.MenuItemMapIterator* MenuItemMapLowerBound(std.MenuItemTree* a, std.MenuItemMapIterator* b, uint* _Keyval) {
+        *(int*)b = (int)MenuItemMapLowerBoundNode(a, _Keyval);
         return b;
     }
 
-    internal static unsafe std.bg* chf(std.bg* a, std.bs* _Parg) {
+    internal static unsafe std.MenuItemTree* MenuItemTreeConstruct(std.MenuItemTree* a, std.UIntLess* _Parg) {
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
-        *(int*)a = (int)cib((std.br*)a);
+        *(int*)a = (int)MenuItemMapBuyHeadNode((std.MenuItemTreeCompAlloc*)a);
         return a;
     }
 
     [return:System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool chg(std.bs* a, uint* _Left, uint* _Right) {
+    internal static unsafe bool MenuItemKeyLess(std.UIntLess* a, uint* _Left, uint* _Right) {
         return (byte)((uint)(*(int*)_Left) < (uint)(*(int*)_Right) ? 1 : 0) != 0;
     }
 
-    internal static unsafe std.bu* chh(std.bt* a) {
-        return (std.bu*)a;
+    internal static unsafe std.MenuItemTreeAllocPair* MenuItemMapPairInner(std.MenuItemTreeCompPair* a) {
+        return (std.MenuItemTreeAllocPair*)a;
     }
 
-    internal static unsafe std.bs* chi(std.bt* a) {
-        return (std.bs*)a;
+    internal static unsafe std.UIntLess* MenuItemMapPairComparer(std.MenuItemTreeCompPair* a) {
+        return (std.UIntLess*)a;
     }
 
-    internal static unsafe std.bq* chj(std.bu* a) {
-        return (std.bq*)a;
+    internal static unsafe std.MenuItemTreeVal* MenuItemMapInnerTreeVal(std.MenuItemTreeAllocPair* a) {
+        return (std.MenuItemTreeVal*)a;
     }
 
-    internal static unsafe std.bf* chk(std.av* a) {
-        return (std.bf*)(*(int*)a + 16);
+    internal static unsafe std.MenuItemMapValue* MenuItemMapConstIteratorValue(std.MenuItemMapConstIterator* a) {
+        return (std.MenuItemMapValue*)(*(int*)a + 16);
     }
 
-    internal static unsafe std.av* chl(std.av* a, std.bp* _Pnode, std.bq* _Plist) {
+    internal static unsafe std.MenuItemMapConstIterator* MenuItemMapConstIteratorConstruct(std.MenuItemMapConstIterator* a, std.MenuItemTreeNode* _Pnode, std.MenuItemTreeVal* _Plist) {
         *(int*)a = (int)_Pnode;
         return a;
     }
 
-    internal static unsafe void chm(std.br* a, std.bp* _Pnode) {
-        cip((std.bw*)a, _Pnode);
+    internal static unsafe void MenuItemMapFreeNode(std.MenuItemTreeCompAlloc* a, std.MenuItemTreeNode* _Pnode) {
+        MenuItemMapDeallocateNode((std.MenuItemNodeAllocator*)a, _Pnode);
     }
 
-    internal static unsafe std.br* chn(std.br* a, std.bs* _Parg) {
+    internal static unsafe std.MenuItemTreeCompAlloc* MenuItemMapCompAllocConstruct(std.MenuItemTreeCompAlloc* a, std.UIntLess* _Parg) {
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
-        *(int*)a = (int)cib(a);
+        *(int*)a = (int)MenuItemMapBuyHeadNode(a);
         return a;
     }
 
-    internal static unsafe uint* cho(std.bg* a, std.bf* _Val) {
+    internal static unsafe uint* MenuItemMapKeyOfValue(std.MenuItemTree* a, std.MenuItemMapValue* _Val) {
         return (uint*)_Val;
     }
 
-    internal static unsafe std.bv* chr(std.bv* a, std.bp* _Pnode, std.bq* _Plist) {
+    internal static unsafe std.MenuItemMapUncheckedIterator* MenuItemMapIteratorBaseConstruct(std.MenuItemMapUncheckedIterator* a, std.MenuItemTreeNode* _Pnode, std.MenuItemTreeVal* _Plist) {
         *(int*)a = (int)_Pnode;
         return a;
     }
 
-    internal static unsafe std.bp** cht(std.bq* a) {
-        return (std.bp**)(*(int*)a);
+    internal static unsafe std.MenuItemTreeNode** MenuItemMapLeftmost(std.MenuItemTreeVal* a) {
+        return (std.MenuItemTreeNode**)(*(int*)a);
     }
 
-    internal static unsafe std.bw* chu(std.br* a) {
-        return (std.bw*)a;
+    internal static unsafe std.MenuItemNodeAllocator* MenuItemMapAllocator(std.MenuItemTreeCompAlloc* a) {
+        return (std.MenuItemNodeAllocator*)a;
     }
 
-    internal static unsafe void chv(std.br* a) {
-        *(int*)a = (int)cib(a);
+    internal static unsafe void MenuItemMapConstructHead(std.MenuItemTreeCompAlloc* a) {
+        *(int*)a = (int)MenuItemMapBuyHeadNode(a);
     }
 
-    internal static unsafe std.bw* chx(std.bu* a) {
-        return (std.bw*)a;
+    internal static unsafe std.MenuItemNodeAllocator* MenuItemMapInnerAllocator(std.MenuItemTreeAllocPair* a) {
+        return (std.MenuItemNodeAllocator*)a;
     }
 
-    internal static unsafe std.av* chs(std.av* a) {
-        cid((std.bv*)a);
+    internal static unsafe std.MenuItemMapConstIterator* MenuItemMapConstIteratorInit(std.MenuItemMapConstIterator* a) {
+        MenuItemMapUncheckedConstIteratorInit((std.MenuItemMapUncheckedIterator*)a);
         return a;
     }
 
-    internal static unsafe std.bp** chz(std.bq* a) {
-        return (std.bp**)(*(int*)a + 8);
+    internal static unsafe std.MenuItemTreeNode** MenuItemMapRightmost(std.MenuItemTreeVal* a) {
+        return (std.MenuItemTreeNode**)(*(int*)a + 8);
     }
 
-    internal static unsafe std.bp** cia(std.bq* a) {
-        return (std.bp**)(*(int*)a + 4);
+    internal static unsafe std.MenuItemTreeNode** MenuItemMapRoot(std.MenuItemTreeVal* a) {
+        return (std.MenuItemTreeNode**)(*(int*)a + 4);
     }
 
-    internal static unsafe void cic(std.bg* a, std.bp* _Rootnode) {
-        std.bp* b = _Rootnode;
+    internal static unsafe void MenuItemMapEraseSubtree(std.MenuItemTree* a, std.MenuItemTreeNode* _Rootnode) {
+        std.MenuItemTreeNode* b = _Rootnode;
         if (*(sbyte*)((nint)_Rootnode + 13) == 0) {
             do {
-                cic(a, (std.bp*)(*(int*)((nint)b + 8)));
-                b = (std.bp*)(*(int*)b);
-                std.bf* c = (std.bf*)((nint)_Rootnode + 16);
-                cgq((bh*)((nint)c + 4));
-                cip((std.bw*)a, _Rootnode);
+                MenuItemMapEraseSubtree(a, (std.MenuItemTreeNode*)(*(int*)((nint)b + 8)));
+                b = (std.MenuItemTreeNode*)(*(int*)b);
+                std.MenuItemMapValue* c = (std.MenuItemMapValue*)((nint)_Rootnode + 16);
+                FreeMenuItemHandle((MenuItemRoot*)((nint)c + 4));
+                MenuItemMapDeallocateNode((std.MenuItemNodeAllocator*)a, _Rootnode);
                 _Rootnode = b;
             } while (*(sbyte*)((nint)b + 13) == 0);
         }
     }
 
-    internal static unsafe std.bp* cii(std.bw* a, uint _Count) {
+    internal static unsafe std.MenuItemTreeNode* MenuItemMapAllocateNodes(std.MenuItemNodeAllocator* a, uint _Count) {
         uint b = _Count * 24u;
         if (178956970u < _Count) {
             b = uint.MaxValue;
         }
         void* c;
         if (b >= 4096u) {
-            c = cjn(b);
+            c = AllocateManuallyVectorAligned(b);
         } else if (b != 0u) {
             c = @new(b);
         } else {
             c = null;
         }
-        return (std.bp*)c;
+        return (std.MenuItemTreeNode*)c;
     }
 
-    internal static unsafe std.bx* cil(std.ay* a, std.bx* b, std.az* _Val) {
-        std.bp* c = cjq((std.br*)a, _Val);
-        cjr((std.bg*)a, b, false, (std.bf*)((nint)c + 16), c);
+    internal static unsafe std.MenuItemMapInsertResult* MenuItemMapInsert(std.MenuItemMap* a, std.MenuItemMapInsertResult* b, std.MenuItemPair* _Val) {
+        std.MenuItemTreeNode* c = MenuItemMapBuyNode((std.MenuItemTreeCompAlloc*)a, _Val);
+        MenuItemMapInsertNoHint((std.MenuItemTree*)a, b, false, (std.MenuItemMapValue*)((nint)c + 16), c);
         return b;
     }
 
-    internal static unsafe std.bq* cim(std.bq* _Val) {
+    internal static unsafe std.MenuItemTreeVal* AddressOfMenuItemMapTreeVal(std.MenuItemTreeVal* _Val) {
         return _Val;
     }
 
-    internal static unsafe std.bf* cin(std.bf* _Val) {
+    internal static unsafe std.MenuItemMapValue* AddressOfMenuItemMapValue2(std.MenuItemMapValue* _Val) {
         return _Val;
     }
 
-    internal static unsafe std.bp* cio(std.bg* a, uint* _Keyval) {
-        std.bp* b;
-        std.bp* c = (std.bp*)(*(int*)a);
-        b = (std.bp*)(*(int*)((nint)c + 4));
+    internal static unsafe std.MenuItemTreeNode* MenuItemMapLowerBoundNode(std.MenuItemTree* a, uint* _Keyval) {
+        std.MenuItemTreeNode* b;
+        std.MenuItemTreeNode* c = (std.MenuItemTreeNode*)(*(int*)a);
+        b = (std.MenuItemTreeNode*)(*(int*)((nint)c + 4));
         if (*(sbyte*)((nint)b + 13) == 0) {
             uint d = (uint)(*(int*)_Keyval);
             do {
                 if ((byte)((uint)(*(int*)((nint)b + 16)) < d ? 1 : 0) != 0) {
-                    b = (std.bp*)(*(int*)((nint)b + 8));
+                    b = (std.MenuItemTreeNode*)(*(int*)((nint)b + 8));
                 } else {
                     c = b;
-                    b = (std.bp*)(*(int*)b);
+                    b = (std.MenuItemTreeNode*)(*(int*)b);
                 }
             } while (*(sbyte*)((nint)b + 13) == 0);
         }
         return c;
     }
 
-    internal static unsafe void cip(std.bw* _Al, std.bp* _Ptr) {
+    internal static unsafe void MenuItemMapDeallocateNode(std.MenuItemNodeAllocator* _Al, std.MenuItemTreeNode* _Ptr) {
         delete((void*)_Ptr, 24u);
     }
 
-    internal static unsafe std.bt* ciq(std.bt* a, std._One_then_variadic_args_t __unnamed000, std.bs* _Val1, std._Zero_then_variadic_args_t* b) {
+    internal static unsafe std.MenuItemTreeCompPair* MenuItemMapPairConstruct(std.MenuItemTreeCompPair* a, std._One_then_variadic_args_t __unnamed000, std.UIntLess* _Val1, std._Zero_then_variadic_args_t* b) {
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
         return a;
     }
 
-    internal static unsafe uint* cir(std.bf* _Val) {
+    internal static unsafe uint* MenuItemMapValueKey(std.MenuItemMapValue* _Val) {
         return (uint*)_Val;
     }
 
-    internal static unsafe void cis(std.bw* __unnamed000, std.bf* _Ptr) {
-        cgq((bh*)((nint)_Ptr + 4));
+    internal static unsafe void MenuItemMapDestroyValue(std.MenuItemNodeAllocator* __unnamed000, std.MenuItemMapValue* _Ptr) {
+        FreeMenuItemHandle((MenuItemRoot*)((nint)_Ptr + 4));
     }
 
-    internal static unsafe void cit(sbyte* _Left, sbyte* _Right) {
+    internal static unsafe void SwapChar(sbyte* _Left, sbyte* _Right) {
         sbyte a = *_Left;
         *_Left = *_Right;
         *_Right = a;
     }
 
-    internal static unsafe std.bp** ciu(std.bp** _Val) {
+    internal static unsafe std.MenuItemTreeNode** AddressOfMenuItemMapNodePtr(std.MenuItemTreeNode** _Val) {
         return _Val;
     }
 
-    internal static unsafe void civ(std.bw* __unnamed000, std.bp** _Ptr, std.bp** a) {
+    internal static unsafe void MenuItemMapConstructNodePtr(std.MenuItemNodeAllocator* __unnamed000, std.MenuItemTreeNode** _Ptr, std.MenuItemTreeNode** a) {
         *(int*)_Ptr = *(int*)a;
     }
 
-    internal static uint ciw(uint _Count) {
+    internal static uint MenuItemMapNodesSize(uint _Count) {
         uint a = _Count * 24u;
         uint b;
         if (178956970u >= _Count) {
@@ -484,9 +484,9 @@ internal partial class Module1 {
         return a;
     }
 
-    internal static unsafe void* cix(uint _Bytes) {
+    internal static unsafe void* AllocateBlock(uint _Bytes) {
         if (_Bytes >= 4096u) {
-            return cjn(_Bytes);
+            return AllocateManuallyVectorAligned(_Bytes);
         }
         if (_Bytes != 0u) {
             return @new(_Bytes);
@@ -494,93 +494,93 @@ internal partial class Module1 {
         return null;
     }
 
-    internal static unsafe void* ciy(std.bf* a, uint A_0) {
-        cgq((bh*)((nint)a + 4));
+    internal static unsafe void* MenuItemMapValueScalarDelete(std.MenuItemMapValue* a, uint A_0) {
+        FreeMenuItemHandle((MenuItemRoot*)((nint)a + 4));
         if ((A_0 & 1u) != 0u) {
             delete((void*)a, 8u);
         }
         return (void*)a;
     }
 
-    internal static unsafe void ciz(std.bf* a) {
-        cgq((bh*)((nint)a + 4));
+    internal static unsafe void DestructMenuItemMapValue(std.MenuItemMapValue* a) {
+        FreeMenuItemHandle((MenuItemRoot*)((nint)a + 4));
     }
 
-    internal static unsafe std.bq* fau(std.br* a) {
-        return (std.bq*)a;
+    internal static unsafe std.MenuItemTreeVal* MenuItemMapTreeVal2(std.MenuItemTreeCompAlloc* a) {
+        return (std.MenuItemTreeVal*)a;
     }
 
     [return:System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool cjb(std.bg* a, uint* _Left, uint* _Right) {
+    internal static unsafe bool MenuItemMapKeyLess(std.MenuItemTree* a, uint* _Left, uint* _Right) {
         return (byte)((uint)(*(int*)_Left) < (uint)(*(int*)_Right) ? 1 : 0) != 0;
     }
 
-    internal static unsafe std.bu* faw(std.bt* a) {
-        return (std.bu*)a;
+    internal static unsafe std.MenuItemTreeAllocPair* MenuItemMapPairInner2(std.MenuItemTreeCompPair* a) {
+        return (std.MenuItemTreeAllocPair*)a;
     }
 
-    internal static unsafe std.bq* fay(std.bu* a) {
-        return (std.bq*)a;
+    internal static unsafe std.MenuItemTreeVal* MenuItemMapInnerTreeVal2(std.MenuItemTreeAllocPair* a) {
+        return (std.MenuItemTreeVal*)a;
     }
 
-    internal static unsafe std.bs* fav(std.br* a) {
-        return (std.bs*)a;
+    internal static unsafe std.UIntLess* MenuItemMapComparer2(std.MenuItemTreeCompAlloc* a) {
+        return (std.UIntLess*)a;
     }
 
-    internal static unsafe std.bs* fax(std.bt* a) {
-        return (std.bs*)a;
+    internal static unsafe std.UIntLess* MenuItemMapPairComparer2(std.MenuItemTreeCompPair* a) {
+        return (std.UIntLess*)a;
     }
 
-    internal static unsafe uint* cjc(uint* _Arg) {
+    internal static unsafe uint* ForwardMenuItemKey(uint* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe bh* cjd(bh* _Arg) {
+    internal static unsafe MenuItemRoot* ForwardMenuItemHandle(MenuItemRoot* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe std.az* cje(std.az* a, uint* _Val1, bh* _Val2) {
+    internal static unsafe std.MenuItemPair* MenuItemPairConstruct(std.MenuItemPair* a, uint* _Val1, MenuItemRoot* _Val2) {
         *(int*)a = *(int*)_Val1;
-        bzo((bh*)((nint)a + 4), _Val2);
+        InitMenuItemHandle((MenuItemRoot*)((nint)a + 4), _Val2);
         return a;
     }
 
-    internal static unsafe std.az* cjf(std.az* _Arg) {
+    internal static unsafe std.MenuItemPair* ForwardMenuItemPair(std.MenuItemPair* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe std.bx* cjg(std.bg* a, std.bx* b, std.az* c) {
-        std.bp* d = cjq((std.br*)a, c);
-        cjr(a, b, false, (std.bf*)((nint)d + 16), d);
+    internal static unsafe std.MenuItemMapInsertResult* MenuItemTreeInsert(std.MenuItemTree* a, std.MenuItemMapInsertResult* b, std.MenuItemPair* c) {
+        std.MenuItemTreeNode* d = MenuItemMapBuyNode((std.MenuItemTreeCompAlloc*)a, c);
+        MenuItemMapInsertNoHint(a, b, false, (std.MenuItemMapValue*)((nint)d + 16), d);
         return b;
     }
 
-    internal static unsafe void cjh(std.bw* __unnamed000, std.bp** _Ptr) {
+    internal static unsafe void MenuItemMapDestroyNodePtr(std.MenuItemNodeAllocator* __unnamed000, std.MenuItemTreeNode** _Ptr) {
     }
 
-    internal static unsafe std.bs* cji(std.bs* _Arg) {
+    internal static unsafe std.UIntLess* ForwardMenuItemMapComparer(std.UIntLess* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe std._Zero_then_variadic_args_t* cjj(std._Zero_then_variadic_args_t* _Arg) {
+    internal static unsafe std._Zero_then_variadic_args_t* ForwardZeroArgsTag(std._Zero_then_variadic_args_t* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe std.bu* cjk(std.bu* a, std._Zero_then_variadic_args_t A_0) {
+    internal static unsafe std.MenuItemTreeAllocPair* MenuItemMapInnerPairConstruct(std.MenuItemTreeAllocPair* a, std._Zero_then_variadic_args_t A_0) {
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
         return a;
     }
 
-    internal static unsafe sbyte* cjl(sbyte* _Arg) {
+    internal static unsafe sbyte* MoveChar(sbyte* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe std.bp** cjm(std.bp** _Arg) {
+    internal static unsafe std.MenuItemTreeNode** ForwardMenuItemMapNodePtr(std.MenuItemTreeNode** _Arg) {
         return _Arg;
     }
 
-    internal static unsafe void* cjn(uint _Bytes) {
+    internal static unsafe void* AllocateManuallyVectorAligned(uint _Bytes) {
         uint a = _Bytes + 35u;
         uint d;
         if (a > _Bytes) {
@@ -599,118 +599,118 @@ internal partial class Module1 {
         return null;
     }
 
-    internal static unsafe std.bq* cjo(std.bq* a) {
+    internal static unsafe std.MenuItemTreeVal* MenuItemMapTreeValConstruct(std.MenuItemTreeVal* a) {
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
         return a;
     }
 
-    internal static unsafe std.bw* cjp(std.bw* a) {
+    internal static unsafe std.MenuItemNodeAllocator* MenuItemMapAllocatorCopy(std.MenuItemNodeAllocator* a) {
         return a;
     }
 
-    internal static unsafe std.be* cjs(std.be* a) {
-        cjx((std.bv*)a);
+    internal static unsafe std.MenuItemMapIterator* MenuItemMapIteratorInit(std.MenuItemMapIterator* a) {
+        MenuItemMapUncheckedIteratorInit((std.MenuItemMapUncheckedIterator*)a);
         return a;
     }
 
-    internal static unsafe void cjt(std.br* a, std.bp* _Pnode) {
-        cip((std.bw*)a, _Pnode);
+    internal static unsafe void MenuItemMapFreeNode2(std.MenuItemTreeCompAlloc* a, std.MenuItemTreeNode* _Pnode) {
+        MenuItemMapDeallocateNode((std.MenuItemNodeAllocator*)a, _Pnode);
     }
 
-    internal static unsafe void cjv(std.bg* a, std.bp* _Newnode) {
-        std.bf* b = (std.bf*)((nint)_Newnode + 16);
-        cgq((bh*)((nint)b + 4));
-        cip((std.bw*)a, _Newnode);
+    internal static unsafe void MenuItemMapDestroyNode(std.MenuItemTree* a, std.MenuItemTreeNode* _Newnode) {
+        std.MenuItemMapValue* b = (std.MenuItemMapValue*)((nint)_Newnode + 16);
+        FreeMenuItemHandle((MenuItemRoot*)((nint)b + 4));
+        MenuItemMapDeallocateNode((std.MenuItemNodeAllocator*)a, _Newnode);
     }
 
-    internal static unsafe std.av* cjw(std.av* a) {
-        cjx((std.bv*)a);
+    internal static unsafe std.MenuItemMapConstIterator* MenuItemMapConstIteratorInit2(std.MenuItemMapConstIterator* a) {
+        MenuItemMapUncheckedIteratorInit((std.MenuItemMapUncheckedIterator*)a);
         return a;
     }
 
-    internal static unsafe void cjy(std.bw* __unnamed000, std.bf* _Ptr, std.az* a) {
+    internal static unsafe void MenuItemMapConstructValue(std.MenuItemNodeAllocator* __unnamed000, std.MenuItemMapValue* _Ptr, std.MenuItemPair* a) {
         *(int*)_Ptr = *(int*)a;
-        bzo((bh*)((nint)_Ptr + 4), (bh*)((nint)a + 4));
+        InitMenuItemHandle((MenuItemRoot*)((nint)_Ptr + 4), (MenuItemRoot*)((nint)a + 4));
     }
 
-    internal static unsafe std.bf* cjz(std.bf* _Arg) {
+    internal static unsafe std.MenuItemMapValue* ForwardMenuItemMapValue(std.MenuItemMapValue* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe uint ckd(std.bg* a) {
+    internal static unsafe uint MenuItemMapMaxSize(std.MenuItemTree* a) {
         return 178956970u;
     }
 
-    internal static unsafe uint cke(std.bw* A_0) {
+    internal static unsafe uint MenuItemMapAllocatorMaxSize(std.MenuItemNodeAllocator* A_0) {
         return 178956970u;
     }
 
-    internal static unsafe std.bw* faz(std.br* a) {
-        return (std.bw*)a;
+    internal static unsafe std.MenuItemNodeAllocator* MenuItemMapAllocator2(std.MenuItemTreeCompAlloc* a) {
+        return (std.MenuItemNodeAllocator*)a;
     }
 
-    internal static unsafe std.bw* fba(std.bu* a) {
-        return (std.bw*)a;
+    internal static unsafe std.MenuItemNodeAllocator* MenuItemMapInnerAllocator2(std.MenuItemTreeAllocPair* a) {
+        return (std.MenuItemNodeAllocator*)a;
     }
 
-    internal static unsafe std.bf* ckf(std.bf* a, std.az* _Right) {
+    internal static unsafe std.MenuItemMapValue* MenuItemMapValueConstruct(std.MenuItemMapValue* a, std.MenuItemPair* _Right) {
         *(int*)a = *(int*)_Right;
-        bzo((bh*)((nint)a + 4), (bh*)((nint)_Right + 4));
+        InitMenuItemHandle((MenuItemRoot*)((nint)a + 4), (MenuItemRoot*)((nint)_Right + 4));
         return a;
     }
 
-    internal static unsafe std.bp* ckg(std.bg* a, std.bp* _Node, std.bf* __unnamed001) {
+    internal static unsafe std.MenuItemTreeNode* MenuItemMapBuyNodeIfNil(std.MenuItemTree* a, std.MenuItemTreeNode* _Node, std.MenuItemMapValue* __unnamed001) {
         return _Node;
     }
 
-    internal static unsafe std.be* ckh(std.be* _Arg) {
+    internal static unsafe std.MenuItemMapIterator* ForwardMenuItemMapIterator(std.MenuItemMapIterator* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe bool* cki(bool* _Arg) {
+    internal static unsafe bool* ForwardBool(bool* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe std.be* ckj(std.be* _Arg) {
+    internal static unsafe std.MenuItemMapIterator* ForwardMenuItemMapIterator2(std.MenuItemMapIterator* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe uint* ckk(uint* _Arg) {
+    internal static unsafe uint* ForwardMenuItemKey2(uint* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe bh* ckl(bh* _Arg) {
+    internal static unsafe MenuItemRoot* ForwardMenuItemHandle2(MenuItemRoot* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe void* ckm(uint _Bytes) {
+    internal static unsafe void* DefaultAllocate(uint _Bytes) {
         return @new(_Bytes);
     }
 
-    internal static unsafe void ckp(std._Iterator_base0* a, void* A_0) {
+    internal static unsafe void IteratorAdopt(std._Iterator_base0* a, void* A_0) {
     }
 
-    internal static unsafe void* ckq(uint s) {
+    internal static unsafe void* OdrxOperatorNew(uint s) {
         return odrxAlloc(s);
     }
 
-    internal static unsafe OdDbObjectId* ckv(ax* a, int index) {
-        cky(a);
+    internal static unsafe OdDbObjectId* ObjectIdArrayAt(OdDbObjectIdArray* a, int index) {
+        ObjectIdArrayCopyIfReferenced(a);
         return (OdDbObjectId*)(index * 4 + *(int*)a);
     }
 
-    internal static unsafe void ckz(ax.reallocator* a) {
+    internal static unsafe void ObjectIdArrayReallocatorDestroy(OdDbObjectIdArray.reallocator* a) {
         if (*(byte*)((nint)a + 4) == 0) {
-            clu(*(int*)a);
+            ObjectIdArrayBufferRelease(*(int*)a);
         }
     }
 
-    internal static unsafe void clg(OdDbObjectId* pObject) {
+    internal static unsafe void ConstructObjectId(OdDbObjectId* pObject) {
         *(int*)pObject = 0;
     }
 
-    internal static unsafe void clh(OdDbObjectId* pDestination, OdDbObjectId* pSource, int numObjects) {
+    internal static unsafe void MoveObjectIds(OdDbObjectId* pDestination, OdDbObjectId* pSource, int numObjects) {
         OdDbObjectId* a;
         OdDbObjectId* b;
         int c;
@@ -745,11 +745,11 @@ internal partial class Module1 {
     }
 
     [return:System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool clk() {
+    internal static bool ObjectIdsUseRealloc() {
         return false;
     }
 
-    internal static unsafe void clm(OdDbObjectId* pDestination, OdDbObjectId* pSource, int numObjects) {
+    internal static unsafe void CopyObjectIds(OdDbObjectId* pDestination, OdDbObjectId* pSource, int numObjects) {
         int a;
         if (numObjects != 0) {
             a = (int)((nint)pDestination - (nint)pSource);
@@ -761,41 +761,41 @@ internal partial class Module1 {
         }
     }
 
-    internal static unsafe OdDbObjectId* cln(OdDbObjectId* a, OdDbObjectId* objectId) {
+    internal static unsafe OdDbObjectId* CopyObjectId(OdDbObjectId* a, OdDbObjectId* objectId) {
         *(int*)a = *(int*)objectId;
         return a;
     }
 
-    internal static unsafe void clp(ax.Buffer* a) {
+    internal static unsafe void ObjectIdArrayBufferAddRef(OdDbObjectIdArray.Buffer* a) {
         *(int*)a = *(int*)a + 1;
     }
 
-    internal static unsafe OdDbObjectId* clq(OdDbObjectId* a) {
+    internal static unsafe OdDbObjectId* InitObjectId(OdDbObjectId* a) {
         *(int*)a = 0;
         return a;
     }
 
-    internal static unsafe void cls(OdDbObjectId* pObject) {
+    internal static unsafe void DestroyObjectIds(OdDbObjectId* pObject) {
     }
 
-    internal static unsafe void cls(OdDbObjectId* objects, int numObjects) {
+    internal static unsafe void DestroyObjectIds(OdDbObjectId* objects, int numObjects) {
     }
 
-    internal static unsafe OdDbObjectId* clt(ax.Buffer* a) {
+    internal static unsafe OdDbObjectId* ObjectIdArrayBufferData(OdDbObjectIdArray.Buffer* a) {
         return (OdDbObjectId*)((nint)a + 16);
     }
 
-    internal static unsafe ax.Buffer* clv(ax* a) {
-        return (ax.Buffer*)(*(int*)a - 16);
+    internal static unsafe OdDbObjectIdArray.Buffer* ObjectIdArrayBuffer(OdDbObjectIdArray* a) {
+        return (OdDbObjectIdArray.Buffer*)(*(int*)a - 16);
     }
 
-    internal static unsafe void clw(ax* a) {
-        clu(*(int*)a - 16);
+    internal static unsafe void ObjectIdArrayDestroy(OdDbObjectIdArray* a) {
+        ObjectIdArrayBufferRelease(*(int*)a - 16);
     }
 
-    internal static unsafe fs* cmc(fs* a, fs* r) {
+    internal static unsafe UserConfigurationManagerRoot* AssignUserConfigurationManagerHandle(UserConfigurationManagerRoot* a, UserConfigurationManagerRoot* r) {
         nint b;
-        NordaRia.ApplicationServices.UserConfigurationManager c = cmg(r);
+        NordaRia.ApplicationServices.UserConfigurationManager c = UserConfigurationManagerHandleTarget(r);
         b = new System.IntPtr(*(int*)a);
         System.Runtime.InteropServices.GCHandle d = (System.Runtime.InteropServices.GCHandle)b;
         d.Target = (object)c;
@@ -804,7 +804,7 @@ internal partial class Module1 {
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static unsafe void cme(fs* a) {
+    internal static unsafe void FreeUserConfigurationManagerHandle(UserConfigurationManagerRoot* a) {
         nint b = new System.IntPtr(*(int*)a);
         System.Runtime.InteropServices.GCHandle c = (System.Runtime.InteropServices.GCHandle)b;
         c.Free();
@@ -812,7 +812,7 @@ internal partial class Module1 {
     }
 
     [System.Runtime.CompilerServices.SpecialName()]
-    internal static unsafe fs* cmf(fs* a, fs* r) {
+    internal static unsafe UserConfigurationManagerRoot* InitUserConfigurationManagerHandle(UserConfigurationManagerRoot* a, UserConfigurationManagerRoot* r) {
         nint b = new System.IntPtr(*(int*)r);
         System.IntPtr c;
         System.Runtime.InteropServices.GCHandle d = (System.Runtime.InteropServices.GCHandle)b;
@@ -821,14 +821,14 @@ internal partial class Module1 {
         return a;
     }
 
-    internal static unsafe fs* cmf(fs* a, NordaRia.ApplicationServices.UserConfigurationManager t) {
+    internal static unsafe UserConfigurationManagerRoot* InitUserConfigurationManagerHandle(UserConfigurationManagerRoot* a, NordaRia.ApplicationServices.UserConfigurationManager t) {
         System.IntPtr b = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)t);
         *(int*)a = (int)b.ToPointer();
         return a;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe NordaRia.ApplicationServices.UserConfigurationManager cmg(fs* a) {
+    internal static unsafe NordaRia.ApplicationServices.UserConfigurationManager UserConfigurationManagerHandleTarget(UserConfigurationManagerRoot* a) {
         nint b = new System.IntPtr(*(int*)a);
         System.Runtime.InteropServices.GCHandle c = (System.Runtime.InteropServices.GCHandle)b;
         return (NordaRia.ApplicationServices.UserConfigurationManager)c.Target;

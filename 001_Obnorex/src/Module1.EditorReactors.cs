@@ -49,12 +49,12 @@ unsafe partial class Module1
 
     internal static void InputPointFilterRelease(GcEdInputPointFilter* a)
     {
-        eoh((OdRxObject*)a);
+        DestructRxObject((OdRxObject*)a);
     }
 
     internal static void InputPointMonitorRelease(GcEdInputPointMonitor* a)
     {
-        eoh((OdRxObject*)a);
+        DestructRxObject((OdRxObject*)a);
     }
 
     internal static void* ReactorDeletingDestructor(GcMgInputContextReactor* a, uint flags)
@@ -581,10 +581,10 @@ unsafe partial class Module1
     internal static GcEdJig.DragStatus JigSampler(GcMgJig* a)
     {
         GcMgJig* impJig = (GcMgJig*)((byte*)a + 8);
-        csd((JigRoot*)impJig).Sampler(csd((JigRoot*)impJig).Prompts);
+        JigRootGetJig((JigRoot*)impJig).Sampler(JigRootGetJig((JigRoot*)impJig).Prompts);
         GcEdJig.DragStatus status = GcEdJig.DragStatus.kNoChange;
-        if (null != csd((JigRoot*)impJig).Prompts)
-            status = csd((JigRoot*)impJig).Prompts.DragStatus;
+        if (null != JigRootGetJig((JigRoot*)impJig).Prompts)
+            status = JigRootGetJig((JigRoot*)impJig).Prompts.DragStatus;
         return status;
     }
 
@@ -615,7 +615,7 @@ unsafe partial class Module1
 
     internal static OdRxObject* JigEntityQueryX(CJigMEntity* a, OdRxClass* protocolClass)
     {
-        return csh(a, protocolClass);
+        return RxObjectQueryX(a, protocolClass);
     }
 
     internal static void JigEntityRxUninit()
@@ -630,7 +630,7 @@ unsafe partial class Module1
     internal static int JigEntityWorldDraw(CJigMEntity* a, OdGiWorldDraw* pWd)
     {
         IntPtr wdPtr = new IntPtr(pWd);
-        if (!crx((JigEntityRoot*)((byte*)a + 8)).WorldDraw(new JigImpWorldDraw(wdPtr, false)))
+        if (!JigEntityRootGetTarget((JigEntityRoot*)((byte*)a + 8)).WorldDraw(new JigImpWorldDraw(wdPtr, false)))
             return 0;
         return 1;
     }
@@ -638,6 +638,6 @@ unsafe partial class Module1
     internal static void JigEntityViewportDraw(CJigMEntity* a, OdGiViewportDraw* pVd)
     {
         IntPtr wdPtr = new IntPtr(pVd);
-        crx((JigEntityRoot*)((byte*)a + 8)).ViewportDraw(new JigImpViewportDraw(wdPtr, false));
+        JigEntityRootGetTarget((JigEntityRoot*)((byte*)a + 8)).ViewportDraw(new JigImpViewportDraw(wdPtr, false));
     }
 }

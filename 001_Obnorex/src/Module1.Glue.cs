@@ -13,27 +13,27 @@ internal unsafe partial class Module1
 {
 	// gcroot<Document> of a document reactor
 	[System.Security.SecuritySafeCritical]
-	internal static DisposableWrapper ccx(fz* root)
+	internal static DisposableWrapper DocumentRootGetWrapper(DocumentRoot* root)
 	{
 		return (DisposableWrapper)GCHandle.FromIntPtr(new IntPtr(*(int*)root)).Target;
 	}
 
 	// gcroot<Jig> of a native jig
 	[System.Security.SecuritySafeCritical]
-	internal static Jig csd(JigRoot* root)
+	internal static Jig JigRootGetJig(JigRoot* root)
 	{
 		return (Jig)GCHandle.FromIntPtr(new IntPtr(*(int*)root)).Target;
 	}
 
 	// gcroot<DrawJig> of the entity a draw jig draws with
 	[System.Security.SecuritySafeCritical]
-	internal static DrawJig crx(JigEntityRoot* root)
+	internal static DrawJig JigEntityRootGetTarget(JigEntityRoot* root)
 	{
 		return (DrawJig)GCHandle.FromIntPtr(new IntPtr(*(int*)root)).Target;
 	}
 
 	// gcroot<MenuItem> copy constructor
-	internal static bh* bzo(bh* root, bh* source)
+	internal static MenuItemRoot* InitMenuItemHandle(MenuItemRoot* root, MenuItemRoot* source)
 	{
 		object target = GCHandle.FromIntPtr(new IntPtr(*(int*)source)).Target;
 		*(int*)root = (int)GCHandle.ToIntPtr(GCHandle.Alloc(target));
@@ -41,7 +41,7 @@ internal unsafe partial class Module1
 	}
 
 	// GcMgDrawJig(DrawJig): the jig's gcroot @8 and the entity it drags @12, a CJigMEntity whose gcroot @8 is the jig
-	internal static GcMgDrawJig* crn(GcMgDrawJig* jig, DrawJig managedJig)
+	internal static GcMgDrawJig* ConstructMgDrawJig(GcMgDrawJig* jig, DrawJig managedJig)
 	{
 		if (bcw == null)
 			bcw = (OdRxClass*)odrxAlloc(16u);
@@ -58,7 +58,7 @@ internal unsafe partial class Module1
 	}
 
 	// GcMgEntityJig(EntityJig, Entity): the jig's gcroot @8 and the entity's gcroot @12
-	internal static GcMgEntityJig* crs(GcMgEntityJig* jig, EntityJig managedJig, Entity entity)
+	internal static GcMgEntityJig* ConstructMgEntityJig(GcMgEntityJig* jig, EntityJig managedJig, Entity entity)
 	{
 		byte* self = (byte*)jig;
 		*(int*)self = 0;
@@ -88,7 +88,7 @@ internal sealed class JigImpViewportDraw : ViewportDraw
 internal static unsafe class EditorUtilities
 {
 	// an ads_matrix (4x4 doubles, row by row)
-	internal static Matrix3d GdsMatrixToMgd(f.fw* matrix)
+	internal static Matrix3d GdsMatrixToMgd(NativeArrays.GdsMatrix* matrix)
 	{
 		return ToMatrix((double*)matrix);
 	}

@@ -191,16 +191,16 @@ internal unsafe partial class Module1
 
     internal static void ObjectIdArrayArrayDestroy(OdDbObjectIdArrayArray* a)
     {
-        ctq((OdDbObjectIdArrayArray.Buffer*)(*((byte**)a) - 16));
+        ObjectIdArrayArrayBufferRelease((OdDbObjectIdArrayArray.Buffer*)(*((byte**)a) - 16));
     }
     internal static OdDbObjectIdArray* ObjectIdArrayArrayAt(OdDbObjectIdArrayArray* a, int index)
     {
-        ctv(a);
+        ObjectIdArrayArrayCopyIfReferenced(a);
         return (OdDbObjectIdArray*)(*((byte**)a) + index * 4);
     }
     internal static void CurveArrayDestroy(OdGeCurve3dArray* a)
     {
-        cts((OdGeCurve3dArray.Buffer*)(*((byte**)a) - 16));
+        CurveArrayBufferRelease((OdGeCurve3dArray.Buffer*)(*((byte**)a) - 16));
     }
     internal static OdGeCurve3d** CurveArrayGetPtrAt(OdGeCurve3dArray* a, int arrayIndex)
     {
@@ -208,7 +208,7 @@ internal unsafe partial class Module1
     }
     internal static OdGeCurve3d** CurveArrayAt(OdGeCurve3dArray* a, int index)
     {
-        ctz(a);
+        CurveArrayCopyIfReferenced(a);
         return (OdGeCurve3d**)(*((byte**)a) + index * 4);
     }
     internal static void ObjectIdArrayArrayBufferAddRef(OdDbObjectIdArrayArray.Buffer* a)
@@ -258,7 +258,7 @@ internal unsafe partial class Module1
             do
             {
                 --numObjects;
-                clu((OdDbObjectIdArray.Buffer*)(*((byte**)((byte*)objects + numObjects * 4)) - 16));
+                ObjectIdArrayBufferRelease((OdDbObjectIdArray.Buffer*)(*((byte**)((byte*)objects + numObjects * 4)) - 16));
             } while (numObjects != 0);
         }
     }
@@ -290,7 +290,7 @@ internal unsafe partial class Module1
                 num = num >= len ? num : len;
             }
         }
-        OdGeCurve3dArray.Buffer* replacement = cuo(num, growBy);
+        OdGeCurve3dArray.Buffer* replacement = CurveArrayBufferAllocate(num, growBy);
         int used = *((int*)((byte*)block + 12));
         num5 = num = used >= len ? len : used;
         byte* objects = (byte*)block + 16;
@@ -306,7 +306,7 @@ internal unsafe partial class Module1
         }
         *((int*)((byte*)replacement + 12)) = num;
         *((byte**)a) = (byte*)replacement + 16;
-        cts(block);
+        CurveArrayBufferRelease(block);
     }
     internal static void DestroyCurvePointers(OdGeCurve3d** objects, int numObjects)
     {
@@ -318,7 +318,7 @@ internal unsafe partial class Module1
     }
     internal static void DestroyObjectIdArrays(OdDbObjectIdArray* pObject)
     {
-        clu((OdDbObjectIdArray.Buffer*)(*((byte**)pObject) - 16));
+        ObjectIdArrayBufferRelease((OdDbObjectIdArray.Buffer*)(*((byte**)pObject) - 16));
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool CurvePointersUseRealloc()
@@ -343,7 +343,7 @@ internal unsafe partial class Module1
     }
     internal static void* ObjectIdArrayScalarDelete(OdDbObjectIdArray* a, uint A_0)
     {
-        clu((OdDbObjectIdArray.Buffer*)(*((byte**)a) - 16));
+        ObjectIdArrayBufferRelease((OdDbObjectIdArray.Buffer*)(*((byte**)a) - 16));
         if ((A_0 & 1) != 0)
         {
             delete((void*)a, 4u);
@@ -410,7 +410,7 @@ internal unsafe partial class Module1
     }
     internal static void FullSubentPathArrayDestroy(OdDbFullSubentPathArray* a)
     {
-        cvt((OdDbFullSubentPathArray.Buffer*)(*((byte**)a) - 16));
+        FullSubentPathArrayBufferRelease((OdDbFullSubentPathArray.Buffer*)(*((byte**)a) - 16));
     }
     internal static void FullSubentPathArrayBufferAddRef(OdDbFullSubentPathArray.Buffer* a)
     {
@@ -433,7 +433,7 @@ internal unsafe partial class Module1
             {
                 --numObjects;
                 end_addr -= 16;
-                cvx((OdDbFullSubentPath*)end_addr);
+                DestructFullSubentPath((OdDbFullSubentPath*)end_addr);
             } while (numObjects != 0);
         }
     }
@@ -461,7 +461,7 @@ internal unsafe partial class Module1
     }
     internal static OdDbFullSubentPath* FullSubentPathConstruct(OdDbFullSubentPath* a)
     {
-        cwd((OdDbBaseFullSubentPath*)a);
+        ConstructBaseFullSubentPath((OdDbBaseFullSubentPath*)a);
         return a;
     }
     internal static double* asDblArray(OdGeVector3d* vec)
@@ -493,21 +493,21 @@ internal unsafe partial class Module1
     }
     internal static OdDbObjectIdArray* ObjectIdArrayClear(OdDbObjectIdArray* a)
     {
-        OdDbObjectId* end = cwv(a);
-        cwr(a, cww(a), end);
+        OdDbObjectId* end = ObjectIdArrayEndNonConst(a);
+        ObjectIdArrayErase(a, ObjectIdArrayBeginNonConst(a), end);
         return a;
     }
     internal static OdDbObjectId* ObjectIdArrayEnd(OdDbObjectIdArray* a)
     {
-        return cwv(a);
+        return ObjectIdArrayEndNonConst(a);
     }
     internal static OdDbObjectId* ObjectIdArrayBegin(OdDbObjectIdArray* a)
     {
-        return cww(a);
+        return ObjectIdArrayBeginNonConst(a);
     }
     internal static OdDbObjectIdArray* ObjectIdArrayResize(OdDbObjectIdArray* a, int logLength)
     {
-        cle(a, logLength);
+        ObjectIdArraySetLogicalLength(a, logLength);
         return a;
     }
     internal static void ConstructObjectIds(OdDbObjectId* pDestination, int numObjects)
@@ -529,15 +529,15 @@ internal unsafe partial class Module1
 
     internal static void DsdEntryArrayDestroy(OdGcDsdEntryArray* a)
     {
-        cxk((OdGcDsdEntryArray.Buffer*)(*((byte**)a) - 16));
+        DsdEntryArrayBufferRelease((OdGcDsdEntryArray.Buffer*)(*((byte**)a) - 16));
     }
     internal static void StringArrayDestroy(OdStringArray* a)
     {
-        cxo((OdStringArray.Buffer*)(*((byte**)a) - 16));
+        StringArrayBufferRelease((OdStringArray.Buffer*)(*((byte**)a) - 16));
     }
     internal static OdString* StringArrayAt(OdStringArray* a, int index)
     {
-        cxx(a);
+        StringArrayCopyIfReferenced(a);
         return (OdString*)(*((byte**)a) + index * 4);
     }
     internal static void DsdEntryArrayBufferAddRef(OdGcDsdEntryArray.Buffer* a)
@@ -568,19 +568,19 @@ internal unsafe partial class Module1
     {
         if (*((byte*)a + 4) == 0)
         {
-            cxk(*((OdGcDsdEntryArray.Buffer**)a));
+            DsdEntryArrayBufferRelease(*((OdGcDsdEntryArray.Buffer**)a));
         }
     }
     internal static void StringArrayReallocatorDestroy(OdStringArray.reallocator* a)
     {
         if (*((byte*)a + 4) == 0)
         {
-            cxo(*((OdStringArray.Buffer**)a));
+            StringArrayBufferRelease(*((OdStringArray.Buffer**)a));
         }
     }
     internal static void ConstructDsdEntry(GcPlDSDEntry* pObject)
     {
-        esq(pObject);
+        InitDsdEntry(pObject);
     }
     internal static void MoveDsdEntries(GcPlDSDEntry* pDestination, GcPlDSDEntry* pSource, int numObjects)
     {
@@ -592,7 +592,7 @@ internal unsafe partial class Module1
             {
                 --numObjects;
                 dest_addr -= 8;
-                ess((GcPlDSDEntry*)dest_addr, (GcPlDSDEntry*)(dest_addr + diff));
+                AssignDsdEntry((GcPlDSDEntry*)dest_addr, (GcPlDSDEntry*)(dest_addr + diff));
             }
             return;
         }
@@ -602,7 +602,7 @@ internal unsafe partial class Module1
         while (num != 0)
         {
             --num;
-            ess((GcPlDSDEntry*)(start_addr + offset), (GcPlDSDEntry*)start_addr);
+            AssignDsdEntry((GcPlDSDEntry*)(start_addr + offset), (GcPlDSDEntry*)start_addr);
             start_addr += 8;
         }
     }
@@ -634,7 +634,7 @@ internal unsafe partial class Module1
                 num = num >= len ? num : len;
             }
         }
-        OdStringArray.Buffer* replacement = cyp(num, growBy);
+        OdStringArray.Buffer* replacement = StringArrayBufferAllocate(num, growBy);
         int used = *((int*)((byte*)block + 12));
         num5 = num = used >= len ? len : used;
         byte* objects = (byte*)block + 16;
@@ -644,13 +644,13 @@ internal unsafe partial class Module1
             do
             {
                 --num5;
-                cze((OdString*)(objects + short_disp), (OdString*)objects);
+                CopyConstructOdString((OdString*)(objects + short_disp), (OdString*)objects);
                 objects += 4;
             } while (num5 != 0);
         }
         *((int*)((byte*)replacement + 12)) = num;
         *((byte**)a) = (byte*)replacement + 16;
-        cxo(block);
+        StringArrayBufferRelease(block);
     }
     internal static void DestroyStrings(OdString* objects, int numObjects)
     {
@@ -661,13 +661,13 @@ internal unsafe partial class Module1
             {
                 --numObjects;
                 end_addr -= 4;
-                eml((OdString*)end_addr);
+                DestructOdString((OdString*)end_addr);
             } while (numObjects != 0);
         }
     }
     internal static void ConstructString(OdString* pObject)
     {
-        esr(pObject);
+        InitOdString(pObject);
     }
     internal static void MoveStrings(OdString* pDestination, OdString* pSource, int numObjects)
     {
@@ -679,7 +679,7 @@ internal unsafe partial class Module1
             {
                 --numObjects;
                 dest_addr -= 4;
-                cap((OdString*)dest_addr, (OdString*)(dest_addr + diff));
+                SetOdString((OdString*)dest_addr, (OdString*)(dest_addr + diff));
             }
             return;
         }
@@ -689,7 +689,7 @@ internal unsafe partial class Module1
         while (num != 0)
         {
             --num;
-            cap((OdString*)(start_addr + offset), (OdString*)start_addr);
+            SetOdString((OdString*)(start_addr + offset), (OdString*)start_addr);
             start_addr += 4;
         }
     }
@@ -721,7 +721,7 @@ internal unsafe partial class Module1
                 num = num >= len ? num : len;
             }
         }
-        OdGcDsdEntryArray.Buffer* replacement = cza(num, growBy);
+        OdGcDsdEntryArray.Buffer* replacement = DsdEntryArrayBufferAllocate(num, growBy);
         int used = *((int*)((byte*)block + 12));
         num5 = num = used >= len ? len : used;
         byte* objects = (byte*)block + 16;
@@ -731,13 +731,13 @@ internal unsafe partial class Module1
             do
             {
                 --num5;
-                esq((GcPlDSDEntry*)(objects + short_disp), (GcPlDSDEntry*)objects);
+                InitDsdEntry((GcPlDSDEntry*)(objects + short_disp), (GcPlDSDEntry*)objects);
                 objects += 8;
             } while (num5 != 0);
         }
         *((int*)((byte*)replacement + 12)) = num;
         *((byte**)a) = (byte*)replacement + 16;
-        cxk(block);
+        DsdEntryArrayBufferRelease(block);
     }
     internal static void ConstructDsdEntries(GcPlDSDEntry* pDestination, int numObjects, GcPlDSDEntry* value)
     {
@@ -748,7 +748,7 @@ internal unsafe partial class Module1
             {
                 --numObjects;
                 end_addr -= 8;
-                esq((GcPlDSDEntry*)end_addr, value);
+                InitDsdEntry((GcPlDSDEntry*)end_addr, value);
             } while (numObjects != 0);
         }
     }
@@ -760,7 +760,7 @@ internal unsafe partial class Module1
             do
             {
                 --numObjects;
-                ess((GcPlDSDEntry*)((byte*)pSource + short_disp), pSource);
+                AssignDsdEntry((GcPlDSDEntry*)((byte*)pSource + short_disp), pSource);
                 pSource = (GcPlDSDEntry*)((byte*)pSource + 8);
             } while (numObjects != 0);
         }
@@ -772,7 +772,7 @@ internal unsafe partial class Module1
     }
     internal static void DestroyStrings(OdString* pObject)
     {
-        eml(pObject);
+        DestructOdString(pObject);
     }
     internal static void ConstructStrings(OdString* pDestination, OdString* pSource, int numObjects)
     {
@@ -782,7 +782,7 @@ internal unsafe partial class Module1
             do
             {
                 --numObjects;
-                cze((OdString*)((byte*)pSource + short_disp), pSource);
+                CopyConstructOdString((OdString*)((byte*)pSource + short_disp), pSource);
                 pSource = (OdString*)((byte*)pSource + 4);
             } while (numObjects != 0);
         }
@@ -796,7 +796,7 @@ internal unsafe partial class Module1
             {
                 --numObjects;
                 end_addr -= 4;
-                cze((OdString*)end_addr, value);
+                CopyConstructOdString((OdString*)end_addr, value);
             } while (numObjects != 0);
         }
     }
@@ -808,14 +808,14 @@ internal unsafe partial class Module1
             do
             {
                 --numObjects;
-                cap((OdString*)((byte*)pSource + short_disp), pSource);
+                SetOdString((OdString*)((byte*)pSource + short_disp), pSource);
                 pSource = (OdString*)((byte*)pSource + 4);
             } while (numObjects != 0);
         }
     }
     internal static void* StringScalarDelete(OdString* a, uint A_0)
     {
-        eml(a);
+        DestructOdString(a);
         if ((A_0 & 1) != 0)
         {
             delete((void*)a, 4u);
@@ -835,22 +835,22 @@ internal unsafe partial class Module1
             do
             {
                 --numObjects;
-                esq((GcPlDSDEntry*)((byte*)pSource + short_disp), pSource);
+                InitDsdEntry((GcPlDSDEntry*)((byte*)pSource + short_disp), pSource);
                 pSource = (GcPlDSDEntry*)((byte*)pSource + 8);
             } while (numObjects != 0);
         }
     }
     internal static void ConstructDsdEntry(GcPlDSDEntry* pObject, GcPlDSDEntry* value)
     {
-        esq(pObject, value);
+        InitDsdEntry(pObject, value);
     }
     internal static void ConstructString(OdString* pObject, OdString* value)
     {
-        cze(pObject, value);
+        CopyConstructOdString(pObject, value);
     }
     internal static OdString* InitString(OdString* a)
     {
-        esr(a);
+        InitOdString(a);
         return a;
     }
 }

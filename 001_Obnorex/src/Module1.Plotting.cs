@@ -4,9 +4,9 @@ using NordaRia.PlottingServices;
 
 internal partial class Module1
 {
-    internal static unsafe void* czf(fp* a, uint A_0)
+    internal static unsafe void* DsdEntryArrayScalarDelete(OdGcPlDSDEntryArray* a, uint A_0)
     {
-        cxk((fp.Buffer*)(*(int*)a - 16));
+        DsdEntryArrayBufferRelease((OdGcPlDSDEntryArray.Buffer*)(*(int*)a - 16));
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)a, 4u);
@@ -14,23 +14,23 @@ internal partial class Module1
         return (void*)a;
     }
 
-    internal static unsafe GcPlDSDEntry* czh(fp* a, int index)
+    internal static unsafe GcPlDSDEntry* DsdEntryArrayAt(OdGcPlDSDEntryArray* a, int index)
     {
-        czl(a);
+        DsdEntryArrayCopyIfReferenced(a);
         return (GcPlDSDEntry*)(index * 8 + *(int*)a);
     }
 
-    internal static unsafe void czi(fp* a)
+    internal static unsafe void DsdEntryArrayClear(OdGcPlDSDEntryArray* a)
     {
-        GcPlDSDEntry* b = czp(a);
-        czk(a, czq(a), b);
+        GcPlDSDEntry* b = DsdEntryArrayEndNonConst(a);
+        DsdEntryArrayErase(a, DsdEntryArrayBeginNonConst(a), b);
     }
 
-    internal static unsafe GcPlDSDEntry* czm(fp* a) => czp(a);
+    internal static unsafe GcPlDSDEntry* DsdEntryArrayEnd(OdGcPlDSDEntryArray* a) => DsdEntryArrayEndNonConst(a);
 
-    internal static unsafe GcPlDSDEntry* czn(fp* a) => czq(a);
+    internal static unsafe GcPlDSDEntry* DsdEntryArrayBegin(OdGcPlDSDEntryArray* a) => DsdEntryArrayBeginNonConst(a);
 
-    internal static unsafe void cyt(GcPlDSDEntry* pDestination, int numObjects)
+    internal static unsafe void DefaultConstructDsdEntries(GcPlDSDEntry* pDestination, int numObjects)
     {
         if (numObjects != 0)
         {
@@ -39,49 +39,49 @@ internal partial class Module1
             {
                 numObjects--;
                 current = (GcPlDSDEntry*)((nint)current - 8);
-                esq(current);
+                InitDsdEntry(current);
             }
             while (numObjects != 0);
         }
     }
 
-    internal static unsafe fp* czu(fp* a, int logLength)
+    internal static unsafe OdGcPlDSDEntryArray* DsdEntryArrayResize(OdGcPlDSDEntryArray* a, int logLength)
     {
-        cye(a, logLength);
+        DsdEntryArraySetLogicalLength(a, logLength);
         return a;
     }
 
-    internal static unsafe GcPlDSDEntry* fbe(fp* a) => (GcPlDSDEntry*)(*(int*)a);
+    internal static unsafe GcPlDSDEntry* DsdEntryArrayData(OdGcPlDSDEntryArray* a) => (GcPlDSDEntry*)(*(int*)a);
 
-    internal static unsafe void czv(OdGeBoundBlock2d* a)
+    internal static unsafe void DestructBoundBlock2d(OdGeBoundBlock2d* a)
     {
-        etd((OdGeEntity2d*)a);
+        DestructGeEntity2d((OdGeEntity2d*)a);
     }
 
-    internal static unsafe void czw(jf* a)
+    internal static unsafe void StringPointerArrayDestroy(OdCharPtrArray* a)
     {
-        dab((jf.Buffer*)(*(int*)a - 16));
+        StringPointerArrayBufferRelease((OdCharPtrArray.Buffer*)(*(int*)a - 16));
     }
 
-    internal static unsafe char** czy(jf* a, int index)
+    internal static unsafe char** StringPointerArrayAt(OdCharPtrArray* a, int index)
     {
-        daf(a);
+        StringPointerArrayCopyIfReferenced(a);
         return (char**)(index * 4 + *(int*)a);
     }
 
-    internal static unsafe void daa(jf.Buffer* a)
+    internal static unsafe void StringPointerArrayBufferAddRef(OdCharPtrArray.Buffer* a)
     {
         *(int*)a = *(int*)a + 1;
     }
 
-    internal static unsafe char** dad(jf.Buffer* a) => (char**)((nint)a + 16);
+    internal static unsafe char** StringPointerArrayBufferData(OdCharPtrArray.Buffer* a) => (char**)((nint)a + 16);
 
-    internal static unsafe jf.Buffer* dae(jf* a) => (jf.Buffer*)(*(int*)a - 16);
+    internal static unsafe OdCharPtrArray.Buffer* StringPointerArrayBuffer(OdCharPtrArray* a) => (OdCharPtrArray.Buffer*)(*(int*)a - 16);
 
-    internal static unsafe void dai(jf* a, int len, [MarshalAs(UnmanagedType.U1)] bool may_use_realloc, [MarshalAs(UnmanagedType.U1)] bool force_size)
+    internal static unsafe void StringPointerArrayCopyBuffer(OdCharPtrArray* a, int len, [MarshalAs(UnmanagedType.U1)] bool may_use_realloc, [MarshalAs(UnmanagedType.U1)] bool force_size)
     {
         int physicalLength;
-        jf.Buffer* oldBuffer = (jf.Buffer*)(*(int*)a - 16);
+        OdCharPtrArray.Buffer* oldBuffer = (OdCharPtrArray.Buffer*)(*(int*)a - 16);
         int growBy = *(int*)((nint)oldBuffer + 4);
         physicalLength = len;
         if (!force_size)
@@ -117,7 +117,7 @@ internal partial class Module1
         char** source;
         int remaining;
         int copyLength;
-        jf.Buffer* newBuffer = dak(physicalLength, growBy);
+        OdCharPtrArray.Buffer* newBuffer = StringPointerArrayBufferAllocate(physicalLength, growBy);
         int oldLength = *(int*)((nint)oldBuffer + 12);
         int count;
         if (oldLength >= len)
@@ -144,21 +144,21 @@ internal partial class Module1
         }
         *(int*)((nint)newBuffer + 12) = copyLength;
         *(int*)a = (int)((nint)newBuffer + 16);
-        dab(oldBuffer);
+        StringPointerArrayBufferRelease(oldBuffer);
     }
 
-    internal static unsafe void daj(char** objects, int numObjects)
+    internal static unsafe void DestroyStringPointers(char** objects, int numObjects)
     {
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool dam() => false;
+    internal static bool StringPointersUseRealloc() => false;
 
-    internal static unsafe void daj(char** pObject)
+    internal static unsafe void DestroyStringPointers(char** pObject)
     {
     }
 
-    internal static unsafe void dan(char** pDestination, char** pSource, int numObjects)
+    internal static unsafe void CopyStringPointers(char** pDestination, char** pSource, int numObjects)
     {
         if (numObjects != 0)
         {
@@ -173,21 +173,21 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void dap(char** pObject, char** value)
+    internal static unsafe void CopyStringPointer(char** pObject, char** value)
     {
         *(int*)pObject = *(int*)value;
     }
 
-    internal static unsafe OdGePoint2d* daq(OdGePoint2d* a)
+    internal static unsafe OdGePoint2d* InitPoint2d(OdGePoint2d* a)
     {
         *(double*)a = 0d;
         *(double*)((nint)a + 8) = 0d;
         return a;
     }
 
-    internal static unsafe void* dar(jh* a, uint A_0)
+    internal static unsafe void* PlotConfigInfoArrayScalarDelete(OdGcPlPlotConfigInfoArray* a, uint A_0)
     {
-        dax((jh.Buffer*)(*(int*)a - 16));
+        PlotConfigInfoArrayBufferRelease((OdGcPlPlotConfigInfoArray.Buffer*)(*(int*)a - 16));
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)a, 4u);
@@ -195,30 +195,30 @@ internal partial class Module1
         return (void*)a;
     }
 
-    internal static unsafe void das(jh* a)
+    internal static unsafe void PlotConfigInfoArrayDestroy(OdGcPlPlotConfigInfoArray* a)
     {
-        dax((jh.Buffer*)(*(int*)a - 16));
+        PlotConfigInfoArrayBufferRelease((OdGcPlPlotConfigInfoArray.Buffer*)(*(int*)a - 16));
     }
 
-    internal static unsafe GcPlPlotConfigInfo* dau(jh* a, int index)
+    internal static unsafe GcPlPlotConfigInfo* PlotConfigInfoArrayAt(OdGcPlPlotConfigInfoArray* a, int index)
     {
-        dbb(a);
+        PlotConfigInfoArrayCopyIfReferenced(a);
         return (GcPlPlotConfigInfo*)(index * 8 + *(int*)a);
     }
 
-    internal static unsafe void daw(jh.Buffer* a)
+    internal static unsafe void PlotConfigInfoArrayBufferAddRef(OdGcPlPlotConfigInfoArray.Buffer* a)
     {
         *(int*)a = *(int*)a + 1;
     }
 
-    internal static unsafe GcPlPlotConfigInfo* daz(jh.Buffer* a) => (GcPlPlotConfigInfo*)((nint)a + 16);
+    internal static unsafe GcPlPlotConfigInfo* PlotConfigInfoArrayBufferData(OdGcPlPlotConfigInfoArray.Buffer* a) => (GcPlPlotConfigInfo*)((nint)a + 16);
 
-    internal static unsafe jh.Buffer* dba(jh* a) => (jh.Buffer*)(*(int*)a - 16);
+    internal static unsafe OdGcPlPlotConfigInfoArray.Buffer* PlotConfigInfoArrayBuffer(OdGcPlPlotConfigInfoArray* a) => (OdGcPlPlotConfigInfoArray.Buffer*)(*(int*)a - 16);
 
-    internal static unsafe void dbe(jh* a, int len, [MarshalAs(UnmanagedType.U1)] bool may_use_realloc, [MarshalAs(UnmanagedType.U1)] bool force_size)
+    internal static unsafe void PlotConfigInfoArrayCopyBuffer(OdGcPlPlotConfigInfoArray* a, int len, [MarshalAs(UnmanagedType.U1)] bool may_use_realloc, [MarshalAs(UnmanagedType.U1)] bool force_size)
     {
         int physicalLength;
-        jh.Buffer* oldBuffer = (jh.Buffer*)(*(int*)a - 16);
+        OdGcPlPlotConfigInfoArray.Buffer* oldBuffer = (OdGcPlPlotConfigInfoArray.Buffer*)(*(int*)a - 16);
         int growBy = *(int*)((nint)oldBuffer + 4);
         physicalLength = len;
         if (!force_size)
@@ -254,7 +254,7 @@ internal partial class Module1
         GcPlPlotConfigInfo* source;
         int remaining;
         int copyLength;
-        jh.Buffer* newBuffer = dbg(physicalLength, growBy);
+        OdGcPlPlotConfigInfoArray.Buffer* newBuffer = PlotConfigInfoArrayBufferAllocate(physicalLength, growBy);
         int oldLength = *(int*)((nint)oldBuffer + 12);
         int count;
         if (oldLength >= len)
@@ -274,20 +274,20 @@ internal partial class Module1
             do
             {
                 remaining--;
-                eth((GcPlPlotConfigInfo*)(offset + (nint)source), source);
+                InitPlotConfigInfo((GcPlPlotConfigInfo*)(offset + (nint)source), source);
                 source = (GcPlPlotConfigInfo*)((nint)source + 8);
             }
             while (remaining != 0);
         }
         *(int*)((nint)newBuffer + 12) = copyLength;
         *(int*)a = (int)((nint)newBuffer + 16);
-        dax(oldBuffer);
+        PlotConfigInfoArrayBufferRelease(oldBuffer);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool dbi() => false;
+    internal static bool PlotConfigInfosUseRealloc() => false;
 
-    internal static unsafe void dbj(GcPlPlotConfigInfo* pDestination, GcPlPlotConfigInfo* pSource, int numObjects)
+    internal static unsafe void ConstructPlotConfigInfos(GcPlPlotConfigInfo* pDestination, GcPlPlotConfigInfo* pSource, int numObjects)
     {
         if (numObjects != 0)
         {
@@ -295,21 +295,21 @@ internal partial class Module1
             do
             {
                 numObjects--;
-                eth((GcPlPlotConfigInfo*)(offset + (nint)pSource), pSource);
+                InitPlotConfigInfo((GcPlPlotConfigInfo*)(offset + (nint)pSource), pSource);
                 pSource = (GcPlPlotConfigInfo*)((nint)pSource + 8);
             }
             while (numObjects != 0);
         }
     }
 
-    internal static unsafe void dbk(GcPlPlotConfigInfo* pObject, GcPlPlotConfigInfo* value)
+    internal static unsafe void ConstructPlotConfigInfo(GcPlPlotConfigInfo* pObject, GcPlPlotConfigInfo* value)
     {
-        eth(pObject, value);
+        InitPlotConfigInfo(pObject, value);
     }
 
-    internal static unsafe void* dbl(GcPlPlotFactory* a, uint A_0)
+    internal static unsafe void* PlotFactoryScalarDelete(GcPlPlotFactory* a, uint A_0)
     {
-        etq(a);
+        DestructPlotFactory(a);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)a, 1u);
@@ -317,49 +317,49 @@ internal partial class Module1
         return (void*)a;
     }
 
-    internal static unsafe GcPlPlotPageInfo* dbm(jj* a) => (GcPlPlotPageInfo*)(*(int*)a);
+    internal static unsafe GcPlPlotPageInfo* PlotPageInfoPtrGet(GcPlPlotPageInfoPtr* a) => (GcPlPlotPageInfo*)(*(int*)a);
 
-    internal static unsafe int dbp(jk* a) => ely((OdRefCounter*)((nint)a + 8));
+    internal static unsafe int PlotPageInfoRefCount(GcPlPlotPageInfoRxImpl* a) => RefCounterValue((OdRefCounter*)((nint)a + 8));
 
-    internal static unsafe void dbr(jk* a)
+    internal static unsafe void AddRefPlotPageInfo(GcPlPlotPageInfoRxImpl* a)
     {
-        elw((OdRefCounter*)((nint)a + 8));
+        IncrementRefCounter((OdRefCounter*)((nint)a + 8));
     }
 
-    internal static unsafe jj* dbt(jj* a, GcPlPlotPageInfo* pObject, OdRxObjMod __unnamed001)
+    internal static unsafe GcPlPlotPageInfoPtr* PlotPageInfoPtrAttach(GcPlPlotPageInfoPtr* a, GcPlPlotPageInfo* pObject, OdRxObjMod __unnamed001)
     {
         *(int*)a = (int)pObject;
         return a;
     }
 
-    internal static unsafe void dbv(void* p)
+    internal static unsafe void FreePlotPageInfoMemory(void* p)
     {
         odrxFree(p);
     }
 
-    internal static unsafe void* dbw(uint s)
+    internal static unsafe void* AllocPlotPageInfoMemory(uint s)
     {
         return odrxAlloc(s);
     }
 
-    internal static unsafe void dby(jk* a)
+    internal static unsafe void DestructPlotPageInfoImpl(GcPlPlotPageInfoRxImpl* a)
     {
-        eul((GcPlPlotPageInfo*)a);
+        DestructPlotPageInfo((GcPlPlotPageInfo*)a);
     }
 
-    internal static unsafe void dbz(void* p)
+    internal static unsafe void FreePlotPageInfoObjectMemory(void* p)
     {
         odrxFree(p);
     }
 
-    internal static unsafe void dcd(CPlotReactor* a, GcPlPlotProgress* pPlotProgress, GcPlPlotReactor.PlotType type)
+    internal static unsafe void OnBeginPlot(CPlotReactor* a, GcPlPlotProgress* pPlotProgress, GcPlPlotReactor.PlotType type)
     {
         BeginPlotEventArgs arg = new BeginPlotEventArgs(new PlotProgress(new IntPtr((void*)pPlotProgress), false), (PlotType)type);
         PlotReactorManager plotReactorManager = new PlotReactorManager();
         plotReactorManager.raise_BeginPlot(plotReactorManager, arg);
     }
 
-    internal static unsafe void dce(CPlotReactor* a, GcPlPlotInfo* plotInfo, char* pDocname, int nCopies, [MarshalAs(UnmanagedType.U1)] bool bPlotToFile, char* pFilename)
+    internal static unsafe void OnBeginDocument(CPlotReactor* a, GcPlPlotInfo* plotInfo, char* pDocname, int nCopies, [MarshalAs(UnmanagedType.U1)] bool bPlotToFile, char* pFilename)
     {
         string docName = new string(pDocname);
         string fileName = new string(pFilename);
@@ -368,7 +368,7 @@ internal partial class Module1
         plotReactorManager.raise_BeginDocument(plotReactorManager, arg);
     }
 
-    internal static unsafe void dcf(CPlotReactor* a, GcPlPlotPageInfo* pageInfo, GcPlPlotInfo* plotInfo, [MarshalAs(UnmanagedType.U1)] bool bLastPage)
+    internal static unsafe void OnBeginPage(CPlotReactor* a, GcPlPlotPageInfo* pageInfo, GcPlPlotInfo* plotInfo, [MarshalAs(UnmanagedType.U1)] bool bLastPage)
     {
         PlotInfo info = new PlotInfo(new IntPtr((void*)plotInfo), false);
         BeginPageEventArgs arg = new BeginPageEventArgs(new PlotPageInfo(new IntPtr((void*)pageInfo), false), info, bLastPage);
@@ -376,79 +376,79 @@ internal partial class Module1
         plotReactorManager.raise_BeginPage(plotReactorManager, arg);
     }
 
-    internal static unsafe void dcg(CPlotReactor* a, GcPlPlotProgress.SheetCancelStatus status)
+    internal static unsafe void OnEndPage(CPlotReactor* a, GcPlPlotProgress.SheetCancelStatus status)
     {
         EndPageEventArgs arg = new EndPageEventArgs((SheetCancelStatus)status);
         PlotReactorManager plotReactorManager = new PlotReactorManager();
         plotReactorManager.raise_EndPage(plotReactorManager, arg);
     }
 
-    internal static unsafe void dch(CPlotReactor* a, GcPlPlotProgress.PlotCancelStatus status)
+    internal static unsafe void OnEndDocument(CPlotReactor* a, GcPlPlotProgress.PlotCancelStatus status)
     {
         EndDocumentEventArgs arg = new EndDocumentEventArgs((PlotCancelStatus)status);
         PlotReactorManager plotReactorManager = new PlotReactorManager();
         plotReactorManager.raise_EndDocument(plotReactorManager, arg);
     }
 
-    internal static unsafe void dci(CPlotReactor* a, GcPlPlotProgress.PlotCancelStatus status)
+    internal static unsafe void OnEndPlot(CPlotReactor* a, GcPlPlotProgress.PlotCancelStatus status)
     {
         PlotReactorManager plotReactorManager = new PlotReactorManager();
         EndPlotEventArgs arg = new EndPlotEventArgs((PlotCancelStatus)status);
         plotReactorManager.raise_EndPlot(plotReactorManager, arg);
     }
 
-    internal static unsafe void dcj(CPlotReactor* a)
+    internal static unsafe void OnPlotCancelled(CPlotReactor* a)
     {
         EventArgs arg = new EventArgs();
         PlotReactorManager plotReactorManager = new PlotReactorManager();
         plotReactorManager.raise_PlotCancelled(plotReactorManager, arg);
     }
 
-    internal static unsafe void dck(CPlotReactor* a)
+    internal static unsafe void OnPageCancelled(CPlotReactor* a)
     {
         EventArgs arg = new EventArgs();
         PlotReactorManager plotReactorManager = new PlotReactorManager();
         plotReactorManager.raise_PageCancelled(plotReactorManager, arg);
     }
 
-    internal static unsafe CPlotReactor* dcl(jn* a)
+    internal static unsafe CPlotReactor* PlotReactorPtrDetach(CPlotReactorPtr* a)
     {
         int result = *(int*)a;
         *(int*)a = 0;
         return (CPlotReactor*)result;
     }
 
-    internal static unsafe int dco(jo* a) => ely((OdRefCounter*)((nint)a + 4));
+    internal static unsafe int PlotReactorRefCount(CPlotReactorRxImpl* a) => RefCounterValue((OdRefCounter*)((nint)a + 4));
 
-    internal static unsafe void dcq(jo* a)
+    internal static unsafe void AddRefPlotReactor(CPlotReactorRxImpl* a)
     {
-        elw((OdRefCounter*)((nint)a + 4));
+        IncrementRefCounter((OdRefCounter*)((nint)a + 4));
     }
 
-    internal static unsafe jn* dcs(jn* a, CPlotReactor* pObject, OdRxObjMod __unnamed001)
+    internal static unsafe CPlotReactorPtr* PlotReactorPtrAttach(CPlotReactorPtr* a, CPlotReactor* pObject, OdRxObjMod __unnamed001)
     {
         *(int*)a = (int)pObject;
         return a;
     }
 
-    internal static unsafe void dcu(void* p)
+    internal static unsafe void FreePlotReactorMemory(void* p)
     {
         odrxFree(p);
     }
 
-    internal static unsafe void* dcv(uint s)
+    internal static unsafe void* AllocPlotReactorMemory(uint s)
     {
         return odrxAlloc(s);
     }
 
-    internal static unsafe void dcy(void* p)
+    internal static unsafe void FreePlotReactorObjectMemory(void* p)
     {
         odrxFree(p);
     }
 
-    internal static unsafe void* dcz(GcDMMEPlotProperties* a, uint A_0)
+    internal static unsafe void* PlotPropertiesScalarDelete(GcDMMEPlotProperties* a, uint A_0)
     {
-        dgi(a);
+        ClearPlotProperties(a);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)a, 12u);
@@ -456,32 +456,32 @@ internal partial class Module1
         return (void*)a;
     }
 
-    internal static unsafe void dda(js* a)
+    internal static unsafe void IntArrayDestroy(OdIntArrayB* a)
     {
-        dde((js.Buffer*)(*(int*)a - 16));
+        IntArrayBufferRelease((OdIntArrayB.Buffer*)(*(int*)a - 16));
     }
 
-    internal static unsafe int* ddc(js* a, int index)
+    internal static unsafe int* IntArrayAt(OdIntArrayB* a, int index)
     {
-        ddh(a);
+        IntArrayCopyIfReferenced(a);
         return (int*)(index * 4 + *(int*)a);
     }
 
-    internal static unsafe void ddd(js.Buffer* a)
+    internal static unsafe void IntArrayBufferAddRef(OdIntArrayB.Buffer* a)
     {
         *(int*)a = *(int*)a + 1;
     }
 
-    internal static unsafe js.Buffer* ddf(js* a) => (js.Buffer*)(*(int*)a - 16);
+    internal static unsafe OdIntArrayB.Buffer* IntArrayBuffer(OdIntArrayB* a) => (OdIntArrayB.Buffer*)(*(int*)a - 16);
 
-    internal static unsafe int* ddg(js* a) => (int*)(*(int*)a);
+    internal static unsafe int* IntArrayData(OdIntArrayB* a) => (int*)(*(int*)a);
 
-    internal static unsafe int* ddj(js.Buffer* a) => (int*)((nint)a + 16);
+    internal static unsafe int* IntArrayBufferData(OdIntArrayB.Buffer* a) => (int*)((nint)a + 16);
 
-    internal static unsafe void ddm(js* a, int len, [MarshalAs(UnmanagedType.U1)] bool may_use_realloc, [MarshalAs(UnmanagedType.U1)] bool force_size)
+    internal static unsafe void IntArrayCopyBuffer(OdIntArrayB* a, int len, [MarshalAs(UnmanagedType.U1)] bool may_use_realloc, [MarshalAs(UnmanagedType.U1)] bool force_size)
     {
         int physicalLength;
-        js.Buffer* oldBuffer = (js.Buffer*)(*(int*)a - 16);
+        OdIntArrayB.Buffer* oldBuffer = (OdIntArrayB.Buffer*)(*(int*)a - 16);
         int growBy = *(int*)((nint)oldBuffer + 4);
         physicalLength = len;
         if (!force_size)
@@ -517,7 +517,7 @@ internal partial class Module1
         int* source;
         int remaining;
         int copyLength;
-        js.Buffer* newBuffer = ddo(physicalLength, growBy);
+        OdIntArrayB.Buffer* newBuffer = IntArrayBufferAllocate(physicalLength, growBy);
         int oldLength = *(int*)((nint)oldBuffer + 12);
         int count;
         if (oldLength >= len)
@@ -544,21 +544,21 @@ internal partial class Module1
         }
         *(int*)((nint)newBuffer + 12) = copyLength;
         *(int*)a = (int)((nint)newBuffer + 16);
-        dde(oldBuffer);
+        IntArrayBufferRelease(oldBuffer);
     }
 
-    internal static unsafe void ddn(int* objects, int numObjects)
+    internal static unsafe void DestroyInts(int* objects, int numObjects)
     {
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool ddq() => false;
+    internal static bool IntsUseRealloc() => false;
 
-    internal static unsafe void ddn(int* pObject)
+    internal static unsafe void DestroyInts(int* pObject)
     {
     }
 
-    internal static unsafe void ddr(int* pDestination, int* pSource, int numObjects)
+    internal static unsafe void CopyInts(int* pDestination, int* pSource, int numObjects)
     {
         if (numObjects != 0)
         {
@@ -573,17 +573,17 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void ddt(int* pObject, int* value)
+    internal static unsafe void CopyInt(int* pObject, int* value)
     {
         *pObject = *value;
     }
 
-    internal static unsafe void ddx(GcDMMEPlotProperty* pObject)
+    internal static unsafe void ConstructPlotProperty(GcDMMEPlotProperty* pObject)
     {
-        ddw(pObject);
+        InitPlotProperty(pObject);
     }
 
-    internal static unsafe void ddy(GcDMMEPlotProperty* pDestination, int numObjects)
+    internal static unsafe void ConstructPlotPropertyElements(GcDMMEPlotProperty* pDestination, int numObjects)
     {
         if (numObjects != 0)
         {
@@ -592,19 +592,19 @@ internal partial class Module1
             {
                 numObjects--;
                 current = (GcDMMEPlotProperty*)((nint)current - 24);
-                ddw(current);
+                InitPlotProperty(current);
             }
             while (numObjects != 0);
         }
     }
 
-    internal static unsafe ju* dea(ju* a, int logLength)
+    internal static unsafe OdGcDMMEPlotPropertyArray* ResizePlotPropertyArray(OdGcDMMEPlotPropertyArray* a, int logLength)
     {
-        ddz(a, logLength);
+        PlotPropertyArraySetLogicalLength(a, logLength);
         return a;
     }
 
-    internal static unsafe void deb(GcDMMEPlotProperty* pDestination, GcDMMEPlotProperty* pSource, int numObjects)
+    internal static unsafe void CopyPlotProperties(GcDMMEPlotProperty* pDestination, GcDMMEPlotProperty* pSource, int numObjects)
     {
         if (numObjects != 0)
         {
@@ -612,14 +612,14 @@ internal partial class Module1
             do
             {
                 numObjects--;
-                dex((GcDMMEPlotProperty*)(offset + (nint)pSource), pSource);
+                AssignPlotProperty((GcDMMEPlotProperty*)(offset + (nint)pSource), pSource);
                 pSource = (GcDMMEPlotProperty*)((nint)pSource + 24);
             }
             while (numObjects != 0);
         }
     }
 
-    internal static unsafe void dec(GcDMMEPlotProperty* pDestination, GcDMMEPlotProperty* pSource, int numObjects)
+    internal static unsafe void MovePlotProperties(GcDMMEPlotProperty* pDestination, GcDMMEPlotProperty* pSource, int numObjects)
     {
         if ((nuint)(nint)pDestination > (nuint)(nint)pSource)
         {
@@ -634,7 +634,7 @@ internal partial class Module1
                     {
                         numObjects--;
                         target = (GcDMMEPlotProperty*)((nint)target - 24);
-                        dex(target, (GcDMMEPlotProperty*)(backOffset + (nint)target));
+                        AssignPlotProperty(target, (GcDMMEPlotProperty*)(backOffset + (nint)target));
                     }
                     while (numObjects != 0);
                 }
@@ -649,26 +649,26 @@ internal partial class Module1
             do
             {
                 remaining--;
-                dex((GcDMMEPlotProperty*)(offset + (nint)source), source);
+                AssignPlotProperty((GcDMMEPlotProperty*)(offset + (nint)source), source);
                 source = (GcDMMEPlotProperty*)((nint)source + 24);
             }
             while (remaining != 0);
         }
     }
 
-    internal static unsafe GcDMMEPlotProperty* dee(ju* a) => (GcDMMEPlotProperty*)(*(int*)a);
+    internal static unsafe GcDMMEPlotProperty* PlotPropertyArrayData(OdGcDMMEPlotPropertyArray* a) => (GcDMMEPlotProperty*)(*(int*)a);
 
-    internal static unsafe GcDMMEPlotProperty* dej(ju* a) => dei(a);
+    internal static unsafe GcDMMEPlotProperty* PlotPropertyArrayEnd(OdGcDMMEPlotPropertyArray* a) => PlotPropertyArrayEndNonConst(a);
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool del() => false;
+    internal static bool PlotPropertiesUseRealloc() => false;
 
-    internal static unsafe void deq(GcDMMEPlotProperty* a, char* name)
+    internal static unsafe void SetPlotPropertyName(GcDMMEPlotProperty* a, char* name)
     {
         uint existing = (uint)(*(int*)a);
         if (existing != 0u)
         {
-            eoi(existing);
+            OperatorDelete(existing);
             *(int*)a = 0;
         }
         if (name != null)
@@ -684,7 +684,7 @@ internal partial class Module1
             }
             uint length = (uint)(int)(((nint)end - (nint)name >> 1) + 1);
             uint byteCount = ((length <= 2147483647u) ? (length << 1) : uint.MaxValue);
-            void* buffer = eoj(byteCount);
+            void* buffer = OperatorNew(byteCount);
             *(int*)a = (int)buffer;
             wcscpy_s((char*)buffer, length, name);
         }
@@ -694,12 +694,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void der(GcDMMEPlotProperty* a, char* value)
+    internal static unsafe void SetPlotPropertyValue(GcDMMEPlotProperty* a, char* value)
     {
         uint existing = (uint)(*(int*)((nint)a + 4));
         if (existing != 0u)
         {
-            eoi(existing);
+            OperatorDelete(existing);
             *(int*)((nint)a + 4) = 0;
         }
         if (value != null)
@@ -715,7 +715,7 @@ internal partial class Module1
             }
             uint length = (uint)(int)(((nint)end - (nint)value >> 1) + 1);
             uint byteCount = ((length <= 2147483647u) ? (length << 1) : uint.MaxValue);
-            void* buffer = eoj(byteCount);
+            void* buffer = OperatorNew(byteCount);
             *(int*)((nint)a + 4) = (int)buffer;
             wcscpy_s((char*)buffer, length, value);
         }
@@ -725,12 +725,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void des(GcDMMEPlotProperty* a, char* type)
+    internal static unsafe void SetPlotPropertyType(GcDMMEPlotProperty* a, char* type)
     {
         uint existing = (uint)(*(int*)((nint)a + 8));
         if (existing != 0u)
         {
-            eoi(existing);
+            OperatorDelete(existing);
             *(int*)((nint)a + 8) = 0;
         }
         if (type != null)
@@ -746,7 +746,7 @@ internal partial class Module1
             }
             uint length = (uint)(int)(((nint)end - (nint)type >> 1) + 1);
             uint byteCount = ((length <= 2147483647u) ? (length << 1) : uint.MaxValue);
-            void* buffer = eoj(byteCount);
+            void* buffer = OperatorNew(byteCount);
             *(int*)((nint)a + 8) = (int)buffer;
             wcscpy_s((char*)buffer, length, type);
         }
@@ -756,12 +756,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void det(GcDMMEPlotProperty* a, char* units)
+    internal static unsafe void SetPlotPropertyUnits(GcDMMEPlotProperty* a, char* units)
     {
         uint existing = (uint)(*(int*)((nint)a + 12));
         if (existing != 0u)
         {
-            eoi(existing);
+            OperatorDelete(existing);
             *(int*)((nint)a + 12) = 0;
         }
         if (units != null)
@@ -777,7 +777,7 @@ internal partial class Module1
             }
             uint length = (uint)(int)(((nint)end - (nint)units >> 1) + 1);
             uint byteCount = ((length <= 2147483647u) ? (length << 1) : uint.MaxValue);
-            void* buffer = eoj(byteCount);
+            void* buffer = OperatorNew(byteCount);
             *(int*)((nint)a + 12) = (int)buffer;
             wcscpy_s((char*)buffer, length, units);
         }
@@ -787,12 +787,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void deu(GcDMMEPlotProperty* a, char* category)
+    internal static unsafe void SetPlotPropertyCategory(GcDMMEPlotProperty* a, char* category)
     {
         uint existing = (uint)(*(int*)((nint)a + 16));
         if (existing != 0u)
         {
-            eoi(existing);
+            OperatorDelete(existing);
             *(int*)((nint)a + 16) = 0;
         }
         if (category != null)
@@ -808,7 +808,7 @@ internal partial class Module1
             }
             uint length = (uint)(int)(((nint)end - (nint)category >> 1) + 1);
             uint byteCount = ((length <= 2147483647u) ? (length << 1) : uint.MaxValue);
-            void* buffer = eoj(byteCount);
+            void* buffer = OperatorNew(byteCount);
             *(int*)((nint)a + 16) = (int)buffer;
             wcscpy_s((char*)buffer, length, category);
         }
@@ -818,17 +818,17 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void dev(jw.Buffer* a)
+    internal static unsafe void AddRefXmlAttributeBuffer(OdGcDMMXMLAttributeArray.Buffer* a)
     {
         *(int*)a = *(int*)a + 1;
     }
 
-    internal static unsafe void ddx(GcDMMEPlotProperty* pObject, GcDMMEPlotProperty* value)
+    internal static unsafe void ConstructPlotProperty(GcDMMEPlotProperty* pObject, GcDMMEPlotProperty* value)
     {
-        ddw(pObject, value);
+        InitPlotProperty(pObject, value);
     }
 
-    internal static unsafe void ddy(GcDMMEPlotProperty* pDestination, GcDMMEPlotProperty* pSource, int numObjects)
+    internal static unsafe void ConstructPlotPropertyElements(GcDMMEPlotProperty* pDestination, GcDMMEPlotProperty* pSource, int numObjects)
     {
         if (numObjects != 0)
         {
@@ -836,17 +836,17 @@ internal partial class Module1
             do
             {
                 numObjects--;
-                ddw((GcDMMEPlotProperty*)(offset + (nint)pSource), pSource);
+                InitPlotProperty((GcDMMEPlotProperty*)(offset + (nint)pSource), pSource);
                 pSource = (GcDMMEPlotProperty*)((nint)pSource + 24);
             }
             while (numObjects != 0);
         }
     }
 
-    internal static unsafe void dey(ju* a, int len, [MarshalAs(UnmanagedType.U1)] bool may_use_realloc, [MarshalAs(UnmanagedType.U1)] bool force_size)
+    internal static unsafe void CopyPlotPropertyArrayBuffer(OdGcDMMEPlotPropertyArray* a, int len, [MarshalAs(UnmanagedType.U1)] bool may_use_realloc, [MarshalAs(UnmanagedType.U1)] bool force_size)
     {
         int physicalLength;
-        ju.Buffer* oldBuffer = (ju.Buffer*)(*(int*)a - 16);
+        OdGcDMMEPlotPropertyArray.Buffer* oldBuffer = (OdGcDMMEPlotPropertyArray.Buffer*)(*(int*)a - 16);
         int growBy = *(int*)((nint)oldBuffer + 4);
         physicalLength = len;
         if (!force_size)
@@ -882,7 +882,7 @@ internal partial class Module1
         GcDMMEPlotProperty* source;
         int remaining;
         int copyLength;
-        ju.Buffer* newBuffer = deo(physicalLength, growBy);
+        OdGcDMMEPlotPropertyArray.Buffer* newBuffer = PlotPropertyArrayBufferAllocate(physicalLength, growBy);
         int oldLength = *(int*)((nint)oldBuffer + 12);
         int count;
         if (oldLength >= len)
@@ -902,32 +902,32 @@ internal partial class Module1
             do
             {
                 remaining--;
-                ddw((GcDMMEPlotProperty*)(offset + (nint)source), source);
+                InitPlotProperty((GcDMMEPlotProperty*)(offset + (nint)source), source);
                 source = (GcDMMEPlotProperty*)((nint)source + 24);
             }
             while (remaining != 0);
         }
         *(int*)((nint)newBuffer + 12) = copyLength;
         *(int*)a = (int)((nint)newBuffer + 16);
-        dgz(oldBuffer);
+        PlotPropertyArrayBufferRelease(oldBuffer);
     }
 
-    internal static unsafe GcDMMEPlotProperty* dfc(ju* a) => fbh(a);
+    internal static unsafe GcDMMEPlotProperty* PlotPropertyArrayBegin(OdGcDMMEPlotPropertyArray* a) => PlotPropertyArrayBeginNonConst(a);
 
-    internal static unsafe ju* dfd(ju* a)
+    internal static unsafe OdGcDMMEPlotPropertyArray* ClearPlotPropertyArray(OdGcDMMEPlotPropertyArray* a)
     {
-        GcDMMEPlotProperty* pDestination = dei(a);
-        deh(a, fbh(a), pDestination);
+        GcDMMEPlotProperty* pDestination = PlotPropertyArrayEndNonConst(a);
+        PlotPropertyArrayErase(a, PlotPropertyArrayBeginNonConst(a), pDestination);
         return a;
     }
 
-    internal static unsafe jx* dfk(jx* a, int logLength)
+    internal static unsafe OdGcDMMWideStringArray* ResizeWideStringArray(OdGcDMMWideStringArray* a, int logLength)
     {
-        dfj(a, logLength);
+        WideStringArraySetLogicalLength(a, logLength);
         return a;
     }
 
-    internal static unsafe void dfl(GcDMMWideString* pDestination, GcDMMWideString* pSource, int numObjects)
+    internal static unsafe void CopyWideStrings(GcDMMWideString* pDestination, GcDMMWideString* pSource, int numObjects)
     {
         if (numObjects != 0)
         {
@@ -936,9 +936,9 @@ internal partial class Module1
             do
             {
                 numObjects--;
-                dhh(target);
+                DestructWideString(target);
                 *(int*)((nint)target + 8) = *(int*)sourceLength;
-                dga(target, (char*)(*(int*)((nint)sourceLength - 4)), (uint)(*(int*)sourceLength));
+                AllocWideString(target, (char*)(*(int*)((nint)sourceLength - 4)), (uint)(*(int*)sourceLength));
                 sourceLength = (GcDMMWideString*)((nint)sourceLength + 12);
                 target = (GcDMMWideString*)((nint)target + 12);
             }
@@ -946,15 +946,15 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe GcDMMWideString* dfm(GcDMMWideString* a, GcDMMWideString* ws)
+    internal static unsafe GcDMMWideString* AssignWideString(GcDMMWideString* a, GcDMMWideString* ws)
     {
-        dhh(a);
+        DestructWideString(a);
         *(int*)((nint)a + 8) = *(int*)((nint)ws + 8);
-        dga(a, (char*)(*(int*)((nint)ws + 4)), (uint)(*(int*)((nint)ws + 8)));
+        AllocWideString(a, (char*)(*(int*)((nint)ws + 4)), (uint)(*(int*)((nint)ws + 8)));
         return a;
     }
 
-    internal static unsafe void dfn(GcDMMWideString* pDestination, GcDMMWideString* pSource, int numObjects)
+    internal static unsafe void MoveWideStrings(GcDMMWideString* pDestination, GcDMMWideString* pSource, int numObjects)
     {
         if ((nuint)(nint)pDestination > (nuint)(nint)pSource)
         {
@@ -972,38 +972,38 @@ internal partial class Module1
                         numObjects--;
                         sourceLength = (GcDMMWideString*)((nint)sourceLength - 12);
                         target = (GcDMMWideString*)((nint)target - 12);
-                        dhh(target);
+                        DestructWideString(target);
                         *(int*)(offset + (nint)sourceLength) = *(int*)sourceLength;
-                        dga(target, (char*)(*(int*)((nint)sourceLength - 4)), (uint)(*(int*)sourceLength));
+                        AllocWideString(target, (char*)(*(int*)((nint)sourceLength - 4)), (uint)(*(int*)sourceLength));
                     }
                     while (numObjects != 0);
                 }
                 return;
             }
         }
-        dfl(pDestination, pSource, numObjects);
+        CopyWideStrings(pDestination, pSource, numObjects);
     }
 
-    internal static unsafe GcDMMWideString* dfp(jx* a) => (GcDMMWideString*)(*(int*)a);
+    internal static unsafe GcDMMWideString* WideStringArrayData(OdGcDMMWideStringArray* a) => (GcDMMWideString*)(*(int*)a);
 
-    internal static unsafe GcDMMWideString* dfu(jx* a) => dft(a);
+    internal static unsafe GcDMMWideString* WideStringArrayEnd(OdGcDMMWideStringArray* a) => WideStringArrayEndNonConst(a);
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool dfw() => false;
+    internal static bool WideStringsUseRealloc() => false;
 
-    internal static unsafe void dga(GcDMMWideString* a, uint iLen)
+    internal static unsafe void AllocWideString(GcDMMWideString* a, uint iLen)
     {
         *(int*)((nint)a + 8) = (int)iLen;
         uint cb = ((iLen + 1u <= 2147483647u) ? (iLen + 1u << 1) : uint.MaxValue);
-        *(int*)((nint)a + 4) = (int)eoj(cb);
+        *(int*)((nint)a + 4) = (int)OperatorNew(cb);
     }
 
-    internal static unsafe void dgb(GcDMMWideString* a, int iStartOffset, char* pwsz, uint iChars)
+    internal static unsafe void CopyIntoWideString(GcDMMWideString* a, int iStartOffset, char* pwsz, uint iChars)
     {
         memmove((void*)(iStartOffset * 2 + *(int*)((nint)a + 4)), (void*)pwsz, iChars << 1);
     }
 
-    internal static unsafe void dga(GcDMMWideString* a, char* pwsz, uint iLen)
+    internal static unsafe void AllocWideString(GcDMMWideString* a, char* pwsz, uint iLen)
     {
         if (iLen <= 0)
         {
@@ -1011,17 +1011,17 @@ internal partial class Module1
         }
         *(int*)((nint)a + 8) = (int)iLen;
         uint cb = ((iLen + 1u <= 2147483647u) ? (iLen + 1u << 1) : uint.MaxValue);
-        void* buffer = eoj(cb);
+        void* buffer = OperatorNew(cb);
         *(int*)((nint)a + 4) = (int)buffer;
         memmove(buffer, (void*)pwsz, iLen * 2u + 2u);
     }
 
-    internal static unsafe void dfh(GcDMMWideString* pObject, GcDMMWideString* value)
+    internal static unsafe void ConstructWideStringElement(GcDMMWideString* pObject, GcDMMWideString* value)
     {
-        dfg(pObject, value);
+        CopyConstructWideString(pObject, value);
     }
 
-    internal static unsafe void dfi(GcDMMWideString* pDestination, GcDMMWideString* pSource, int numObjects)
+    internal static unsafe void ConstructWideStringElements(GcDMMWideString* pDestination, GcDMMWideString* pSource, int numObjects)
     {
         if (numObjects != 0)
         {
@@ -1029,7 +1029,7 @@ internal partial class Module1
             do
             {
                 numObjects--;
-                dfg((GcDMMWideString*)(offset + (nint)pSource), pSource);
+                CopyConstructWideString((GcDMMWideString*)(offset + (nint)pSource), pSource);
                 pSource = (GcDMMWideString*)((nint)pSource + 12);
             }
             while (numObjects != 0);

@@ -11,7 +11,7 @@ using CrtImplementationDetails;
 
 internal partial class Module1
 {
-    internal static unsafe MSXML2.IXMLDOMElement* GetElementPointer(acz* ptr)
+    internal static unsafe MSXML2.IXMLDOMElement* GetElementPointer(IXMLDOMElementComPtr* ptr)
     {
         uint element = (uint)(*(int*)ptr);
         if (element == 0)
@@ -21,19 +21,19 @@ internal partial class Module1
         return (MSXML2.IXMLDOMElement*)element;
     }
 
-    internal static unsafe acz* InitComPtr(acz* ptr)
+    internal static unsafe IXMLDOMElementComPtr* InitComPtr(IXMLDOMElementComPtr* ptr)
     {
         *(int*)ptr = 0;
         return ptr;
     }
 
-    internal static unsafe int AppendToPathBuffer(f.kj* _Destination, char* _Source)
+    internal static unsafe int AppendToPathBuffer(NativeArrays.PathStringBuffer* _Destination, char* _Source)
     {
         return wcscat_s((char*)_Destination, 260u, _Source);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ComPtrIsNotNull(acz* ptr, int @null)
+    internal static unsafe bool ComPtrIsNotNull(IXMLDOMElementComPtr* ptr, int @null)
     {
         if (@null != 0)
         {
@@ -43,7 +43,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ComPtrIsNull(acz* ptr, int @null)
+    internal static unsafe bool ComPtrIsNull(IXMLDOMElementComPtr* ptr, int @null)
     {
         if (@null != 0)
         {
@@ -289,7 +289,7 @@ internal partial class Module1
 
     internal static unsafe CWnd* WndGetParent(CWnd* wnd)
     {
-        return exm(GetParent((HWND__*)*(int*)((nint)wnd + 32)));
+        return CWndForHandle(GetParent((HWND__*)*(int*)((nint)wnd + 32)));
     }
 
     internal static unsafe void WndGetWindowRect(CWnd* wnd, tagRECT* lpRect)
@@ -347,17 +347,17 @@ internal partial class Module1
         {
             parentHandle = (HWND__*)*(int*)((nint)pWndNewParent + 32);
         }
-        return exm(SetParent((HWND__*)*(int*)((nint)wnd + 32), parentHandle));
+        return CWndForHandle(SetParent((HWND__*)*(int*)((nint)wnd + 32), parentHandle));
     }
 
     internal static unsafe void WndOnSize(CWnd* wnd, uint nType, int cx, int cy)
     {
-        exu(wnd);
+        CWndDefault(wnd);
     }
 
     internal static unsafe CWnd* WndGetTopWindow(CWnd* wnd)
     {
-        return exm(GetTopWindow((HWND__*)*(int*)((nint)wnd + 32)));
+        return CWndForHandle(GetTopWindow((HWND__*)*(int*)((nint)wnd + 32)));
     }
 
     internal static unsafe _variant_t* InitVariantFromString(_variant_t* variant, char* pSrc)
@@ -381,7 +381,7 @@ internal partial class Module1
 
     internal static unsafe void WndOnShowWindow(CWnd* wnd, int bShow, uint nStatus)
     {
-        exu(wnd);
+        CWndDefault(wnd);
     }
 
     internal static unsafe CSize* InitSize(CSize* size, int initCX, int initCY)
@@ -450,11 +450,11 @@ internal partial class Module1
 
     internal static unsafe void OnStatusBarItemDeleted(GcStatusBarItemObj* item)
     {
-        GetStatusBarItem((asy*)((nint)item + 40)).FireDeleted(new EventArgs());
+        GetStatusBarItem((StatusBarItemRoot*)((nint)item + 40)).FireDeleted(new EventArgs());
     }
 
     [SecuritySafeCritical]
-    internal static unsafe StatusBarItem GetStatusBarItem(asy* handle)
+    internal static unsafe StatusBarItem GetStatusBarItem(StatusBarItemRoot* handle)
     {
         IntPtr intPtr = new IntPtr(*(int*)handle);
         return (StatusBarItem)GCHandle.FromIntPtr(intPtr).Target;
@@ -462,7 +462,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreeStatusBarItemHandle(asy* handle)
+    internal static unsafe void FreeStatusBarItemHandle(StatusBarItemRoot* handle)
     {
         IntPtr intPtr = new IntPtr(*(int*)handle);
         GCHandle fromIntPtr = GCHandle.FromIntPtr(intPtr);
@@ -471,7 +471,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe asy* AssignStatusBarItemHandle(asy* handle, asy* r)
+    internal static unsafe StatusBarItemRoot* AssignStatusBarItemHandle(StatusBarItemRoot* handle, StatusBarItemRoot* r)
     {
         IntPtr intPtr = new IntPtr(*(int*)r);
         GCHandle gCHandle = GCHandle.FromIntPtr(intPtr);
@@ -480,7 +480,7 @@ internal partial class Module1
         return handle;
     }
 
-    internal static unsafe asy* AssignStatusBarItemHandle(asy* handle, StatusBarItem t)
+    internal static unsafe StatusBarItemRoot* AssignStatusBarItemHandle(StatusBarItemRoot* handle, StatusBarItem t)
     {
         IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(t));
         *(int*)handle = (int)value.ToPointer();
@@ -509,11 +509,11 @@ internal partial class Module1
 
     internal static unsafe void OnTrayItemDeleted(GcTrayItemObj* item)
     {
-        GetStatusBarItem((asy*)((nint)item + 112)).FireDeleted(new EventArgs());
+        GetStatusBarItem((StatusBarItemRoot*)((nint)item + 112)).FireDeleted(new EventArgs());
     }
 
     [SecuritySafeCritical]
-    internal static unsafe TrayItem GetTrayItem(asz* handle)
+    internal static unsafe TrayItem GetTrayItem(TrayItemRoot* handle)
     {
         IntPtr intPtr = new IntPtr(*(int*)handle);
         return (TrayItem)GCHandle.FromIntPtr(intPtr).Target;
@@ -521,7 +521,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreeTrayItemHandle(asz* handle)
+    internal static unsafe void FreeTrayItemHandle(TrayItemRoot* handle)
     {
         IntPtr intPtr = new IntPtr(*(int*)handle);
         GCHandle fromIntPtr = GCHandle.FromIntPtr(intPtr);
@@ -530,7 +530,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe asz* AssignTrayItemHandle(asz* handle, asz* r)
+    internal static unsafe TrayItemRoot* AssignTrayItemHandle(TrayItemRoot* handle, TrayItemRoot* r)
     {
         IntPtr intPtr = new IntPtr(*(int*)r);
         GCHandle gCHandle = GCHandle.FromIntPtr(intPtr);
@@ -539,7 +539,7 @@ internal partial class Module1
         return handle;
     }
 
-    internal static unsafe asz* AssignTrayItemHandle(asz* handle, TrayItem t)
+    internal static unsafe TrayItemRoot* AssignTrayItemHandle(TrayItemRoot* handle, TrayItem t)
     {
         IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(t));
         *(int*)handle = (int)value.ToPointer();
@@ -547,7 +547,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe ata* AssignBubbleWindowHandle(ata* handle, ata* r)
+    internal static unsafe TrayItemBubbleWindowRoot* AssignBubbleWindowHandle(TrayItemBubbleWindowRoot* handle, TrayItemBubbleWindowRoot* r)
     {
         IntPtr intPtr = new IntPtr(*(int*)r);
         GCHandle gCHandle = GCHandle.FromIntPtr(intPtr);
@@ -558,7 +558,7 @@ internal partial class Module1
 
     internal static unsafe void* DestroyBubbleWindowRef(TrayItemBubbleWindowRef* windowRef, uint flags)
     {
-        FreeBubbleWindowHandle((ata*)windowRef);
+        FreeBubbleWindowHandle((TrayItemBubbleWindowRoot*)windowRef);
         if ((flags & 1) != 0)
         {
             delete((void*)windowRef, 4u);
@@ -568,7 +568,7 @@ internal partial class Module1
 
     internal static unsafe void* DestroyBubbleWindowControl(GcTrayItemBubbleWindowControl* control, uint flags)
     {
-        eyi(control);
+        DestructTrayItemBubbleWindowControl(control);
         if ((flags & 1) != 0)
         {
             delete((void*)control, 32u);
@@ -578,19 +578,19 @@ internal partial class Module1
 
     internal static unsafe void ReleaseBubbleWindowRef(TrayItemBubbleWindowRef* windowRef)
     {
-        FreeBubbleWindowHandle((ata*)windowRef);
+        FreeBubbleWindowHandle((TrayItemBubbleWindowRoot*)windowRef);
     }
 
     internal static unsafe void OnBubbleWindowClosed(void* pData, int exitCode)
     {
         if (pData != null)
         {
-            GetBubbleWindow((ata*)pData).FireClosed(new TrayItemBubbleWindowClosedEventArgs((TrayItemBubbleWindowCloseReason)exitCode));
+            GetBubbleWindow((TrayItemBubbleWindowRoot*)pData).FireClosed(new TrayItemBubbleWindowClosedEventArgs((TrayItemBubbleWindowCloseReason)exitCode));
         }
     }
 
     [SecuritySafeCritical]
-    internal static unsafe TrayItemBubbleWindow GetBubbleWindow(ata* handle)
+    internal static unsafe TrayItemBubbleWindow GetBubbleWindow(TrayItemBubbleWindowRoot* handle)
     {
         IntPtr intPtr = new IntPtr(*(int*)handle);
         return (TrayItemBubbleWindow)GCHandle.FromIntPtr(intPtr).Target;
@@ -598,7 +598,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreeBubbleWindowHandle(ata* handle)
+    internal static unsafe void FreeBubbleWindowHandle(TrayItemBubbleWindowRoot* handle)
     {
         IntPtr intPtr = new IntPtr(*(int*)handle);
         GCHandle fromIntPtr = GCHandle.FromIntPtr(intPtr);
@@ -606,7 +606,7 @@ internal partial class Module1
         *(int*)handle = 0;
     }
 
-    internal static unsafe ata* AssignBubbleWindowHandle(ata* handle, TrayItemBubbleWindow t)
+    internal static unsafe TrayItemBubbleWindowRoot* AssignBubbleWindowHandle(TrayItemBubbleWindowRoot* handle, TrayItemBubbleWindow t)
     {
         IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(t));
         *(int*)handle = (int)value.ToPointer();
@@ -623,54 +623,54 @@ internal partial class Module1
         return *(int*)control;
     }
 
-    internal static unsafe void SetBubbleTitle(GcTrayItemBubbleWindowControl* control, bn* strTitle)
+    internal static unsafe void SetBubbleTitle(GcTrayItemBubbleWindowControl* control, CStringW* strTitle)
     {
-        emo((bn*)((nint)control + 4), strTitle);
+        CStringAssign((CStringW*)((nint)control + 4), strTitle);
     }
 
-    internal static unsafe bn* GetBubbleTitle(GcTrayItemBubbleWindowControl* control)
+    internal static unsafe CStringW* GetBubbleTitle(GcTrayItemBubbleWindowControl* control)
     {
-        return (bn*)((nint)control + 4);
+        return (CStringW*)((nint)control + 4);
     }
 
-    internal static unsafe void SetBubbleText(GcTrayItemBubbleWindowControl* control, bn* strText)
+    internal static unsafe void SetBubbleText(GcTrayItemBubbleWindowControl* control, CStringW* strText)
     {
-        emo((bn*)((nint)control + 8), strText);
+        CStringAssign((CStringW*)((nint)control + 8), strText);
     }
 
-    internal static unsafe bn* GetBubbleText(GcTrayItemBubbleWindowControl* control)
+    internal static unsafe CStringW* GetBubbleText(GcTrayItemBubbleWindowControl* control)
     {
-        return (bn*)((nint)control + 8);
+        return (CStringW*)((nint)control + 8);
     }
 
-    internal static unsafe void SetBubbleHyperText(GcTrayItemBubbleWindowControl* control, bn* strHyperText)
+    internal static unsafe void SetBubbleHyperText(GcTrayItemBubbleWindowControl* control, CStringW* strHyperText)
     {
-        emo((bn*)((nint)control + 12), strHyperText);
+        CStringAssign((CStringW*)((nint)control + 12), strHyperText);
     }
 
-    internal static unsafe bn* GetBubbleHyperText(GcTrayItemBubbleWindowControl* control)
+    internal static unsafe CStringW* GetBubbleHyperText(GcTrayItemBubbleWindowControl* control)
     {
-        return (bn*)((nint)control + 12);
+        return (CStringW*)((nint)control + 12);
     }
 
-    internal static unsafe void SetBubbleHyperLink(GcTrayItemBubbleWindowControl* control, bn* strHyperLink)
+    internal static unsafe void SetBubbleHyperLink(GcTrayItemBubbleWindowControl* control, CStringW* strHyperLink)
     {
-        emo((bn*)((nint)control + 16), strHyperLink);
+        CStringAssign((CStringW*)((nint)control + 16), strHyperLink);
     }
 
-    internal static unsafe bn* GetBubbleHyperLink(GcTrayItemBubbleWindowControl* control)
+    internal static unsafe CStringW* GetBubbleHyperLink(GcTrayItemBubbleWindowControl* control)
     {
-        return (bn*)((nint)control + 16);
+        return (CStringW*)((nint)control + 16);
     }
 
-    internal static unsafe void SetBubbleText2(GcTrayItemBubbleWindowControl* control, bn* strText2)
+    internal static unsafe void SetBubbleText2(GcTrayItemBubbleWindowControl* control, CStringW* strText2)
     {
-        emo((bn*)((nint)control + 20), strText2);
+        CStringAssign((CStringW*)((nint)control + 20), strText2);
     }
 
-    internal static unsafe bn* GetBubbleText2(GcTrayItemBubbleWindowControl* control)
+    internal static unsafe CStringW* GetBubbleText2(GcTrayItemBubbleWindowControl* control)
     {
-        return (bn*)((nint)control + 20);
+        return (CStringW*)((nint)control + 20);
     }
 
     internal static unsafe int WndIsZoomed(CWnd* wnd)
@@ -739,7 +739,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool NeedsInitialization()
     {
-        return (byte)(((ejq() && !bvv) || (ejr() && !bwc && __scrt_current_native_startup_state == 0)) ? 1 : 0) != 0;
+        return (byte)(((IsInDefaultDomain() && !bvv) || (IsNotInDefaultDomain() && !bwc && __scrt_current_native_startup_state == 0)) ? 1 : 0) != 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -786,15 +786,15 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe void InitializeDefaultAppDomain(LanguageSupport* support)
     {
-        SetHandleString((ath*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        eju();
+        SetHandleString((StringRoot*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        InitializeDefaultDomain();
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
     internal static unsafe void InitializeUninitializer(LanguageSupport* support)
     {
-        SetHandleString((ath*)support, "The C++ module failed to load during registration for the unload events.\n");
+        SetHandleString((StringRoot*)support, "The C++ module failed to load during registration for the unload events.\n");
         RegisterModuleUninitializer(DomainUnload);
     }
 
@@ -830,7 +830,7 @@ internal partial class Module1
             RunAppExitCallback();
             if (lastReference)
             {
-                ekl();
+                UninitializeNative();
             }
         }
     }
@@ -846,7 +846,7 @@ internal partial class Module1
             RunAppExitCallback();
             if (lastReference)
             {
-                ekl();
+                UninitializeNative();
             }
         }
         catch (Exception nestedException)
@@ -858,14 +858,14 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe LanguageSupport* LanguageSupportConstruct(LanguageSupport* support)
     {
-        AllocStringHandle((ath*)support);
+        AllocStringHandle((StringRoot*)support);
         return support;
     }
 
     [SecurityCritical]
     internal static unsafe void LanguageSupportDestruct(LanguageSupport* support)
     {
-        FreeStringHandle((ath*)support);
+        FreeStringHandle((StringRoot*)support);
     }
 
     [DebuggerStepThrough]
@@ -877,7 +877,7 @@ internal partial class Module1
         RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
-            SetHandleString((ath*)support, "The C++ module failed to load.\n");
+            SetHandleString((StringRoot*)support, "The C++ module failed to load.\n");
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
@@ -887,7 +887,7 @@ internal partial class Module1
                 Interlocked.Increment(ref bvw);
                 counted = true;
             }
-            eki(support);
+            LanguageSupportInitializeCore(support);
         }
         catch (Exception innerException)
         {
@@ -895,12 +895,12 @@ internal partial class Module1
             {
                 Cleanup(support, innerException);
             }
-            ThrowModuleLoadException(GetHandleString((ath*)support), innerException);
+            ThrowModuleLoadException(GetHandleString((StringRoot*)support), innerException);
         }
     }
 
     [SecuritySafeCritical]
-    internal static unsafe string GetHandleString(ath* handle)
+    internal static unsafe string GetHandleString(StringRoot* handle)
     {
         IntPtr intPtr = new IntPtr(*(int*)handle);
         return (string)GCHandle.FromIntPtr(intPtr).Target;
@@ -908,7 +908,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe ath* SetHandleString(ath* handle, string t)
+    internal static unsafe StringRoot* SetHandleString(StringRoot* handle, string t)
     {
         IntPtr intPtr = new IntPtr(*(int*)handle);
         GCHandle fromIntPtr = GCHandle.FromIntPtr(intPtr);
@@ -918,7 +918,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreeStringHandle(ath* handle)
+    internal static unsafe void FreeStringHandle(StringRoot* handle)
     {
         IntPtr intPtr = new IntPtr(*(int*)handle);
         GCHandle fromIntPtr = GCHandle.FromIntPtr(intPtr);
@@ -928,7 +928,7 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe ath* AllocStringHandle(ath* handle)
+    internal static unsafe StringRoot* AllocStringHandle(StringRoot* handle)
     {
         IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)handle = (int)value.ToPointer();
@@ -952,7 +952,7 @@ internal partial class Module1
     internal static unsafe void SetLockObject(object value)
     {
         bwo = null;
-        ekx(value);
+        StoreLockObject(value);
     }
 
     [DebuggerStepThrough]
@@ -960,7 +960,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsLockCreated()
     {
-        return ((!(eky() == null)) ? 1 : 0) != 0;
+        return ((!(GetLockObject() == null)) ? 1 : 0) != 0;
     }
 
     [SecurityCritical]
@@ -982,7 +982,7 @@ internal partial class Module1
         bwp--;
         if (bwp == 0)
         {
-            ekz();
+            FreeLockHandle();
         }
     }
 
@@ -990,14 +990,14 @@ internal partial class Module1
     [SecurityCritical]
     internal static void EnterLock()
     {
-        Monitor.Enter(eky());
+        Monitor.Enter(GetLockObject());
     }
 
     [DebuggerStepThrough]
     [SecurityCritical]
     internal static void ExitLock()
     {
-        Monitor.Exit(eky());
+        Monitor.Exit(GetLockObject());
     }
 
     [SecurityCritical]

@@ -24,7 +24,7 @@ internal unsafe partial class Module1
 			end++;
 		uint length = (uint)(end - source) + 1u;
 		uint byteCount = length <= 2147483647u ? length << 1 : uint.MaxValue;
-		char* copy = (char*)eoj(byteCount);
+		char* copy = (char*)OperatorNew(byteCount);
 		wcscpy_s(copy, length, source);
 		return copy;
 	}
@@ -33,15 +33,15 @@ internal unsafe partial class Module1
 	{
 		if (*field != null)
 		{
-			eoi(*field);
+			OperatorDelete(*field);
 			*field = null;
 		}
 		*field = CopyWideString(value);
 	}
 
-	internal static void CopyWideStringArrayBuffer(jx* array, int len, [MarshalAs(UnmanagedType.U1)] bool may_use_realloc, [MarshalAs(UnmanagedType.U1)] bool force_size)
+	internal static void CopyWideStringArrayBuffer(OdGcDMMWideStringArray* array, int len, [MarshalAs(UnmanagedType.U1)] bool may_use_realloc, [MarshalAs(UnmanagedType.U1)] bool force_size)
 	{
-		jx.Buffer* oldBuffer = WideStringArrayBuffer(array);
+		OdGcDMMWideStringArray.Buffer* oldBuffer = WideStringArrayBuffer(array);
 		int growBy = *(int*)At(oldBuffer, 4);
 		int physicalLength = len;
 		if (!force_size)
@@ -61,26 +61,26 @@ internal unsafe partial class Module1
 				physicalLength = Math.Max(physicalLength, len);
 			}
 		}
-		jx.Buffer* newBuffer = dfz(physicalLength, growBy);
+		OdGcDMMWideStringArray.Buffer* newBuffer = WideStringArrayBufferAllocate(physicalLength, growBy);
 		int count = Math.Min(*(int*)At(oldBuffer, 12), len);
 		byte* source = At(oldBuffer, 16);
 		byte* destination = At(newBuffer, 16);
 		for (int index = 0; index < count; index++)
-			dfg((GcDMMWideString*)(destination + index * 12), (GcDMMWideString*)(source + index * 12));
+			CopyConstructWideString((GcDMMWideString*)(destination + index * 12), (GcDMMWideString*)(source + index * 12));
 		*(int*)At(newBuffer, 12) = count;
 		*(byte**)array = destination;
-		dhl(oldBuffer);
+		WideStringArrayBufferRelease(oldBuffer);
 	}
 
-	internal static GcDMMWideString* GetWideStringArrayData(jx* array)
+	internal static GcDMMWideString* GetWideStringArrayData(OdGcDMMWideStringArray* array)
 	{
-		return fbj(array);
+		return WideStringArrayBeginNonConst(array);
 	}
 
-	internal static jx* ClearWideStringArray(jx* array)
+	internal static OdGcDMMWideStringArray* ClearWideStringArray(OdGcDMMWideStringArray* array)
 	{
-		GcDMMWideString* end = dft(array);
-		dfs(array, fbj(array), end);
+		GcDMMWideString* end = WideStringArrayEndNonConst(array);
+		WideStringArrayErase(array, WideStringArrayBeginNonConst(array), end);
 		return array;
 	}
 
@@ -92,7 +92,7 @@ internal unsafe partial class Module1
 		*field = CopyWideString(id);
 	}
 
-	internal static void AddRefPlotPropertyBuffer(ju.Buffer* buffer)
+	internal static void AddRefPlotPropertyBuffer(OdGcDMMEPlotPropertyArray.Buffer* buffer)
 	{
 		*(int*)buffer = *(int*)buffer + 1;
 	}
@@ -103,7 +103,7 @@ internal unsafe partial class Module1
 		{
 			char* text = *(char**)At(attribute, offset);
 			if (text != null)
-				eoi(text);
+				OperatorDelete(text);
 		}
 	}
 
@@ -126,24 +126,24 @@ internal unsafe partial class Module1
 			DestroyXmlAttribute((GcDMMXMLAttribute*)At(objects, index * 16));
 	}
 
-	internal static GcDMMXMLAttribute* XmlAttributeBufferData(jw.Buffer* buffer)
+	internal static GcDMMXMLAttribute* XmlAttributeBufferData(OdGcDMMXMLAttributeArray.Buffer* buffer)
 	{
 		return (GcDMMXMLAttribute*)At(buffer, 16);
 	}
 
-	internal static jw.Buffer* XmlAttributeArrayBuffer(jw* array)
+	internal static OdGcDMMXMLAttributeArray.Buffer* XmlAttributeArrayBuffer(OdGcDMMXMLAttributeArray* array)
 	{
-		return (jw.Buffer*)(*(byte**)array - 16);
+		return (OdGcDMMXMLAttributeArray.Buffer*)(*(byte**)array - 16);
 	}
 
-	internal static void ReleaseXmlAttributeArrayBuffer(jw* array)
+	internal static void ReleaseXmlAttributeArrayBuffer(OdGcDMMXMLAttributeArray* array)
 	{
-		dgs(XmlAttributeArrayBuffer(array));
+		XmlAttributeArrayBufferRelease(XmlAttributeArrayBuffer(array));
 	}
 
 	internal static void* DeletePlotProperty(GcDMMEPlotProperty* property, uint flags)
 	{
-		dgv(property);
+		ClearPlotProperty(property);
 		if ((flags & 1u) != 0u)
 			delete(property, 24u);
 		return property;
@@ -151,31 +151,31 @@ internal unsafe partial class Module1
 
 	internal static void DestructPlotProperty(GcDMMEPlotProperty* pObject)
 	{
-		dgv(pObject);
+		ClearPlotProperty(pObject);
 	}
 
 	internal static void DestructPlotProperty(GcDMMEPlotProperty* objects, int numObjects)
 	{
 		for (int index = numObjects - 1; index >= 0; index--)
-			dgv((GcDMMEPlotProperty*)At(objects, index * 24));
+			ClearPlotProperty((GcDMMEPlotProperty*)At(objects, index * 24));
 	}
 
-	internal static GcDMMEPlotProperty* PlotPropertyBufferData(ju.Buffer* buffer)
+	internal static GcDMMEPlotProperty* PlotPropertyBufferData(OdGcDMMEPlotPropertyArray.Buffer* buffer)
 	{
 		return (GcDMMEPlotProperty*)At(buffer, 16);
 	}
 
-	internal static ju.Buffer* PlotPropertyArrayBuffer(ju* array)
+	internal static OdGcDMMEPlotPropertyArray.Buffer* PlotPropertyArrayBuffer(OdGcDMMEPlotPropertyArray* array)
 	{
-		return (ju.Buffer*)(*(byte**)array - 16);
+		return (OdGcDMMEPlotPropertyArray.Buffer*)(*(byte**)array - 16);
 	}
 
-	internal static void ReleasePlotPropertyArrayBuffer(ju* array)
+	internal static void ReleasePlotPropertyArrayBuffer(OdGcDMMEPlotPropertyArray* array)
 	{
-		dgz(PlotPropertyArrayBuffer(array));
+		PlotPropertyArrayBufferRelease(PlotPropertyArrayBuffer(array));
 	}
 
-	internal static void AddRefWideStringBuffer(jx.Buffer* buffer)
+	internal static void AddRefWideStringBuffer(OdGcDMMWideStringArray.Buffer* buffer)
 	{
 		*(int*)buffer = *(int*)buffer + 1;
 	}
@@ -183,14 +183,14 @@ internal unsafe partial class Module1
 	internal static void FreeWideString(char* pwsz)
 	{
 		if (pwsz != null)
-			eoi(pwsz);
+			OperatorDelete(pwsz);
 	}
 
 	internal static void FreeWideString(GcDMMWideString* value)
 	{
 		char* text = *(char**)At(value, 4);
 		if (text != null)
-			eoi(text);
+			OperatorDelete(text);
 		*(char**)At(value, 4) = null;
 		*(int*)At(value, 8) = 0;
 	}
@@ -200,26 +200,26 @@ internal unsafe partial class Module1
 		char* text = *(char**)At(value, 4);
 		if (text != null)
 		{
-			eoi(text);
+			OperatorDelete(text);
 			*(char**)At(value, 4) = null;
 			*(int*)At(value, 8) = 0;
 		}
 		*(int*)At(value, 8) = 0;
 	}
 
-	internal static GcDMMWideString* WideStringBufferData(jx.Buffer* buffer)
+	internal static GcDMMWideString* WideStringBufferData(OdGcDMMWideStringArray.Buffer* buffer)
 	{
 		return (GcDMMWideString*)At(buffer, 16);
 	}
 
-	internal static jx.Buffer* WideStringArrayBuffer(jx* array)
+	internal static OdGcDMMWideStringArray.Buffer* WideStringArrayBuffer(OdGcDMMWideStringArray* array)
 	{
-		return (jx.Buffer*)(*(byte**)array - 16);
+		return (OdGcDMMWideStringArray.Buffer*)(*(byte**)array - 16);
 	}
 
-	internal static void ReleaseWideStringArrayBuffer(jx* array)
+	internal static void ReleaseWideStringArrayBuffer(OdGcDMMWideStringArray* array)
 	{
-		dhl(WideStringArrayBuffer(array));
+		WideStringArrayBufferRelease(WideStringArrayBuffer(array));
 	}
 
 	internal static int GetNodeKind(GcDMMNode* node)
@@ -236,7 +236,7 @@ internal unsafe partial class Module1
 	{
 		char* name = *(char**)At(node, 4);
 		if (name != null)
-			eoi(name);
+			OperatorDelete(name);
 	}
 
 	internal static GcDMMNode* InitNode(GcDMMNode* node)
@@ -246,25 +246,25 @@ internal unsafe partial class Module1
 		return node;
 	}
 
-	internal static NordaRia.Publishing.MgDwfMetadataManagerReactor* DetachMetadataManagerReactor(ka* holder)
+	internal static NordaRia.Publishing.MgDwfMetadataManagerReactor* DetachMetadataManagerReactor(MgDwfMetadataManagerReactorPtr* holder)
 	{
 		NordaRia.Publishing.MgDwfMetadataManagerReactor* reactor = *(NordaRia.Publishing.MgDwfMetadataManagerReactor**)holder;
 		*(NordaRia.Publishing.MgDwfMetadataManagerReactor**)holder = null;
 		return reactor;
 	}
 
-	internal static int GetReferenceCount(kb* obj)
+	internal static int GetReferenceCount(MgDwfMetadataManagerReactorRxImpl* obj)
 	{
-		return ely((OdRefCounter*)At(obj, 12));
+		return RefCounterValue((OdRefCounter*)At(obj, 12));
 	}
 
-	internal static void AddReference(kb* obj)
+	internal static void AddReference(MgDwfMetadataManagerReactorRxImpl* obj)
 	{
-		elw((OdRefCounter*)At(obj, 12));
+		IncrementRefCounter((OdRefCounter*)At(obj, 12));
 	}
 
 	[SecuritySafeCritical]
-	internal static NordaRia.Publishing.Publisher GetPublisher(kc* holder)
+	internal static NordaRia.Publishing.Publisher GetPublisher(PublisherRoot* holder)
 	{
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(void**)holder));
 		return (NordaRia.Publishing.Publisher)handle.Target;
@@ -272,7 +272,7 @@ internal unsafe partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static kc* SetPublisher(kc* holder, NordaRia.Publishing.Publisher t)
+	internal static PublisherRoot* SetPublisher(PublisherRoot* holder, NordaRia.Publishing.Publisher t)
 	{
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(void**)holder));
 		handle.Target = t;
@@ -281,20 +281,20 @@ internal unsafe partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static void FreePublisherHandle(kc* holder)
+	internal static void FreePublisherHandle(PublisherRoot* holder)
 	{
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(void**)holder));
 		handle.Free();
 		*(void**)holder = null;
 	}
 
-	internal static kc* InitPublisherHandle(kc* holder, NordaRia.Publishing.Publisher t)
+	internal static PublisherRoot* InitPublisherHandle(PublisherRoot* holder, NordaRia.Publishing.Publisher t)
 	{
 		*(void**)holder = GCHandle.ToIntPtr(GCHandle.Alloc(t)).ToPointer();
 		return holder;
 	}
 
-	internal static ka* AttachMetadataManagerReactor(ka* holder, NordaRia.Publishing.MgDwfMetadataManagerReactor* pObject, OdRxObjMod mode)
+	internal static MgDwfMetadataManagerReactorPtr* AttachMetadataManagerReactor(MgDwfMetadataManagerReactorPtr* holder, NordaRia.Publishing.MgDwfMetadataManagerReactor* pObject, OdRxObjMod mode)
 	{
 		*(NordaRia.Publishing.MgDwfMetadataManagerReactor**)holder = pObject;
 		return holder;
@@ -336,35 +336,35 @@ internal unsafe partial class Module1
 	{
 	}
 
-	internal static void ReleaseResourceInfoArrayBuffer(kf* array)
+	internal static void ReleaseResourceInfoArrayBuffer(OdGcDMMResourceInfoArray* array)
 	{
-		dje(ResourceInfoArrayBuffer(array));
+		ResourceInfoArrayBufferRelease(ResourceInfoArrayBuffer(array));
 	}
 
-	internal static void AddRefResourceInfoBuffer(kf.Buffer* buffer)
+	internal static void AddRefResourceInfoBuffer(OdGcDMMResourceInfoArray.Buffer* buffer)
 	{
 		*(int*)buffer = *(int*)buffer + 1;
 	}
 
-	internal static GcDMMResourceInfo* ResourceInfoBufferData(kf.Buffer* buffer)
+	internal static GcDMMResourceInfo* ResourceInfoBufferData(OdGcDMMResourceInfoArray.Buffer* buffer)
 	{
 		return (GcDMMResourceInfo*)At(buffer, 16);
 	}
 
-	internal static kf.Buffer* ResourceInfoArrayBuffer(kf* array)
+	internal static OdGcDMMResourceInfoArray.Buffer* ResourceInfoArrayBuffer(OdGcDMMResourceInfoArray* array)
 	{
-		return (kf.Buffer*)(*(byte**)array - 16);
+		return (OdGcDMMResourceInfoArray.Buffer*)(*(byte**)array - 16);
 	}
 
-	internal static GcDMMResourceInfo* ResourceInfoArrayData(kf* array)
+	internal static GcDMMResourceInfo* ResourceInfoArrayData(OdGcDMMResourceInfoArray* array)
 	{
 		return *(GcDMMResourceInfo**)array;
 	}
 
-	internal static void ReleaseResourceInfoReallocator(kf.reallocator* reallocator)
+	internal static void ReleaseResourceInfoReallocator(OdGcDMMResourceInfoArray.reallocator* reallocator)
 	{
 		if (*At(reallocator, 4) == 0)
-			dje(*(kf.Buffer**)reallocator);
+			ResourceInfoArrayBufferRelease(*(OdGcDMMResourceInfoArray.Buffer**)reallocator);
 	}
 
 	internal static void DestructResourceInfo(GcDMMResourceInfo* objects, int numObjects)
@@ -401,9 +401,9 @@ internal unsafe partial class Module1
 		CopyResourceInfos(pDestination, pSource, numObjects);
 	}
 
-	internal static void CopyResourceInfoArrayBuffer(kf* array, int len, [MarshalAs(UnmanagedType.U1)] bool may_use_realloc, [MarshalAs(UnmanagedType.U1)] bool force_size)
+	internal static void CopyResourceInfoArrayBuffer(OdGcDMMResourceInfoArray* array, int len, [MarshalAs(UnmanagedType.U1)] bool may_use_realloc, [MarshalAs(UnmanagedType.U1)] bool force_size)
 	{
-		kf.Buffer* oldBuffer = ResourceInfoArrayBuffer(array);
+		OdGcDMMResourceInfoArray.Buffer* oldBuffer = ResourceInfoArrayBuffer(array);
 		int growBy = *(int*)At(oldBuffer, 4);
 		int physicalLength = len;
 		if (!force_size)
@@ -423,7 +423,7 @@ internal unsafe partial class Module1
 				physicalLength = Math.Max(physicalLength, len);
 			}
 		}
-		kf.Buffer* newBuffer = djy(physicalLength, growBy);
+		OdGcDMMResourceInfoArray.Buffer* newBuffer = ResourceInfoArrayBufferAllocate(physicalLength, growBy);
 		int count = Math.Min(*(int*)At(oldBuffer, 12), len);
 		GcDMMResourceInfo* source = (GcDMMResourceInfo*)At(oldBuffer, 16);
 		GcDMMResourceInfo* destination = (GcDMMResourceInfo*)At(newBuffer, 16);
@@ -431,7 +431,7 @@ internal unsafe partial class Module1
 			InitResourceInfo(ResourceAt(destination, index), ResourceAt(source, index));
 		*(int*)At(newBuffer, 12) = count;
 		*(GcDMMResourceInfo**)array = destination;
-		dje(oldBuffer);
+		ResourceInfoArrayBufferRelease(oldBuffer);
 	}
 
 	internal static void ConstructResourceInfos(GcDMMResourceInfo* pDestination, int numObjects, GcDMMResourceInfo* value)
@@ -518,7 +518,7 @@ internal unsafe partial class Module1
 		{
 			char* text = *(char**)At(info, offset);
 			if (text != null)
-				eoi(text);
+				OperatorDelete(text);
 		}
 	}
 
@@ -533,20 +533,20 @@ internal unsafe partial class Module1
 	internal static void ConstructPlotProperties(GcDMMEPlotProperty* pDestination, int numObjects, GcDMMEPlotProperty* value)
 	{
 		for (int index = numObjects - 1; index >= 0; index--)
-			ddw((GcDMMEPlotProperty*)At(pDestination, index * 24), value);
+			InitPlotProperty((GcDMMEPlotProperty*)At(pDestination, index * 24), value);
 	}
 
-	internal static void ReleasePlotPropertyReallocator(ju.reallocator* reallocator)
+	internal static void ReleasePlotPropertyReallocator(OdGcDMMEPlotPropertyArray.reallocator* reallocator)
 	{
 		if (*At(reallocator, 4) == 0)
-			dgz(*(ju.Buffer**)reallocator);
+			PlotPropertyArrayBufferRelease(*(OdGcDMMEPlotPropertyArray.Buffer**)reallocator);
 	}
 
 	internal static void InitCertCrcTable(GcadCertCRC* crc)
 	{
 		uint polynomial = 0u;
 		int factorLength = getGcadCertFactor(null);
-		byte* factors = (byte*)eoj((uint)(factorLength + 1));
+		byte* factors = (byte*)OperatorNew((uint)(factorLength + 1));
 		getGcadCertFactor(factors);
 		for (int index = 0; index < factorLength; index++)
 			polynomial |= (uint)(index << (31 - factors[index]));
@@ -600,7 +600,7 @@ internal unsafe partial class Module1
 	{
 		if (bhv == null)
 		{
-			bhv = (OdRxModule*)dkv(*hModule);
+			bhv = (OdRxModule*)CreateRxModule(*hModule);
 			*hModule = null;
 		}
 		return bhv;
@@ -614,22 +614,22 @@ internal unsafe partial class Module1
 		*nMinorBuildVersion = 0;
 	}
 
-	internal static void* GetModuleSystemData(kh* module)
+	internal static void* GetModuleSystemData(ApMgDynamicModuleImpl* module)
 	{
 		return *(void**)At(module, 12);
 	}
 
-	internal static int GetModuleReferenceCount(kh* module)
+	internal static int GetModuleReferenceCount(ApMgDynamicModuleImpl* module)
 	{
 		return *(int*)At(module, 8);
 	}
 
-	internal static void ReleaseModuleReference(kh* module)
+	internal static void ReleaseModuleReference(ApMgDynamicModuleImpl* module)
 	{
 		*(int*)At(module, 8) = *(int*)At(module, 8) - 1;
 	}
 
-	internal static void AddModuleReference(kh* module)
+	internal static void AddModuleReference(ApMgDynamicModuleImpl* module)
 	{
 		*(int*)At(module, 8) = *(int*)At(module, 8) + 1;
 	}
@@ -644,14 +644,14 @@ internal unsafe partial class Module1
 		return odrxAlloc(s);
 	}
 
-	internal static void DestroyModule(kh* module)
+	internal static void DestroyModule(ApMgDynamicModuleImpl* module)
 	{
-		eux((OdRxExtendModule*)module);
+		DestructRxModule((OdRxExtendModule*)module);
 	}
 
 	internal static void DestroyApplicationModule(ApMgModule* module)
 	{
-		eux((OdRxExtendModule*)module);
+		DestructRxModule((OdRxExtendModule*)module);
 	}
 
 	internal static void FreeApplicationModuleMemory(void* p)
@@ -659,22 +659,22 @@ internal unsafe partial class Module1
 		odrxFree(p);
 	}
 
-	internal static int FormatDistance(double v, int unit, int prec, f.kk* buf)
+	internal static int FormatDistance(double v, int unit, int prec, NativeArrays.ResultStringBuffer* buf)
 	{
 		return gcdbRToS(v, unit, prec, (char*)buf, 1024u);
 	}
 
-	internal static int FormatAngle(double v, int unit, int prec, f.kk* buf)
+	internal static int FormatAngle(double v, int unit, int prec, NativeArrays.ResultStringBuffer* buf)
 	{
 		return gcdbAngToS(v, unit, prec, (char*)buf, 1024u);
 	}
 
-	internal static int FormatRawAngle(double v, int unit, int prec, f.kk* buf)
+	internal static int FormatRawAngle(double v, int unit, int prec, NativeArrays.ResultStringBuffer* buf)
 	{
 		return gcdbRawAngToS(v, unit, prec, (char*)buf, 1024u);
 	}
 
-	internal static int FindFile(char* pszName, f.kk* buf)
+	internal static int FindFile(char* pszName, NativeArrays.ResultStringBuffer* buf)
 	{
 		return gcedFindFile(pszName, (char*)buf, 1024u);
 	}
@@ -716,7 +716,7 @@ internal unsafe partial class Module1
 	internal static int InitCriticalSection(ATL.CComCriticalSection* section)
 	{
 		int result = 0;
-		if (euz((_RTL_CRITICAL_SECTION*)section, 0u, 0u) == 0)
+		if (InitializeCriticalSectionEx((_RTL_CRITICAL_SECTION*)section, 0u, 0u) == 0)
 			result = HRESULT_FROM_WIN32(GetLastError());
 		return result;
 	}

@@ -24,7 +24,7 @@ namespace Host
             PromptResult file = Doc.Editor.GetString($"\nプロットファイル名を入力 <{fileName}>");
             if (file.Status != PromptStatus.OK)
             {
-                Module1.NotifyPlotReactors(r => Module1.dcj((CPlotReactor*)r));
+                Module1.NotifyPlotReactors(r => Module1.OnPlotCancelled((CPlotReactor*)r));
                 return;
             }
             if (file.StringResult != "")
@@ -37,12 +37,12 @@ namespace Host
             fixed (char* d = name, f = fileName)
             {
                 char* doc = d, path = f;
-                Module1.NotifyPlotReactors(r => Module1.dcd((CPlotReactor*)r, progress, 0));
-                Module1.NotifyPlotReactors(r => Module1.dce((CPlotReactor*)r, info, doc, 1, true, path));
-                Module1.NotifyPlotReactors(r => Module1.dcf((CPlotReactor*)r, page, info, true));
-                Module1.NotifyPlotReactors(r => Module1.dcg((CPlotReactor*)r, 0));
-                Module1.NotifyPlotReactors(r => Module1.dch((CPlotReactor*)r, 0));
-                Module1.NotifyPlotReactors(r => Module1.dci((CPlotReactor*)r, 0));
+                Module1.NotifyPlotReactors(r => Module1.OnBeginPlot((CPlotReactor*)r, progress, 0));
+                Module1.NotifyPlotReactors(r => Module1.OnBeginDocument((CPlotReactor*)r, info, doc, 1, true, path));
+                Module1.NotifyPlotReactors(r => Module1.OnBeginPage((CPlotReactor*)r, page, info, true));
+                Module1.NotifyPlotReactors(r => Module1.OnEndPage((CPlotReactor*)r, 0));
+                Module1.NotifyPlotReactors(r => Module1.OnEndDocument((CPlotReactor*)r, 0));
+                Module1.NotifyPlotReactors(r => Module1.OnEndPlot((CPlotReactor*)r, 0));
             }
             Module1.odrxFree(block);
         }

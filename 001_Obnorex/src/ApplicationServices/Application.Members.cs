@@ -20,7 +20,7 @@ public sealed unsafe partial class Application
         if (m_appReactor == null)
         {
             m_appReactor = (CApplicationReactorImpl*)Module1.AllocApplicationReactorMemory(32u);
-            Module1.InitApplicationHandle((ba*)((byte*)m_appReactor + 16), new Application());
+            Module1.InitApplicationHandle((ApplicationRoot*)((byte*)m_appReactor + 16), new Application());
             Module1.gcedAddApplicationReactor(m_appReactor);
         }
         m_reactorMask |= mask;
@@ -36,7 +36,7 @@ public sealed unsafe partial class Application
         if (m_reactorMask == 0)
         {
             Module1.gcedRemoveApplicationReactor(m_appReactor);
-            Module1.FreeApplicationHandle((ba*)((byte*)m_appReactor + 16));
+            Module1.FreeApplicationHandle((ApplicationRoot*)((byte*)m_appReactor + 16));
             Module1.FreeApplicationReactorMemory(m_appReactor);
             m_appReactor = null;
         }

@@ -275,7 +275,7 @@ namespace NordaRia.ApplicationServices
 		/// </summary>
 		public void PopDbmod()
 		{
-			Interop.Check(Module1.eom(GetImpObj()));
+			Interop.Check(Module1.DocumentPopDbmod(GetImpObj()));
 		}
 
 		/// <summary>

@@ -16,7 +16,7 @@ namespace NordaRia.ApplicationServices
 		internal DocumentCollection()
 		{
 			m_reactor = (DocumentCollectionReactor*)Module1.AllocDocumentCollectionReactorMemory(32u);
-			Module1.InitDocumentCollectionHandle((gt*)((byte*)m_reactor + 16), this);
+			Module1.InitDocumentCollectionHandle((DocumentCollectionRoot*)((byte*)m_reactor + 16), this);
 			Module1.gcapAddDocManagerReactor(m_reactor);
 		}
 

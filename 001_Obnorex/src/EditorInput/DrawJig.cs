@@ -29,7 +29,7 @@ namespace NordaRia.EditorInput
 			{
 				if (ptr != null)
 				{
-					result = Module1.crn(ptr, this);
+					result = Module1.ConstructMgDrawJig(ptr, this);
 					constructed = true;
 				}
 				else
@@ -42,7 +42,7 @@ namespace NordaRia.EditorInput
 			{
 				if (!constructed)
 				{
-					Module1.___CxxCallUnwindDelDtor((delegate*<void*, void>)(&Module1.cbg), ptr);
+					Module1.___CxxCallUnwindDelDtor((delegate*<void*, void>)(&Module1.OperatorDeleteOnUnwind), ptr);
 				}
 			}
 			return (GcMgJig*)result;

@@ -40,7 +40,7 @@ namespace NordaRia.EditorInput
 			{
 				if (ptr != null)
 				{
-					result = Module1.crs(ptr, this, mEntity);
+					result = Module1.ConstructMgEntityJig(ptr, this, mEntity);
 					constructed = true;
 				}
 				else
@@ -53,7 +53,7 @@ namespace NordaRia.EditorInput
 			{
 				if (!constructed)
 				{
-					Module1.___CxxCallUnwindDelDtor((delegate*<void*, void>)(&Module1.cbg), ptr);
+					Module1.___CxxCallUnwindDelDtor((delegate*<void*, void>)(&Module1.OperatorDeleteOnUnwind), ptr);
 				}
 			}
 			return (GcMgJig*)result;

@@ -31,7 +31,7 @@ namespace NordaRia.EditorInput
 		{
 			get 
 			{
-				return new string(Module1.eqm(this.mpImp));
+				return new string(Module1.InputPointTooltipString(this.mpImp));
 			}
 		}
 		
@@ -39,7 +39,7 @@ namespace NordaRia.EditorInput
 		{
 			get	
 			{
-				double* pRet = (double*)Module1.eql(this.mpImp);
+				double* pRet = (double*)Module1.InputPointComputedPoint(this.mpImp);
 				return new Point3d(pRet[0], pRet[1], pRet[2]);
 			}
 		}
@@ -48,7 +48,7 @@ namespace NordaRia.EditorInput
 		{
 			get	
 			{
-				double* pRet = (double*)Module1.eqk(this.mpImp); 
+				double* pRet = (double*)Module1.InputPointOsnappedPoint(this.mpImp); 
 				return new Point3d(pRet[0], pRet[1], pRet[2]);
 			}
 		}
@@ -57,7 +57,7 @@ namespace NordaRia.EditorInput
 		{
 			get	
 			{
-				double* pRet = (double*)Module1.eqj(this.mpImp); 
+				double* pRet = (double*)Module1.InputPointCartesianSnappedPoint(this.mpImp); 
                 return new Point3d(pRet[0], pRet[1], pRet[2]);
 			}
 		}
@@ -66,7 +66,7 @@ namespace NordaRia.EditorInput
 		{
 			get	
 			{
-				double* pRet = (double*)Module1.eqi(this.mpImp); 
+				double* pRet = (double*)Module1.InputPointRawPoint(this.mpImp); 
 				return new Point3d(pRet[0], pRet[1], pRet[2]);
 			}
 		}
@@ -75,7 +75,7 @@ namespace NordaRia.EditorInput
 		{
 			get	
 			{
-				double* pRet = (double*)Module1.eqh(this.mpImp); 
+				double* pRet = (double*)Module1.InputPointLastPoint(this.mpImp); 
 				return new Point3d(pRet[0], pRet[1], pRet[2]);
 			}
 		}
@@ -84,7 +84,7 @@ namespace NordaRia.EditorInput
 		{
 			get	
 			{
-				double* pRet = (double*)Module1.eqg(this.mpImp);
+				double* pRet = (double*)Module1.InputPointGrippedPoint(this.mpImp);
 				return new Point3d(pRet[0], pRet[1], pRet[2]);
 			}
 		}
@@ -93,7 +93,7 @@ namespace NordaRia.EditorInput
         {
             get
             {
-                int mask = Module1.eqf(this.mpImp);
+                int mask = Module1.InputPointOsnapMask(this.mpImp);
                 return (ObjectSnapMasks)mask;
             }
         }
@@ -102,7 +102,7 @@ namespace NordaRia.EditorInput
         {
             get
             {
-                int mask = Module1.eqe(this.mpImp); 
+                int mask = Module1.InputPointOsnapOverrides(this.mpImp); 
                 return (ObjectSnapMasks)mask;
             }
         }
@@ -111,7 +111,7 @@ namespace NordaRia.EditorInput
 		{
 			get
 			{
-                int mask = Module1.eqd(this.mpImp);
+                int mask = Module1.InputPointHistory(this.mpImp);
                 return (PointHistoryBits)mask;
 			}
 		}
@@ -120,7 +120,7 @@ namespace NordaRia.EditorInput
 		{
 			get
 			{
-                return Module1.eqc(this.mpImp); 
+                return Module1.InputPointIsComputed(this.mpImp); 
 			}
 		}
 
@@ -128,14 +128,14 @@ namespace NordaRia.EditorInput
         {
             get
             {
-                ViewportDraw rET = (ViewportDraw)RXObject.Create((IntPtr)Module1.eqb(this.mpImp), false);
+                ViewportDraw rET = (ViewportDraw)RXObject.Create((IntPtr)Module1.InputPointDrawContext(this.mpImp), false);
 				return rET;
             }
         }
 
 		public unsafe Document Document
         {
-            get { return Application.DocumentManager.LookupDocument(Module1.eqa(mpImp)); }
+            get { return Application.DocumentManager.LookupDocument(Module1.InputPointDocument(mpImp)); }
         }
     }
 }

@@ -15,7 +15,7 @@ namespace NordaRia.EditorInput
         {
             get
             {
-                return new string(Module1.epz(this.mpImp));
+                return new string(Module1.PointFilterResultTooltipString(this.mpImp));
             }
         }
 
@@ -23,12 +23,12 @@ namespace NordaRia.EditorInput
         {
             get
             {
-                double* pRet = (double*)Module1.epx(this.mpImp);
+                double* pRet = (double*)Module1.PointFilterResultNewPoint(this.mpImp);
                 return new Point3d(pRet[0], pRet[1], pRet[2]);
             }
             set
             {
-                double* pRet = (double*)Module1.epx(this.mpImp);
+                double* pRet = (double*)Module1.PointFilterResultNewPoint(this.mpImp);
                 pRet[0] = value.X;
                 pRet[1] = value.Y;
                 pRet[2] = value.Z;
@@ -39,11 +39,11 @@ namespace NordaRia.EditorInput
         {
             get
             {
-                return Module1.epv(this.mpImp);
+                return Module1.PointFilterResultDisplayOsnapGlyph(this.mpImp);
             }
             set
             {
-                Module1.epu(this.mpImp, value);                
+                Module1.PointFilterResultSetDisplayOsnapGlyph(this.mpImp, value);                
             }
         }
 
@@ -51,11 +51,11 @@ namespace NordaRia.EditorInput
         {
             get
             {
-                return Module1.ept(this.mpImp); 
+                return Module1.PointFilterResultRetry(this.mpImp); 
             }
             set
             {
-                Module1.eps(this.mpImp, value);                
+                Module1.PointFilterResultSetRetry(this.mpImp, value);                
             }
         }
 

@@ -113,6 +113,6 @@ namespace NordaRia.EditorInput
 		}
 		
 		[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-		private unsafe delegate int DragSamplerType(double* pt, f.fw* mt);
+		private unsafe delegate int DragSamplerType(double* pt, NativeArrays.GdsMatrix* mt);
 	}
 }

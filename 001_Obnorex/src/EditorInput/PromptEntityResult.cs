@@ -27,7 +27,7 @@ namespace NordaRia.EditorInput
 		internal unsafe PromptEntityResult(Oda.PromptStatus returnStatus, OdDbObjectId* entPicked, OdGePoint3d* pickPoint, char* pKeyword)
 			: base(returnStatus, pKeyword)
 		{
-			IntPtr objType = (IntPtr)Module1.eov(entPicked);
+			IntPtr objType = (IntPtr)Module1.ObjectIdStubPointer(entPicked);
 			mValue = new ObjectId(objType);
 			mPickPoint = new Point3d(*(double*)pickPoint, *(double*)((byte*)pickPoint + 8), *(double*)((byte*)pickPoint + 16));
 		}

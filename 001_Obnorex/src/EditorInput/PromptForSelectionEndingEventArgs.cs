@@ -11,7 +11,7 @@ namespace NordaRia.EditorInput
         SelectionSetDelayMarshalled mpSelection;
 
         unsafe internal PromptForSelectionEndingEventArgs(Oda.PromptStatus returnStatus, int ssgetFlags,
-            GcEdSelectionSetService* service, ads_ssFree* selectionSet)
+            GcEdSelectionSetService* service, OdDbObjectIdArray* selectionSet)
         {
             mFlags = (SelectionFlags)ssgetFlags;
             mpSelection = new SelectionSetDelayMarshalled(selectionSet, service, true);

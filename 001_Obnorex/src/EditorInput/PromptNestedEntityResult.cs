@@ -28,7 +28,7 @@ namespace NordaRia.EditorInput
 
 		public Matrix3d Transform => mMat;
 
-		internal unsafe PromptNestedEntityResult(int retcode, string stringResult, int* name, double* pt, f.fw* xform, resbuf* containers)
+		internal unsafe PromptNestedEntityResult(int retcode, string stringResult, int* name, double* pt, NativeArrays.GdsMatrix* xform, resbuf* containers)
 			: base((PromptStatus)retcode, stringResult, new ObjectId(new IntPtr(*name)), new Point3d(pt[0], pt[1], pt[2]))
 		{
 			mMat = EditorUtilities.GdsMatrixToMgd(xform);

@@ -13,7 +13,7 @@ namespace NordaRia.EditorInput
 
 		private unsafe GcEdSelectionSetService* mSelSetService;
 
-		internal unsafe SelectionAddedEventArgs(int ssgetFlags, GcEdSelectionSetService* service, ax* selectionSet, ax* subSelectionSet)
+		internal unsafe SelectionAddedEventArgs(int ssgetFlags, GcEdSelectionSetService* service, OdDbObjectIdArray* selectionSet, OdDbObjectIdArray* subSelectionSet)
 		{
 			mFlags = (SelectionFlags)ssgetFlags;
 			if (selectionSet != null)

@@ -11,13 +11,13 @@ namespace NordaRia.EditorInput
 
 		private SelectionSetDelayMarshalled mRemovedObjects;
 
-		private unsafe fy* mpRemoveIndces;
+		private unsafe OdIntArray* mpRemoveIndces;
 
-		private unsafe go* m_pRemoveSubentIndeces;
+		private unsafe OdInt32Array* m_pRemoveSubentIndeces;
 
 		private unsafe GcEdSelectionSetService* mSelSetService;
 
-		internal unsafe SelectionRemovedEventArgs(int ssgetFlags, GcEdSelectionSetService* service, ax* selectionSet, ax* subSelectionSet, fy* removeIndexes, go* removeSubentIndeces)
+		internal unsafe SelectionRemovedEventArgs(int ssgetFlags, GcEdSelectionSetService* service, OdDbObjectIdArray* selectionSet, OdDbObjectIdArray* subSelectionSet, OdIntArray* removeIndexes, OdInt32Array* removeSubentIndeces)
 		{
 			mFlags = (SelectionFlags)ssgetFlags;
 			if (selectionSet != null)

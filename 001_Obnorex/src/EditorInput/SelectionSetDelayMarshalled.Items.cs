@@ -15,9 +15,9 @@ namespace NordaRia.EditorInput
 		// ネイティブの ID 配列（要素は 32 ビットの ID ポインタ）を読む
 		internal static unsafe ObjectId[] ReadIds(OdDbObjectIdArray* ids)
 		{
-			ObjectId[] result = new ObjectId[((byte*)Module1.cwv(ids) - (byte*)Module1.cww(ids)) / 4];
+			ObjectId[] result = new ObjectId[((byte*)Module1.ObjectIdArrayEndNonConst(ids) - (byte*)Module1.ObjectIdArrayBeginNonConst(ids)) / 4];
 			for (int i = 0; i < result.Length; i++)
-				result[i] = new ObjectId(Module1.eov(Module1.ObjectIdArrayGetPtrAt(ids, i)));
+				result[i] = new ObjectId(Module1.ObjectIdStubPointer(Module1.ObjectIdArrayGetPtrAt(ids, i)));
 			return result;
 		}
 

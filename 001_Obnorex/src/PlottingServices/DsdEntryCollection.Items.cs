@@ -9,7 +9,7 @@ namespace NordaRia.PlottingServices
     {
       get
       {
-        fp* array = GetImpObj();
+        OdGcPlDSDEntryArray* array = GetImpObj();
         return *(int*)(*(int*)array - 16 + 12);
       }
     }
@@ -25,7 +25,7 @@ namespace NordaRia.PlottingServices
         {
           throw new System.ArgumentOutOfRangeException("index");
         }
-        fp* array = GetImpObj();
+        OdGcPlDSDEntryArray* array = GetImpObj();
         GcPlDSDEntry* entry = (GcPlDSDEntry*)(index * 8 + *(int*)array);
         return new DsdEntry(new System.IntPtr(entry), false);
       }

@@ -4,9 +4,9 @@ namespace NordaRia.PlottingServices
     NordaRia.Runtime.DisposableWrapper,
     System.Collections.ICollection
   {
-    internal unsafe fp* GetImpObj()
+    internal unsafe OdGcPlDSDEntryArray* GetImpObj()
     {
-      return (fp*)UnmanagedObject.ToPointer();
+      return (OdGcPlDSDEntryArray*)UnmanagedObject.ToPointer();
     }
     internal unsafe DsdEntryCollection(
     System.IntPtr unmanagedPointer,
@@ -46,7 +46,7 @@ namespace NordaRia.PlottingServices
     protected sealed override unsafe void DeleteUnmanagedObject()
     {
       Clear();
-      fp* array = GetImpObj();
+      OdGcPlDSDEntryArray* array = GetImpObj();
       if (array != null)
       {
         NordaRia.GcRuntime.Release(*(int*)array - 16);
@@ -57,7 +57,7 @@ namespace NordaRia.PlottingServices
 
     public unsafe void Clear()
     {
-      fp* array = GetImpObj();
+      OdGcPlDSDEntryArray* array = GetImpObj();
       GcPlDSDEntry* begin = NordaRia.GcRuntime.Begin(array);
       NordaRia.GcRuntime.Erase(array, NordaRia.GcRuntime.End(array), begin);
     }

@@ -12,7 +12,7 @@ namespace NordaRia.Publishing
       {
         byte* block = (byte*)Module1.odrxAlloc(ReactorSize);
         *(int*)block = 0;
-        Module1.InitPublisherHandle((kc*)(block + 4), this);
+        Module1.InitPublisherHandle((PublisherRoot*)(block + 4), this);
         *(int*)(block + 8) = 0;
         m_dwfMetadataManagerReactor = (MgDwfMetadataManagerReactor*)block;
         Module1.gcdmmAddReactor(m_dwfMetadataManagerReactor);
@@ -31,7 +31,7 @@ namespace NordaRia.Publishing
       if (*(int*)(block + 8) == 0)
       {
         Module1.gcdmmRemoveReactor(m_dwfMetadataManagerReactor);
-        Module1.FreePublisherHandle((kc*)(block + 4));
+        Module1.FreePublisherHandle((PublisherRoot*)(block + 4));
         Module1.odrxFree(block);
         m_dwfMetadataManagerReactor = null;
       }

@@ -8,7 +8,7 @@ namespace NordaRia.Runtime
         public static string DistanceToString(double value, DistanceUnitFormat format, int precision)
         {
             char* buffer = stackalloc char[1024];
-            Interop.CheckAds(Module1.FormatDistance(value, (int)format, precision, (f.kk*)buffer));
+            Interop.CheckAds(Module1.FormatDistance(value, (int)format, precision, (NativeArrays.ResultStringBuffer*)buffer));
             return new string(buffer);
         }
 
@@ -23,7 +23,7 @@ namespace NordaRia.Runtime
         public static string AngleToString(double value, AngularUnitFormat format, int precision)
         {
             char* buffer = stackalloc char[1024];
-            Interop.CheckAds(Module1.FormatAngle(value, (int)format, precision, (f.kk*)buffer));
+            Interop.CheckAds(Module1.FormatAngle(value, (int)format, precision, (NativeArrays.ResultStringBuffer*)buffer));
             return new string(buffer);
         }
 
@@ -38,7 +38,7 @@ namespace NordaRia.Runtime
         public static string RawAngleToString(double value, AngularUnitFormat format, int precision)
         {
             char* buffer = stackalloc char[1024];
-            Interop.CheckAds(Module1.FormatRawAngle(value, (int)format, precision, (f.kk*)buffer));
+            Interop.CheckAds(Module1.FormatRawAngle(value, (int)format, precision, (NativeArrays.ResultStringBuffer*)buffer));
             return new string(buffer);
         }
 

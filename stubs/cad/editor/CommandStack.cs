@@ -83,11 +83,11 @@ internal unsafe partial class Module1
             if (!s_commands.TryGetValue(name, out var command))
             {
                 foreach (var r in DocReactors(doc))
-                    cfa((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd, null);
+                    OnUnknownCommand((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd, null);
                 return RTERROR;
             }
             foreach (var r in DocReactors(doc))
-                cfb((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);
+                OnCommandWillStart((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);
             if (s_commandDepth++ == 0)
                 s_inputCancelled = false;
             try
@@ -97,7 +97,7 @@ internal unsafe partial class Module1
             catch
             {
                 foreach (var r in DocReactors(doc))
-                    cfe((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);
+                    OnCommandFailed((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);
                 throw;
             }
             finally
@@ -109,9 +109,9 @@ internal unsafe partial class Module1
             foreach (var r in DocReactors(doc))
             {
                 if (s_inputCancelled)
-                    cfd((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);
+                    OnCommandCancelled((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);
                 else
-                    cfc((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);
+                    OnCommandEnded((NordaRia.ApplicationServices.CDocumentReactor*)r, cmd);
             }
         }
         return RTNORM;

@@ -145,16 +145,16 @@ internal unsafe partial class Module1
         fixed (char* cmd = globalCmdName ?? "")
         {
             foreach (var r in s_docReactors.ToArray())
-                cew((DocumentCollectionReactor*)r, doc, previous, mode, previous, cmd);
+                OnDocumentLockModeWillChange((DocumentCollectionReactor*)r, doc, previous, mode, previous, cmd);
             nd.LockMode = mode;
             s_lockVetoed = false;
             foreach (var r in s_docReactors.ToArray())
-                cex((DocumentCollectionReactor*)r, doc, previous, mode, mode, cmd);
+                OnDocumentLockModeChanged((DocumentCollectionReactor*)r, doc, previous, mode, mode, cmd);
             if (s_lockVetoed)
             {
                 nd.LockMode = previous;
                 foreach (var r in s_docReactors.ToArray())
-                    cev((DocumentCollectionReactor*)r, doc, cmd);
+                    OnDocumentLockModeChangeVetoed((DocumentCollectionReactor*)r, doc, cmd);
                 return RTREJ;
             }
         }
@@ -173,7 +173,7 @@ internal unsafe partial class Module1
         fixed (char* cmd = "#" + top.Value)
         {
             foreach (var r in s_docReactors.ToArray())
-                cex((DocumentCollectionReactor*)r, doc, current, top.Key, top.Key, cmd);
+                OnDocumentLockModeChanged((DocumentCollectionReactor*)r, doc, current, top.Key, top.Key, cmd);
         }
     }
 
@@ -194,17 +194,17 @@ internal unsafe partial class Module1
             throw new NordaRia.Runtime.Exception(NordaRia.Runtime.ErrorStatus.NotImplementedYet);
         NativeDocument nd = NativeDoc(doc);
         // 閉じ始め（拒否されたら閉じるのをやめる）と、閉じる直前を文書のリアクタに通知する
-        eor(odedEditor(), false);
+        SetEditorCloseVetoed(odedEditor(), false);
         foreach (var r in nd.Reactors.ToArray())
-            cfk((NordaRia.ApplicationServices.CDocumentReactor*)r, null);
+            OnBeginDocumentClose((NordaRia.ApplicationServices.CDocumentReactor*)r, null);
         if (*(byte*)odedEditor() != 0)
         {
             foreach (var r in nd.Reactors.ToArray())
-                cfn((NordaRia.ApplicationServices.CDocumentReactor*)r, null);
+                OnCloseAborted((NordaRia.ApplicationServices.CDocumentReactor*)r, null);
             return;
         }
         foreach (var r in nd.Reactors.ToArray())
-            cfo((NordaRia.ApplicationServices.CDocumentReactor*)r, null);
+            OnCloseWillStart((NordaRia.ApplicationServices.CDocumentReactor*)r, null);
         foreach (var r in s_docReactors.ToArray())
             OnDocumentToBeDestroyed((DocumentCollectionReactor*)r, doc);
         s_docs.Remove((System.IntPtr)doc);
@@ -239,11 +239,11 @@ internal unsafe partial class Module1
         nd.PickFirst.Clear();
         nd.PickFirst.AddRange(selected);
         foreach (var r in nd.Reactors.ToArray())
-            cfp((NordaRia.ApplicationServices.CDocumentReactor*)r);
+            OnImpliedSelectionChanged((NordaRia.ApplicationServices.CDocumentReactor*)r);
     }
 
     // リアクタからのロック拒否
-    internal static void eop(GcApDocManagerReactor* reactor)
+    internal static void DocManagerReactorVeto(GcApDocManagerReactor* reactor)
     {
         s_lockVetoed = true;
     }

@@ -29,7 +29,7 @@ internal unsafe partial class Module1
         s_dwfMetadataReactors.Remove((IntPtr)reactor);
     }
 
-    // 登録された順に、プロットリアクタへ一つの通知を送る（グルーの dcd ... dck がイベントにする）
+    // 登録された順に、プロットリアクタへ一つの通知を送る（グルーの OnBeginPlot ... OnPageCancelled がイベントにする）
     internal static void NotifyPlotReactors(Action<IntPtr> notify)
     {
         foreach (IntPtr r in s_plotReactors.ToArray())
@@ -40,6 +40,6 @@ internal unsafe partial class Module1
     internal static void NotifyDwfMetadataReactors(Action<Publisher> notify)
     {
         foreach (IntPtr r in s_dwfMetadataReactors.ToArray())
-            notify(GetPublisher((kc*)((byte*)r + 4)));
+            notify(GetPublisher((PublisherRoot*)((byte*)r + 4)));
     }
 }

@@ -62,7 +62,7 @@ internal unsafe partial class Module1
             SetPoint(result, point);
             PointFilterProcessInput((GcMgPointFilter*)filter.Value, (GcEdInputPoint*)input, (GcEdInputPointFilterResult*)result);
             point = new Point3d(((double*)result)[0], ((double*)result)[1], ((double*)result)[2]);
-            retry |= ept((GcEdInputPointFilterResult*)result);
+            retry |= PointFilterResultRetry((GcEdInputPointFilterResult*)result);
             SetPoint(input + 152, point);
             NativeHeap.Free(result);
         }

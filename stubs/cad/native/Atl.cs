@@ -55,44 +55,44 @@ namespace ATL
 	internal struct TraceUtilCategory { }
 	internal struct TraceWindowingCategory { }
 	internal struct _ATL_WIN_MODULE70 { }
-	internal struct bn { }
-	internal struct fg { }
+	internal struct CStringW { }
+	internal struct CSimpleStringT { }
 }
 internal struct IUnknown { }
 internal struct tagVARIANT { }
 
 internal unsafe partial class Module1
 {
-	// CString (ATL.bn): the slot holds the characters; the CStringData header is the 16 bytes before them:
+	// CString (ATL.CStringW): the slot holds the characters; the CStringData header is the 16 bytes before them:
 	// string manager @-16, length @-12, allocated length @-8, references @-4 (negative = locked).
 	private static ATL.CAtlStringMgr* s_atlStringMgr;
 	private static ATL.CNilStringData* s_nilStringData;
 
 	// initialises the module's static string manager and its nil (empty) string data
-	internal static void dot()
+	internal static void InitAtlStringMgrStatic()
 	{
 		if (s_atlStringMgr != null)
 			return;
 		s_atlStringMgr = (ATL.CAtlStringMgr*)NativeHeap.Alloc(8u);
-		ATL.CNilStringData* nil = dnr((ATL.CNilStringData*)NativeHeap.Alloc(20u));
-		dns(nil, doy(s_atlStringMgr));
+		ATL.CNilStringData* nil = InitNilStringData((ATL.CNilStringData*)NativeHeap.Alloc(20u));
+		NilStringDataSetManager(nil, AtlStringMgrAsInterface(s_atlStringMgr));
 		s_nilStringData = nil;
 	}
 
 	// destroys the static CAtlReleaseManagedClassFactories at exit: no class factories were registered
-	internal static void dom()
+	internal static void DestructReleaseManagedClassFactories()
 	{
 	}
 
 	internal static char* EmptyCStringChars()
 	{
-		dot();
+		InitAtlStringMgrStatic();
 		return (char*)((byte*)s_nilStringData + 16);
 	}
 
 	internal static char* NewCStringChars(char* text, int length)
 	{
-		dot();
+		InitAtlStringMgrStatic();
 		byte* block = (byte*)NativeHeap.Alloc((uint)(16 + (length + 1) * 2));
 		*(int*)block = (int)s_atlStringMgr;
 		*(int*)(block + 4) = length;
@@ -105,7 +105,7 @@ internal unsafe partial class Module1
 		return chars;
 	}
 
-	private static char* CStringChars(ATL.bn* str)
+	private static char* CStringChars(ATL.CStringW* str)
 	{
 		char* chars = (char*)*(int*)str;
 		return chars == null ? EmptyCStringChars() : chars;
@@ -121,7 +121,7 @@ internal unsafe partial class Module1
 	}
 
 	// CString::operator=(const CString&): shares the data unless it is locked
-	internal static void emo(ATL.bn* destination, ATL.bn* source)
+	internal static void CStringAssign(ATL.CStringW* destination, ATL.CStringW* source)
 	{
 		char* from = CStringChars(source);
 		char* old = (char*)*(int*)destination;
@@ -146,25 +146,25 @@ internal unsafe partial class Module1
 	}
 
 	// CString destructor
-	internal static void emp(ATL.bn* str)
+	internal static void DestructCString(ATL.CStringW* str)
 	{
 		ReleaseCStringChars((char*)*(int*)str);
 		*(int*)str = (int)EmptyCStringChars();
 	}
 
-	internal static void elv(ATL.bn* str)
+	internal static void CStringEmpty(ATL.CStringW* str)
 	{
-		emp(str);
+		DestructCString(str);
 	}
 
 	// CSimpleStringT::GetString
-	internal static char* elz(ATL.fg* str)
+	internal static char* CSimpleStringGetString(ATL.CSimpleStringT* str)
 	{
-		return CStringChars((ATL.bn*)str);
+		return CStringChars((ATL.CStringW*)str);
 	}
 
 	// CComCriticalSection::Init
-	internal static int dls(ATL.CComCriticalSection* section)
+	internal static int CComCriticalSectionInit(ATL.CComCriticalSection* section)
 	{
 		return InitCriticalSection(section);
 	}

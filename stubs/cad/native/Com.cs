@@ -3,11 +3,11 @@
 using System;
 using System.Globalization;
 
-namespace f
+namespace NativeArrays
 {
-	internal struct fw { }
-	internal struct kj { }
-	internal struct kk { }
+	internal struct GdsMatrix { }
+	internal struct PathStringBuffer { }
+	internal struct ResultStringBuffer { }
 }
 namespace Gdiplus
 {

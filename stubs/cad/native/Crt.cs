@@ -40,8 +40,8 @@ internal unsafe partial class Module1
 		return NativeHeap.Alloc(size == 0u ? 1u : size);
 	}
 
-	// operator new (obfuscated name)
-	internal static void* eoj(uint size)
+	// operator new
+	internal static void* OperatorNew(uint size)
 	{
 		return @new(size);
 	}
@@ -58,13 +58,13 @@ internal unsafe partial class Module1
 		NativeHeap.Free(p);
 	}
 
-	// operator delete (obfuscated name)
-	internal static void eoi(void* p)
+	// operator delete
+	internal static void OperatorDelete(void* p)
 	{
 		NativeHeap.Free(p);
 	}
 
-	internal static void eoi(uint p)
+	internal static void OperatorDelete(uint p)
 	{
 		NativeHeap.Free((void*)p);
 	}
@@ -75,7 +75,7 @@ internal unsafe partial class Module1
 	}
 
 	// operator delete used while unwinding a failed constructor
-	internal static void cbg(void* p)
+	internal static void OperatorDeleteOnUnwind(void* p)
 	{
 		delete(p);
 	}
@@ -167,7 +167,7 @@ internal unsafe partial class Module1
 	}
 
 	// AtlThrow
-	internal static void cdk(int hr)
+	internal static void AtlThrow(int hr)
 	{
 		if (hr == -2147024882)
 			throw new OutOfMemoryException();
@@ -324,19 +324,19 @@ internal unsafe partial class Module1
 	}
 
 	// the module is loaded in the default domain
-	internal static bool ejq()
+	internal static bool IsInDefaultDomain()
 	{
 		return AppDomain.CurrentDomain.IsDefaultAppDomain();
 	}
 
 	// the module is loaded in another domain
-	internal static bool ejr()
+	internal static bool IsNotInDefaultDomain()
 	{
 		return !AppDomain.CurrentDomain.IsDefaultAppDomain();
 	}
 
 	// initialisation in the default domain
-	internal static void eju()
+	internal static void InitializeDefaultDomain()
 	{
 		bwb = Progress.Started;
 		bwa = true;
@@ -344,7 +344,7 @@ internal unsafe partial class Module1
 	}
 
 	// LanguageSupport::_Initialize: vtables, native code, the process, the default domain, then the unload events
-	internal static void eki(LanguageSupport* support)
+	internal static void LanguageSupportInitializeCore(LanguageSupport* support)
 	{
 		bvp = Progress.Finished;
 		bvy = Progress.Started;
@@ -354,7 +354,7 @@ internal unsafe partial class Module1
 		bwc = true;
 		bvz = true;
 		bvs = Progress.Finished;
-		if (ejq())
+		if (IsInDefaultDomain())
 			InitializeDefaultAppDomain(support);
 		InitializeUninitializer(support);
 		bvx = 1;
@@ -362,7 +362,7 @@ internal unsafe partial class Module1
 	}
 
 	// the last module reference is gone: native clean-up
-	internal static void ekl()
+	internal static void UninitializeNative()
 	{
 		_cexit();
 		__scrt_current_native_startup_state = __scrt_native_startup_state.not_initialized;
@@ -372,19 +372,19 @@ internal unsafe partial class Module1
 		bvt = false;
 	}
 
-	internal static void ekx(object value)
+	internal static void StoreLockObject(object value)
 	{
 		if (bwo != null)
-			ekz();
+			FreeLockHandle();
 		bwo = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
 	}
 
-	internal static object eky()
+	internal static object GetLockObject()
 	{
 		return bwo == null ? null : GCHandle.FromIntPtr(new IntPtr(bwo)).Target;
 	}
 
-	internal static void ekz()
+	internal static void FreeLockHandle()
 	{
 		if (bwo != null)
 			GCHandle.FromIntPtr(new IntPtr(bwo)).Free();

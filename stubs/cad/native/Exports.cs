@@ -354,7 +354,7 @@ internal unsafe partial class Module1
 	{
 		void* p = (void*)*(int*)buffer;
 		if (p != null)
-			eoi(p);
+			OperatorDelete(p);
 		*(int*)buffer = 0;
 	}
 

@@ -108,7 +108,7 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal static CHcSystem* eog()
+	internal static CHcSystem* HcSystemInstance()
 	{
 		if (s_system == null)
 			s_system = (CHcSystem*)NativeHeap.Alloc(16u);
@@ -123,7 +123,7 @@ internal unsafe partial class Module1
 		return s_editor;
 	}
 
-	internal static void eor(OdEditorImpl* editor, bool veto)
+	internal static void SetEditorCloseVetoed(OdEditorImpl* editor, bool veto)
 	{
 		*(byte*)editor = (byte)(veto ? 1 : 0);
 	}
@@ -131,7 +131,7 @@ internal unsafe partial class Module1
 	// DBMOD values pushed per document (popDbmod restores the last one)
 	private static readonly Dictionary<IntPtr, Stack<int>> s_dbmod = new Dictionary<IntPtr, Stack<int>>();
 
-	internal static ErrorStatus eom(GcApDocument* doc)
+	internal static ErrorStatus DocumentPopDbmod(GcApDocument* doc)
 	{
 		lock (s_dbmod)
 		{
@@ -144,20 +144,20 @@ internal unsafe partial class Module1
 
 	// GcEdInputPoint: document @0, draw context @4, point computed @8, history @12, osnap mask @16, osnap overrides @20,
 	// tooltip @24, then the points: last @32, raw @56, gripped @80, cartesian snapped @104, osnapped @128, computed @152.
-	internal static GcApDocument* eqa(GcEdInputPoint* p) => (GcApDocument*)*(int*)p;
-	internal static IntPtr eqb(GcEdInputPoint* p) => new IntPtr(*(int*)((byte*)p + 4));
-	internal static bool eqc(GcEdInputPoint* p) => *(int*)((byte*)p + 8) != 0;
-	internal static int eqd(GcEdInputPoint* p) => *(int*)((byte*)p + 12);
-	internal static int eqe(GcEdInputPoint* p) => *(int*)((byte*)p + 20);
-	internal static int eqf(GcEdInputPoint* p) => *(int*)((byte*)p + 16);
-	internal static double* eqg(GcEdInputPoint* p) => (double*)((byte*)p + 80);
-	internal static double* eqh(GcEdInputPoint* p) => (double*)((byte*)p + 32);
-	internal static double* eqi(GcEdInputPoint* p) => (double*)((byte*)p + 56);
-	internal static double* eqj(GcEdInputPoint* p) => (double*)((byte*)p + 104);
-	internal static double* eqk(GcEdInputPoint* p) => (double*)((byte*)p + 128);
-	internal static double* eql(GcEdInputPoint* p) => (double*)((byte*)p + 152);
+	internal static GcApDocument* InputPointDocument(GcEdInputPoint* p) => (GcApDocument*)*(int*)p;
+	internal static IntPtr InputPointDrawContext(GcEdInputPoint* p) => new IntPtr(*(int*)((byte*)p + 4));
+	internal static bool InputPointIsComputed(GcEdInputPoint* p) => *(int*)((byte*)p + 8) != 0;
+	internal static int InputPointHistory(GcEdInputPoint* p) => *(int*)((byte*)p + 12);
+	internal static int InputPointOsnapOverrides(GcEdInputPoint* p) => *(int*)((byte*)p + 20);
+	internal static int InputPointOsnapMask(GcEdInputPoint* p) => *(int*)((byte*)p + 16);
+	internal static double* InputPointGrippedPoint(GcEdInputPoint* p) => (double*)((byte*)p + 80);
+	internal static double* InputPointLastPoint(GcEdInputPoint* p) => (double*)((byte*)p + 32);
+	internal static double* InputPointRawPoint(GcEdInputPoint* p) => (double*)((byte*)p + 56);
+	internal static double* InputPointCartesianSnappedPoint(GcEdInputPoint* p) => (double*)((byte*)p + 104);
+	internal static double* InputPointOsnappedPoint(GcEdInputPoint* p) => (double*)((byte*)p + 128);
+	internal static double* InputPointComputedPoint(GcEdInputPoint* p) => (double*)((byte*)p + 152);
 
-	internal static char* eqm(GcEdInputPoint* p)
+	internal static char* InputPointTooltipString(GcEdInputPoint* p)
 	{
 		char* text = (char*)*(int*)((byte*)p + 24);
 		return text != null ? text : EmptyStringChars();
@@ -169,18 +169,18 @@ internal unsafe partial class Module1
 	}
 
 	// GcEdInputPointFilterResult: new point @0, tooltip @24, display osnap glyph @28, retry @32
-	internal static double* epx(GcEdInputPointFilterResult* r) => (double*)r;
+	internal static double* PointFilterResultNewPoint(GcEdInputPointFilterResult* r) => (double*)r;
 
-	internal static char* epz(GcEdInputPointFilterResult* r)
+	internal static char* PointFilterResultTooltipString(GcEdInputPointFilterResult* r)
 	{
 		char* text = (char*)*(int*)((byte*)r + 24);
 		return text != null ? text : EmptyStringChars();
 	}
 
-	internal static bool epv(GcEdInputPointFilterResult* r) => *(int*)((byte*)r + 28) != 0;
-	internal static void epu(GcEdInputPointFilterResult* r, bool value) => *(int*)((byte*)r + 28) = value ? 1 : 0;
-	internal static bool ept(GcEdInputPointFilterResult* r) => *(int*)((byte*)r + 32) != 0;
-	internal static void eps(GcEdInputPointFilterResult* r, bool value) => *(int*)((byte*)r + 32) = value ? 1 : 0;
+	internal static bool PointFilterResultDisplayOsnapGlyph(GcEdInputPointFilterResult* r) => *(int*)((byte*)r + 28) != 0;
+	internal static void PointFilterResultSetDisplayOsnapGlyph(GcEdInputPointFilterResult* r, bool value) => *(int*)((byte*)r + 28) = value ? 1 : 0;
+	internal static bool PointFilterResultRetry(GcEdInputPointFilterResult* r) => *(int*)((byte*)r + 32) != 0;
+	internal static void PointFilterResultSetRetry(GcEdInputPointFilterResult* r, bool value) => *(int*)((byte*)r + 32) = value ? 1 : 0;
 
 	// exponents of the certificate CRC's polynomial (CRC-32: x^32+x^26+x^23+x^22+x^16+x^12+x^11+x^10+x^8+x^7+x^5+x^4+x^2+x+1)
 	private static readonly byte[] s_certFactors = { 0, 1, 2, 4, 5, 7, 8, 10, 11, 12, 16, 22, 23, 26 };
@@ -196,7 +196,7 @@ internal unsafe partial class Module1
 	// GcDMMNode: number @0, name @4
 	internal static void AssignNodeValue(GcDMMNode* node, int name)
 	{
-		dud(node, (char*)name);
+		SetNodeName(node, (char*)name);
 	}
 
 	// GcDMMWideString: text @4, length @8 (12 bytes)
@@ -207,105 +207,105 @@ internal unsafe partial class Module1
 		*(int*)((byte*)str + 8) = 0;
 	}
 
-	internal static void dhh(GcDMMWideString* str)
+	internal static void DestructWideString(GcDMMWideString* str)
 	{
 		ClearWideString(str);
 	}
 
 	// copy constructor
-	internal static void dfg(GcDMMWideString* str, GcDMMWideString* source)
+	internal static void CopyConstructWideString(GcDMMWideString* str, GcDMMWideString* source)
 	{
 		InitWideString(str);
 		char* text = (char*)*(int*)((byte*)source + 4);
 		if (text != null)
-			dga(str, text, (uint)*(int*)((byte*)source + 8));
+			AllocWideString(str, text, (uint)*(int*)((byte*)source + 8));
 	}
 
 	internal static void ConstructWideString(GcDMMWideString* str, GcDMMWideString* value)
 	{
-		dfg(str, value);
+		CopyConstructWideString(str, value);
 	}
 
 	// GcDMMEPlotProperty: name @0, value @4, type @8, units @12, category @16, namespace @20 (24 bytes)
-	internal static void ddw(GcDMMEPlotProperty* property)
+	internal static void InitPlotProperty(GcDMMEPlotProperty* property)
 	{
 		for (int offset = 0; offset < 24; offset += 4)
 			*(int*)((byte*)property + offset) = 0;
 	}
 
-	internal static void ddw(GcDMMEPlotProperty* property, GcDMMEPlotProperty* value)
+	internal static void InitPlotProperty(GcDMMEPlotProperty* property, GcDMMEPlotProperty* value)
 	{
-		ddw(property);
-		dex(property, value);
+		InitPlotProperty(property);
+		AssignPlotProperty(property, value);
 	}
 
-	internal static void dex(GcDMMEPlotProperty* property, GcDMMEPlotProperty* source)
+	internal static void AssignPlotProperty(GcDMMEPlotProperty* property, GcDMMEPlotProperty* source)
 	{
 		if (property == source)
 			return;
-		deq(property, (char*)*(int*)source);
-		der(property, (char*)*(int*)((byte*)source + 4));
-		des(property, (char*)*(int*)((byte*)source + 8));
-		det(property, (char*)*(int*)((byte*)source + 12));
-		deu(property, (char*)*(int*)((byte*)source + 16));
+		SetPlotPropertyName(property, (char*)*(int*)source);
+		SetPlotPropertyValue(property, (char*)*(int*)((byte*)source + 4));
+		SetPlotPropertyType(property, (char*)*(int*)((byte*)source + 8));
+		SetPlotPropertyUnits(property, (char*)*(int*)((byte*)source + 12));
+		SetPlotPropertyCategory(property, (char*)*(int*)((byte*)source + 16));
 		char** ns = (char**)((byte*)property + 20);
 		char* text = (char*)*(int*)ns;
 		if (text != null)
-			eoi(text);
+			OperatorDelete(text);
 		*(int*)ns = (int)DuplicateWideString((char*)*(int*)((byte*)source + 20));
 	}
 
-	internal static void dgv(GcDMMEPlotProperty* property)
+	internal static void ClearPlotProperty(GcDMMEPlotProperty* property)
 	{
 		for (int offset = 0; offset < 24; offset += 4)
 		{
 			char* text = (char*)*(int*)((byte*)property + offset);
 			if (text != null)
-				eoi(text);
+				OperatorDelete(text);
 			*(int*)((byte*)property + offset) = 0;
 		}
 	}
 
 	// GcDMMEPlotProperties: id @4, properties (array of GcDMMEPlotProperty) @8
-	internal static void dgi(GcDMMEPlotProperties* properties)
+	internal static void ClearPlotProperties(GcDMMEPlotProperties* properties)
 	{
 		char* id = (char*)*(int*)((byte*)properties + 4);
 		if (id != null)
-			eoi(id);
+			OperatorDelete(id);
 		*(int*)((byte*)properties + 4) = 0;
 		int data = *(int*)((byte*)properties + 8);
 		if (data != 0)
-			dgz((ju.Buffer*)(data - 16));
+			PlotPropertyArrayBufferRelease((OdGcDMMEPlotPropertyArray.Buffer*)(data - 16));
 		*(int*)((byte*)properties + 8) = 0;
 	}
 
 	// GcPlDSDEntry and GcPlPlotConfigInfo are 8 bytes of values
-	internal static void esq(GcPlDSDEntry* entry)
+	internal static void InitDsdEntry(GcPlDSDEntry* entry)
 	{
 		*(long*)entry = 0L;
 	}
 
-	internal static void esq(GcPlDSDEntry* entry, GcPlDSDEntry* value)
+	internal static void InitDsdEntry(GcPlDSDEntry* entry, GcPlDSDEntry* value)
 	{
 		*(long*)entry = *(long*)value;
 	}
 
-	internal static void ess(GcPlDSDEntry* entry, GcPlDSDEntry* value)
+	internal static void AssignDsdEntry(GcPlDSDEntry* entry, GcPlDSDEntry* value)
 	{
 		*(long*)entry = *(long*)value;
 	}
 
-	internal static void eth(GcPlPlotConfigInfo* info, GcPlPlotConfigInfo* value)
+	internal static void InitPlotConfigInfo(GcPlPlotConfigInfo* info, GcPlPlotConfigInfo* value)
 	{
 		*(long*)info = *(long*)value;
 	}
 
 	// ~GcPlPlotFactory(), ~GcPlPlotPageInfo(): they own no memory
-	internal static void etq(GcPlPlotFactory* factory)
+	internal static void DestructPlotFactory(GcPlPlotFactory* factory)
 	{
 	}
 
-	internal static void eul(GcPlPlotPageInfo* pageInfo)
+	internal static void DestructPlotPageInfo(GcPlPlotPageInfo* pageInfo)
 	{
 	}
 

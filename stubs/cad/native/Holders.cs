@@ -16,12 +16,12 @@ internal static unsafe class Globals
 
 namespace NordaRia
 {
-	// OdGcDsdEntryArray (fp) operations for DsdEntryCollection
+	// OdGcDsdEntryArray (OdGcPlDSDEntryArray) operations for DsdEntryCollection
 	internal static unsafe class GcRuntime
 	{
 		internal static void Release(int buffer)
 		{
-			Module1.cxk((void*)buffer);
+			Module1.DsdEntryArrayBufferRelease((void*)buffer);
 		}
 
 		internal static void Delete(void* p, uint size)
@@ -29,19 +29,19 @@ namespace NordaRia
 			Module1.delete(p, size);
 		}
 
-		internal static GcPlDSDEntry* Begin(fp* array)
+		internal static GcPlDSDEntry* Begin(OdGcPlDSDEntryArray* array)
 		{
-			return Module1.czq(array);
+			return Module1.DsdEntryArrayBeginNonConst(array);
 		}
 
-		internal static GcPlDSDEntry* End(fp* array)
+		internal static GcPlDSDEntry* End(OdGcPlDSDEntryArray* array)
 		{
-			return Module1.czp(array);
+			return Module1.DsdEntryArrayEndNonConst(array);
 		}
 
-		internal static GcPlDSDEntry* Erase(fp* array, GcPlDSDEntry* first, GcPlDSDEntry* last)
+		internal static GcPlDSDEntry* Erase(OdGcPlDSDEntryArray* array, GcPlDSDEntry* first, GcPlDSDEntry* last)
 		{
-			return Module1.czk(array, first, last);
+			return Module1.DsdEntryArrayErase(array, first, last);
 		}
 	}
 }

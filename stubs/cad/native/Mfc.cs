@@ -80,7 +80,7 @@ internal unsafe partial class Module1
 	// CWnd::FromHandle: 窓ごとに一つの CWnd（ハンドルが壊れるときに解放）
 	private static readonly Dictionary<IntPtr, IntPtr> s_cwnds = new Dictionary<IntPtr, IntPtr>();
 
-	internal static CWnd* exm(HWND__* hWnd)
+	internal static CWnd* CWndForHandle(HWND__* hWnd)
 	{
 		Control control = WindowOf(hWnd);
 		if (control == null)
@@ -104,23 +104,23 @@ internal unsafe partial class Module1
 
 	internal static CWnd* CWndFromHandle(HWND__* hWnd)
 	{
-		return exm(hWnd);
+		return CWndForHandle(hWnd);
 	}
 
 	// CWnd::Default: there is no window procedure to pass the current message to
-	internal static int exu(CWnd* wnd)
+	internal static int CWndDefault(CWnd* wnd)
 	{
 		return 0;
 	}
 
 	internal static void WndOnShowWindow(CWnd* wnd)
 	{
-		exu(wnd);
+		CWndDefault(wnd);
 	}
 
 	internal static CWnd* CWndSetFocus(CWnd* wnd)
 	{
-		return exm(GetFocus());
+		return CWndForHandle(GetFocus());
 	}
 
 	// SWP_NOSIZE = 1, SWP_NOMOVE = 2; 重なり順と活性化はそのまま
@@ -152,22 +152,22 @@ internal unsafe partial class Module1
 
 	internal static void DockablePaneOnDestroy(CDockablePane* pane)
 	{
-		exu((CWnd*)pane);
+		CWndDefault((CWnd*)pane);
 	}
 
 	internal static void DockBarOnWindowPosChanged(CGdUiDockControlBar* bar, tagWINDOWPOS* lpwndpos)
 	{
-		exu((CWnd*)bar);
+		CWndDefault((CWnd*)bar);
 	}
 
 	internal static void PaletteBaseDestroy(CGdUiPalette* palette)
 	{
-		exu((CWnd*)palette);
+		CWndDefault((CWnd*)palette);
 	}
 
 	internal static void PaletteSetOnSize(CGdUiPaletteSet* paletteSet, uint nType, int cx, int cy)
 	{
-		exu((CWnd*)paletteSet);
+		CWndDefault((CWnd*)paletteSet);
 	}
 
 	internal static void PaletteSetAddContextMenuItems(CGdUiPaletteSet* paletteSet, CMenu* pMenu, int nHitFlag, int nRightClkTab)
@@ -211,19 +211,19 @@ internal unsafe partial class Module1
 	}
 
 	// CArchive::Write / Read: the host's archives have no file behind them
-	internal static void elq(CArchive* ar, void* lpBuf, uint nMax)
+	internal static void CArchiveWrite(CArchive* ar, void* lpBuf, uint nMax)
 	{
 		if (nMax != 0u)
 			AfxThrowArchiveException(1, 0);
 	}
 
-	internal static uint elr(CArchive* ar, void* lpBuf, uint nMax)
+	internal static uint CArchiveRead(CArchive* ar, void* lpBuf, uint nMax)
 	{
 		return 0u;
 	}
 
 	// CPlex::FreeDataChain: frees the chain of blocks (next block in the first slot)
-	internal static void elt(int pBlocks)
+	internal static void CPlexFreeDataChain(int pBlocks)
 	{
 		byte* block = (byte*)pBlocks;
 		while (block != null)
@@ -236,7 +236,7 @@ internal unsafe partial class Module1
 
 	// CList<uint>::AddTail. List: head @4, tail @8, count @12, free @16, blocks @20, block size @24;
 	// node: next @0, prev @4, data @8 (12 bytes); a CPlex block has an 8-byte header.
-	internal static __POSITION* bze(bz* list, uint* newElement)
+	internal static __POSITION* CUIntListAddTail(CUIntList* list, uint* newElement)
 	{
 		byte* self = (byte*)list;
 		if (*(int*)(self + 16) == 0)
@@ -268,7 +268,7 @@ internal unsafe partial class Module1
 	}
 
 	// CStringArray::SetAtGrow. Array: data @4 (CString slots), size @8, max size @12, grow by @16.
-	internal static void emb(CStringArray* array, int nIndex, ATL.bn* newElement)
+	internal static void CStringArraySetAtGrow(CStringArray* array, int nIndex, ATL.CStringW* newElement)
 	{
 		byte* self = (byte*)array;
 		if (nIndex < 0)
@@ -297,13 +297,13 @@ internal unsafe partial class Module1
 				slots[i] = (int)EmptyCStringChars();
 			*(int*)(self + 8) = nIndex + 1;
 		}
-		emo((ATL.bn*)(*(int*)(self + 4) + nIndex * 4), newElement);
+		CStringAssign((ATL.CStringW*)(*(int*)(self + 4) + nIndex * 4), newElement);
 	}
 
 	// destructor of the tray bubble window's control: its five CStrings at 4..20
-	internal static void eyi(GcTrayItemBubbleWindowControl* control)
+	internal static void DestructTrayItemBubbleWindowControl(GcTrayItemBubbleWindowControl* control)
 	{
 		for (int offset = 4; offset <= 20; offset += 4)
-			emp((ATL.bn*)((byte*)control + offset));
+			DestructCString((ATL.CStringW*)((byte*)control + offset));
 	}
 }

@@ -216,21 +216,21 @@ internal unsafe partial class Module1
 	}
 
 	// OdString()
-	internal static OdString* esr(OdString* str)
+	internal static OdString* InitOdString(OdString* str)
 	{
 		*(int*)str = (int)EmptyStringData();
 		return str;
 	}
 
 	// ~OdString()
-	internal static void eml(OdString* str)
+	internal static void DestructOdString(OdString* str)
 	{
 		ReleaseStringData((byte*)*(int*)str);
 		*(int*)str = 0;
 	}
 
 	// OdString(const OdString&): shares the data
-	internal static OdString* cze(OdString* str, OdString* source)
+	internal static OdString* CopyConstructOdString(OdString* str, OdString* source)
 	{
 		byte* data = (byte*)*(int*)source;
 		if (data == null)
@@ -242,18 +242,18 @@ internal unsafe partial class Module1
 	}
 
 	// operator=(const OdString&)
-	internal static OdString* cap(OdString* str, OdString* source)
+	internal static OdString* SetOdString(OdString* str, OdString* source)
 	{
 		if (str == source)
 			return str;
 		byte* old = (byte*)*(int*)str;
-		cze(str, source);
+		CopyConstructOdString(str, source);
 		ReleaseStringData(old);
 		return str;
 	}
 
 	// operator=(const OdChar*)
-	internal static OdString* cap(OdString* str, char* text)
+	internal static OdString* SetOdString(OdString* str, char* text)
 	{
 		byte* old = (byte*)*(int*)str;
 		*(int*)str = (int)(text == null ? EmptyStringData() : NewStringData(text, wcslen(text)));
@@ -262,12 +262,12 @@ internal unsafe partial class Module1
 	}
 
 	// OdRefCounter: an int counted atomically
-	internal static void elw(OdRefCounter* counter)
+	internal static void IncrementRefCounter(OdRefCounter* counter)
 	{
 		Interlocked.Increment(ref *(int*)counter);
 	}
 
-	internal static int ely(OdRefCounter* counter)
+	internal static int RefCounterValue(OdRefCounter* counter)
 	{
 		return Volatile.Read(ref *(int*)counter);
 	}
@@ -286,7 +286,7 @@ internal unsafe partial class Module1
 	}
 
 	// ~OdRxObject(): the base class owns nothing
-	internal static void eoh(OdRxObject* obj)
+	internal static void DestructRxObject(OdRxObject* obj)
 	{
 	}
 
@@ -309,7 +309,7 @@ internal unsafe partial class Module1
 	}
 
 	// odrxCreateModuleObject's module for the DLL instance: reference count @8, instance @12
-	internal static OdRxModule* dkv(HINSTANCE__* hModule)
+	internal static OdRxModule* CreateRxModule(HINSTANCE__* hModule)
 	{
 		byte* module = (byte*)odrxAlloc(16u);
 		*(int*)module = 0;
@@ -320,7 +320,7 @@ internal unsafe partial class Module1
 	}
 
 	// ~OdRxModule(): detaches the instance
-	internal static void eux(OdRxExtendModule* module)
+	internal static void DestructRxModule(OdRxExtendModule* module)
 	{
 		*(int*)((byte*)module + 12) = 0;
 	}
@@ -332,33 +332,33 @@ internal unsafe partial class Module1
 	}
 
 	// OdRxObject::queryX: the class has no protocol extensions
-	internal static OdRxObject* csh(CJigMEntity* obj, OdRxClass* protocolClass)
+	internal static OdRxObject* RxObjectQueryX(CJigMEntity* obj, OdRxClass* protocolClass)
 	{
 		return null;
 	}
 
 	// the stub of an object id
-	internal static IntPtr eov(OdDbObjectId* id)
+	internal static IntPtr ObjectIdStubPointer(OdDbObjectId* id)
 	{
 		return new IntPtr(*(int*)id);
 	}
 
 	// OdDbFullSubentPath: object ids @0 (OdDbObjectIdArray), subentity id @4 (type, index, 0)
-	internal static OdDbBaseFullSubentPath* cwd(OdDbBaseFullSubentPath* path)
+	internal static OdDbBaseFullSubentPath* ConstructBaseFullSubentPath(OdDbBaseFullSubentPath* path)
 	{
 		*(int*)path = (int)EmptyArrayData();
-		cwc((OdDbSubentId*)((byte*)path + 4), 0u, 0);
+		InitSubentId((OdDbSubentId*)((byte*)path + 4), 0u, 0);
 		return path;
 	}
 
-	internal static void cvx(OdDbFullSubentPath* path)
+	internal static void DestructFullSubentPath(OdDbFullSubentPath* path)
 	{
-		clu(*(int*)path - 16);
+		ObjectIdArrayBufferRelease(*(int*)path - 16);
 		*(int*)path = 0;
 	}
 
 	// OdGeMatrix3d: 4x4 doubles, row by row
-	internal static OdGeMatrix3d* eow(OdGeMatrix3d* matrix, OdGeMatrix3d* source)
+	internal static OdGeMatrix3d* CopyConstructMatrix3d(OdGeMatrix3d* matrix, OdGeMatrix3d* source)
 	{
 		Buffer.MemoryCopy(source, matrix, 128, 128);
 		return matrix;
@@ -379,7 +379,7 @@ internal unsafe partial class Module1
 	}
 
 	// OdSi::Volume plane: point @0, normal @24, d @48 (n.p + d = 0). Normals transform with the cofactors of the 3x3 part.
-	internal static void dsv(OdSi.Volume.PlaneImpl* plane, OdGeMatrix3d* matrix)
+	internal static void TransformVolumePlane(OdSi.Volume.PlaneImpl* plane, OdGeMatrix3d* matrix)
 	{
 		double* m = (double*)matrix;
 		double* point = (double*)plane;
@@ -401,14 +401,14 @@ internal unsafe partial class Module1
 	}
 
 	// OdSi::Volume copy constructor (352 bytes: planes and their flags)
-	internal static OdSi.Volume* dsx(OdSi.Volume* volume, OdSi.Volume* source)
+	internal static OdSi.Volume* CopyConstructVolume(OdSi.Volume* volume, OdSi.Volume* source)
 	{
 		Buffer.MemoryCopy(source, volume, 352, 352);
 		return volume;
 	}
 
 	// OdGeEntity2d/3d keep their implementation block in the first slot
-	internal static void evj(OdGeEntity3d* entity)
+	internal static void DestructGeEntity3d(OdGeEntity3d* entity)
 	{
 		void* impl = (void*)*(int*)entity;
 		if (impl != null)
@@ -416,13 +416,13 @@ internal unsafe partial class Module1
 		*(int*)entity = 0;
 	}
 
-	internal static void etd(OdGeEntity2d* entity)
+	internal static void DestructGeEntity2d(OdGeEntity2d* entity)
 	{
-		evj((OdGeEntity3d*)entity);
+		DestructGeEntity3d((OdGeEntity3d*)entity);
 	}
 
 	// a bound block's implementation: base point, then three edge vectors (the block is base + s*d1 + t*d2 + u*d3, 0 <= s,t,u <= 1)
-	internal static void evk(OdGeEntity3d* entity, OdGeMatrix3d* matrix)
+	internal static void TransformGeEntity3d(OdGeEntity3d* entity, OdGeMatrix3d* matrix)
 	{
 		double* impl = (double*)*(int*)entity;
 		if (impl == null)
@@ -433,7 +433,7 @@ internal unsafe partial class Module1
 	}
 
 	// classifies an extents box against a bound block: inside, outside or crossing it
-	internal static GePlanes evn(OdGeBoundBlock3d* block, OdGeExtents3d* extents, OdGeTol* tol)
+	internal static GePlanes ClassifyBoundBlockExtents(OdGeBoundBlock3d* block, OdGeExtents3d* extents, OdGeTol* tol)
 	{
 		double* impl = (double*)*(int*)block;
 		double* ext = (double*)extents;

@@ -191,7 +191,7 @@ internal unsafe partial class Module1
 
 	private static void ElemDestroyIdArray(byte* p)
 	{
-		clu(*(int*)p - 16);
+		ObjectIdArrayBufferRelease(*(int*)p - 16);
 	}
 
 	private static void ElemShareIdArray(byte* destination, byte* source)
@@ -206,7 +206,7 @@ internal unsafe partial class Module1
 	{
 		int old = *(int*)destination;
 		ElemShareIdArray(destination, source);
-		clu(old - 16);
+		ObjectIdArrayBufferRelease(old - 16);
 	}
 
 	private static void ElemConstructIdArray(byte* p)
@@ -219,36 +219,36 @@ internal unsafe partial class Module1
 		return Element(4, &ElemConstructIdArray, &ElemShareIdArray, &ElemAssignIdArray, &ElemDestroyIdArray);
 	}
 
-	private static void ElemConstructString(byte* p) => esr((OdString*)p);
-	private static void ElemCopyString(byte* d, byte* s) => cze((OdString*)d, (OdString*)s);
-	private static void ElemAssignString(byte* d, byte* s) => cap((OdString*)d, (OdString*)s);
-	private static void ElemDestroyString(byte* p) => eml((OdString*)p);
+	private static void ElemConstructString(byte* p) => InitOdString((OdString*)p);
+	private static void ElemCopyString(byte* d, byte* s) => CopyConstructOdString((OdString*)d, (OdString*)s);
+	private static void ElemAssignString(byte* d, byte* s) => SetOdString((OdString*)d, (OdString*)s);
+	private static void ElemDestroyString(byte* p) => DestructOdString((OdString*)p);
 
 	private static OdArrayElement Strings()
 	{
 		return Element(4, &ElemConstructString, &ElemCopyString, &ElemAssignString, &ElemDestroyString);
 	}
 
-	private static void ElemConstructDsdEntry(byte* p) => esq((GcPlDSDEntry*)p);
-	private static void ElemCopyDsdEntry(byte* d, byte* s) => esq((GcPlDSDEntry*)d, (GcPlDSDEntry*)s);
-	private static void ElemAssignDsdEntry(byte* d, byte* s) => ess((GcPlDSDEntry*)d, (GcPlDSDEntry*)s);
+	private static void ElemConstructDsdEntry(byte* p) => InitDsdEntry((GcPlDSDEntry*)p);
+	private static void ElemCopyDsdEntry(byte* d, byte* s) => InitDsdEntry((GcPlDSDEntry*)d, (GcPlDSDEntry*)s);
+	private static void ElemAssignDsdEntry(byte* d, byte* s) => AssignDsdEntry((GcPlDSDEntry*)d, (GcPlDSDEntry*)s);
 
 	private static OdArrayElement DsdEntries()
 	{
 		return Element(8, &ElemConstructDsdEntry, &ElemCopyDsdEntry, &ElemAssignDsdEntry, null);
 	}
 
-	private static void ElemCopyPlotConfigInfo(byte* d, byte* s) => eth((GcPlPlotConfigInfo*)d, (GcPlPlotConfigInfo*)s);
+	private static void ElemCopyPlotConfigInfo(byte* d, byte* s) => InitPlotConfigInfo((GcPlPlotConfigInfo*)d, (GcPlPlotConfigInfo*)s);
 
 	private static OdArrayElement PlotConfigInfos()
 	{
 		return Element(8, null, &ElemCopyPlotConfigInfo, &ElemCopyPlotConfigInfo, null);
 	}
 
-	private static void ElemConstructPlotProperty(byte* p) => ddw((GcDMMEPlotProperty*)p);
-	private static void ElemCopyPlotProperty(byte* d, byte* s) => ddw((GcDMMEPlotProperty*)d, (GcDMMEPlotProperty*)s);
-	private static void ElemAssignPlotProperty(byte* d, byte* s) => dex((GcDMMEPlotProperty*)d, (GcDMMEPlotProperty*)s);
-	private static void ElemDestroyPlotProperty(byte* p) => dgv((GcDMMEPlotProperty*)p);
+	private static void ElemConstructPlotProperty(byte* p) => InitPlotProperty((GcDMMEPlotProperty*)p);
+	private static void ElemCopyPlotProperty(byte* d, byte* s) => InitPlotProperty((GcDMMEPlotProperty*)d, (GcDMMEPlotProperty*)s);
+	private static void ElemAssignPlotProperty(byte* d, byte* s) => AssignPlotProperty((GcDMMEPlotProperty*)d, (GcDMMEPlotProperty*)s);
+	private static void ElemDestroyPlotProperty(byte* p) => ClearPlotProperty((GcDMMEPlotProperty*)p);
 
 	private static OdArrayElement PlotProperties()
 	{
@@ -256,9 +256,9 @@ internal unsafe partial class Module1
 	}
 
 	private static void ElemConstructWideString(byte* p) => InitWideString((GcDMMWideString*)p);
-	private static void ElemCopyWideString(byte* d, byte* s) => dfg((GcDMMWideString*)d, (GcDMMWideString*)s);
-	private static void ElemAssignWideString(byte* d, byte* s) => dfm((GcDMMWideString*)d, (GcDMMWideString*)s);
-	private static void ElemDestroyWideString(byte* p) => dhh((GcDMMWideString*)p);
+	private static void ElemCopyWideString(byte* d, byte* s) => CopyConstructWideString((GcDMMWideString*)d, (GcDMMWideString*)s);
+	private static void ElemAssignWideString(byte* d, byte* s) => AssignWideString((GcDMMWideString*)d, (GcDMMWideString*)s);
+	private static void ElemDestroyWideString(byte* p) => DestructWideString((GcDMMWideString*)p);
 
 	private static OdArrayElement WideStrings()
 	{
@@ -267,248 +267,248 @@ internal unsafe partial class Module1
 
 	private static void ElemDestroyXmlAttribute(byte* p) => DestroyXmlAttribute((GcDMMXMLAttribute*)p);
 	private static void ElemDestroyResourceInfo(byte* p) => DestroyResourceInfo((GcDMMResourceInfo*)p);
-	private static void ElemDestroyFullSubentPath(byte* p) => cvx((OdDbFullSubentPath*)p);
+	private static void ElemDestroyFullSubentPath(byte* p) => DestructFullSubentPath((OdDbFullSubentPath*)p);
 
-	// ---- OdDbObjectIdArray (ax) ----
+	// ---- OdDbObjectIdArray ----
 
-	internal static void clu(int buffer)
+	internal static void ObjectIdArrayBufferRelease(int buffer)
 	{
 		ReleaseArrayBuffer((byte*)buffer, Plain(4));
 	}
 
-	internal static void clu(OdDbObjectIdArray.Buffer* buffer)
+	internal static void ObjectIdArrayBufferRelease(OdDbObjectIdArray.Buffer* buffer)
 	{
 		ReleaseArrayBuffer((byte*)buffer, Plain(4));
 	}
 
-	internal static void cky(OdDbObjectIdArray* array)
+	internal static void ObjectIdArrayCopyIfReferenced(OdDbObjectIdArray* array)
 	{
 		ArrayCopyIfShared(array, Plain(4));
 	}
 
-	internal static void cle(OdDbObjectIdArray* array, int logLength)
+	internal static void ObjectIdArraySetLogicalLength(OdDbObjectIdArray* array, int logLength)
 	{
 		ArrayResize(array, logLength, Plain(4));
 	}
 
-	internal static OdDbObjectId* cwr(OdDbObjectIdArray* array, OdDbObjectId* first, OdDbObjectId* last)
+	internal static OdDbObjectId* ObjectIdArrayErase(OdDbObjectIdArray* array, OdDbObjectId* first, OdDbObjectId* last)
 	{
 		return (OdDbObjectId*)ArrayErase(array, (byte*)first, (byte*)last, Plain(4));
 	}
 
-	internal static OdDbObjectId* cwv(OdDbObjectIdArray* array)
+	internal static OdDbObjectId* ObjectIdArrayEndNonConst(OdDbObjectIdArray* array)
 	{
 		return (OdDbObjectId*)ArrayEnd(array, Plain(4));
 	}
 
-	internal static OdDbObjectId* cww(OdDbObjectIdArray* array)
+	internal static OdDbObjectId* ObjectIdArrayBeginNonConst(OdDbObjectIdArray* array)
 	{
 		return (OdDbObjectId*)ArrayBegin(array, Plain(4));
 	}
 
 	// ---- OdDbObjectIdArrayArray ----
 
-	internal static void ctq(OdDbObjectIdArrayArray.Buffer* buffer)
+	internal static void ObjectIdArrayArrayBufferRelease(OdDbObjectIdArrayArray.Buffer* buffer)
 	{
 		ReleaseArrayBuffer((byte*)buffer, IdArrays());
 	}
 
-	internal static void ctv(OdDbObjectIdArrayArray* array)
+	internal static void ObjectIdArrayArrayCopyIfReferenced(OdDbObjectIdArrayArray* array)
 	{
 		ArrayCopyIfShared(array, IdArrays());
 	}
 
 	// ---- OdGeCurve3dArray (curve pointers) ----
 
-	internal static void cts(OdGeCurve3dArray.Buffer* buffer)
+	internal static void CurveArrayBufferRelease(OdGeCurve3dArray.Buffer* buffer)
 	{
 		ReleaseArrayBuffer((byte*)buffer, Plain(4));
 	}
 
-	internal static void ctz(OdGeCurve3dArray* array)
+	internal static void CurveArrayCopyIfReferenced(OdGeCurve3dArray* array)
 	{
 		ArrayCopyIfShared(array, Plain(4));
 	}
 
-	internal static OdGeCurve3dArray.Buffer* cuo(int physicalLength, int growBy)
+	internal static OdGeCurve3dArray.Buffer* CurveArrayBufferAllocate(int physicalLength, int growBy)
 	{
 		return (OdGeCurve3dArray.Buffer*)AllocArrayBuffer(physicalLength, growBy, 4);
 	}
 
 	// ---- OdDbFullSubentPathArray ----
 
-	internal static void cvt(OdDbFullSubentPathArray.Buffer* buffer)
+	internal static void FullSubentPathArrayBufferRelease(OdDbFullSubentPathArray.Buffer* buffer)
 	{
 		ReleaseArrayBuffer((byte*)buffer, Element(16, null, null, null, &ElemDestroyFullSubentPath));
 	}
 
 	// ---- OdStringArray ----
 
-	internal static void cxo(OdStringArray.Buffer* buffer)
+	internal static void StringArrayBufferRelease(OdStringArray.Buffer* buffer)
 	{
 		ReleaseArrayBuffer((byte*)buffer, Strings());
 	}
 
-	internal static void cxx(OdStringArray* array)
+	internal static void StringArrayCopyIfReferenced(OdStringArray* array)
 	{
 		ArrayCopyIfShared(array, Strings());
 	}
 
-	internal static OdStringArray.Buffer* cyp(int physicalLength, int growBy)
+	internal static OdStringArray.Buffer* StringArrayBufferAllocate(int physicalLength, int growBy)
 	{
 		return (OdStringArray.Buffer*)AllocArrayBuffer(physicalLength, growBy, 4);
 	}
 
-	// ---- OdGcDsdEntryArray (fp) ----
+	// ---- OdGcDsdEntryArray (OdGcPlDSDEntryArray) ----
 
-	internal static void cxk(void* buffer)
+	internal static void DsdEntryArrayBufferRelease(void* buffer)
 	{
 		ReleaseArrayBuffer((byte*)buffer, DsdEntries());
 	}
 
-	internal static void czl(fp* array)
+	internal static void DsdEntryArrayCopyIfReferenced(OdGcPlDSDEntryArray* array)
 	{
 		ArrayCopyIfShared(array, DsdEntries());
 	}
 
-	internal static OdGcDsdEntryArray.Buffer* cza(int physicalLength, int growBy)
+	internal static OdGcDsdEntryArray.Buffer* DsdEntryArrayBufferAllocate(int physicalLength, int growBy)
 	{
 		return (OdGcDsdEntryArray.Buffer*)AllocArrayBuffer(physicalLength, growBy, 8);
 	}
 
-	internal static void cye(fp* array, int logLength)
+	internal static void DsdEntryArraySetLogicalLength(OdGcPlDSDEntryArray* array, int logLength)
 	{
 		ArrayResize(array, logLength, DsdEntries());
 	}
 
-	internal static GcPlDSDEntry* czk(fp* array, GcPlDSDEntry* first, GcPlDSDEntry* last)
+	internal static GcPlDSDEntry* DsdEntryArrayErase(OdGcPlDSDEntryArray* array, GcPlDSDEntry* first, GcPlDSDEntry* last)
 	{
 		return (GcPlDSDEntry*)ArrayErase(array, (byte*)first, (byte*)last, DsdEntries());
 	}
 
-	internal static GcPlDSDEntry* czp(fp* array)
+	internal static GcPlDSDEntry* DsdEntryArrayEndNonConst(OdGcPlDSDEntryArray* array)
 	{
 		return (GcPlDSDEntry*)ArrayEnd(array, DsdEntries());
 	}
 
-	internal static GcPlDSDEntry* czq(fp* array)
+	internal static GcPlDSDEntry* DsdEntryArrayBeginNonConst(OdGcPlDSDEntryArray* array)
 	{
 		return (GcPlDSDEntry*)ArrayBegin(array, DsdEntries());
 	}
 
-	// ---- jf (string pointers) ----
+	// ---- OdCharPtrArray (string pointers) ----
 
-	internal static void dab(jf.Buffer* buffer)
+	internal static void StringPointerArrayBufferRelease(OdCharPtrArray.Buffer* buffer)
 	{
 		ReleaseArrayBuffer((byte*)buffer, Plain(4));
 	}
 
-	internal static void daf(jf* array)
+	internal static void StringPointerArrayCopyIfReferenced(OdCharPtrArray* array)
 	{
 		ArrayCopyIfShared(array, Plain(4));
 	}
 
-	internal static jf.Buffer* dak(int physicalLength, int growBy)
+	internal static OdCharPtrArray.Buffer* StringPointerArrayBufferAllocate(int physicalLength, int growBy)
 	{
-		return (jf.Buffer*)AllocArrayBuffer(physicalLength, growBy, 4);
+		return (OdCharPtrArray.Buffer*)AllocArrayBuffer(physicalLength, growBy, 4);
 	}
 
-	// ---- jh (GcPlPlotConfigInfo) ----
+	// ---- OdGcPlPlotConfigInfoArray ----
 
-	internal static void dax(jh.Buffer* buffer)
+	internal static void PlotConfigInfoArrayBufferRelease(OdGcPlPlotConfigInfoArray.Buffer* buffer)
 	{
 		ReleaseArrayBuffer((byte*)buffer, PlotConfigInfos());
 	}
 
-	internal static void dbb(jh* array)
+	internal static void PlotConfigInfoArrayCopyIfReferenced(OdGcPlPlotConfigInfoArray* array)
 	{
 		ArrayCopyIfShared(array, PlotConfigInfos());
 	}
 
-	internal static jh.Buffer* dbg(int physicalLength, int growBy)
+	internal static OdGcPlPlotConfigInfoArray.Buffer* PlotConfigInfoArrayBufferAllocate(int physicalLength, int growBy)
 	{
-		return (jh.Buffer*)AllocArrayBuffer(physicalLength, growBy, 8);
+		return (OdGcPlPlotConfigInfoArray.Buffer*)AllocArrayBuffer(physicalLength, growBy, 8);
 	}
 
-	// ---- js (int) ----
+	// ---- OdIntArrayB (int) ----
 
-	internal static void dde(js.Buffer* buffer)
+	internal static void IntArrayBufferRelease(OdIntArrayB.Buffer* buffer)
 	{
 		ReleaseArrayBuffer((byte*)buffer, Plain(4));
 	}
 
-	internal static void ddh(js* array)
+	internal static void IntArrayCopyIfReferenced(OdIntArrayB* array)
 	{
 		ArrayCopyIfShared(array, Plain(4));
 	}
 
-	internal static js.Buffer* ddo(int physicalLength, int growBy)
+	internal static OdIntArrayB.Buffer* IntArrayBufferAllocate(int physicalLength, int growBy)
 	{
-		return (js.Buffer*)AllocArrayBuffer(physicalLength, growBy, 4);
+		return (OdIntArrayB.Buffer*)AllocArrayBuffer(physicalLength, growBy, 4);
 	}
 
-	// ---- ju (GcDMMEPlotProperty) ----
+	// ---- OdGcDMMEPlotPropertyArray ----
 
-	internal static void dgz(ju.Buffer* buffer)
+	internal static void PlotPropertyArrayBufferRelease(OdGcDMMEPlotPropertyArray.Buffer* buffer)
 	{
 		ReleaseArrayBuffer((byte*)buffer, PlotProperties());
 	}
 
-	internal static void ddz(ju* array, int logLength)
+	internal static void PlotPropertyArraySetLogicalLength(OdGcDMMEPlotPropertyArray* array, int logLength)
 	{
 		ArrayResize(array, logLength, PlotProperties());
 	}
 
-	internal static GcDMMEPlotProperty* deh(ju* array, GcDMMEPlotProperty* first, GcDMMEPlotProperty* last)
+	internal static GcDMMEPlotProperty* PlotPropertyArrayErase(OdGcDMMEPlotPropertyArray* array, GcDMMEPlotProperty* first, GcDMMEPlotProperty* last)
 	{
 		return (GcDMMEPlotProperty*)ArrayErase(array, (byte*)first, (byte*)last, PlotProperties());
 	}
 
-	internal static GcDMMEPlotProperty* dei(ju* array)
+	internal static GcDMMEPlotProperty* PlotPropertyArrayEndNonConst(OdGcDMMEPlotPropertyArray* array)
 	{
 		return (GcDMMEPlotProperty*)ArrayEnd(array, PlotProperties());
 	}
 
-	internal static GcDMMEPlotProperty* fbh(ju* array)
+	internal static GcDMMEPlotProperty* PlotPropertyArrayBeginNonConst(OdGcDMMEPlotPropertyArray* array)
 	{
 		return (GcDMMEPlotProperty*)ArrayBegin(array, PlotProperties());
 	}
 
-	internal static ju.Buffer* deo(int physicalLength, int growBy)
+	internal static OdGcDMMEPlotPropertyArray.Buffer* PlotPropertyArrayBufferAllocate(int physicalLength, int growBy)
 	{
-		return (ju.Buffer*)AllocArrayBuffer(physicalLength, growBy, 24);
+		return (OdGcDMMEPlotPropertyArray.Buffer*)AllocArrayBuffer(physicalLength, growBy, 24);
 	}
 
-	// ---- jx (GcDMMWideString) ----
+	// ---- OdGcDMMWideStringArray ----
 
-	internal static void dhl(jx.Buffer* buffer)
+	internal static void WideStringArrayBufferRelease(OdGcDMMWideStringArray.Buffer* buffer)
 	{
 		ReleaseArrayBuffer((byte*)buffer, WideStrings());
 	}
 
-	internal static void dfj(jx* array, int logLength)
+	internal static void WideStringArraySetLogicalLength(OdGcDMMWideStringArray* array, int logLength)
 	{
 		ArrayResize(array, logLength, WideStrings());
 	}
 
-	internal static GcDMMWideString* dfs(jx* array, GcDMMWideString* first, GcDMMWideString* last)
+	internal static GcDMMWideString* WideStringArrayErase(OdGcDMMWideStringArray* array, GcDMMWideString* first, GcDMMWideString* last)
 	{
 		return (GcDMMWideString*)ArrayErase(array, (byte*)first, (byte*)last, WideStrings());
 	}
 
-	internal static GcDMMWideString* dft(jx* array)
+	internal static GcDMMWideString* WideStringArrayEndNonConst(OdGcDMMWideStringArray* array)
 	{
 		return (GcDMMWideString*)ArrayEnd(array, WideStrings());
 	}
 
-	internal static GcDMMWideString* fbj(jx* array)
+	internal static GcDMMWideString* WideStringArrayBeginNonConst(OdGcDMMWideStringArray* array)
 	{
 		return (GcDMMWideString*)ArrayBegin(array, WideStrings());
 	}
 
-	internal static jx.Buffer* dfz(int physicalLength, int growBy)
+	internal static OdGcDMMWideStringArray.Buffer* WideStringArrayBufferAllocate(int physicalLength, int growBy)
 	{
-		return (jx.Buffer*)AllocArrayBuffer(physicalLength, growBy, 12);
+		return (OdGcDMMWideStringArray.Buffer*)AllocArrayBuffer(physicalLength, growBy, 12);
 	}
 
 	internal static void ReleaseWideStringBuffer(int buffer)
@@ -516,21 +516,21 @@ internal unsafe partial class Module1
 		ReleaseArrayBuffer((byte*)buffer, WideStrings());
 	}
 
-	// ---- jw (GcDMMXMLAttribute), kf (GcDMMResourceInfo) ----
+	// ---- OdGcDMMXMLAttributeArray, OdGcDMMResourceInfoArray ----
 
-	internal static void dgs(jw.Buffer* buffer)
+	internal static void XmlAttributeArrayBufferRelease(OdGcDMMXMLAttributeArray.Buffer* buffer)
 	{
 		ReleaseArrayBuffer((byte*)buffer, Element(16, null, null, null, &ElemDestroyXmlAttribute));
 	}
 
-	internal static void dje(kf.Buffer* buffer)
+	internal static void ResourceInfoArrayBufferRelease(OdGcDMMResourceInfoArray.Buffer* buffer)
 	{
 		ReleaseArrayBuffer((byte*)buffer, Element(12, null, null, null, &ElemDestroyResourceInfo));
 	}
 
-	internal static kf.Buffer* djy(int physicalLength, int growBy)
+	internal static OdGcDMMResourceInfoArray.Buffer* ResourceInfoArrayBufferAllocate(int physicalLength, int growBy)
 	{
-		return (kf.Buffer*)AllocArrayBuffer(physicalLength, growBy, 12);
+		return (OdGcDMMResourceInfoArray.Buffer*)AllocArrayBuffer(physicalLength, growBy, 12);
 	}
 
 	// ---- arrays of plain values: linetype dashes, 2d points, clip boundary points ----
@@ -545,7 +545,7 @@ internal unsafe partial class Module1
 		ReleaseArrayBuffer((byte*)buffer, Plain(16));
 	}
 
-	internal static void dxk(int buffer)
+	internal static void ReleaseClipPointBuffer(int buffer)
 	{
 		ReleaseArrayBuffer((byte*)buffer, Plain(16));
 	}

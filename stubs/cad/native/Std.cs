@@ -8,21 +8,21 @@ namespace std
 	internal struct _Iterator_base12 { }
 	internal struct _One_then_variadic_args_t { }
 	internal struct _Zero_then_variadic_args_t { }
-	internal struct av { }
-	internal struct ay { }
-	internal struct az { }
-	internal struct be { }
-	internal struct bf { }
-	internal struct bg { }
-	internal struct bp { }
-	internal struct bq { }
-	internal struct br { }
-	internal struct bs { }
-	internal struct bt { }
-	internal struct bu { }
-	internal struct bv { }
-	internal struct bw { }
-	internal struct bx { }
+	internal struct MenuItemMapConstIterator { }
+	internal struct MenuItemMap { }
+	internal struct MenuItemPair { }
+	internal struct MenuItemMapIterator { }
+	internal struct MenuItemMapValue { }
+	internal struct MenuItemTree { }
+	internal struct MenuItemTreeNode { }
+	internal struct MenuItemTreeVal { }
+	internal struct MenuItemTreeCompAlloc { }
+	internal struct UIntLess { }
+	internal struct MenuItemTreeCompPair { }
+	internal struct MenuItemTreeAllocPair { }
+	internal struct MenuItemMapUncheckedIterator { }
+	internal struct MenuItemNodeAllocator { }
+	internal struct MenuItemMapInsertResult { }
 	internal struct exception_ptr { }
 	internal struct te { }
 }
@@ -40,9 +40,9 @@ internal unsafe partial class Module1
 	private static uint Key(byte* n) => *(uint*)(n + 16);
 
 	// _Buyheadnode: the head is its own left, parent and right, black and nil
-	internal static int cib(std.br* tree)
+	internal static int MenuItemMapBuyHeadNode(std.MenuItemTreeCompAlloc* tree)
 	{
-		byte* head = (byte*)cii((std.bw*)tree, 1u);
+		byte* head = (byte*)MenuItemMapAllocateNodes((std.MenuItemNodeAllocator*)tree, 1u);
 		SetLeft(head, head);
 		SetParent(head, head);
 		SetRight(head, head);
@@ -52,26 +52,26 @@ internal unsafe partial class Module1
 	}
 
 	// _Buynode: a red node pointing at the head, holding a copy of the value
-	internal static std.bp* cjq(std.br* tree, std.az* value)
+	internal static std.MenuItemTreeNode* MenuItemMapBuyNode(std.MenuItemTreeCompAlloc* tree, std.MenuItemPair* value)
 	{
 		byte* head = (byte*)*(int*)tree;
-		byte* node = (byte*)cii((std.bw*)tree, 1u);
+		byte* node = (byte*)MenuItemMapAllocateNodes((std.MenuItemNodeAllocator*)tree, 1u);
 		SetLeft(node, head);
 		SetParent(node, head);
 		SetRight(node, head);
 		node[12] = 0;
 		node[13] = 0;
-		cjy((std.bw*)tree, (std.bf*)(node + 16), value);
-		return (std.bp*)node;
+		MenuItemMapConstructValue((std.MenuItemNodeAllocator*)tree, (std.MenuItemMapValue*)(node + 16), value);
+		return (std.MenuItemTreeNode*)node;
 	}
 
 	// default constructors of the tree's iterators (no node yet)
-	internal static void cid(std.bv* iterator)
+	internal static void MenuItemMapUncheckedConstIteratorInit(std.MenuItemMapUncheckedIterator* iterator)
 	{
 		*(int*)iterator = 0;
 	}
 
-	internal static void cjx(std.bv* iterator)
+	internal static void MenuItemMapUncheckedIteratorInit(std.MenuItemMapUncheckedIterator* iterator)
 	{
 		*(int*)iterator = 0;
 	}
@@ -205,7 +205,7 @@ internal unsafe partial class Module1
 	}
 
 	// _Insert_nohint: inserts the new node unless its key is there; result: iterator @0, inserted @4
-	internal static void cjr(std.bg* tree, std.bx* result, bool leftish, std.bf* value, std.bp* newNode)
+	internal static void MenuItemMapInsertNoHint(std.MenuItemTree* tree, std.MenuItemMapInsertResult* result, bool leftish, std.MenuItemMapValue* value, std.MenuItemTreeNode* newNode)
 	{
 		byte* head = (byte*)*(int*)tree;
 		uint key = *(uint*)value;
@@ -234,7 +234,7 @@ internal unsafe partial class Module1
 			((byte*)result)[4] = 1;
 			return;
 		}
-		cjv(tree, newNode);
+		MenuItemMapDestroyNode(tree, newNode);
 		*(int*)result = (int)previous;
 		((byte*)result)[4] = 0;
 	}

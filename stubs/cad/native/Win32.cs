@@ -191,7 +191,7 @@ internal unsafe partial class Module1
 	}
 
 	// A critical section keeps in its first slot a GCHandle to the monitor object it locks.
-	internal static int euz(_RTL_CRITICAL_SECTION* section, uint dwSpinCount, uint flags)
+	internal static int InitializeCriticalSectionEx(_RTL_CRITICAL_SECTION* section, uint dwSpinCount, uint flags)
 	{
 		*(int*)section = (int)GCHandle.ToIntPtr(GCHandle.Alloc(new object()));
 		return 1;
@@ -199,7 +199,7 @@ internal unsafe partial class Module1
 
 	internal static int InitCriticalSection(_RTL_CRITICAL_SECTION* section, uint dwSpinCount, uint flags)
 	{
-		return euz(section, dwSpinCount, flags);
+		return InitializeCriticalSectionEx(section, dwSpinCount, flags);
 	}
 
 	private static object CriticalSectionLock(_RTL_CRITICAL_SECTION* section)
