@@ -29,8 +29,7 @@ internal partial class Module1
 	internal static unsafe ApplicationRoot* AssignApplicationHandle(ApplicationRoot* self, ApplicationRoot* other)
 	{
 		Application value = GetApplication(other);
-		IntPtr intPtr = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)intPtr;
+		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)self));
 		handle.Target = value;
 		return self;
 	}
@@ -39,18 +38,14 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static unsafe void FreeApplicationHandle(ApplicationRoot* self)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)intPtr;
-		handle.Free();
+		GCHandle.FromIntPtr(new IntPtr(*(int*)self)).Free();
 		*(int*)self = 0;
 	}
 
 	[SpecialName]
 	internal static unsafe ApplicationRoot* InitApplicationHandle(ApplicationRoot* self, ApplicationRoot* other)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)other);
-		GCHandle handle = (GCHandle)intPtr;
-		intPtr = (IntPtr)GCHandle.Alloc(handle.Target);
+		IntPtr intPtr = (IntPtr)GCHandle.Alloc(GCHandle.FromIntPtr(new IntPtr(*(int*)other)).Target);
 		*(int*)self = (int)((void*)intPtr);
 		return self;
 	}
@@ -66,18 +61,14 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static unsafe void FreeDropTargetHandle(DropTargetGcRoot* self)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)intPtr;
-		handle.Free();
+		GCHandle.FromIntPtr(new IntPtr(*(int*)self)).Free();
 		*(int*)self = 0;
 	}
 
 	[SpecialName]
 	internal static unsafe DropTargetGcRoot* InitDropTargetHandle(DropTargetGcRoot* self, DropTargetGcRoot* other)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)other);
-		GCHandle handle = (GCHandle)intPtr;
-		intPtr = (IntPtr)GCHandle.Alloc(handle.Target);
+		IntPtr intPtr = (IntPtr)GCHandle.Alloc(GCHandle.FromIntPtr(new IntPtr(*(int*)other)).Target);
 		*(int*)self = (int)((void*)intPtr);
 		return self;
 	}
@@ -92,9 +83,7 @@ internal partial class Module1
 	[SpecialName]
 	internal static unsafe ContextMenuExtensionRoot* CopyGcHandle(ContextMenuExtensionRoot* self, ContextMenuExtensionRoot* other)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)other);
-		GCHandle handle = (GCHandle)intPtr;
-		intPtr = (IntPtr)GCHandle.Alloc(handle.Target);
+		IntPtr intPtr = (IntPtr)GCHandle.Alloc(GCHandle.FromIntPtr(new IntPtr(*(int*)other)).Target);
 		*(int*)self = (int)((void*)intPtr);
 		return self;
 	}
@@ -189,9 +178,7 @@ internal partial class Module1
 	[SecuritySafeCritical]
 	internal static unsafe Application GetApplication(ApplicationRoot* self)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)intPtr;
-		return (Application)handle.Target;
+		return (Application)GCHandle.FromIntPtr(new IntPtr(*(int*)self)).Target;
 	}
 
 	internal static unsafe void DestructEditorReactorEx(OdEditorReactorEx* self)
@@ -270,9 +257,7 @@ internal partial class Module1
 	[SpecialName]
 	internal static unsafe MenuItemRoot* CopyGcHandle(MenuItemRoot* self, MenuItemRoot* other)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)other);
-		GCHandle handle = (GCHandle)intPtr;
-		intPtr = (IntPtr)GCHandle.Alloc(handle.Target);
+		IntPtr intPtr = (IntPtr)GCHandle.Alloc(GCHandle.FromIntPtr(new IntPtr(*(int*)other)).Target);
 		*(int*)self = (int)((void*)intPtr);
 		return self;
 	}
@@ -617,9 +602,7 @@ internal partial class Module1
 	[SecuritySafeCritical]
 	internal static unsafe UserConfigurationManager GetUserConfigurationManager(UserConfigurationManagerRoot* self)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)intPtr;
-		return (UserConfigurationManager)handle.Target;
+		return (UserConfigurationManager)GCHandle.FromIntPtr(new IntPtr(*(int*)self)).Target;
 	}
 
 	internal static unsafe CDocumentReactor* DetachDocumentReactor(CDocumentReactorPtr* self)
@@ -642,8 +625,7 @@ internal partial class Module1
 	internal static unsafe DocumentRoot* AssignDocumentHandle(DocumentRoot* self, DocumentRoot* other)
 	{
 		Document value = GetDocument(other);
-		IntPtr intPtr = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)intPtr;
+		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)self));
 		handle.Target = value;
 		return self;
 	}
@@ -652,18 +634,14 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static unsafe void FreeDocumentHandle(DocumentRoot* self)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)intPtr;
-		handle.Free();
+		GCHandle.FromIntPtr(new IntPtr(*(int*)self)).Free();
 		*(int*)self = 0;
 	}
 
 	[SpecialName]
 	internal static unsafe DocumentRoot* InitDocumentHandle(DocumentRoot* self, DocumentRoot* other)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)other);
-		GCHandle handle = (GCHandle)intPtr;
-		intPtr = (IntPtr)GCHandle.Alloc(handle.Target);
+		IntPtr intPtr = (IntPtr)GCHandle.Alloc(GCHandle.FromIntPtr(new IntPtr(*(int*)other)).Target);
 		*(int*)self = (int)((void*)intPtr);
 		return self;
 	}
@@ -727,9 +705,7 @@ internal partial class Module1
 	[SecuritySafeCritical]
 	internal static unsafe Document GetDocument(DocumentRoot* self)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)intPtr;
-		return (Document)handle.Target;
+		return (Document)GCHandle.FromIntPtr(new IntPtr(*(int*)self)).Target;
 	}
 
 	internal static unsafe void FreeDocumentMemory(void* p)
@@ -849,8 +825,7 @@ internal partial class Module1
 	internal static unsafe DocumentCollectionRoot* AssignDocumentCollectionHandle(DocumentCollectionRoot* self, DocumentCollectionRoot* other)
 	{
 		DocumentCollection value = GetDocumentCollection(other);
-		IntPtr intPtr = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)intPtr;
+		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)self));
 		handle.Target = value;
 		return self;
 	}
@@ -859,18 +834,14 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static unsafe void FreeDocumentCollectionHandle(DocumentCollectionRoot* self)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)intPtr;
-		handle.Free();
+		GCHandle.FromIntPtr(new IntPtr(*(int*)self)).Free();
 		*(int*)self = 0;
 	}
 
 	[SpecialName]
 	internal static unsafe DocumentCollectionRoot* InitDocumentCollectionHandle(DocumentCollectionRoot* self, DocumentCollectionRoot* other)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)other);
-		GCHandle handle = (GCHandle)intPtr;
-		intPtr = (IntPtr)GCHandle.Alloc(handle.Target);
+		IntPtr intPtr = (IntPtr)GCHandle.Alloc(GCHandle.FromIntPtr(new IntPtr(*(int*)other)).Target);
 		*(int*)self = (int)((void*)intPtr);
 		return self;
 	}
@@ -901,9 +872,7 @@ internal partial class Module1
 	[SecuritySafeCritical]
 	internal static unsafe DocumentCollection GetDocumentCollection(DocumentCollectionRoot* self)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)intPtr;
-		return (DocumentCollection)handle.Target;
+		return (DocumentCollection)GCHandle.FromIntPtr(new IntPtr(*(int*)self)).Target;
 	}
 
 	internal static unsafe void FreeDocumentCollectionMemory(void* p)

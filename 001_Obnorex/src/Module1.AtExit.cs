@@ -127,8 +127,7 @@ internal partial class Module1
         int result = 0;
         if (_first_thread_state_memberlock_init_guard_var() == flag)
         {
-            IntPtr intPtr = Marshal.AllocHGlobal(32 * 4);
-            __onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            __onexitbegin_m = (delegate*<void>*)EncodePointer(Marshal.AllocHGlobal(32 * 4).ToPointer());
             __onexitend_m = __onexitbegin_m;
             __exit_list_size_m = 32u;
             result = 1;
@@ -142,8 +141,7 @@ internal partial class Module1
         bool flag = true;
         if (_first_thread_state_memberlock_init_guard_var() == flag)
         {
-            IntPtr intPtr = Marshal.AllocHGlobal(32 * 4);
-            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(Marshal.AllocHGlobal(32 * 4).ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
             __exit_list_size_app_domain = 32u;
         }

@@ -178,7 +178,7 @@ internal partial class Module1
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe std._Container_base12* InitContainerBase(std._Container_base12* a, std._Container_base12* A_0)
+	internal static unsafe std._Container_base12* InitContainerBase(std._Container_base12* a, std._Container_base12* source)
 	{
 		*(int*)a = 0;
 		return a;
@@ -290,11 +290,11 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe void* RxHeapNew(uint s) => (void*)odrxAlloc(s);
+	internal static unsafe void* RxHeapNew(uint s) => odrxAlloc(s);
 
-	internal static unsafe void RxHeapDelete(void* p) => odrxFree((void*)p);
+	internal static unsafe void RxHeapDelete(void* p) => odrxFree(p);
 
-	internal static unsafe void RxHeapDelete2(void* p) => odrxFree((void*)p);
+	internal static unsafe void RxHeapDelete2(void* p) => odrxFree(p);
 
 	internal static unsafe OdGeExtents3d* InitExtents3d(OdGeExtents3d* a, OdGePoint3d* min, OdGePoint3d* max)
 	{
@@ -324,14 +324,14 @@ internal partial class Module1
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe OdGeExtents3d* InitExtents3d(OdGeExtents3d* a, OdGeExtents3d* A_0)
+	internal static unsafe OdGeExtents3d* InitExtents3d(OdGeExtents3d* a, OdGeExtents3d* source)
 	{
-		*(double*)a = *(double*)A_0;
-		*(double*)((nint)a + 8) = *(double*)((nint)A_0 + 8);
-		*(double*)((nint)a + 16) = *(double*)((nint)A_0 + 16);
-		*(double*)((nint)a + 24) = *(double*)((nint)A_0 + 24);
-		*(double*)((nint)a + 24 + 8) = *(double*)((nint)A_0 + 24 + 8);
-		*(double*)((nint)a + 24 + 16) = *(double*)((nint)A_0 + 24 + 16);
+		*(double*)a = *(double*)source;
+		*(double*)((nint)a + 8) = *(double*)((nint)source + 8);
+		*(double*)((nint)a + 16) = *(double*)((nint)source + 16);
+		*(double*)((nint)a + 24) = *(double*)((nint)source + 24);
+		*(double*)((nint)a + 24 + 8) = *(double*)((nint)source + 24 + 8);
+		*(double*)((nint)a + 24 + 16) = *(double*)((nint)source + 24 + 16);
 		return a;
 	}
 
@@ -351,7 +351,7 @@ internal partial class Module1
 	internal static unsafe void* DimDataAppData(OdDbDimData* a) => *(void**)((nint)a + 12);
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe std.te* dqv(std.te* a, std.te* A_0) => a;
+	internal static unsafe std.te* dqv(std.te* a, std.te* source) => a;
 
 	[System.Runtime.CompilerServices.SpecialName]
 	internal static unsafe OdGiShadowParameters* InitShadowParameters(OdGiShadowParameters* a, OdGiShadowParameters* parms)
@@ -423,7 +423,7 @@ internal partial class Module1
 
 	internal static unsafe OdSiShape* SiShapeClone(OdSiShape* a) => (OdSiShape*)0;
 
-	internal static unsafe void SiShapeTransform(OdSiShape* a, OdGeMatrix3d* A_0)
+	internal static unsafe void SiShapeTransform(OdSiShape* a, OdGeMatrix3d* mtx)
 	{
 	}
 

@@ -573,8 +573,7 @@ partial class Module1
     [System.Security.SecuritySafeCritical]
     internal static unsafe DropTarget GetDropTarget(DropTargetRoot* root)
     {
-        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
-        return (DropTarget)handle.Target;
+        return (DropTarget)GCHandle.FromIntPtr(new IntPtr(*(int*)root)).Target;
     }
 
     internal static unsafe DropTargetRoot* AssignDropTargetRoot(DropTargetRoot* root, DropTargetRoot* r)
@@ -589,16 +588,14 @@ partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe DropTargetRoot* InitDropTargetRoot(DropTargetRoot* root)
     {
-        IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
-        *(int*)root = handle.ToInt32();
+        *(int*)root = GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToInt32();
         return root;
     }
 
     [System.Security.SecuritySafeCritical]
     internal static unsafe DropTarget ResolveDropTarget(DropTargetRoot* root)
     {
-        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
-        return (DropTarget)handle.Target;
+        return (DropTarget)GCHandle.FromIntPtr(new IntPtr(*(int*)root)).Target;
     }
 
     internal static unsafe bool HasDocument(IXMLDOMDocumentPtr* pointer)
@@ -1037,31 +1034,27 @@ partial class Module1
     [System.Security.SecuritySafeCritical]
     internal static unsafe PaletteSet GetPaletteSet(PaletteSetRoot* root)
     {
-        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
-        return (PaletteSet)handle.Target;
+        return (PaletteSet)GCHandle.FromIntPtr(new IntPtr(*(int*)root)).Target;
     }
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void FreePaletteSetRoot(PaletteSetRoot* root)
     {
-        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
-        handle.Free();
+        GCHandle.FromIntPtr(new IntPtr(*(int*)root)).Free();
         *(int*)root = 0;
     }
 
     internal static unsafe PaletteSetRoot* InitPaletteSetRoot(PaletteSetRoot* root, PaletteSetRoot* r)
     {
         GCHandle source = GCHandle.FromIntPtr(new IntPtr(*(int*)r));
-        IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(source.Target));
-        *(int*)root = handle.ToInt32();
+        *(int*)root = GCHandle.ToIntPtr(GCHandle.Alloc(source.Target)).ToInt32();
         return root;
     }
 
     internal static unsafe PaletteSetRoot* InitPaletteSetRoot(PaletteSetRoot* root, PaletteSet t)
     {
-        IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(t));
-        *(int*)root = handle.ToInt32();
+        *(int*)root = GCHandle.ToIntPtr(GCHandle.Alloc(t)).ToInt32();
         return root;
     }
 

@@ -1,16 +1,16 @@
 internal partial class Module1 {
-    internal static unsafe void OnDocumentLockModeChangeVetoed(NordaRia.ApplicationServices.DocumentCollectionReactor* a, GcApDocument* __unnamed000, char* pGlobalCmdName) {
-        NordaRia.ApplicationServices.DocumentLockModeChangeVetoedEventArgs b = new NordaRia.ApplicationServices.DocumentLockModeChangeVetoedEventArgs(new string(pGlobalCmdName), NordaRia.ApplicationServices.Document.Create(__unnamed000));
+    internal static unsafe void OnDocumentLockModeChangeVetoed(NordaRia.ApplicationServices.DocumentCollectionReactor* a, GcApDocument* document, char* pGlobalCmdName) {
+        NordaRia.ApplicationServices.DocumentLockModeChangeVetoedEventArgs b = new NordaRia.ApplicationServices.DocumentLockModeChangeVetoedEventArgs(new string(pGlobalCmdName), NordaRia.ApplicationServices.Document.Create(document));
         DocumentCollectionHandleTarget((DocumentCollectionRoot*)((nint)a + 16)).FireDocumentLockModeChangeVetoed(b);
     }
 
-    internal static unsafe void OnDocumentLockModeWillChange(NordaRia.ApplicationServices.DocumentCollectionReactor* a, GcApDocument* __unnamed000, GcAp.DocLockMode myCurrentMode, GcAp.DocLockMode myNewMode, GcAp.DocLockMode currentMode, char* pGlobalCmdName) {
-        NordaRia.ApplicationServices.DocumentLockModeWillChangeEventArgs b = new NordaRia.ApplicationServices.DocumentLockModeWillChangeEventArgs((NordaRia.ApplicationServices.DocumentLockMode)myCurrentMode, (NordaRia.ApplicationServices.DocumentLockMode)myNewMode, (NordaRia.ApplicationServices.DocumentLockMode)currentMode, NordaRia.ApplicationServices.Document.Create(__unnamed000), new string(pGlobalCmdName));
+    internal static unsafe void OnDocumentLockModeWillChange(NordaRia.ApplicationServices.DocumentCollectionReactor* a, GcApDocument* document, GcAp.DocLockMode myCurrentMode, GcAp.DocLockMode myNewMode, GcAp.DocLockMode currentMode, char* pGlobalCmdName) {
+        NordaRia.ApplicationServices.DocumentLockModeWillChangeEventArgs b = new NordaRia.ApplicationServices.DocumentLockModeWillChangeEventArgs((NordaRia.ApplicationServices.DocumentLockMode)myCurrentMode, (NordaRia.ApplicationServices.DocumentLockMode)myNewMode, (NordaRia.ApplicationServices.DocumentLockMode)currentMode, NordaRia.ApplicationServices.Document.Create(document), new string(pGlobalCmdName));
         DocumentCollectionHandleTarget((DocumentCollectionRoot*)((nint)a + 16)).FireDocumentLockModeWillChange(b);
     }
 
-    internal static unsafe void OnDocumentLockModeChanged(NordaRia.ApplicationServices.DocumentCollectionReactor* a, GcApDocument* __unnamed000, GcAp.DocLockMode myPreviousMode, GcAp.DocLockMode myCurrentMode, GcAp.DocLockMode currentMode, char* pGlobalCmdName) {
-        NordaRia.ApplicationServices.DocumentLockModeChangedEventArgs b = new NordaRia.ApplicationServices.DocumentLockModeChangedEventArgs((NordaRia.ApplicationServices.DocumentLockMode)myCurrentMode, (NordaRia.ApplicationServices.DocumentLockMode)myPreviousMode, (NordaRia.ApplicationServices.DocumentLockMode)currentMode, NordaRia.ApplicationServices.Document.Create(__unnamed000), new string(pGlobalCmdName));
+    internal static unsafe void OnDocumentLockModeChanged(NordaRia.ApplicationServices.DocumentCollectionReactor* a, GcApDocument* document, GcAp.DocLockMode myPreviousMode, GcAp.DocLockMode myCurrentMode, GcAp.DocLockMode currentMode, char* pGlobalCmdName) {
+        NordaRia.ApplicationServices.DocumentLockModeChangedEventArgs b = new NordaRia.ApplicationServices.DocumentLockModeChangedEventArgs((NordaRia.ApplicationServices.DocumentLockMode)myCurrentMode, (NordaRia.ApplicationServices.DocumentLockMode)myPreviousMode, (NordaRia.ApplicationServices.DocumentLockMode)currentMode, NordaRia.ApplicationServices.Document.Create(document), new string(pGlobalCmdName));
         DocumentCollectionHandleTarget((DocumentCollectionRoot*)((nint)a + 16)).FireDocumentLockModeChanged(b);
         if (b.IsVetoed) {
             DocManagerReactorVeto((GcApDocManagerReactor*)a);
@@ -19,14 +19,12 @@ internal partial class Module1 {
 
     [System.Security.SecuritySafeCritical]
     internal static unsafe NordaRia.ApplicationServices.DocumentCollection DocumentCollectionHandleTarget(DocumentCollectionRoot* a) {
-        nint b = new System.IntPtr(*(int*)a);
-        System.Runtime.InteropServices.GCHandle c = (System.Runtime.InteropServices.GCHandle)b;
-        return (NordaRia.ApplicationServices.DocumentCollection)c.Target;
+        return (NordaRia.ApplicationServices.DocumentCollection)System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*(int*)a)).Target;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IsReactorDocumentActive(NordaRia.ApplicationServices.CDocumentReactor* a) {
-        return (NordaRia.Runtime.DisposableWrapper)DocumentRootGetWrapper((DocumentRoot*)((nint)a + 8)) == (NordaRia.Runtime.DisposableWrapper)NordaRia.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
+        return DocumentRootGetWrapper((DocumentRoot*)((nint)a + 8)) == (NordaRia.Runtime.DisposableWrapper)NordaRia.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
     }
 
     internal static unsafe void OnUnknownCommand(NordaRia.ApplicationServices.CDocumentReactor* a, char* cmdStr, OdDbVoidPtrArray* al) {
@@ -99,9 +97,9 @@ internal partial class Module1 {
         }
     }
 
-    internal static unsafe void OnBeginDwgOpen(NordaRia.ApplicationServices.CDocumentReactor* a, char* A_0) {
+    internal static unsafe void OnBeginDwgOpen(NordaRia.ApplicationServices.CDocumentReactor* a, char* fileName) {
         if (IsReactorDocumentActive(a)) {
-            NordaRia.ApplicationServices.DrawingOpenEventArgs b = new NordaRia.ApplicationServices.DrawingOpenEventArgs(NordaRia.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Database, new string(A_0));
+            NordaRia.ApplicationServices.DrawingOpenEventArgs b = new NordaRia.ApplicationServices.DrawingOpenEventArgs(NordaRia.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Database, new string(fileName));
             DocumentHandleTarget((DocumentRoot*)((nint)a + 8)).FireBeginDwgOpen(b);
         }
     }
@@ -141,9 +139,7 @@ internal partial class Module1 {
 
     [System.Security.SecuritySafeCritical]
     internal static unsafe NordaRia.ApplicationServices.Document DocumentHandleTarget(DocumentRoot* a) {
-        nint b = new System.IntPtr(*(int*)a);
-        System.Runtime.InteropServices.GCHandle c = (System.Runtime.InteropServices.GCHandle)b;
-        return (NordaRia.ApplicationServices.Document)c.Target;
+        return (NordaRia.ApplicationServices.Document)System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*(int*)a)).Target;
     }
 
     internal static unsafe void EventReactorArrayBufferAddRef(OdRxEventReactorPtrArray.Buffer* a) {
@@ -159,9 +155,9 @@ internal partial class Module1 {
     }
 
     internal static unsafe void OnContextMenuPopup(NordaRia.Windows.ContextMenuExtImpl* a) {
-        NordaRia.Windows.ContextMenuExtImpl* b = (NordaRia.Windows.ContextMenuExtImpl*)((nint)a + 4);
-        if (GetContextMenuExtension((ContextMenuExtensionRoot*)b) != null) {
-            ContextMenuExtensionHandleTarget((ContextMenuExtensionRoot*)b).FirePopup(new System.EventArgs());
+        NordaRia.Windows.ContextMenuExtImpl* root = (NordaRia.Windows.ContextMenuExtImpl*)((nint)a + 4);
+        if (GetContextMenuExtension((ContextMenuExtensionRoot*)root) != null) {
+            ContextMenuExtensionHandleTarget((ContextMenuExtensionRoot*)root).FirePopup(new System.EventArgs());
         }
     }
 
@@ -174,9 +170,9 @@ internal partial class Module1 {
     }
 
     internal static object CreateTypeInstance(System.Type type) {
-        System.Reflection.MethodInfo a = type.GetMethod("Create", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
-        if (a != (System.Reflection.MethodInfo)null && a.ReturnType == type) {
-            return a.Invoke((object)null, (object[])null);
+        System.Reflection.MethodInfo create = type.GetMethod("Create", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
+        if (create != (System.Reflection.MethodInfo)null && create.ReturnType == type) {
+            return create.Invoke((object)null, (object[])null);
         }
         return System.Activator.CreateInstance(type);
     }
@@ -204,17 +200,13 @@ internal partial class Module1 {
 
     [System.Security.SecuritySafeCritical]
     internal static unsafe NordaRia.Windows.MenuItem GetMenuItem(MenuItemRoot* a) {
-        nint b = new System.IntPtr(*(int*)a);
-        System.Runtime.InteropServices.GCHandle c = (System.Runtime.InteropServices.GCHandle)b;
-        return (NordaRia.Windows.MenuItem)c.Target;
+        return (NordaRia.Windows.MenuItem)System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*(int*)a)).Target;
     }
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough()]
     internal static unsafe void FreeMenuItemHandle(MenuItemRoot* a) {
-        nint b = new System.IntPtr(*(int*)a);
-        System.Runtime.InteropServices.GCHandle c = (System.Runtime.InteropServices.GCHandle)b;
-        c.Free();
+        System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*(int*)a)).Free();
         *(int*)a = 0;
     }
 
@@ -226,24 +218,18 @@ internal partial class Module1 {
 
     [System.Security.SecuritySafeCritical]
     internal static unsafe NordaRia.Windows.ContextMenuExtension ContextMenuExtensionHandleTarget(ContextMenuExtensionRoot* a) {
-        nint b = new System.IntPtr(*(int*)a);
-        System.Runtime.InteropServices.GCHandle c = (System.Runtime.InteropServices.GCHandle)b;
-        return (NordaRia.Windows.ContextMenuExtension)c.Target;
+        return (NordaRia.Windows.ContextMenuExtension)System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*(int*)a)).Target;
     }
 
     [System.Security.SecuritySafeCritical]
     internal static unsafe NordaRia.Windows.ContextMenuExtension GetContextMenuExtension(ContextMenuExtensionRoot* a) {
-        nint b = new System.IntPtr(*(int*)a);
-        System.Runtime.InteropServices.GCHandle c = (System.Runtime.InteropServices.GCHandle)b;
-        return (NordaRia.Windows.ContextMenuExtension)c.Target;
+        return (NordaRia.Windows.ContextMenuExtension)System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*(int*)a)).Target;
     }
 
     [System.Diagnostics.DebuggerStepThrough()]
     [System.Security.SecurityCritical]
     internal static unsafe void FreeContextMenuExtensionHandle(ContextMenuExtensionRoot* a) {
-        nint b = new System.IntPtr(*(int*)a);
-        System.Runtime.InteropServices.GCHandle c = (System.Runtime.InteropServices.GCHandle)b;
-        c.Free();
+        System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*(int*)a)).Free();
         *(int*)a = 0;
     }
 
@@ -444,7 +430,7 @@ internal partial class Module1 {
         delete((void*)_Ptr, 24u);
     }
 
-    internal static unsafe std.MenuItemTreeCompPair* MenuItemMapPairConstruct(std.MenuItemTreeCompPair* a, std._One_then_variadic_args_t __unnamed000, std.UIntLess* _Val1, std._Zero_then_variadic_args_t* b) {
+    internal static unsafe std.MenuItemTreeCompPair* MenuItemMapPairConstruct(std.MenuItemTreeCompPair* a, std._One_then_variadic_args_t tag, std.UIntLess* _Val1, std._Zero_then_variadic_args_t* b) {
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
         return a;
@@ -454,7 +440,7 @@ internal partial class Module1 {
         return (uint*)_Val;
     }
 
-    internal static unsafe void MenuItemMapDestroyValue(std.MenuItemNodeAllocator* __unnamed000, std.MenuItemMapValue* _Ptr) {
+    internal static unsafe void MenuItemMapDestroyValue(std.MenuItemNodeAllocator* allocator, std.MenuItemMapValue* _Ptr) {
         FreeMenuItemHandle((MenuItemRoot*)((nint)_Ptr + 4));
     }
 
@@ -468,8 +454,8 @@ internal partial class Module1 {
         return _Val;
     }
 
-    internal static unsafe void MenuItemMapConstructNodePtr(std.MenuItemNodeAllocator* __unnamed000, std.MenuItemTreeNode** _Ptr, std.MenuItemTreeNode** a) {
-        *(int*)_Ptr = *(int*)a;
+    internal static unsafe void MenuItemMapConstructNodePtr(std.MenuItemNodeAllocator* allocator, std.MenuItemTreeNode** _Ptr, std.MenuItemTreeNode** source) {
+        *(int*)_Ptr = *(int*)source;
     }
 
     internal static uint MenuItemMapNodesSize(uint _Count) {
@@ -494,9 +480,9 @@ internal partial class Module1 {
         return null;
     }
 
-    internal static unsafe void* MenuItemMapValueScalarDelete(std.MenuItemMapValue* a, uint A_0) {
+    internal static unsafe void* MenuItemMapValueScalarDelete(std.MenuItemMapValue* a, uint flags) {
         FreeMenuItemHandle((MenuItemRoot*)((nint)a + 4));
-        if ((A_0 & 1u) != 0u) {
+        if ((flags & 1u) != 0u) {
             delete((void*)a, 8u);
         }
         return (void*)a;
@@ -555,7 +541,7 @@ internal partial class Module1 {
         return b;
     }
 
-    internal static unsafe void MenuItemMapDestroyNodePtr(std.MenuItemNodeAllocator* __unnamed000, std.MenuItemTreeNode** _Ptr) {
+    internal static unsafe void MenuItemMapDestroyNodePtr(std.MenuItemNodeAllocator* allocator, std.MenuItemTreeNode** _Ptr) {
     }
 
     internal static unsafe std.UIntLess* ForwardMenuItemMapComparer(std.UIntLess* _Arg) {
@@ -566,7 +552,7 @@ internal partial class Module1 {
         return _Arg;
     }
 
-    internal static unsafe std.MenuItemTreeAllocPair* MenuItemMapInnerPairConstruct(std.MenuItemTreeAllocPair* a, std._Zero_then_variadic_args_t A_0) {
+    internal static unsafe std.MenuItemTreeAllocPair* MenuItemMapInnerPairConstruct(std.MenuItemTreeAllocPair* a, std._Zero_then_variadic_args_t tag) {
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
         return a;
@@ -629,9 +615,9 @@ internal partial class Module1 {
         return a;
     }
 
-    internal static unsafe void MenuItemMapConstructValue(std.MenuItemNodeAllocator* __unnamed000, std.MenuItemMapValue* _Ptr, std.MenuItemPair* a) {
-        *(int*)_Ptr = *(int*)a;
-        InitMenuItemHandle((MenuItemRoot*)((nint)_Ptr + 4), (MenuItemRoot*)((nint)a + 4));
+    internal static unsafe void MenuItemMapConstructValue(std.MenuItemNodeAllocator* allocator, std.MenuItemMapValue* _Ptr, std.MenuItemPair* pair) {
+        *(int*)_Ptr = *(int*)pair;
+        InitMenuItemHandle((MenuItemRoot*)((nint)_Ptr + 4), (MenuItemRoot*)((nint)pair + 4));
     }
 
     internal static unsafe std.MenuItemMapValue* ForwardMenuItemMapValue(std.MenuItemMapValue* _Arg) {
@@ -642,7 +628,7 @@ internal partial class Module1 {
         return 178956970u;
     }
 
-    internal static unsafe uint MenuItemMapAllocatorMaxSize(std.MenuItemNodeAllocator* A_0) {
+    internal static unsafe uint MenuItemMapAllocatorMaxSize(std.MenuItemNodeAllocator* allocator) {
         return 178956970u;
     }
 
@@ -660,7 +646,7 @@ internal partial class Module1 {
         return a;
     }
 
-    internal static unsafe std.MenuItemTreeNode* MenuItemMapBuyNodeIfNil(std.MenuItemTree* a, std.MenuItemTreeNode* _Node, std.MenuItemMapValue* __unnamed001) {
+    internal static unsafe std.MenuItemTreeNode* MenuItemMapBuyNodeIfNil(std.MenuItemTree* a, std.MenuItemTreeNode* _Node, std.MenuItemMapValue* value) {
         return _Node;
     }
 
@@ -688,7 +674,7 @@ internal partial class Module1 {
         return @new(_Bytes);
     }
 
-    internal static unsafe void IteratorAdopt(std._Iterator_base0* a, void* A_0) {
+    internal static unsafe void IteratorAdopt(std._Iterator_base0* a, void* container) {
     }
 
     internal static unsafe void* OdrxOperatorNew(uint s) {
@@ -794,30 +780,23 @@ internal partial class Module1 {
     }
 
     internal static unsafe UserConfigurationManagerRoot* AssignUserConfigurationManagerHandle(UserConfigurationManagerRoot* a, UserConfigurationManagerRoot* r) {
-        nint b;
-        NordaRia.ApplicationServices.UserConfigurationManager c = UserConfigurationManagerHandleTarget(r);
-        b = new System.IntPtr(*(int*)a);
-        System.Runtime.InteropServices.GCHandle d = (System.Runtime.InteropServices.GCHandle)b;
-        d.Target = (object)c;
+        NordaRia.ApplicationServices.UserConfigurationManager manager = UserConfigurationManagerHandleTarget(r);
+        System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*(int*)a));
+        handle.Target = (object)manager;
         return a;
     }
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough()]
     internal static unsafe void FreeUserConfigurationManagerHandle(UserConfigurationManagerRoot* a) {
-        nint b = new System.IntPtr(*(int*)a);
-        System.Runtime.InteropServices.GCHandle c = (System.Runtime.InteropServices.GCHandle)b;
-        c.Free();
+        System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*(int*)a)).Free();
         *(int*)a = 0;
     }
 
     [System.Runtime.CompilerServices.SpecialName()]
     internal static unsafe UserConfigurationManagerRoot* InitUserConfigurationManagerHandle(UserConfigurationManagerRoot* a, UserConfigurationManagerRoot* r) {
-        nint b = new System.IntPtr(*(int*)r);
-        System.IntPtr c;
-        System.Runtime.InteropServices.GCHandle d = (System.Runtime.InteropServices.GCHandle)b;
-        c = (nint)System.Runtime.InteropServices.GCHandle.Alloc(d.Target);
-        *(int*)a = (int)c.ToPointer();
+        System.IntPtr handle = (nint)System.Runtime.InteropServices.GCHandle.Alloc(System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*(int*)r)).Target);
+        *(int*)a = (int)handle.ToPointer();
         return a;
     }
 
@@ -829,9 +808,7 @@ internal partial class Module1 {
 
     [System.Security.SecuritySafeCritical]
     internal static unsafe NordaRia.ApplicationServices.UserConfigurationManager UserConfigurationManagerHandleTarget(UserConfigurationManagerRoot* a) {
-        nint b = new System.IntPtr(*(int*)a);
-        System.Runtime.InteropServices.GCHandle c = (System.Runtime.InteropServices.GCHandle)b;
-        return (NordaRia.ApplicationServices.UserConfigurationManager)c.Target;
+        return (NordaRia.ApplicationServices.UserConfigurationManager)System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*(int*)a)).Target;
     }
 
     internal static unsafe void odutDelString(char** pString) {

@@ -7,43 +7,43 @@ using NordaRia.GraphicsInterface;
 
 unsafe partial class Module1
 {
-    internal static void ProfileReactorNotify1(GcApProfileManagerReactor* a, char* A_0)
+    internal static void ProfileReactorNotify1(GcApProfileManagerReactor* a, char* profileName)
     {
     }
 
-    internal static void ProfileReactorNotify2(GcApProfileManagerReactor* a, char* A_0)
+    internal static void ProfileReactorNotify2(GcApProfileManagerReactor* a, char* profileName)
     {
     }
 
-    internal static void ProfileReactorNotify3(GcApProfileManagerReactor* a, char* A_0)
+    internal static void ProfileReactorNotify3(GcApProfileManagerReactor* a, char* profileName)
     {
     }
 
-    internal static void ProfileReactorNotify4(GcApProfileManagerReactor* a, char* A_0)
+    internal static void ProfileReactorNotify4(GcApProfileManagerReactor* a, char* profileName)
     {
     }
 
-    internal static void ProfileReactorNotify5(GcApProfileManagerReactor* a, char* A_0)
+    internal static void ProfileReactorNotify5(GcApProfileManagerReactor* a, char* profileName)
     {
     }
 
-    internal static void ProfileReactorNotify6(GcApProfileManagerReactor* a, char* A_0)
+    internal static void ProfileReactorNotify6(GcApProfileManagerReactor* a, char* profileName)
     {
     }
 
-    internal static void ProfileReactorNotify7(GcApProfileManagerReactor* a, char* A_0)
+    internal static void ProfileReactorNotify7(GcApProfileManagerReactor* a, char* profileName)
     {
     }
 
-    internal static void ProfileReactorNotify8(GcApProfileManagerReactor* a, char* A_0)
+    internal static void ProfileReactorNotify8(GcApProfileManagerReactor* a, char* profileName)
     {
     }
 
-    internal static void ProfileReactorNotify9(GcApProfileManagerReactor* a, char* A_0)
+    internal static void ProfileReactorNotify9(GcApProfileManagerReactor* a, char* profileName)
     {
     }
 
-    internal static void ProfileReactorNotify10(GcApProfileManagerReactor* a, char* A_0)
+    internal static void ProfileReactorNotify10(GcApProfileManagerReactor* a, char* profileName)
     {
     }
 
@@ -74,8 +74,7 @@ unsafe partial class Module1
     [DebuggerStepThrough]
     internal static void FreeHandleRootA(HandleRootA* a)
     {
-        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)a));
-        handle.Free();
+        GCHandle.FromIntPtr(new IntPtr(*(int*)a)).Free();
         *(int*)a = 0;
     }
 
@@ -83,8 +82,7 @@ unsafe partial class Module1
     [DebuggerStepThrough]
     internal static HandleRootA* AllocHandleRootA(HandleRootA* a)
     {
-        IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
-        *(int*)a = (int)handle.ToPointer();
+        *(int*)a = (int)GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToPointer();
         return a;
     }
 
@@ -92,8 +90,7 @@ unsafe partial class Module1
     [DebuggerStepThrough]
     internal static void FreeHandleRootB(HandleRootB* a)
     {
-        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)a));
-        handle.Free();
+        GCHandle.FromIntPtr(new IntPtr(*(int*)a)).Free();
         *(int*)a = 0;
     }
 
@@ -101,8 +98,7 @@ unsafe partial class Module1
     [DebuggerStepThrough]
     internal static HandleRootB* AllocHandleRootB(HandleRootB* a)
     {
-        IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
-        *(int*)a = (int)handle.ToPointer();
+        *(int*)a = (int)GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToPointer();
         return a;
     }
 
@@ -119,8 +115,7 @@ unsafe partial class Module1
     [DebuggerStepThrough]
     internal static void FreeEditorRoot(EditorRoot* a)
     {
-        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)a));
-        handle.Free();
+        GCHandle.FromIntPtr(new IntPtr(*(int*)a)).Free();
         *(int*)a = 0;
     }
 
@@ -128,8 +123,7 @@ unsafe partial class Module1
     [DebuggerStepThrough]
     internal static EditorRoot* AllocEditorRoot(EditorRoot* a)
     {
-        IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
-        *(int*)a = (int)handle.ToPointer();
+        *(int*)a = (int)GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToPointer();
         return a;
     }
 
@@ -404,8 +398,7 @@ unsafe partial class Module1
     [SecuritySafeCritical]
     internal static Editor GetEditor(EditorRoot* a)
     {
-        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)a));
-        return (Editor)handle.Target;
+        return (Editor)GCHandle.FromIntPtr(new IntPtr(*(int*)a)).Target;
     }
 
     internal static void SSGetFilter2Rollover(GcEdSSGetFilter2* a, OdDbFullSubentPath* subEntityPath, OdDbFullSubentPath* highlightPath)
@@ -629,15 +622,13 @@ unsafe partial class Module1
 
     internal static int JigEntityWorldDraw(CJigMEntity* a, OdGiWorldDraw* pWd)
     {
-        IntPtr wdPtr = new IntPtr(pWd);
-        if (!JigEntityRootGetTarget((JigEntityRoot*)((byte*)a + 8)).WorldDraw(new JigImpWorldDraw(wdPtr, false)))
+        if (!JigEntityRootGetTarget((JigEntityRoot*)((byte*)a + 8)).WorldDraw(new JigImpWorldDraw(new IntPtr(pWd), false)))
             return 0;
         return 1;
     }
 
     internal static void JigEntityViewportDraw(CJigMEntity* a, OdGiViewportDraw* pVd)
     {
-        IntPtr wdPtr = new IntPtr(pVd);
-        JigEntityRootGetTarget((JigEntityRoot*)((byte*)a + 8)).ViewportDraw(new JigImpViewportDraw(wdPtr, false));
+        JigEntityRootGetTarget((JigEntityRoot*)((byte*)a + 8)).ViewportDraw(new JigImpViewportDraw(new IntPtr(pVd), false));
     }
 }

@@ -29,8 +29,7 @@ internal unsafe partial class Module1
     }
     internal static OdDbEntity* EntityJigEntity(GcMgEntityJig* a)
     {
-        IntPtr return_value = ((DisposableWrapper)GCHandle.FromIntPtr(new IntPtr(*((int*)((byte*)a + 12)))).Target).UnmanagedObject;
-        return (OdDbEntity*)return_value.ToPointer();
+        return (OdDbEntity*)((DisposableWrapper)GCHandle.FromIntPtr(new IntPtr(*((int*)((byte*)a + 12)))).Target).UnmanagedObject.ToPointer();
     }
     [System.Security.SecuritySafeCritical]
     internal static DrawJig DrawJigRootGetTarget(DrawJigRoot* a)
@@ -46,8 +45,7 @@ internal unsafe partial class Module1
     }
     internal static DrawJigRoot* DrawJigRootAssign(DrawJigRoot* a, DrawJig t)
     {
-        var intPtr = GCHandle.ToIntPtr(GCHandle.Alloc(t));
-        *((int*)a) = intPtr.ToInt32();
+        *((int*)a) = GCHandle.ToIntPtr(GCHandle.Alloc(t)).ToInt32();
         return a;
     }
     [System.Security.SecuritySafeCritical]
@@ -64,8 +62,7 @@ internal unsafe partial class Module1
     }
     internal static EntityRoot* EntityRootAssign(EntityRoot* a, Entity t)
     {
-        var intPtr = GCHandle.ToIntPtr(GCHandle.Alloc(t));
-        *((int*)a) = intPtr.ToInt32();
+        *((int*)a) = GCHandle.ToIntPtr(GCHandle.Alloc(t)).ToInt32();
         return a;
     }
     [System.Security.SecuritySafeCritical]
@@ -87,8 +84,7 @@ internal unsafe partial class Module1
     }
     internal static JigRoot* JigRootAssign(JigRoot* a, Jig t)
     {
-        var intPtr = GCHandle.ToIntPtr(GCHandle.Alloc(t));
-        *((int*)a) = intPtr.ToInt32();
+        *((int*)a) = GCHandle.ToIntPtr(GCHandle.Alloc(t)).ToInt32();
         return a;
     }
     internal static int DrawableRolloverHit(OdGiDrawable* a, uint nSubentId, uint nMouseFlags, int bReset)
@@ -341,10 +337,10 @@ internal unsafe partial class Module1
             } while (numObjects != 0);
         }
     }
-    internal static void* ObjectIdArrayScalarDelete(OdDbObjectIdArray* a, uint A_0)
+    internal static void* ObjectIdArrayScalarDelete(OdDbObjectIdArray* a, uint flags)
     {
         ObjectIdArrayBufferRelease((OdDbObjectIdArray.Buffer*)(*((byte**)a) - 16));
-        if ((A_0 & 1) != 0)
+        if ((flags & 1) != 0)
         {
             delete((void*)a, 4u);
         }
@@ -448,7 +444,7 @@ internal unsafe partial class Module1
         *((int*)((byte*)a + 8)) = 0;
         return a;
     }
-    internal static void DestroyStubPointers(OdDbStub** A_0, int A_1)
+    internal static void DestroyStubPointers(OdDbStub** objects, int numObjects)
     {
     }
     internal static OdDbStub** StubArrayBufferData(OdDbStubArray.Buffer* a)
@@ -813,10 +809,10 @@ internal unsafe partial class Module1
             } while (numObjects != 0);
         }
     }
-    internal static void* StringScalarDelete(OdString* a, uint A_0)
+    internal static void* StringScalarDelete(OdString* a, uint flags)
     {
         DestructOdString(a);
-        if ((A_0 & 1) != 0)
+        if ((flags & 1) != 0)
         {
             delete((void*)a, 4u);
         }

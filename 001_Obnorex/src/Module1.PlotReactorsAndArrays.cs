@@ -4,14 +4,14 @@ using NordaRia.PlottingServices;
 
 internal partial class Module1
 {
-    internal static unsafe void* DsdEntryArrayScalarDelete(OdGcPlDSDEntryArray* a, uint A_0)
+    internal static unsafe void* DsdEntryArrayScalarDelete(OdGcPlDSDEntryArray* array, uint flags)
     {
-        DsdEntryArrayBufferRelease((OdGcPlDSDEntryArray.Buffer*)(*(int*)a - 16));
-        if ((A_0 & 1u) != 0u)
+        DsdEntryArrayBufferRelease((OdGcPlDSDEntryArray.Buffer*)(*(int*)array - 16));
+        if ((flags & 1u) != 0u)
         {
-            delete((void*)a, 4u);
+            delete((void*)array, 4u);
         }
-        return (void*)a;
+        return (void*)array;
     }
 
     internal static unsafe GcPlDSDEntry* DsdEntryArrayAt(OdGcPlDSDEntryArray* a, int index)
@@ -20,10 +20,10 @@ internal partial class Module1
         return (GcPlDSDEntry*)(index * 8 + *(int*)a);
     }
 
-    internal static unsafe void DsdEntryArrayClear(OdGcPlDSDEntryArray* a)
+    internal static unsafe void DsdEntryArrayClear(OdGcPlDSDEntryArray* array)
     {
-        GcPlDSDEntry* b = DsdEntryArrayEndNonConst(a);
-        DsdEntryArrayErase(a, DsdEntryArrayBeginNonConst(a), b);
+        GcPlDSDEntry* end = DsdEntryArrayEndNonConst(array);
+        DsdEntryArrayErase(array, DsdEntryArrayBeginNonConst(array), end);
     }
 
     internal static unsafe GcPlDSDEntry* DsdEntryArrayEnd(OdGcPlDSDEntryArray* a) => DsdEntryArrayEndNonConst(a);
@@ -185,14 +185,14 @@ internal partial class Module1
         return a;
     }
 
-    internal static unsafe void* PlotConfigInfoArrayScalarDelete(OdGcPlPlotConfigInfoArray* a, uint A_0)
+    internal static unsafe void* PlotConfigInfoArrayScalarDelete(OdGcPlPlotConfigInfoArray* array, uint flags)
     {
-        PlotConfigInfoArrayBufferRelease((OdGcPlPlotConfigInfoArray.Buffer*)(*(int*)a - 16));
-        if ((A_0 & 1u) != 0u)
+        PlotConfigInfoArrayBufferRelease((OdGcPlPlotConfigInfoArray.Buffer*)(*(int*)array - 16));
+        if ((flags & 1u) != 0u)
         {
-            delete((void*)a, 4u);
+            delete((void*)array, 4u);
         }
-        return (void*)a;
+        return (void*)array;
     }
 
     internal static unsafe void PlotConfigInfoArrayDestroy(OdGcPlPlotConfigInfoArray* a)
@@ -307,14 +307,14 @@ internal partial class Module1
         InitPlotConfigInfo(pObject, value);
     }
 
-    internal static unsafe void* PlotFactoryScalarDelete(GcPlPlotFactory* a, uint A_0)
+    internal static unsafe void* PlotFactoryScalarDelete(GcPlPlotFactory* factory, uint flags)
     {
-        DestructPlotFactory(a);
-        if ((A_0 & 1u) != 0u)
+        DestructPlotFactory(factory);
+        if ((flags & 1u) != 0u)
         {
-            delete((void*)a, 1u);
+            delete((void*)factory, 1u);
         }
-        return (void*)a;
+        return (void*)factory;
     }
 
     internal static unsafe GcPlPlotPageInfo* PlotPageInfoPtrGet(GcPlPlotPageInfoPtr* a) => (GcPlPlotPageInfo*)(*(int*)a);
@@ -326,10 +326,10 @@ internal partial class Module1
         IncrementRefCounter((OdRefCounter*)((nint)a + 8));
     }
 
-    internal static unsafe GcPlPlotPageInfoPtr* PlotPageInfoPtrAttach(GcPlPlotPageInfoPtr* a, GcPlPlotPageInfo* pObject, OdRxObjMod __unnamed001)
+    internal static unsafe GcPlPlotPageInfoPtr* PlotPageInfoPtrAttach(GcPlPlotPageInfoPtr* holder, GcPlPlotPageInfo* pObject, OdRxObjMod mode)
     {
-        *(int*)a = (int)pObject;
-        return a;
+        *(int*)holder = (int)pObject;
+        return holder;
     }
 
     internal static unsafe void FreePlotPageInfoMemory(void* p)
@@ -425,10 +425,10 @@ internal partial class Module1
         IncrementRefCounter((OdRefCounter*)((nint)a + 4));
     }
 
-    internal static unsafe CPlotReactorPtr* PlotReactorPtrAttach(CPlotReactorPtr* a, CPlotReactor* pObject, OdRxObjMod __unnamed001)
+    internal static unsafe CPlotReactorPtr* PlotReactorPtrAttach(CPlotReactorPtr* holder, CPlotReactor* pObject, OdRxObjMod mode)
     {
-        *(int*)a = (int)pObject;
-        return a;
+        *(int*)holder = (int)pObject;
+        return holder;
     }
 
     internal static unsafe void FreePlotReactorMemory(void* p)
@@ -446,14 +446,14 @@ internal partial class Module1
         odrxFree(p);
     }
 
-    internal static unsafe void* PlotPropertiesScalarDelete(GcDMMEPlotProperties* a, uint A_0)
+    internal static unsafe void* PlotPropertiesScalarDelete(GcDMMEPlotProperties* properties, uint flags)
     {
-        ClearPlotProperties(a);
-        if ((A_0 & 1u) != 0u)
+        ClearPlotProperties(properties);
+        if ((flags & 1u) != 0u)
         {
-            delete((void*)a, 12u);
+            delete((void*)properties, 12u);
         }
-        return (void*)a;
+        return (void*)properties;
     }
 
     internal static unsafe void IntArrayDestroy(OdIntArrayB* a)

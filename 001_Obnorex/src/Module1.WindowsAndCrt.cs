@@ -456,34 +456,27 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe StatusBarItem GetStatusBarItem(StatusBarItemRoot* handle)
     {
-        IntPtr intPtr = new IntPtr(*(int*)handle);
-        return (StatusBarItem)GCHandle.FromIntPtr(intPtr).Target;
+        return (StatusBarItem)GCHandle.FromIntPtr(new IntPtr(*(int*)handle)).Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
     internal static unsafe void FreeStatusBarItemHandle(StatusBarItemRoot* handle)
     {
-        IntPtr intPtr = new IntPtr(*(int*)handle);
-        GCHandle fromIntPtr = GCHandle.FromIntPtr(intPtr);
-        fromIntPtr.Free();
+        GCHandle.FromIntPtr(new IntPtr(*(int*)handle)).Free();
         *(int*)handle = 0;
     }
 
     [SpecialName]
-    internal static unsafe StatusBarItemRoot* AssignStatusBarItemHandle(StatusBarItemRoot* handle, StatusBarItemRoot* r)
+    internal static unsafe StatusBarItemRoot* AssignStatusBarItemHandle(StatusBarItemRoot* handle, StatusBarItemRoot* source)
     {
-        IntPtr intPtr = new IntPtr(*(int*)r);
-        GCHandle gCHandle = GCHandle.FromIntPtr(intPtr);
-        IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(gCHandle.Target));
-        *(int*)handle = (int)value.ToPointer();
+        *(int*)handle = (int)GCHandle.ToIntPtr(GCHandle.Alloc(GCHandle.FromIntPtr(new IntPtr(*(int*)source)).Target)).ToPointer();
         return handle;
     }
 
     internal static unsafe StatusBarItemRoot* AssignStatusBarItemHandle(StatusBarItemRoot* handle, StatusBarItem t)
     {
-        IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(t));
-        *(int*)handle = (int)value.ToPointer();
+        *(int*)handle = (int)GCHandle.ToIntPtr(GCHandle.Alloc(t)).ToPointer();
         return handle;
     }
 
@@ -515,44 +508,34 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe TrayItem GetTrayItem(TrayItemRoot* handle)
     {
-        IntPtr intPtr = new IntPtr(*(int*)handle);
-        return (TrayItem)GCHandle.FromIntPtr(intPtr).Target;
+        return (TrayItem)GCHandle.FromIntPtr(new IntPtr(*(int*)handle)).Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
     internal static unsafe void FreeTrayItemHandle(TrayItemRoot* handle)
     {
-        IntPtr intPtr = new IntPtr(*(int*)handle);
-        GCHandle fromIntPtr = GCHandle.FromIntPtr(intPtr);
-        fromIntPtr.Free();
+        GCHandle.FromIntPtr(new IntPtr(*(int*)handle)).Free();
         *(int*)handle = 0;
     }
 
     [SpecialName]
-    internal static unsafe TrayItemRoot* AssignTrayItemHandle(TrayItemRoot* handle, TrayItemRoot* r)
+    internal static unsafe TrayItemRoot* AssignTrayItemHandle(TrayItemRoot* handle, TrayItemRoot* source)
     {
-        IntPtr intPtr = new IntPtr(*(int*)r);
-        GCHandle gCHandle = GCHandle.FromIntPtr(intPtr);
-        IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(gCHandle.Target));
-        *(int*)handle = (int)value.ToPointer();
+        *(int*)handle = (int)GCHandle.ToIntPtr(GCHandle.Alloc(GCHandle.FromIntPtr(new IntPtr(*(int*)source)).Target)).ToPointer();
         return handle;
     }
 
     internal static unsafe TrayItemRoot* AssignTrayItemHandle(TrayItemRoot* handle, TrayItem t)
     {
-        IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(t));
-        *(int*)handle = (int)value.ToPointer();
+        *(int*)handle = (int)GCHandle.ToIntPtr(GCHandle.Alloc(t)).ToPointer();
         return handle;
     }
 
     [SpecialName]
-    internal static unsafe TrayItemBubbleWindowRoot* AssignBubbleWindowHandle(TrayItemBubbleWindowRoot* handle, TrayItemBubbleWindowRoot* r)
+    internal static unsafe TrayItemBubbleWindowRoot* AssignBubbleWindowHandle(TrayItemBubbleWindowRoot* handle, TrayItemBubbleWindowRoot* source)
     {
-        IntPtr intPtr = new IntPtr(*(int*)r);
-        GCHandle gCHandle = GCHandle.FromIntPtr(intPtr);
-        IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(gCHandle.Target));
-        *(int*)handle = (int)value.ToPointer();
+        *(int*)handle = (int)GCHandle.ToIntPtr(GCHandle.Alloc(GCHandle.FromIntPtr(new IntPtr(*(int*)source)).Target)).ToPointer();
         return handle;
     }
 
@@ -592,24 +575,20 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe TrayItemBubbleWindow GetBubbleWindow(TrayItemBubbleWindowRoot* handle)
     {
-        IntPtr intPtr = new IntPtr(*(int*)handle);
-        return (TrayItemBubbleWindow)GCHandle.FromIntPtr(intPtr).Target;
+        return (TrayItemBubbleWindow)GCHandle.FromIntPtr(new IntPtr(*(int*)handle)).Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
     internal static unsafe void FreeBubbleWindowHandle(TrayItemBubbleWindowRoot* handle)
     {
-        IntPtr intPtr = new IntPtr(*(int*)handle);
-        GCHandle fromIntPtr = GCHandle.FromIntPtr(intPtr);
-        fromIntPtr.Free();
+        GCHandle.FromIntPtr(new IntPtr(*(int*)handle)).Free();
         *(int*)handle = 0;
     }
 
     internal static unsafe TrayItemBubbleWindowRoot* AssignBubbleWindowHandle(TrayItemBubbleWindowRoot* handle, TrayItemBubbleWindow t)
     {
-        IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(t));
-        *(int*)handle = (int)value.ToPointer();
+        *(int*)handle = (int)GCHandle.ToIntPtr(GCHandle.Alloc(t)).ToPointer();
         return handle;
     }
 
@@ -718,8 +697,7 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe Guid ToGuid(_GUID* guid)
     {
-        Guid result = new Guid((uint)(*(int*)guid), *(ushort*)((nint)guid + 4), *(ushort*)((nint)guid + 6), *(byte*)((nint)guid + 8), *(byte*)((nint)guid + 9), *(byte*)((nint)guid + 10), *(byte*)((nint)guid + 11), *(byte*)((nint)guid + 12), *(byte*)((nint)guid + 13), *(byte*)((nint)guid + 14), *(byte*)((nint)guid + 15));
-        return result;
+        return new Guid((uint)(*(int*)guid), *(ushort*)((nint)guid + 4), *(ushort*)((nint)guid + 6), *(byte*)((nint)guid + 8), *(byte*)((nint)guid + 9), *(byte*)((nint)guid + 10), *(byte*)((nint)guid + 11), *(byte*)((nint)guid + 12), *(byte*)((nint)guid + 13), *(byte*)((nint)guid + 14), *(byte*)((nint)guid + 15));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -902,17 +880,15 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe string GetHandleString(StringRoot* handle)
     {
-        IntPtr intPtr = new IntPtr(*(int*)handle);
-        return (string)GCHandle.FromIntPtr(intPtr).Target;
+        return (string)GCHandle.FromIntPtr(new IntPtr(*(int*)handle)).Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
     internal static unsafe StringRoot* SetHandleString(StringRoot* handle, string t)
     {
-        IntPtr intPtr = new IntPtr(*(int*)handle);
-        GCHandle fromIntPtr = GCHandle.FromIntPtr(intPtr);
-        fromIntPtr.Target = t;
+        GCHandle gcHandle = GCHandle.FromIntPtr(new IntPtr(*(int*)handle));
+        gcHandle.Target = t;
         return handle;
     }
 
@@ -920,9 +896,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void FreeStringHandle(StringRoot* handle)
     {
-        IntPtr intPtr = new IntPtr(*(int*)handle);
-        GCHandle fromIntPtr = GCHandle.FromIntPtr(intPtr);
-        fromIntPtr.Free();
+        GCHandle.FromIntPtr(new IntPtr(*(int*)handle)).Free();
         *(int*)handle = 0;
     }
 
@@ -930,8 +904,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe StringRoot* AllocStringHandle(StringRoot* handle)
     {
-        IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
-        *(int*)handle = (int)value.ToPointer();
+        *(int*)handle = (int)GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToPointer();
         return handle;
     }
 
@@ -941,8 +914,7 @@ internal partial class Module1
     {
         if (bwo != null)
         {
-            IntPtr intPtr = new IntPtr(bwo);
-            return (ValueType)GCHandle.FromIntPtr(intPtr);
+            return (ValueType)GCHandle.FromIntPtr(new IntPtr(bwo));
         }
         return null;
     }

@@ -266,8 +266,7 @@ internal unsafe partial class Module1
 	[SecuritySafeCritical]
 	internal static NordaRia.Publishing.Publisher GetPublisher(PublisherRoot* holder)
 	{
-		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(void**)holder));
-		return (NordaRia.Publishing.Publisher)handle.Target;
+		return (NordaRia.Publishing.Publisher)GCHandle.FromIntPtr(new IntPtr(*(void**)holder)).Target;
 	}
 
 	[SecurityCritical]
@@ -283,8 +282,7 @@ internal unsafe partial class Module1
 	[SecurityCritical]
 	internal static void FreePublisherHandle(PublisherRoot* holder)
 	{
-		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(void**)holder));
-		handle.Free();
+		GCHandle.FromIntPtr(new IntPtr(*(void**)holder)).Free();
 		*(void**)holder = null;
 	}
 
@@ -689,7 +687,7 @@ internal unsafe partial class Module1
 	internal static int MultiplyWithOverflowCheck(uint* piResult, uint iLeft, uint iRight)
 	{
 		ulong product = (ulong)iLeft * iRight;
-		if (product > 4294967295ul)
+		if (product > uint.MaxValue)
 			return -2147024362;
 		*piResult = (uint)product;
 		return 0;
@@ -698,7 +696,7 @@ internal unsafe partial class Module1
 	internal static int MultiplySize(uint* piResult, uint iLeft, uint iRight)
 	{
 		ulong product = (ulong)iLeft * iRight;
-		if (product > 4294967295ul)
+		if (product > uint.MaxValue)
 			return -2147024362;
 		*piResult = (uint)product;
 		return 0;
